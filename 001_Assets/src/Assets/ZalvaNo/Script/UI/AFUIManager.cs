@@ -1,0 +1,313 @@
+using UnityEngine;
+using System;
+using ZalvaNo;
+using System.Collections.Generic;
+
+public class AFUIManager
+{
+    private static AFUIManager instance;
+
+    public delegate object LoadResourceDelegate(string url, ZalvaNo.LoadCallback loadCompleted, object param, bool IsSaveFile = false, string manageTag = null, bool needDecode = true);
+    public delegate void OpenCallBack( GameObject go );
+    public delegate void FullShiledOpenImpl(object param);
+    public delegate void FullShiledCloseImpl();
+
+    private AFUIManager()
+    {
+    }
+
+    public static AFUIManager GetInstance()
+    {
+        if( instance == null )
+        {
+            instance = new AFUIManager();
+        }
+        return instance;
+    }
+
+    private Dictionary<string,AFUIData> panelDataDic = new Dictionary<string, AFUIData>();
+    private Dictionary<string, GameObject> displayDic = new Dictionary<string, GameObject>();
+    private Dictionary<string, GameObject> hideDic    = new Dictionary<string, GameObject>();
+    private Transform winTransform;
+    
+    LoadResourceDelegate LoadResourceFunction;
+    
+    public void Open(string name, object param, OpenCallBack callBack = null, bool save = false, bool delayToHandleOtherUI = false)
+    {
+        Open(name, param, winTransform, callBack, save, delayToHandleOtherUI);
+    }
+    
+    public void Open( string name, object param, Transform transform, OpenCallBack callBack = null, bool save = false, bool delayToHandleOtherUI = false )
+    {
+        if(isLocked)
+        {
+            Debug.Log("界面锁定中，无法打开");
+            return;
+        }
+        
+        if(!panelDataDic.ContainsKey(name))
+        {
+            return;
+        }
+        
+        if(displayDic.ContainsKey(name) && !name.Equals("afmenu"))
+        {
+            return;
+        }
+        
+        AFUIData data = panelDataDic[name];
+        if(!delayToHandleOtherUI) { HandleOtherUI(data); }
+
+        if(name.Equals("afmenu"))
+        {
+            if(fullShiledOpenImpl != null)
+            {
+                fullShiledOpenImpl(param);
+            }
+            displayDic.Add(name, null);
+            return;
+        }
+
+        OpenParam op = new OpenParam();
+        op.panelData = data;
+        op.param = param;
+        op.transform = transform;
+        op.openCallBack = callBack;
+        op.delayToHandleOtherUI = delayToHandleOtherUI;
+
+        openTaskList.Add(name);
+        object retval = LoadResourceFunction( assertPath + data.path, LoadResourceDone, op, save, null, false );
+        if( retval != null )
+        {
+            LoadResourceDone( retval, op );
+        }
+    }
+
+    string assertPath;
+
+    List<string> openTaskList = new List<string>();
+
+    private void LoadResourceDone(object retval, object param )
+	{
+        OpenParam op = (OpenParam)param;
+        if(op.delayToHandleOtherUI)
+        {
+            HandleOtherUI(op.panelData);
+        }
+        
+        openTaskList.Remove(op.panelData.name);
+        UnityEngine.Object asset = retval as UnityEngine.Object;
+        if(asset == null)
+        {
+            return;
+        }
+        if(CheckWillBeClose(op))
+        {
+            return;
+        }
+        GameObject go = CreatePanel(op, asset);
+        if (go == null)
+        {
+            return;
+        }
+        AFUI afUI = go.GetComponent<AFUI>();
+        if (afUI != null)
+		{
+            afUI.AFUIInit(op.param);
+		}
+        if(op.openCallBack != null)
+        {
+            op.openCallBack(go);
+        }
+
+        MsgDispatch.SendMsg("AFUIManager_OpenPanelSucceed", null);
+    }
+    
+    private bool CheckWillBeClose(OpenParam op)
+    {
+        for(int i = 0; i < openTaskList.Count; i++)
+        {
+            string name = openTaskList[i];
+            AFUIData data = panelDataDic[name];
+            if( IsNeedToBeClose( data, op.panelData ) )
+            {
+                return true;
+            }
+        }
+        
+        return false;
+    }
+    
+    private GameObject CreatePanel(OpenParam op, UnityEngine.Object asset)
+    {
+        GameObject go = UnityEngine.Object.Instantiate(asset) as GameObject;
+        if(go == null )
+        {
+            Debug.Log("Instantiate asset result is null!");
+            return null;
+        }
+        
+        go.transform.parent = op.transform;
+        go.transform.localScale = Vector3.one;
+        go.transform.localPosition = Vector3.zero;
+
+        if (op.panelData == null)
+        {
+            Debug.Log("op.panelData is null");
+            return null;
+        }
+        if (op.panelData.name == null)
+        {
+            Debug.Log("op.panelData.name is null");
+            return null;
+        }
+
+        if (displayDic.ContainsKey(op.panelData.name))
+        {
+            Debug.Log("一个name为:" + op.panelData.name + "的界面已存在");
+        }
+        else
+        {
+            displayDic.Add(op.panelData.name, go);
+        }
+        return go;
+    }
+
+    private void HandleOtherUI(AFUIData selfData)
+    {
+        List<string> removeList = new List<string>();
+        foreach( KeyValuePair<string, GameObject> pair in displayDic)
+        {
+            AFUIData panelData = panelDataDic[pair.Key];
+            if( IsParentUI( selfData, panelData ) )
+            {
+                if(panelData.name.Equals("afmenu"))
+                {
+                    MsgDispatch.SendMsg("AFUIManager_HideAFMenu", null, true);
+                }
+                else
+                {
+				    pair.Value.SetActive(false);
+                }
+
+                if(!hideDic.ContainsKey(pair.Key))
+                {
+                    hideDic.Add( pair.Key, pair.Value );
+                }
+                if(!removeList.Contains(pair.Key))
+                {
+                    removeList.Add(pair.Key);
+                }
+            }
+            else if( IsNeedToBeClose( selfData, panelData ) )
+            {
+                if(panelData.name.Equals("afmenu"))
+                {
+                    if(fullShiledCloseImpl != null)
+                    {
+                        fullShiledCloseImpl();
+                    }
+                }
+                else
+                {
+				    UnityEngine.Object.Destroy( pair.Value );
+                }
+
+                removeList.Add(pair.Key);
+            }
+        }
+
+        for(int i = 0; i < removeList.Count; i++)
+        {
+            displayDic.Remove(removeList[i]);
+        }
+    }
+
+    private bool IsParentUI(AFUIData self, AFUIData target)
+    {
+        return self.parentList.Contains(target.name);
+    }
+    
+    private bool IsNeedToBeClose(AFUIData self, AFUIData target)
+    {
+        List<AFUICondition> conList = self.conditionList;
+        for(int i = 0; i < conList.Count; i++)
+        {
+            if(IsConditionSatisfy(conList[i], target))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+    
+    private bool IsConditionSatisfy(AFUICondition selfCondition, AFUIData target)
+    {
+        AFUICondition targetCondition = TryGetCondition(target, selfCondition.conditionType);
+        
+        if(targetCondition == null)
+        {
+            return false;
+        }
+        
+        return IsCompareSatisfy(selfCondition, targetCondition);
+    }
+    
+    private AFUICondition TryGetCondition(AFUIData target, int conditionType)
+    {
+        List<AFUICondition> conList = target.conditionList;
+        for(int i = 0; i < conList.Count; i++)
+        {
+            AFUICondition con = conList[i];
+            if(con.conditionType == conditionType)
+            {
+                return con;
+            }
+        }
+        return null;
+    }
+    
+    private bool IsCompareSatisfy(AFUICondition selfCondition, AFUICondition targetCondition)
+    {
+        int v1 = selfCondition.value;
+        int v2 = targetCondition.value;
+        string ct = selfCondition.compareType;
+
+        switch(ct)
+        {
+            case ">":
+                return v1 > v2;
+            case ">=":
+                return v1 >= v2;
+            case "<":
+                return v1 < v2;
+            case "<=":
+                return v1 <= v2;
+            case "==":
+                return v1 == v2;
+            case "!=":
+                return v1 != v2;
+            case "<>":
+                return false;
+            default:
+                Debug.Log("AFUIManager : Illegal compareType :" + ct);
+                break;
+        }
+        
+        return false;
+    }
+    private FullShiledOpenImpl fullShiledOpenImpl;
+    private FullShiledCloseImpl fullShiledCloseImpl;
+
+
+    bool isLocked;
+    
+    public class OpenParam
+    {
+        public AFUIData panelData;
+        public object param;
+        public Transform transform;
+        public OpenCallBack openCallBack;
+        public bool delayToHandleOtherUI;
+    }
+}

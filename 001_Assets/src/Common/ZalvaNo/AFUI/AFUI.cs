@@ -1,0 +1,12 @@
+namespace ZalvaNo
+{
+    using UnityEngine;
+    public class AFUI : MonoBehaviour
+    {
+
+        public virtual void AFUIInit(object param)
+        {
+
+        }
+    }
+}

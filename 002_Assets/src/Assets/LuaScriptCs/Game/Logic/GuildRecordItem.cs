@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GuildRecordItem : MonoBehaviour
+{
+    public UILabel Desc;
+
+    public void UpdateInfo(string desc)
+    {
+        Desc.text = desc;
+    }
+}

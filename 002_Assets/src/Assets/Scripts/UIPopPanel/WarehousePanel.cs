@@ -1,0 +1,10 @@
+using UnityEngine;
+using AF;
+using InterMsg;
+using AFDataStruct;
+
+public class WarehousePanel : MonoBehaviour
+{
+		
+		
+}

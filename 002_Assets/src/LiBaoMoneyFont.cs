@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LiBaoMoneyFont : MonoBehaviour
+{
+    public List<UILabel> mLabelList;
+	// Use this for initialization
+	void Start () {
+
+        if (mLabelList.Count > 0)
+        {
+            foreach (UILabel lbl in mLabelList)
+            {
+                if (lbl != null && lbl.bitmapFont != Global.LiBaoMoney)
+                {
+                    lbl.bitmapFont = Global.LiBaoMoney;
+                }
+            }
+        }
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using CSCommon.ItemSystem;
+
+public class Notification : MonoBehaviour{
+
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Xml.Serialization;
+using ProtoBuf;
+
+namespace FirstPay
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Msg_C_S_FirstPay_GetRewards")]
+	public class Msg_C_S_FirstPay_GetRewards : global::ProtoBuf.IExtensible
+	{
+		
+		private int _nIndex;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"nIndex", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int nIndex
+		{
+			get { return _nIndex;}
+			set { _nIndex = value;}
+		}
+
+		#region Implementation of IExtensible
+
+		private global::ProtoBuf.IExtension extensionObject;
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+		#endregion
+	}
+  
+}
