@@ -1,0 +1,98 @@
+// Stand-in for the Unity engine: Resources.Load reads the Resources folder that ships beside the program.
+// An absent asset of an art type (prefab, texture, clip, material...) comes back as a blank placeholder
+// of the asked type; absent data (a TextAsset) comes back null, as in Unity.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object m_Asset;
+        public Object asset { get { return m_Asset; } }
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+
+        /// <summary>The folder Resources.Load reads: Resources beside the program unless set.</summary>
+        public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        static string FindFile(string path)
+        {
+            string full = Path.Combine(Root, path);
+            string dir = Path.GetDirectoryName(full);
+            if (!Directory.Exists(dir)) return null;
+            string file = Path.GetFileName(full);
+            foreach (string candidate in Directory.GetFiles(dir, file + ".*"))
+            {
+                if (Path.GetFileNameWithoutExtension(candidate) == file) return candidate;
+            }
+            return null;
+        }
+
+        static Type TypeOf(string file)
+        {
+            switch (Path.GetExtension(file).ToLowerInvariant())
+            {
+                case ".wav": case ".ogg": case ".mp3": return typeof(AudioClip);
+                case ".png": case ".jpg": case ".tga": return typeof(Texture2D);
+                case ".mat": return typeof(Material);
+                case ".prefab": return typeof(GameObject);
+                default: return typeof(TextAsset);
+            }
+        }
+
+        static Object Read(string file, Type type, string name)
+        {
+            Object asset;
+            if (type == typeof(TextAsset)) asset = new TextAsset(File.ReadAllBytes(file));
+            else if (type == typeof(Texture2D)) { var t = (Texture2D)Placeholder(type, name); t.LoadImage(File.ReadAllBytes(file)); asset = t; }
+            else asset = Placeholder(type, name);
+            asset.name = name;
+            return asset;
+        }
+
+        static Object Placeholder(Type type, string name)
+        {
+            Object asset = type == typeof(GameObject) ? GameObject.CreateAsset(name) : (Object)Activator.CreateInstance(type, true);
+            asset.name = name;
+            return asset;
+        }
+
+        static bool IsData(Type type) { return type == typeof(TextAsset); }
+
+        public static Object Load(string path) { return Load(path, null); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            string key = path + "|" + (systemTypeInstance != null ? systemTypeInstance.FullName : "");
+            Object cached;
+            if (s_Loaded.TryGetValue(key, out cached) && cached) return cached;
+            string name = Path.GetFileName(path);
+            string file = FindFile(path);
+            Object asset = null;
+            if (file != null)
+            {
+                Type found = TypeOf(file);
+                Type want = systemTypeInstance == null || systemTypeInstance == typeof(Object) || systemTypeInstance.IsAssignableFrom(found) ? found : systemTypeInstance;
+                asset = Read(file, want, name);
+            }
+            else if (systemTypeInstance != null && systemTypeInstance != typeof(Object) && !IsData(systemTypeInstance)
+                     && typeof(Object).IsAssignableFrom(systemTypeInstance) && !systemTypeInstance.IsAbstract)
+            {
+                asset = Placeholder(systemTypeInstance, name);
+            }
+            if (asset != null) s_Loaded[key] = asset;
+            return asset;
+        }
+
+        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { m_Asset = Load(path) }; }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { m_Asset = Load<T>(path) }; }
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+    }
+}
