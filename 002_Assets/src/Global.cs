@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -16,5 +17,11 @@ public class Global
         }
         texture.name = path;
         return texture;
+    }
+
+    /// <summary>A protobuf message read from a stream (a lua reply's body).</summary>
+    public static T ProtoDeserialize<T>(Stream stream)
+    {
+        return ProtoBuf.Serializer.Deserialize<T>(stream);
     }
 }

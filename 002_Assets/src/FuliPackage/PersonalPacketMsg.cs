@@ -1,3 +1,5 @@
+using GDefine = FuLiPackageMsg;
+
 namespace FuLiPackageMsg
 {  /// <summary>
    ///    等级福利礼包  个人礼包

@@ -2,6 +2,7 @@ namespace XycmPackageMsg
 {
   using System;
   using System.Collections.Generic;
+  using GoldTask;
 
   [global::ProtoBuf.ProtoContract(Name=@"Msg_S_C_Cycm_View")]
   [global::System.Serializable]

@@ -15,7 +15,6 @@ namespace PrayEquiptMsg
 	*/
 	using System;
 	using System.Collections.Generic;
-	using Wuxia;
 	using ProtoBuf;
 
 	#endregion

@@ -16,7 +16,6 @@ namespace PrivilegePacketMsg
 	using System;
 	using System.Xml;
 	using System.Collections.Generic;
-	using Wuxia;
 	using ProtoBuf;
 
 	#endregion
