@@ -1,0 +1,18 @@
+namespace InterMsg
+{
+    /// <summary>
+    /// A skill the character has learned.
+    /// </summary>
+    public class InterSkill
+    {
+        public int mExp;
+        public int misactive;
+        public int mLevel;
+        public int mParam1;
+        public int mTypeID;
+        public int power_add;
+        
+                /// <summary>The warrior's skills and the plain attack (ids 100 to 199) strike at arm's length.</summary>
+                public static bool IsNearSkill(int skillType) { return skillType / 100 == 1; }
+    }
+}
