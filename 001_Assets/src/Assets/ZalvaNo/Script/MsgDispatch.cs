@@ -43,7 +43,7 @@ namespace ZalvaNo
 			}
         }
         
-        public static void SendMsg( object id, object param, bool executeRightNow = false )
+        public static void SendMsg( object id, object param = null, bool executeRightNow = false )
         {
             if( instance != null )
 			{

@@ -1,15 +1,16 @@
 /// <summary>
 /// The server's message ids (the first short of each message), as ParseMsg's cases name them.
-/// An id that a listener names as a number, or that its handler dispatches, has that number;
-/// the others (17001 on) are ids that only the server and ParseMsg share.
+/// An id that a listener names as a number, or that its handler dispatches, has that number; a reply
+/// whose request InterClient numbers has the request's id plus one; the others (17001 on) are ids that
+/// only the server and ParseMsg share.
 /// </summary>
 public class Cmd_s2c
 {
-    public const int cResCreateCharacter = 17001;
+    public const int cResCreateCharacter = 12321;
     public const int cResEmptySession = 17002;
-    public const int cNotifyConnect = 17003;
-    public const int cResCharacterList = 17004;
-    public const int cResEnterGame = 17005;
+    public const int cNotifyConnect = 12289;
+    public const int cResCharacterList = 12305;
+    public const int cResEnterGame = 12353;
     public const int cResEnterMap = 17006;
     public const int cBasicInfoChange = 17007;
     public const int cExtendedInfoChange = 16137;
@@ -23,8 +24,8 @@ public class Cmd_s2c
     public const int cResBuglet = 17014;
     public const int cResChatPrivate = 17015;
     public const int cReqGuildChat = 17016;
-    public const int cResChangeDir = 17017;
-    public const int cResStep = 17018;
+    public const int cResChangeDir = 12833;
+    public const int cResStep = 12801;
     public const int cVisNotifyMove = 12817;
     public const int cResJump = 17019;
     public const int cResNotifyEmote = 17020;
@@ -54,8 +55,8 @@ public class Cmd_s2c
     public const int cNotifyTaskInfo = 16146;
     public const int cNotifyExperience = 17037;
     public const int cNotifyLevel = 17038;
-    public const int cNotifyItemDesp = 17039;
-    public const int cResSkillDesp = 17040;
+    public const int cNotifyItemDesp = 13969;
+    public const int cResSkillDesp = 16386;
     public const int cHuntLifeDateBase = 17041;
     public const int cInfoHuntLifeValue = 17042;
     public const int cTargetEquipPowerResult = 17043;
@@ -63,15 +64,15 @@ public class Cmd_s2c
     public const int cShortCutInfoChange = 17045;
     public const int cResGetGuildApplyList = 17046;
     public const int cNotifyGuildName = 17047;
-    public const int cResGuildList2SizeInit = 17048;
-    public const int cResGuildList2Fin = 17049;
-    public const int cResGuildList2Page = 17050;
+    public const int cResGuildList2SizeInit = 14081;
+    public const int cResGuildList2Fin = 14083;
+    public const int cResGuildList2Page = 14082;
     public const int cResGuildSearchResult = 17051;
     public const int cResPingEcho = 17052;
-    public const int cResGetGuildInfo = 17053;
-    public const int cResGuildMemberList = 17054;
-    public const int cResGuildEnemyList = 17055;
-    public const int cResGuildFriendList = 17056;
+    public const int cResGetGuildInfo = 14097;
+    public const int cResGuildMemberList = 14161;
+    public const int cResGuildEnemyList = 14177;
+    public const int cResGuildFriendList = 14193;
     public const int cInfoGuildChange = 17057;
     public const int cInfoGroupChange = 16163;
     public const int cNotifyGhostMode = 17058;
@@ -80,13 +81,13 @@ public class Cmd_s2c
     public const int cNotifyGroup = 16164;
     public const int cNotifyGroupMembersInfo = 17061;
     public const int cGetAccount = 17062;
-    public const int cNotifyShowAttackMode = 17063;
+    public const int cNotifyShowAttackMode = 13057;
     public const int cResNpcVcoinFunction = 17064;
     public const int cResMapConnInfo = 17065;
     public const int cResMapSafeAreaInfo = 17066;
     public const int cResMapMiniNpcInfo = 17067;
     public const int cSetMapGuyInfo = 17068;
-    public const int cNotifyTaskDesp = 17069;
+    public const int cNotifyTaskDesp = 13137;
     public const int cNotifySetNpcState = 17070;
     public const int cNotifyGuildShopUpdate = 17071;
     public const int cResGuildShopUpdate = 17072;
