@@ -59,6 +59,11 @@ namespace UnityEngine
         public Texture mainTexture { get; set; }
         public Color color { get; set; } = Color.white;
         public int renderQueue { get; set; }
+        readonly System.Collections.Generic.Dictionary<string, object> m_Properties = new System.Collections.Generic.Dictionary<string, object>();
+        public void SetTexture(string name, Texture value) { m_Properties[name] = value; if (name == "_MainTex") mainTexture = value; }
+        public Texture GetTexture(string name) { object v; return m_Properties.TryGetValue(name, out v) ? v as Texture : null; }
+        public void SetColor(string name, Color value) { m_Properties[name] = value; if (name == "_Color") color = value; }
+        public void SetFloat(string name, float value) { m_Properties[name] = value; }
     }
 
     public class Renderer : Component

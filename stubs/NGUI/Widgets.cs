@@ -1,0 +1,106 @@
+// Stand-in for the NGUI plug-in (customised, as this game used it): widgets keep what is set
+// (text, sprite names, colour, alpha, size, depth, pivot) and draw nothing.
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+
+    public Color color = Color.white;
+    public int width = 100;
+    public int height = 100;
+    public int depth;
+    public Pivot pivot = Pivot.Center;
+    public bool autoResizeBoxCollider;
+
+    public float alpha { get { return color.a; } set { color.a = value; } }
+    public Vector2 localSize { get { return new Vector2(width, height); } }
+    public virtual Material material { get; set; }
+    public virtual Shader shader { get; set; }
+
+    public virtual void MakePixelPerfect() { }
+    public void SetDimensions(int w, int h) { width = w; height = h; }
+    public void UpdateAnchors() { }
+    public void ResizeCollider()
+    {
+        BoxCollider box = GetComponent<BoxCollider>();
+        if (box != null) box.size = new Vector3(width, height, box.size.z);
+    }
+}
+
+public class UIBasicSprite : UIWidget
+{
+    public enum Flip { Nothing, Horizontally, Vertically, Both }
+
+    public Flip flip = Flip.Nothing;
+    public float fillAmount = 1f;
+}
+
+public class UISprite : UIBasicSprite
+{
+    public string spriteName = string.Empty;
+    public UIAtlas atlas;
+}
+
+public class UITexture : UIBasicSprite
+{
+    public Texture mainTexture { get; set; }
+    /// <summary>The game's own addition: the texture is let go when the widget is destroyed.</summary>
+    public bool AutoRelease { get; set; }
+    public void ClearTexture() { mainTexture = null; }
+}
+
+public class UILabel : UIWidget
+{
+    public enum Effect { None, Shadow, Outline, Outline8 }
+    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+    public enum Crispness { Never, OnDesktop, Always }
+
+    public string text = string.Empty;
+    public UIFont bitmapFont;
+    public int fontSize = 16;
+    public int spacingX;
+    public int spacingY;
+    public float floatSpacingY;
+    public bool useFloatSpacing;
+    public int maxLineCount;
+    public NGUIText.Alignment alignment = NGUIText.Alignment.Automatic;
+    public bool applyGradient;
+    public Color gradientTop = Color.white;
+    public Color gradientBottom = Color.white;
+    public Effect effectStyle = Effect.None;
+    public Color effectColor = Color.black;
+    public Vector2 effectDistance = Vector2.one;
+    public Overflow overflowMethod = Overflow.ShrinkContent;
+    public Crispness keepCrispWhenShrunk = Crispness.OnDesktop;
+
+    public void UpdateNGUIText() { }
+
+    /// <summary>The url of the [url=...] link under a world position: none can be hit without a renderer.</summary>
+    public string GetUrlAtPosition(Vector3 worldPos) { return null; }
+}
+
+public class UIFont : MonoBehaviour
+{
+}
+
+public class UIAtlas : MonoBehaviour
+{
+}
+
+public class UISpriteAnimation : MonoBehaviour
+{
+    public string namePrefix = string.Empty;
+}
+
+public class UIAnchor : MonoBehaviour
+{
+}
+
+public class UIInput : MonoBehaviour
+{
+    public string value = string.Empty;
+    public UILabel label;
+    public bool selectAllTextOnFocus = true;
+    public bool isSelected { get; set; }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the 2D Toolkit plug-in (tk2d): sprites keep their collection, sprite and colour; nothing is drawn.
+using UnityEngine;
+
+public class tk2dSpriteCollectionData : MonoBehaviour
+{
+}
+
+public class tk2dSprite : MonoBehaviour
+{
+    public tk2dSpriteCollectionData Collection;
+    public Color color = Color.white;
+    public string spriteName { get; private set; }
+
+    public void SetSprite(tk2dSpriteCollectionData collection, string name)
+    {
+        Collection = collection;
+        spriteName = name;
+    }
+
+    public void SetSprite(string name) { spriteName = name; }
+}
