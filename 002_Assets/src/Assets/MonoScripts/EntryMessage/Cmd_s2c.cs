@@ -25,8 +25,8 @@ public class Cmd_s2c
     public const int cResChatPrivate = 17015;
     public const int cReqGuildChat = 17016;
     public const int cResChangeDir = 12833;
-    public const int cResStep = 12801;
-    public const int cVisNotifyMove = 12817;
+    public const int cResStep = 17151;
+    public const int cVisNotifyMove = 17152;
     public const int cResJump = 17019;
     public const int cResNotifyEmote = 17020;
     public const int cResNpcTalk = 13314;
@@ -56,7 +56,7 @@ public class Cmd_s2c
     public const int cNotifyExperience = 17037;
     public const int cNotifyLevel = 17038;
     public const int cNotifyItemDesp = 13969;
-    public const int cResSkillDesp = 16386;
+    public const int cResSkillDesp = 17153;
     public const int cHuntLifeDateBase = 17041;
     public const int cInfoHuntLifeValue = 17042;
     public const int cTargetEquipPowerResult = 17043;
