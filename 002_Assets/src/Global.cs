@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -6,6 +8,152 @@ using UnityEngine;
 /// </summary>
 public class Global
 {
+    // Jobs, genders and ghost kinds as the server numbers them.
+    public const int JOB_WARRIOR = 100;
+    public const int JOB_MAGICOR = 101;
+    public const int JOB_TAOIST = 102;
+    public const int GENDER_MALE = 200;
+    public const int GENDER_FEMALE = 201;
+
+    public const int GAMEOBJECT_NPC = InterMsg.InterGhost.GHOST_TYPE_NPC;
+    public const int GAMEOBJECT_OTHER_PLAYER = InterMsg.InterGhost.GHOST_TYPE_PLAYER;
+    public const int GAMEOBJECT_MONSTER = InterMsg.InterGhost.GHOST_TYPE_MONSTER;
+    public const int GAMEOBJECT_MAPITEM = InterMsg.InterGhost.GHOST_TYPE_MAP_ITEM;
+    public const int GAMEOBJECT_SLAVE = InterMsg.InterGhost.GHOST_TYPE_SLAVE;
+    public const int GAMEOBJECT_JOB_FUNCTION_NPC = InterMsg.InterGhost.GHOST_TYPE_NEUTRAL;
+    public const int GAMEOBJECT_COLLECT = InterMsg.InterGhost.GHOST_TYPE_PLANT;
+    public const int GAMEOBJECT_FAKE_PLAYER = InterMsg.InterGhost.GHOST_TYPE_GHOST_ITEM;
+    public const int GAMEOBJECT_MAIN_PLAYER = InterMsg.InterGhost.GHOST_TYPE_THIS;
+
+    // The places a character is dressed.
+    public const int PARTS_CLOTH = 0;
+    public const int PARTS_WEAPON = 1;
+    public const int PARTS_WING = 2;
+    public const int PARTS_MOUNT = 3;
+
+    // The attack modes (mAttackMode).
+    public const int PLAYER_ATTACK_PEACE = 0;
+    public const int PLAYER_ATTACK_ALL = 1;
+    public const int PLAYER_ATTACK_GROUP = 2;
+    public const int PLAYER_ATTACK_GUILD = 3;
+    public const int PLAYER_ATTACK_TEAM = 4;
+    public const int PLAYER_ATTACK_KILL = 5;
+
+    // Where the game's files and servers are (set from config at the start).
+    public static string APP_Path = string.Empty;
+    public static string ASSERT_PATH = string.Empty;
+    public static string AF_PATH = string.Empty;
+    public static string INTER_ASSET_PATH = string.Empty;
+    public static string platAsset = string.Empty;
+    public static string serverkey = string.Empty;
+    public static string server = string.Empty;
+    public static string serverRes = string.Empty;
+    public static string serverIP = string.Empty;
+    public static int serverPort;
+
+    public static long CurrentRoleID;
+    public static long LoginTime;
+    public static bool isChild;
+    public static bool isAutoAgreeFriendRequest;
+    public static bool isInDominateTheWorld;
+    public static bool isInDBQBFB;
+    public static bool isInYZBQFB;
+    public static bool isVoicePlaying;
+    public static bool ReplaceWelcomeName = true;
+    public static string DetectCacheParam = string.Empty;
+    public static int eightDiagramsLeftMin;
+    public static float uiFactor = 1f;
+
+    // The chat's state between panels.
+    public static int currenChatStyle;
+    public static int curMainChatStyle;
+    public static int lastChatType;
+    public static string saveLastChatMsg = string.Empty;
+    public static string saveLastWords = string.Empty;
+    public static string saveLastName = string.Empty;
+
+    public static GameObject mGameReceive;
+    public static GameObject mUIReceive;
+    public static GameObject mRTAnchor;
+    public static AudioSource UIOpen;
+
+    public static void AFDebug(string msg)
+    {
+        Debug.Log(msg);
+    }
+
+    public static string[] SplitString(string str, char separator)
+    {
+        return string.IsNullOrEmpty(str) ? new string[0] : str.Split(separator);
+    }
+
+    /// <summary>The descendant of <paramref name="parent"/> with the given name (itself first).</summary>
+    public static GameObject FindChildGameObject(GameObject parent, string name)
+    {
+        if (parent == null)
+        {
+            return null;
+        }
+        if (parent.name == name)
+        {
+            return parent;
+        }
+        foreach (Transform child in parent.transform)
+        {
+            GameObject found = FindChildGameObject(child.gameObject, name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>Whether bit <paramref name="index"/> (0 the lowest) of <paramref name="number"/> is set.</summary>
+    public static bool GetBit(int number, int index)
+    {
+        return ((number >> index) & 1) == 1;
+    }
+
+    /// <summary>The bits of <paramref name="number"/>, lowest first, as '0' and '1'.</summary>
+    public static string ParseBinary(int number)
+    {
+        StringBuilder sb = new StringBuilder(32);
+        for (int i = 0; i < 32; i++)
+        {
+            sb.Append(GetBit(number, i) ? '1' : '0');
+        }
+        return sb.ToString();
+    }
+
+    /// <summary>The time in seconds since 1970.</summary>
+    public static long getTime()
+    {
+        return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    }
+
+    public static byte[] ReadBytes(string path)
+    {
+        return File.Exists(path) ? File.ReadAllBytes(path) : null;
+    }
+
+    public static void WriteBytes(string path, byte[] bytes)
+    {
+        string dir = Path.GetDirectoryName(path);
+        if (!string.IsNullOrEmpty(dir))
+        {
+            Directory.CreateDirectory(dir);
+        }
+        File.WriteAllBytes(path, bytes);
+    }
+
+    public static Texture2D byte2texture(byte[] bytes)
+    {
+        Texture2D texture = new Texture2D(2, 2);
+        texture.LoadImage(bytes);
+        return texture;
+    }
+
     /// <summary>A picture kept as a TextAsset under Resources, as a texture (blank when it is absent).</summary>
     public static Texture2D TextAssetToTexture(string path)
     {
