@@ -1,0 +1,8 @@
+/// <summary>
+/// The forms' own events.
+/// </summary>
+public class FormID
+{
+    public const int COVER = 20039;
+    public const int GAME_NAV = 20040;
+}

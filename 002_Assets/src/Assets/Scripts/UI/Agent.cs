@@ -1,0 +1,13 @@
+/// <summary>
+/// The ids the team, bag and NPC panels listen on: the server's under the numbers InterClient dispatches them with;
+/// the panels' own events 20001 on.
+/// </summary>
+public class Agent
+{
+    public const int MSG_NPC_TALK = Cmd_s2c.cResNpcTalk;
+    public const int MSG_ITEM_CHANG = 16134;
+    public const int MSG_GROUP_INFO_CHANGE = 16163;
+    public const int MSG_GROUP_STATE = 16164;
+    public const int MSG_SEND_STRING = 20001;
+    public const int MSG_REQUEST_DROPITEM_ICON_IMAGE = 20002;
+}
