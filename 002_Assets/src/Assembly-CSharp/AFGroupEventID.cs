@@ -1,0 +1,7 @@
+/// <summary>
+/// The hero list's own event.
+/// </summary>
+public class AFGroupEventID
+{
+    public const int HEROLIST_INVITE_GROUP = 20005;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The friend list's own event.
+/// </summary>
+public class NCEventID
+{
+    public const int FRIENDLIST_OPERATE_FRIENDITORE = 20004;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The chat's own events.
+/// </summary>
+public class MsgDef
+{
+    public const int MDEF_APPENDINPUTTOCHATTEXT = 20001;
+    public const int MDEF_VOICE_PLAY_STOP = 20002;
+}

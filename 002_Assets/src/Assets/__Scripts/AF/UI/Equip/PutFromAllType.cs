@@ -1,0 +1,7 @@
+/// <summary>
+/// How the treasure depot is emptied: all of it.
+/// </summary>
+public class PutFromAllType
+{
+    public const int PUT_ALL = 1;
+}

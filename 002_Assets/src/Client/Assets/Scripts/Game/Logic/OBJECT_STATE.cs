@@ -1,0 +1,7 @@
+/// <summary>
+/// A display object's state.
+/// </summary>
+public enum OBJECT_STATE
+{
+    STATE_IDLE = 0,
+}
