@@ -50,6 +50,7 @@ public class Global
     public static string serverRes = string.Empty;
     public static string serverIP = string.Empty;
     public static int serverPort;
+    public static string TextureFormatMode = string.Empty;
 
     public static long CurrentRoleID;
     public static long LoginTime;
@@ -72,6 +73,24 @@ public class Global
     public static string saveLastWords = string.Empty;
     public static string saveLastName = string.Empty;
 
+    // The fonts and atlas the panels share (loaded by the UI).
+    public static UIFont mFont14;
+    public static UIFont RankFont;
+    public static UIFont ShouChongFont;
+    public static UIFont LiBaoMoney;
+    public static UIFont QiangHuaFont;
+    public static UIFont UpGradeFont;
+    public static UIFont ZDLFont;
+    public static UIAtlas ItemAtlas;
+
+    /// <summary>What an NPC offers (its mClientDoAction).</summary>
+    public enum NPC_DO_ACTION
+    {
+        NONE = 0,
+        CANACCEPT = 1,
+        GIVE_AWARD = 2,
+    }
+
     public static GameObject mGameReceive;
     public static GameObject mUIReceive;
     public static GameObject mRTAnchor;
@@ -80,6 +99,73 @@ public class Global
     public static void AFDebug(string msg)
     {
         Debug.Log(msg);
+    }
+
+    /// <summary>The web host of the game's assets and pages.</summary>
+    public static string GetBestIP()
+    {
+        return config.defaultIP;
+    }
+
+    public static string GetRoleJobStr(int job)
+    {
+        switch (job)
+        {
+            case JOB_WARRIOR: return "战士";
+            case JOB_MAGICOR: return "法师";
+            case JOB_TAOIST: return "道士";
+            default: return string.Empty;
+        }
+    }
+
+    /// <summary>The colour of an item's name by its quality (ItemQuality), as an NGUI colour code.</summary>
+    public static string GetNameColor(int quality)
+    {
+        return "[" + GetNameColorInt(quality).ToString("x6") + "]";
+    }
+
+    public static int GetNameColorInt(int quality)
+    {
+        switch (quality)
+        {
+            case ItemQuality.Blue: return 0x00b1ff;
+            case ItemQuality.Purple: return 0xf100ff;
+            case ItemQuality.Orange: return 0xff8400;
+            case ItemQuality.Gold: return 0xfffa00;
+            case ItemQuality.Red: return 0xff0000;
+            default: return 0xffffff;
+        }
+    }
+
+    /// <summary>A screen wider than 2:1 (the notch phones).</summary>
+    public static bool IsIPhoneX()
+    {
+        return (float)Screen.width / Screen.height > 2f;
+    }
+
+    /// <summary>A screen narrower than 3:2 (the tablets).</summary>
+    public static bool IsIpadScreen()
+    {
+        return (float)Screen.width / Screen.height < 1.5f;
+    }
+
+    /// <summary>Sizes a background of the given design height to cover the screen.</summary>
+    public static void AdjustBGSize(UIWidget bg, int designHeight)
+    {
+        if (bg == null)
+        {
+            return;
+        }
+        bg.height = designHeight;
+        bg.width = Mathf.CeilToInt(designHeight * (float)Screen.width / Screen.height);
+    }
+
+    public static void RemoveTexResoure(Texture texture, bool unload)
+    {
+        if (texture != null && unload)
+        {
+            Resources.UnloadAsset(texture);
+        }
     }
 
     public static string[] SplitString(string str, char separator)

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Fills a list of UI items under a root from a prefab, one a datum: items are made as needed, the ones
+/// beyond the data are hidden, and each shown item is set up by the callback.
+/// </summary>
+public class UIUtils
+{
+    public static void SetUIItemList<TData, TItem>(Transform root, TItem prefab, List<TData> datas, ref List<TItem> items,
+        Action<TData, TItem, int> setup) where TItem : Component
+    {
+        if (items == null)
+        {
+            items = new List<TItem>();
+        }
+        int count = datas != null ? datas.Count : 0;
+        for (int i = items.Count; i < count; i++)
+        {
+            TItem item = UnityEngine.Object.Instantiate(prefab, root);
+            item.transform.localScale = Vector3.one;
+            items.Add(item);
+        }
+        for (int i = 0; i < items.Count; i++)
+        {
+            items[i].gameObject.SetActive(i < count);
+            if (i < count && setup != null)
+            {
+                setup(datas[i], items[i], i);
+            }
+        }
+        RepositionRoot(root);
+    }
+
+    public static void SetUIObjectList<TData>(Transform root, GameObject prefab, List<TData> datas, ref List<GameObject> objs,
+        Action<TData, GameObject, int> setup)
+    {
+        if (objs == null)
+        {
+            objs = new List<GameObject>();
+        }
+        int count = datas != null ? datas.Count : 0;
+        for (int i = objs.Count; i < count; i++)
+        {
+            GameObject obj = UnityEngine.Object.Instantiate(prefab, root);
+            obj.transform.localScale = Vector3.one;
+            objs.Add(obj);
+        }
+        for (int i = 0; i < objs.Count; i++)
+        {
+            objs[i].SetActive(i < count);
+            if (i < count && setup != null)
+            {
+                setup(datas[i], objs[i], i);
+            }
+        }
+        RepositionRoot(root);
+    }
+
+    private static void RepositionRoot(Transform root)
+    {
+        UIGrid grid = root != null ? root.GetComponent<UIGrid>() : null;
+        if (grid != null)
+        {
+            grid.Reposition();
+        }
+    }
+}

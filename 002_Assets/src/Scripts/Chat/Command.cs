@@ -1,0 +1,32 @@
+/// <summary>
+/// The chat's, trade's and main screen's ids: the server's under the numbers InterClient dispatches them with (the request id plus one for the chat);
+/// the confirm window 32879; the panels' own events 20001 on.
+/// </summary>
+public class Command
+{
+    public const int ReceiveTreadeMsg_Res = 16183;
+    public const int S_C_MAP_ENTER = Cmd_s2c.cNotifyEnterMap;
+    public const int S_C_ITEM_ADD = 16134;
+    public const int S_C_BAG_RELOAD = Cmd_s2c.cInfoItemsChange;
+    public const int S_C_EXP_CHANGE = Cmd_s2c.cNotifyExperience;
+    public const int S_C_SKILL_ACTIVE = Cmd_s2c.cResNotifySkill;
+    public const int S_C_KUNGFU_CHANGE = Cmd_s2c.cVisNotifyNGValue;
+    public const int S_C_SAY_PRIVATE = 12561;
+    public const int S_C_SAY_GUILD = 12577;
+    public const int S_C_SAY_TEAM = 12593;
+    public const int S_C_SAY_COMMON = 12609;
+    public const int S_C_SAY_HORN = 12625;
+    public const int S_C_SAY_WORLD = 12641;
+    public const int S_C_VOICE_STATE = 20001;
+    public const int UIEvent_1 = 20002;
+    public const int UIEvent_3 = 20003;
+    public const int UIEvent_12 = 20004;
+    public const int UIEvent_013 = 20005;
+    public const int UIEvent_CheckActivity = 20006;
+    public const int UIEvent_ConfirmWindowShow = 32879;
+    public const int UIEvent_GetGPSLabel = 20007;
+    public const int UIEvent_GetTipsMsg = 20008;
+    public const int UIEvent_InfoBate = 20009;
+    public const int UIEvent_NewActivityClose = 20010;
+    public const int UIEvent_NewSkillOpen = 20011;
+}
