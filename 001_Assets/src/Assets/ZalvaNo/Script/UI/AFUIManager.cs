@@ -1,3 +1,4 @@
+global using UIManager = AFUIManager;
 using UnityEngine;
 using System;
 using ZalvaNo;
@@ -10,10 +11,12 @@ public class AFUIManager
     public delegate object LoadResourceDelegate(string url, ZalvaNo.LoadCallback loadCompleted, object param, bool IsSaveFile = false, string manageTag = null, bool needDecode = true);
     public delegate void OpenCallBack( GameObject go );
     public delegate void FullShiledOpenImpl(object param);
-    public delegate void FullShiledCloseImpl();
+    public delegate void FullShiledCloseImpl(bool all);
+    public delegate void InitCallBack(GameObject go, object param);
 
     private AFUIManager()
     {
+        LoadPanelTable();
     }
 
     public static AFUIManager GetInstance()
@@ -37,7 +40,7 @@ public class AFUIManager
         Open(name, param, winTransform, callBack, save, delayToHandleOtherUI);
     }
     
-    public void Open( string name, object param, Transform transform, OpenCallBack callBack = null, bool save = false, bool delayToHandleOtherUI = false )
+    public void Open( string name, object param, Transform transform, OpenCallBack callBack = null, bool save = false, bool delayToHandleOtherUI = false, InitCallBack initCallBack = null )
     {
         if(isLocked)
         {
@@ -74,6 +77,7 @@ public class AFUIManager
         op.transform = transform;
         op.openCallBack = callBack;
         op.delayToHandleOtherUI = delayToHandleOtherUI;
+        op.initCallBack = initCallBack;
 
         openTaskList.Add(name);
         object retval = LoadResourceFunction( assertPath + data.path, LoadResourceDone, op, save, null, false );
@@ -118,6 +122,10 @@ public class AFUIManager
         if(op.openCallBack != null)
         {
             op.openCallBack(go);
+        }
+        if(op.initCallBack != null)
+        {
+            op.initCallBack(go, op.param);
         }
 
         MsgDispatch.SendMsg("AFUIManager_OpenPanelSucceed", null);
@@ -205,7 +213,7 @@ public class AFUIManager
                 {
                     if(fullShiledCloseImpl != null)
                     {
-                        fullShiledCloseImpl();
+                        fullShiledCloseImpl(false);
                     }
                 }
                 else
@@ -296,6 +304,155 @@ public class AFUIManager
         
         return false;
     }
+
+    /// <summary>The panel table that ships with the game (Resources/UI/PanelTable): name, prefab path, parents, close conditions.</summary>
+    private void LoadPanelTable()
+    {
+        LoadResourceFunction = LoadFromResources;
+        assertPath = "UI/Panels/";
+        TextAsset table = Resources.Load<TextAsset>("UI/PanelTable");
+        if (table == null)
+        {
+            return;
+        }
+        foreach (LitJson.JsonData entry in LitJson.JsonMapper.ToObject(table.text))
+        {
+            AFUIData data = new AFUIData();
+            data.name = (string)entry["name"];
+            data.path = (string)entry["path"];
+            if (entry.ContainsKey("parents"))
+            {
+                foreach (LitJson.JsonData parent in entry["parents"])
+                {
+                    data.parentList.Add((string)parent);
+                }
+            }
+            if (entry.ContainsKey("conditions"))
+            {
+                foreach (LitJson.JsonData c in entry["conditions"])
+                {
+                    AFUICondition condition = new AFUICondition();
+                    condition.conditionType = (int)c["type"];
+                    condition.value = (int)c["value"];
+                    condition.compareType = (string)c["compare"];
+                    data.conditionList.Add(condition);
+                }
+            }
+            panelDataDic[data.name] = data;
+        }
+    }
+
+    /// <summary>A panel's prefab from Resources (a blank one where its prefab does not ship).</summary>
+    private static object LoadFromResources(string url, ZalvaNo.LoadCallback loadCompleted, object param, bool IsSaveFile, string manageTag, bool needDecode)
+    {
+        return Resources.Load<GameObject>(url);
+    }
+
+    /// <summary>The UI root panels go under: the scene's "UI" object.</summary>
+    private Transform UIRoot
+    {
+        get
+        {
+            if (winTransform == null)
+            {
+                GameObject ui = GameObject.Find("UI");
+                winTransform = ui != null ? ui.transform : null;
+            }
+            return winTransform;
+        }
+    }
+
+    public void OpenCommon(string name, object param = null, OpenCallBack callBack = null, InitCallBack initCallBack = null, bool save = false)
+    {
+        Open(name, param, UIRoot, callBack, save, false, initCallBack);
+    }
+
+    public void Close(string name)
+    {
+        if (name.Equals("afmenu"))
+        {
+            if (displayDic.ContainsKey(name) && fullShiledCloseImpl != null)
+            {
+                fullShiledCloseImpl(false);
+            }
+            displayDic.Remove(name);
+            ShowHidden(name);
+            return;
+        }
+        openTaskList.Remove(name);
+        GameObject go;
+        if (displayDic.TryGetValue(name, out go))
+        {
+            displayDic.Remove(name);
+            if (go != null)
+            {
+                UnityEngine.Object.Destroy(go);
+            }
+            ShowHidden(name);
+        }
+    }
+
+    /// <summary>Shows again the panels that the closed one hid.</summary>
+    private void ShowHidden(string closed)
+    {
+        AFUIData data;
+        if (!panelDataDic.TryGetValue(closed, out data))
+        {
+            return;
+        }
+        foreach (string parent in data.parentList)
+        {
+            GameObject go;
+            if (!hideDic.TryGetValue(parent, out go))
+            {
+                continue;
+            }
+            hideDic.Remove(parent);
+            if (parent.Equals("afmenu"))
+            {
+                if (fullShiledOpenImpl != null)
+                {
+                    fullShiledOpenImpl(null);
+                }
+            }
+            else if (go != null)
+            {
+                go.SetActive(true);
+            }
+            displayDic[parent] = go;
+        }
+    }
+
+    public void CloseAll(string except)
+    {
+        foreach (string name in new List<string>(displayDic.Keys))
+        {
+            if (name != except)
+            {
+                Close(name);
+            }
+        }
+    }
+
+    public void CloseAllAfwindow()
+    {
+        if (fullShiledCloseImpl != null)
+        {
+            fullShiledCloseImpl(true);
+        }
+        displayDic.Remove("afmenu");
+    }
+
+    public void SetFullShiledOpenImpl(FullShiledOpenImpl impl)
+    {
+        fullShiledOpenImpl = impl;
+    }
+
+    public void SetFullShiledCloseImpl(FullShiledCloseImpl impl)
+    {
+        fullShiledCloseImpl = impl;
+    }
+
     private FullShiledOpenImpl fullShiledOpenImpl;
     private FullShiledCloseImpl fullShiledCloseImpl;
 
@@ -309,5 +466,6 @@ public class AFUIManager
         public Transform transform;
         public OpenCallBack openCallBack;
         public bool delayToHandleOtherUI;
+        public InitCallBack initCallBack;
     }
 }
