@@ -11,6 +11,18 @@ public class UIUtils
     public static void SetUIItemList<TData, TItem>(Transform root, TItem prefab, List<TData> datas, ref List<TItem> items,
         Action<TData, TItem, int> setup) where TItem : Component
     {
+        Fill(root, () => UnityEngine.Object.Instantiate(prefab, root), item => item.gameObject, datas, ref items, setup);
+    }
+
+    public static void SetUIObjectList<TData>(Transform root, GameObject prefab, List<TData> datas, ref List<GameObject> objs,
+        Action<TData, GameObject, int> setup)
+    {
+        Fill(root, () => UnityEngine.Object.Instantiate(prefab, root), obj => obj, datas, ref objs, setup);
+    }
+
+    private static void Fill<TData, TItem>(Transform root, Func<TItem> create, Func<TItem, GameObject> objectOf,
+        List<TData> datas, ref List<TItem> items, Action<TData, TItem, int> setup)
+    {
         if (items == null)
         {
             items = new List<TItem>();
@@ -18,48 +30,18 @@ public class UIUtils
         int count = datas != null ? datas.Count : 0;
         for (int i = items.Count; i < count; i++)
         {
-            TItem item = UnityEngine.Object.Instantiate(prefab, root);
-            item.transform.localScale = Vector3.one;
+            TItem item = create();
+            objectOf(item).transform.localScale = Vector3.one;
             items.Add(item);
         }
         for (int i = 0; i < items.Count; i++)
         {
-            items[i].gameObject.SetActive(i < count);
+            objectOf(items[i]).SetActive(i < count);
             if (i < count && setup != null)
             {
                 setup(datas[i], items[i], i);
             }
         }
-        RepositionRoot(root);
-    }
-
-    public static void SetUIObjectList<TData>(Transform root, GameObject prefab, List<TData> datas, ref List<GameObject> objs,
-        Action<TData, GameObject, int> setup)
-    {
-        if (objs == null)
-        {
-            objs = new List<GameObject>();
-        }
-        int count = datas != null ? datas.Count : 0;
-        for (int i = objs.Count; i < count; i++)
-        {
-            GameObject obj = UnityEngine.Object.Instantiate(prefab, root);
-            obj.transform.localScale = Vector3.one;
-            objs.Add(obj);
-        }
-        for (int i = 0; i < objs.Count; i++)
-        {
-            objs[i].SetActive(i < count);
-            if (i < count && setup != null)
-            {
-                setup(datas[i], objs[i], i);
-            }
-        }
-        RepositionRoot(root);
-    }
-
-    private static void RepositionRoot(Transform root)
-    {
         UIGrid grid = root != null ? root.GetComponent<UIGrid>() : null;
         if (grid != null)
         {
