@@ -3,10 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Mime;
-using AF.Login;
 using ZalvaNo;
 using DG.Tweening;
-using Snake.Tools;
 using UnityEngine;
 
 public class FBStatistics : AFUI

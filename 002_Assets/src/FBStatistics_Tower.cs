@@ -1,9 +1,7 @@
 using UnityEngine;
-using AF.Login;
 using ZalvaNo;
 using Boss;
 using DG.Tweening;
-using Snake.Tools;
 using System.Collections.Generic;
 
 public class FBStatistics_Tower : MonoBehaviour

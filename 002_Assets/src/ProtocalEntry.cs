@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using AF.UI;
 using ZalvaNo;
 
 public class FaBaoSF : CustomBehavior

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using InterMsg;
-using AF;
-using AFUI;
 using ZalvaNo;
 using System.IO;
 

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using AF.UI;
 using ZalvaNo;
-using team;
 
 public class FightDragonCityOnNight : CustomBehavior
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;	//DoTween命名空间  如果需要在代码里写代码片段，就写上这句声明
-using DG.Tweening.Plugins.Options;
-using SDK;
 
 public class LittleMap : MonoBehaviour
 {

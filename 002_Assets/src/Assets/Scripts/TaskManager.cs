@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using ZalvaNo;
-using GCGame;
-using SetGame;
 using UnityEngine;
 
 public class TaskManager : MonoBehaviour {

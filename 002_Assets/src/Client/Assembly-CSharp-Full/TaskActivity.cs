@@ -5,7 +5,7 @@ using System.IO;
 
 using UnityEngine;
 
-using InterSource;
+using ZalvaNo.InterSource;
 
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSCommon.ItemSystem;
 
 public class Notification : MonoBehaviour{
 

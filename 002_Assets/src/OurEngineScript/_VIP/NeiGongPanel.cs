@@ -3,8 +3,6 @@ using System.Collections;
 using ZalvaNo;
 using System.Collections.Generic;
 using System.IO;
-using protogame;
-using CSCommon.ItemSystem;
 
 public class NeiGongPanel : MonoBehaviour {
 

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using ZalvaNo;
 using System.Collections.Generic;
-using CSCommon.ItemSystem;
-using InterSource;
-using UI;
+using ZalvaNo.InterSource;
 
 public class NewFunctionTipsSpecial : AFUI {
 

@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using UnityEngine;
 using ZalvaNo;
-using AFDebugTools;
 using InterMsg;
 
-using zlib;
 
 public partial class InterClient : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using ZalvaNo;
 using System.IO;
-using ui;
 using System.Linq;
 using DG.Tweening;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ui;
 using DG.Tweening;
 
 public class WelfareSystem_ActivityValueSystem_Item : MonoBehaviour {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using AF;
 using InterMsg;
-using AFDataStruct;
 
 public class WarehousePanel : MonoBehaviour
 {

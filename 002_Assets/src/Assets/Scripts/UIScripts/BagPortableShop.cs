@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using AF;
 using InterMsg;
 using System.Collections.Generic;
-using AFDataStruct;
 using ZalvaNo;
 
 

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using AF;
 using InterMsg;
-using AFDataStruct;
 using ZalvaNo;
 
 

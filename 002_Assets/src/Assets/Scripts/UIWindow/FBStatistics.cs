@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using Games;
 
 public class FBAnimTexture : MonoBehaviour
 {

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using Games;
 using System;
 
 public class mLabelDate

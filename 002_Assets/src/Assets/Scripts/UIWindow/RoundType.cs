@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using Games;
 using System;
 
 public class RoundType : MonoBehaviour

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using ZalvaNo;
-using AFMessage;
 using UnityEngine;
 
 public class DungeonsPanel : AFUI

@@ -1,6 +1,4 @@
-using AF.UI;
 using ZalvaNo;
-using Strangeio.VendingMachine.MVC;
 using System;
 using System.Collections.Generic;
 using System.IO;

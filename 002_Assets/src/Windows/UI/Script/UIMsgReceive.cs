@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using InterMsg;
-using Engine;
 using DG.Tweening;
 using System;
-using Engine.Utility;
 
 
 public class UIMsgReceive : MonoBehaviour

@@ -3,8 +3,6 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.IO;
 using System;
-using com.u3d.bases.debug;
-using GF;
 
 public partial class InterClient:MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AF;
 
 public class AttributeItemTip : MonoBehaviour
 {

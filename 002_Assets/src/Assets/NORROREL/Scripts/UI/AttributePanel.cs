@@ -1,5 +1,4 @@
 using UnityEngine;
-using AF;
 using ZalvaNo;
 
 public class AttributePanel : CustomBehavior {

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using InterMsg;
-using Dt;
-using AF;
-using AFCharacter;
 using ZalvaNo;
-using comexport.entity;
 
 public class AttributeUtil
 {

@@ -2,15 +2,11 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
-using Instance;
 using ZalvaNo;
-using DataCenter;
 using InterMsg;
-using Loong;
 using Shop;
 using DG.Tweening;
 using Reborn;
-using DataType;
 
 public class RebronPlane : MonoBehaviour {
     public UILabel RebronLv;

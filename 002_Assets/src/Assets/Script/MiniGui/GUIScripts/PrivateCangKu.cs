@@ -1,16 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataType;
-using Instance;
 using System;
-using GlobalDefine;
 using InterMsg;
 using ZalvaNo;
-using Loong;
-using Util;
 using Shop;
 using Message;
-using ItemAsset;
 
 public class RechargeActivity : CustomBehavior {
     public UIMsgReceive uiMsgReceive;

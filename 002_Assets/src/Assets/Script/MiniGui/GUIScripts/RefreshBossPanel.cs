@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ZalvaNo;
-using DataTable;
 using InterMsg;
 using PublicCopy;
 using System.IO;

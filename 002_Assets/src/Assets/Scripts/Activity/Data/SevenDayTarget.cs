@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 
-using AF.Net;
 using System.Collections.Generic;
 using ZalvaNo;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using AF;
 
 
 public class ItemDrag : MonoBehaviour {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ZalvaNo;
 using System;
-using async.file;
 using DG.Tweening;
 
 public class PlayEquipmentPanel : CustomBehavior

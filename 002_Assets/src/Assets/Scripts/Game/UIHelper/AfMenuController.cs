@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using AF_PublicPart_V3;
-using AF_FullShield_V3;
-using AFUI;
 using DG.Tweening;
 
 public class AfMenuController : MonoBehaviour

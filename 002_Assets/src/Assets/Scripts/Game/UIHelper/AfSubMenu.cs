@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AF_FullShield_V3;
 using UnityEngine;
 
 

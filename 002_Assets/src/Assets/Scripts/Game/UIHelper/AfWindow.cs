@@ -1,8 +1,5 @@
 using System;
-using AF_PublicPart_V3;
-using AF_FullShield_V3;
 using UnityEngine;
-using Wnd_Creature;
 
 
 public class AfWindow : MonoBehaviour

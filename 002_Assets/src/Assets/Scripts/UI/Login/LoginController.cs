@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 using UnityEngine;
 using ZalvaNo;
 using LitJson;
-using InterSource;
+using ZalvaNo.InterSource;
 
 public class LoginController : MonoBehaviour
 {

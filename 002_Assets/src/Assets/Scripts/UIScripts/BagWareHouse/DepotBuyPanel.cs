@@ -1,5 +1,4 @@
 using UnityEngine;
-using AF;
 using InterMsg;
 
 public class DepotBuyPanel : MonoBehaviour 

@@ -1,6 +1,5 @@
 using ZalvaNo;
 using InterMsg;
-using Loading;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System.Net.Sockets;
 using System.IO.Compression;
-using System.Runtime.Remoting.Messaging;
 using InterMsg;
 using System.Collections.Generic;
 using DG.Tweening;

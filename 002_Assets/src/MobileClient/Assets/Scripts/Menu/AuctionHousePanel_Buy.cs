@@ -3,8 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using AF_MARKETMSG;
-using AF_UI;
 using ZalvaNo;
 using UnityEngine;
 

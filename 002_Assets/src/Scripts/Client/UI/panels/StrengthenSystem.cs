@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using AF_UI_MODULE.ExtendNGUIControl;
 using ZalvaNo;
 /// <summary>
 /// 我要变强

@@ -1,7 +1,4 @@
-using Com.Proto;
-using AF.Render;
 using ZalvaNo;
-using AF.Effect;
 using UnityEngine;
 using System.Text.RegularExpressions;
 using System;

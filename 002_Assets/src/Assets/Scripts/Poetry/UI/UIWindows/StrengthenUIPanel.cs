@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UILib;
 using InterMsg;
-using EntityAttribute;
 using ProtoBuf;
 using ZalvaNo;
 

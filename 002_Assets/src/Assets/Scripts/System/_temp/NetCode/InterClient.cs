@@ -1,8 +1,6 @@
 using InterMsg;
 
 using UnityEngine;
-using Cross;
-using AssemblyCSharp;
 
 /*
  处理和服务器的通信逻辑

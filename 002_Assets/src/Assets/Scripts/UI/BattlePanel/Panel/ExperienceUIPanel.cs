@@ -1,4 +1,3 @@
-using Deploy.CSProto;
 using UnityEngine;
 using System.Collections.Generic;
 using System;

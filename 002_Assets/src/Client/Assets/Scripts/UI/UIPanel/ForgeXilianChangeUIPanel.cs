@@ -1,6 +1,4 @@
-using AF.AFUI;
 using ZalvaNo;
-using deSerializeWhat;
 using DG.Tweening;
 using InterMsg;
 using System;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZalvaNo;
 using System;
-using LuaInterface;
 using InterMsg;
 using Common;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ZalvaNo;
 using Common;
-using LuaInterface;
 using InterMsg;
 
 public class OtherSpirit : CustomBehavior

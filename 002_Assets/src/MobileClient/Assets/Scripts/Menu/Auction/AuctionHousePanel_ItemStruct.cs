@@ -2,8 +2,6 @@
 
 using System;
 using System.Collections;
-using AF_MARKETMSG;
-using AF_UI;
 using ZalvaNo;
 using UnityEngine;
 

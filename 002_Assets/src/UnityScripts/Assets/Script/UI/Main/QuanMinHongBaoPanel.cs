@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using AFMsg;
-using AscenseBase;
-using HighlightingSystem;
-using Rendering;
-using UI.MessageBox;
 using UnityEngine;
 using ZalvaNo;
 using Shop;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using InterMsg;
 using System.Collections.Generic;
-using SOCKET;
 using ZalvaNo;
 
 public partial class InterClient : MonoBehaviour

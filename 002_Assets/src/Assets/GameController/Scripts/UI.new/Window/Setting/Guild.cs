@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ZalvaNo;
-using AF_MiniJSON;
 using System.Media;
 using System.Xml.Serialization;
 using System.IO;
@@ -11,25 +10,10 @@ using GRedPacketMsg;
 using GuildMsg;
 using InterMsg;
 
-using com.game.basic;
 
-using com.game.vo;
-using com.game.locale;
-using com.game.module.core;
-using com.game.module;
-using com.game.Public.Localization;
-using com.u3d.bases.debug;
-using com.game.Public.Message;
 
-using Module.Log;
-using Games.GlobeDefine;
 using ProtoBuf;
-using GameLoader.Utils;
-using Games.LevelModule;
-using Games.GlobeData;
 
-using UnityEngine.SceneManagement;
-using Games.Guild;
 
     public class Guild : CustomBehavior
     {

@@ -1,5 +1,4 @@
 using ZalvaNo;
-using Defined_Table;
 using System.Collections;
 using UnityEngine;
 

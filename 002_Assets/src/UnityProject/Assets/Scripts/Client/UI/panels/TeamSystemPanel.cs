@@ -1,5 +1,4 @@
 using UnityEngine;
-using AF_UI_MODULE.ExtendNGUIControl;
 using System.Collections.Generic;
 using ZalvaNo;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using AF_UI_MODULE.ExtendNGUIControl;
 
 /// <summary>
 /// 子条目UI显示 主要

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AF_UI_MODULE.ExtendNGUIControl;
 
 /// <summary>
 /// 快速组队菜单拓展

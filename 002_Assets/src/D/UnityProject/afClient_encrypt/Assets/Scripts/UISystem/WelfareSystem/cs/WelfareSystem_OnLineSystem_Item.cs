@@ -1,7 +1,5 @@
 using UnityEngine;
 using ZalvaNo;
-using SGameRule;
-using WXB;
 
 public class WelfareSystem_OnLineSystem_Item : MonoBehaviour
 {

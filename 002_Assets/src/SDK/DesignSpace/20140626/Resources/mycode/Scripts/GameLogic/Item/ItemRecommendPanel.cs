@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using AF;
-using AFProxyPanel;
 using ZalvaNo;
-using NORTERO.STD;
 using InterMsg;
 
 public class ItemRecommendPanel : AFUI {

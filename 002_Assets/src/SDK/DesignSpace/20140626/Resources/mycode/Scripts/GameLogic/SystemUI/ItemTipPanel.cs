@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using ZalvaNo;
-using NORTERO.STD;
 using InterMsg;
 
 public class ItemTipPanel : MonoBehaviour {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ZalvaNo;
-using NORTERO.STD;
 using InterMsg;
-using AF;
 
 public class ItemTipPanelHelper {
 
