@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Text;
 using UnityEngine;
 
 /// <summary>
 /// The game's shared hub of static state and helpers.
 /// </summary>
-public class Global
+public partial class Global
 {
     // Jobs, genders and ghost kinds as the server numbers them.
     public const int JOB_WARRIOR = 100;
@@ -91,10 +93,150 @@ public class Global
         GIVE_AWARD = 2,
     }
 
+    /// <summary>The game's connection (null until the login makes one).</summary>
+    public static InterClient mInterClient;
+
+    public static string FindRoadTips1 = "当前地图无法自动寻路";
+    public static string FindRoadTips2 = "找不到通往目标的路";
+    public static string FindRoadTips3 = "目标不在当前地图";
+
+    /// <summary>The head sprites of each job.</summary>
+    public static Dictionary<int, string> boyHeadDic = new Dictionary<int, string>
+    {
+        { JOB_WARRIOR, "head_zhanshi_nan" }, { JOB_MAGICOR, "head_fashi_nan" }, { JOB_TAOIST, "head_daoshi_nan" },
+    };
+    public static Dictionary<int, string> girlHeadDic = new Dictionary<int, string>
+    {
+        { JOB_WARRIOR, "head_zhanshi_nv" }, { JOB_MAGICOR, "head_fashi_nv" }, { JOB_TAOIST, "head_daoshi_nv" },
+    };
+
     public static GameObject mGameReceive;
     public static GameObject mUIReceive;
     public static GameObject mRTAnchor;
     public static AudioSource UIOpen;
+
+    /// <summary>A short notice for the player (LocalMsgType.SHOWALERT).</summary>
+    public static void Alert(string msg)
+    {
+        ZalvaNo.MsgDispatch.SendMsg(LocalMsgType.SHOWALERT, msg);
+    }
+
+    public static void FindRoadTip(string tip)
+    {
+        Alert(tip);
+    }
+
+    /// <summary>A lua system's request: a protobuf message (or a text) as the bytes of InterClient's lua message.</summary>
+    public static void SendLuaMsg<T>(string system, int id, T msg)
+    {
+        if (mInterClient == null)
+        {
+            return;
+        }
+        byte[] bytes;
+        if (msg == null)
+        {
+            bytes = new byte[0];
+        }
+        else if (msg is string)
+        {
+            bytes = System.Text.Encoding.UTF8.GetBytes(msg as string);
+        }
+        else
+        {
+            MemoryStream stream = new MemoryStream();
+            ProtoBuf.Serializer.NonGeneric.Serialize(stream, msg);
+            bytes = stream.ToArray();
+        }
+        mInterClient.ByteLuaMsg(system, id, bytes);
+    }
+
+    public static void OpenAFMenuWindow(string menu)
+    {
+        UIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg(menu));
+    }
+
+    public static bool HasRecharge()
+    {
+        return mInterClient != null && mInterClient.mMainCharacter.mVcoinAccu > 0;
+    }
+
+    // Names: a player's name may carry the area it comes from, as 【100区】name.
+    private static readonly Regex AreaCode = new Regex(@"^【\d+区】");
+
+    public static string ChangeAreaNumber(string name)
+    {
+        return name ?? string.Empty;
+    }
+
+    public static string RemoveAreaNumber(string name)
+    {
+        return string.IsNullOrEmpty(name) ? string.Empty : AreaCode.Replace(name, string.Empty);
+    }
+
+    public static string GetNameNOAreaCode(string name)
+    {
+        return RemoveAreaNumber(name);
+    }
+
+    /// <summary>A monster's or NPC's name without the number that tells its copies apart.</summary>
+    public static string RemoveLastNum(string name)
+    {
+        return string.IsNullOrEmpty(name) ? string.Empty : name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
+    }
+
+    public static string RemoveNameLastNum(string name)
+    {
+        return RemoveLastNum(name);
+    }
+
+    public static string RemoveNumber(string name)
+    {
+        return string.IsNullOrEmpty(name) ? string.Empty : Regex.Replace(name, @"\d", string.Empty);
+    }
+
+    /// <summary>A cloth id past 100000000 encodes a special appearance rather than an item.</summary>
+    public static bool IsGoodSkill(int cloth)
+    {
+        return cloth > 100000000;
+    }
+
+    public static string GetRoleJobSpriteName(int job)
+    {
+        switch (job)
+        {
+            case JOB_WARRIOR: return "zhanshi";
+            case JOB_MAGICOR: return "fashi";
+            case JOB_TAOIST: return "daoshi";
+            default: return string.Empty;
+        }
+    }
+
+    /// <summary>A suit mark: its kind, its level and its strike level, by thousands, tens and ones.</summary>
+    public static void ParseSuit(int mark, out int type, out int level, out int strikeLevel)
+    {
+        type = mark / 10000;
+        level = mark / 100 % 100;
+        strikeLevel = mark % 100;
+    }
+
+    /// <summary>The bag's red point: 1 when the bag is full.</summary>
+    public static int GetBeiBaoNumHave()
+    {
+        if (mInterClient == null)
+        {
+            return 0;
+        }
+        int used = 0;
+        foreach (object key in mInterClient.mMainCharacter.mItems.Keys)
+        {
+            if (InterMsg.InterItemDef.IsPosInBag((int)key))
+            {
+                used++;
+            }
+        }
+        return used >= (int)BagType.DEPOT_SIZE ? 1 : 0;
+    }
 
     public static void AFDebug(string msg)
     {
