@@ -8,5 +8,5 @@ public class Actions
     public const int ACT_STAND_GRAY = 2;
     public const int ACT_RUN = 3;
     public const int ACT_RUN_MOUNT = 4;
-    public const int ACT_DIE = 5;
+    public const int ACT_DIE = 7;
 }
