@@ -33,13 +33,14 @@ public partial class Global
     public const int PARTS_WING = 2;
     public const int PARTS_MOUNT = 3;
 
-    // The attack modes (mAttackMode).
-    public const int PLAYER_ATTACK_PEACE = 0;
-    public const int PLAYER_ATTACK_ALL = 1;
-    public const int PLAYER_ATTACK_GROUP = 2;
-    public const int PLAYER_ATTACK_GUILD = 3;
-    public const int PLAYER_ATTACK_TEAM = 4;
-    public const int PLAYER_ATTACK_KILL = 5;
+    // The attack modes (mAttackMode), as the attack-mode answer names them: 100 all, 101 peace, 102 group,
+    // 103 guild, 104 good and evil, 105 camp (team).
+    public const int PLAYER_ATTACK_ALL = 100;
+    public const int PLAYER_ATTACK_PEACE = 101;
+    public const int PLAYER_ATTACK_GROUP = 102;
+    public const int PLAYER_ATTACK_GUILD = 103;
+    public const int PLAYER_ATTACK_KILL = 104;
+    public const int PLAYER_ATTACK_TEAM = 105;
 
     // Where the game's files and servers are (set from config at the start).
     public static string APP_Path = string.Empty;
@@ -56,7 +57,7 @@ public partial class Global
 
     public static long CurrentRoleID;
     public static long LoginTime;
-    public static bool isChild;
+    public static int isChild;
     public static bool isAutoAgreeFriendRequest;
     public static bool isInDominateTheWorld;
     public static bool isInDBQBFB;
@@ -112,7 +113,7 @@ public partial class Global
 
     public static GameObject mGameReceive;
     public static GameObject mUIReceive;
-    public static GameObject mRTAnchor;
+    public static UIAnchor mRTAnchor;
     public static AudioSource UIOpen;
 
     /// <summary>A short notice for the player (LocalMsgType.SHOWALERT).</summary>
@@ -302,7 +303,7 @@ public partial class Global
         bg.width = Mathf.CeilToInt(designHeight * (float)Screen.width / Screen.height);
     }
 
-    public static void RemoveTexResoure(Texture texture, bool unload)
+    public static void RemoveTexResoure(UnityEngine.Object texture, bool unload)
     {
         if (texture != null && unload)
         {
@@ -354,10 +355,10 @@ public partial class Global
         return sb.ToString();
     }
 
-    /// <summary>The time in seconds since 1970.</summary>
-    public static long getTime()
+    /// <summary>The milliseconds since the game started.</summary>
+    public static uint getTime()
     {
-        return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        return (uint)(Time.realtimeSinceStartup * 1000);
     }
 
     public static byte[] ReadBytes(string path)

@@ -154,6 +154,11 @@ public class NoticeNode {
 }
 
 public class NoticeSystem {
+	public class Event {
+		public const int STATUS_OFF = 0;
+		public const int STATUS_ON = 1;
+	}
+
 	NoticeTree m_Nt = new NoticeTree();
 	KeyMap m_Km = new KeyMap();
     private Dictionary<string, GameObject> m_key2obj = new Dictionary<string, GameObject>();

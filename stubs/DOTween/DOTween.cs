@@ -110,6 +110,7 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
+        public static T SetAutoKill<T>(this T t) where T : Tween { t.autoKill = true; return t; }
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
         public static T OnComplete<T>(this T t, Action action) where T : Tween { t.onComplete = action; return t; }
         public static T OnUpdate<T>(this T t, Action action) where T : Tween { t.onUpdate = action; return t; }

@@ -24,6 +24,8 @@ public class EventDelegate
     public bool oneShot;
 
     public EventDelegate(Callback call) { mCallback = call; }
+    /// <summary>Calls a method of a behaviour by name (as SendMessage does).</summary>
+    public EventDelegate(MonoBehaviour target, string methodName) { mCallback = () => target.SendMessage(methodName, SendMessageOptions.DontRequireReceiver); }
 
     public bool isValid { get { return mCallback != null; } }
 

@@ -1,7 +1,11 @@
 /// <summary>
-/// The red-dot notices' ids: a notice of its own kind, or one to take away.
+/// The red-dot notices' statuses as NoticeSystem.SetStatus takes them: shown (a notice of its own kind) or taken away.
 /// </summary>
 public class Tools
 {
-    public enum RedPointIdType { OtherType = 0, Remove = 1 }
+    public class RedPointIdType
+    {
+        public const int Remove = 0;
+        public const int OtherType = 1;
+    }
 }

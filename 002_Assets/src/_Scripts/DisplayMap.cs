@@ -1181,7 +1181,7 @@ public class DisplayMap
     /// <param name="target_npc"></param>
     /// <param name="walk"></param>
     /// <param name="flytofight"></param>
-    public static void CrossAutoFindRoad(string map_name, int x, int y, string target_npc, int walk, bool flytofight = false, bool findboss = false, int rang = 2)
+    public static void CrossAutoFindRoad(string map_name, int x, int y, string target_npc, int walk = 1, bool flytofight = false, bool findboss = false, int rang = 2)
     {
         if (mTarget == null)
         {

@@ -424,7 +424,7 @@ namespace ZalvaNo
                 mManageDict.Remove(clearKeyList[i]);
             }
         }
-        public void ClearAllManaged(bool isCleanDontDestroy)
+        public void ClearAllManaged(bool isCleanDontDestroy = false)
         {
             if (isCleanDontDestroy)
             {

@@ -206,8 +206,8 @@ public class GameMsgReceive : MonoBehaviour
     void Process_CHARACTER_LOAD(object param)
     {
         mUIMsgRec._GamePanelController.lastHp = Global.mInterClient.mMainCharacter.mHp;
-        _hookController.hasBuff[InterMsg.Skill.METEORITE_1ST] = false;
-        _hookController.hasBuff[InterMsg.Skill.METEORITE_1ST_ASSASIN] = false;
+        _hookController.hasBuff[Skill.METEORITE_1ST] = false;
+        _hookController.hasBuff[Skill.METEORITE_1ST_ASSASIN] = false;
         mUIMsgRec.InGame();
         mUIMsgRec._DisplayGround._LeftTopController.start();
         mUIMsgRec.Rotary.Init();

@@ -870,7 +870,7 @@ public partial class InterClient : MonoBehaviour
         return (uint)(System.DateTime.Now.ToLocalTime() - startdt).TotalMilliseconds;
     }
 
-    public void dispatchMsg(int msgid, object param , bool executeNow = false) {
+    public void dispatchMsg(int msgid, object param = null, bool executeNow = false) {
         if (fdispatchmsg != null) {
             fdispatchmsg((int)msgid, param, executeNow);
         }
@@ -1097,7 +1097,7 @@ public partial class InterClient : MonoBehaviour
         SendMsg(msgout);
     }
 
-    public void VcoinShopList(int shop_id, int flags) {
+    public void VcoinShopList(int shop_id = 0, int flags = 0) {
         ByteArray msgout = BuildBA(13200);
         msgout.writeInt(shop_id);
         msgout.writeInt(flags);

@@ -196,7 +196,7 @@ public partial class InterClient : UnityEngine.MonoBehaviour {
 		ZalvaNo.MsgDispatch.SendMsg( NetMsg.MSG_DISCONNECT ,null , false );
 	}
 
-	public void Ping( System.Object source, System.Object e ){
+	public void Ping( System.Object source = null, System.Object e = null ){
 		mPingTick = getcurtime();
 
 		mPingWatchDog++;

@@ -14,15 +14,15 @@ namespace ZalvaNo.InterSource
         public static string LOAD_AF_PATH = string.Empty;
     }
 
-    /// <summary>Whom the character attacks.</summary>
+    /// <summary>Whom the character attacks (the attack modes, Global.PLAYER_ATTACK_*): maxmin is peace (monsters only).</summary>
     public enum AttackModeType
     {
-        all = 0,
-        good = 1,
-        group = 2,
-        guild = 3,
-        maxmin = 4,
-        BattleHelper = 5,
+        all = 100,
+        maxmin = 101,
+        group = 102,
+        guild = 103,
+        good = 104,
+        BattleHelper = 105,
     }
 
     public enum ObjectType

@@ -1331,7 +1331,7 @@ public partial class InterClient : MonoBehaviour
         SendMsg(buff);
     }
 
-    public void GetItemDesp(int item_id, string item_name)
+    public void GetItemDesp(int item_id, string item_name = "")
     {
         GetItemDesp(item_id, item_name, 0);
     }
@@ -1523,7 +1523,7 @@ public partial class InterClient : MonoBehaviour
     /// 请求公会成长商店列表
     /// </summary>
     /// <param name="page"> 0.购买成功开启寄售 1:购买成功绑定</param>
-    public void ReqGuildShop(int page)
+    public void ReqGuildShop(int page = 0)
     {
         lock (mMainCharacter.mGuildGoods)
         {

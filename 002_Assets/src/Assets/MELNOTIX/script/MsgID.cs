@@ -126,7 +126,7 @@ namespace InterMsg
         public const int CW_CREATE_ROLE_CHARACTER_S = 18005;
         public const int CW_DEL_ROLE_S = 18006;
         public const int CanSellRet = 18007;
-        public const int ConfirmWindow = 18008;
+        public const int ConfirmWindow = 32879;
         public const int GameMsg_GotoEnd = 18009;
         public const int Goods = 18010;
         public const int ItemChangeID = 18011;
@@ -187,7 +187,7 @@ namespace InterMsg
         public const int MSG_SVR_USE_SKILL = 18066;
         public const int MSG_SVR_WALK = 18067;
         public const int NETWORK_CONNECT_TIMEOUT = 18068;
-        public const int OpenConfirmWindow = 18069;
+        public const int OpenConfirmWindow = 32879;
         public const int PKFlagChanged = 18070;
         public const int RequestTeamOrNot = 18071;
         public const int SHUT_DOWN_MOUSE_UP = 18072;

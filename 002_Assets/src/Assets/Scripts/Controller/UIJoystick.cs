@@ -1,5 +1,6 @@
 using UnityEngine;
 using ZalvaNo;
+using InterMsg;
 
 public class UIJoystick : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 /// <summary>
 /// The Loader's queues (categories), most urgent first.
 /// </summary>
-public enum WWW_Priority
+public class WWW_Priority
 {
-    MapItem = 2,
+    public const int MapItem = 2;
 }

@@ -14,7 +14,7 @@ public class EquipUtil
 		
     }
 
-    public static void GetDesp(int typeID, EquipUtilHelper.GetDespCallBack callback, object param)
+    public static void GetDesp(int typeID, EquipUtilHelper.GetDespCallBack callback, object param = null)
     {
         if (typeID == 0)
         {

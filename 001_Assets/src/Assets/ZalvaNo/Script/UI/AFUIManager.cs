@@ -367,6 +367,17 @@ public class AFUIManager
         Open(name, param, UIRoot, callBack, save, false, initCallBack);
     }
 
+    /// <summary>Opens a panel under a given parent (the login panels go under the login root; none: the UI root).</summary>
+    public void OpenCommon(string name, object param, Transform parent)
+    {
+        Open(name, param, parent ?? UIRoot);
+    }
+
+    public void OpenCommon(string name, object param, Transform parent, OpenCallBack callBack, bool save = false)
+    {
+        Open(name, param, parent ?? UIRoot, callBack, save);
+    }
+
     public void Close(string name)
     {
         if (name.Equals("afmenu"))

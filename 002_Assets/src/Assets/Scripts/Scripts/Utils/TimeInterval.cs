@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A stopwatch in seconds of real time.
+/// A stopwatch in milliseconds of real time.
 /// </summary>
 public class TimeInterval
 {
@@ -17,13 +17,13 @@ public class TimeInterval
         StartTime();
     }
 
-    public float GetTime()
+    public int GetTime()
     {
-        return Time.realtimeSinceStartup - mStart;
+        return (int)((Time.realtimeSinceStartup - mStart) * 1000);
     }
 
-    public bool IsUpdateTime(float seconds)
+    public bool IsUpdateTime(int milliseconds)
     {
-        return GetTime() >= seconds;
+        return GetTime() >= milliseconds;
     }
 }

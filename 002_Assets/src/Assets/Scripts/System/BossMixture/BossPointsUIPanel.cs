@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Boss;
 using System.IO;
 using System;
+using InterMsg;
 
 public class BossPointsUIPanel : MonoBehaviour
 {

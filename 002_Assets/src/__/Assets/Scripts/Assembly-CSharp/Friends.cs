@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using InterMsg;
 
 public class Friends : CustomBehavior
 {

@@ -4,6 +4,7 @@ using DG.Tweening;
 using ZalvaNo;
 
 using gcloud_voice;
+using InterMsg;
 
 public class ChatVoiceSystem : MonoBehaviour
 {

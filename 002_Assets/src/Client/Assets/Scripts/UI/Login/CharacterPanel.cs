@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ZalvaNo;
+using InterMsg;
  
 public class CharacterPanel : AFUI
 {

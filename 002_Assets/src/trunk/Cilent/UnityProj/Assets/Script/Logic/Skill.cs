@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using InterMsg;
 using UnityEngine;
 
-public class Skill : CustomBehavior
+public partial class Skill : CustomBehavior
 {
     public GameObject skillItem;
     public GameObject nextSkillContent;

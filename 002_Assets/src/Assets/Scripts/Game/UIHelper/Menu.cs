@@ -1,0 +1,76 @@
+/// <summary>
+/// A menu of the afmenu window, read from Resources/AfMenu/&lt;file&gt;: its items (each a panel, or sub-menus
+/// of panels), its title and its list style (-1: by the file).
+/// </summary>
+public class Menu
+{
+    public AfMenuItem[] menus;
+    public string title;
+    public int type = -1;
+
+    public AfMenuItem Get(string name)
+    {
+        if (menus == null)
+        {
+            return null;
+        }
+        foreach (AfMenuItem item in menus)
+        {
+            if (item.Name == name)
+            {
+                return item;
+            }
+        }
+        return null;
+    }
+}
+
+/// <summary>An item of a menu: its name (as the code opens it), shown name and title, the panel it shows
+/// (Path), its sub-menus, style, whether it is listed, its red-point count, and the activity window id that
+/// the server enables it by (0: none).</summary>
+public class AfMenuItem
+{
+    public string Name;
+    public string DisplayName;
+    public string title;
+    public string Path;
+    public string Style;
+    public bool Active = true;
+    public int TipCount;
+    public int WindowID;
+    public AfMenuItem[] SubMenus;
+
+    /// <summary>The panel of a sub-menu (this item's own when there is no such sub-menu).</summary>
+    public string GetSubPath(string submenu)
+    {
+        if (SubMenus != null)
+        {
+            foreach (AfMenuItem sub in SubMenus)
+            {
+                if (sub.Name == submenu)
+                {
+                    return sub.Path;
+                }
+            }
+        }
+        return Path;
+    }
+}
+
+/// <summary>How the afmenu window shows a menu: the menu file, whether the main list and the shield show, its scale.</summary>
+public class FullShieldOption
+{
+    public string jsonFileName = "menu";
+    public bool showMainList = true;
+    public bool hasShiled = true;
+    public float scale = 1f;
+}
+
+/// <summary>Reads JSON into the game's classes.</summary>
+public class JsonParse
+{
+    public T Parse<T>(string json)
+    {
+        return JsonMapper.ToObject<T>(json);
+    }
+}
