@@ -8,7 +8,7 @@ using UnityEngine;
 /// <summary>
 /// The game's shared hub of static state and helpers.
 /// </summary>
-public partial class Global
+public class Global
 {
     // Jobs, genders and ghost kinds as the server numbers them.
     public const int JOB_WARRIOR = 100;
@@ -96,6 +96,10 @@ public partial class Global
 
     /// <summary>The game's connection (null until the login makes one).</summary>
     public static InterClient mInterClient;
+    /// <summary>The UI root's hub.</summary>
+    public static UIMsgReceive uiMsgReceive;
+    /// <summary>The downloads of the game's assets, from the asset server.</summary>
+    public static NetLoad netload = new NetLoad();
 
     public static string FindRoadTips1 = "当前地图无法自动寻路";
     public static string FindRoadTips2 = "找不到通往目标的路";
@@ -400,5 +404,58 @@ public partial class Global
     public static T ProtoDeserialize<T>(Stream stream)
     {
         return ProtoBuf.Serializer.Deserialize<T>(stream);
+    }
+
+    /// <summary>Whether a function is open to the character's level; when not, and <paramref name="showTip"/>, says from what level.</summary>
+    public static bool CheckFunActive(string name, bool showTip = true)
+    {
+        InterMsg.Level need = FunctionManager.Instance.GetOpenLevel(name);
+        if (need == null || mInterClient == null || mInterClient.mMainCharacter == null)
+        {
+            return true;
+        }
+        bool active = mInterClient.mMainCharacter.mLevelWithReborn >= need;
+        if (!active && showTip)
+        {
+            Alert(need + "开启");
+        }
+        return active;
+    }
+
+    // Sounds of the UI.
+    public static void OpenCloseSound()
+    {
+        PlayUISound("button", 0f);
+    }
+
+    public static void PlayTabSound()
+    {
+        PlayUISound("TabClick", 0f);
+    }
+
+    public static void PlaySkillPageSound()
+    {
+        PlayUISound("skillPage", 0f);
+    }
+
+    public static void UIOpenSound()
+    {
+        if (UIOpen != null)
+        {
+            UIOpen.Play();
+        }
+    }
+
+    public static void UICloseSound(float delay = 0f)
+    {
+        PlayUISound("interface", delay);
+    }
+
+    private static void PlayUISound(string sound, float delay)
+    {
+        if (SoundMgr.Instance != null)
+        {
+            SoundMgr.Instance.PlaySound(SoundLayer.UIFx, sound, 1f, delay);
+        }
     }
 }

@@ -45,6 +45,7 @@ namespace gcloud_voice
         public abstract int DownloadRecordedFile(string fileID, string downloadFilePath, int msTimeout);
         public abstract int PlayRecordedFile(string downloadFilePath);
         public abstract int StopPlayFile();
+        public abstract int GetFileParam(string filePath, int[] bytes, float[] seconds);
         public abstract int SpeechToText(string fileID, int language, int msTimeout);
     }
 
@@ -75,6 +76,13 @@ namespace gcloud_voice
             public override int Poll() { return 0; }
             public override int SetMaxMessageLength(int msTime) { return 0; }
             public override int StopPlayFile() { return 0; }
+            public override int GetFileParam(string filePath, int[] bytes, float[] seconds)
+            {
+                if (!System.IO.File.Exists(filePath)) return 1;
+                bytes[0] = (int)new System.IO.FileInfo(filePath).Length;
+                seconds[0] = 0f;
+                return 0;
+            }
             public override int ApplyMessageKey(int msTimeout) { return NoService; }
             public override int StartRecording(string filePath) { return NoService; }
             public override int StopRecording() { return NoService; }

@@ -23,4 +23,5 @@ public class UIPanel : MonoBehaviour
     public float width { get { return baseClipRegion.z; } }
     public float height { get { return baseClipRegion.w; } }
     public bool IsVisible(UIWidget w) { return w != null && w.gameObject.activeInHierarchy; }
+    public bool IsVisible(Vector3 worldPos) { return true; }
 }

@@ -64,7 +64,25 @@ public static class NGUIText
         return true;
     }
 
-    public static void PrintExactCharacterPositions(string text, List<Vector3> verts, List<int> indices)
+    public static void PrintExactCharacterPositions(string text, BetterList<Vector3> verts, BetterList<int> indices)
     {
     }
+}
+
+/// <summary>NGUI's growing list: its items in buffer[0..size).</summary>
+public class BetterList<T>
+{
+    public T[] buffer = new T[0];
+    public int size;
+
+    public T this[int i] { get { return buffer[i]; } set { buffer[i] = value; } }
+
+    public void Add(T item)
+    {
+        if (size == buffer.Length) System.Array.Resize(ref buffer, System.Math.Max(8, size * 2));
+        buffer[size++] = item;
+    }
+
+    public void Clear() { size = 0; }
+    public void Release() { buffer = new T[0]; size = 0; }
 }

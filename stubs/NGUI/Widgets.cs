@@ -78,6 +78,8 @@ public class UILabel : UIWidget
 
     /// <summary>The url of the [url=...] link under a world position: none can be hit without a renderer.</summary>
     public string GetUrlAtPosition(Vector3 worldPos) { return null; }
+    /// <summary>No font metrics here: the text is taken as it is and as fitting.</summary>
+    public bool Wrap(string text, out string final, int height) { final = text; return true; }
 }
 
 public class UIFont : MonoBehaviour

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Input. No keyboard, mouse or touch here: nothing is ever pressed.
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325 }
+    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, L = 108, F8 = 289, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325 }
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
     public struct Touch

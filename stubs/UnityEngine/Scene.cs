@@ -82,6 +82,7 @@ namespace UnityEngine
         }
 
         public float orthographicSize { get; set; } = 1f;
+        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public bool orthographic { get; set; } = true;
         public int cullingMask { get; set; } = -1;
         public float depth { get; set; }

@@ -3,6 +3,10 @@ using UnityEngine;
 
 public class tk2dSpriteCollectionData : MonoBehaviour
 {
+    public Material[] materials = new Material[0];
+    public string[] spriteNames = new string[0];
+
+    public bool IsValidSpriteName(string name) { return System.Array.IndexOf(spriteNames, name) >= 0; }
 }
 
 public class tk2dSprite : MonoBehaviour

@@ -13,7 +13,7 @@ public class UIManagerTests
         {
             GameObject opened = null;
             object initParam = null;
-            AFUIManager.GetInstance().OpenCommon("toastpanel", "hello", go => opened = go, (go, p) => initParam = p);
+            AFUIManager.GetInstance().OpenCommon("toastpanel", "hello", (AFUIManager.OpenCallBack)(go => opened = go), (go, p) => initParam = p);
             Assert.NotNull(opened);
             Assert.Same(root.transform, opened.transform.parent);
             Assert.Equal("hello", initParam);

@@ -65,6 +65,14 @@ public class DisplayMap
     public static bool mIsStopFindGo = true;
     public static bool mIsCollecting = false;
     public static int mAutoFightState = 0;
+    public class Em_nAutoFightState
+    {
+        public const int None = 0;
+    }
+    public enum AutoFightType
+    {
+        Noting = 0,
+    }
     public static bool mIsFightingMon = false;
     public static int mWalk = 0;
     private static float mUICameraSize;
@@ -126,6 +134,12 @@ public class DisplayMap
     public static int mDialogImgIndex = 0;
     public static string mGameArea = string.Empty;
     public static int mMallState = 0;
+    public enum MallState
+    {
+        None = 0,
+        NpcShop = 1,
+        GuildShop = 2,
+    }
     public static float GameCameraSize;
     public static tk2dSpriteCollectionData GameItem;
     public const int mNPCLastClothID = 3005;

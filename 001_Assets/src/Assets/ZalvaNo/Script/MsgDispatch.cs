@@ -5,6 +5,17 @@ namespace ZalvaNo
 {
     public class MsgDispatch
     {   
+        /// <summary>Ids that panels listen on: the server's (as InterClient dispatches them) and the UI's own.</summary>
+        public class MSG_TYPE
+        {
+            public const int NPC_TALK_WND = 13314;
+            public const int COUNT_DOWN = 16197;
+            public const int ENABLE_WND = 17087;
+            public const int DISPATCHMSG_TYPE_SOCKETIO_ERROR = (int)global::DISPATCHMSG_TYPE.DISPATCHMSG_TYPE_SOCKETIO_ERROR;
+            public const int TIPS_WND_NORMAL = 32879;
+            public const int SHENQI_RANDOM_TABEL = 20140;
+        }
+
         static MsgModule _instance;
         static MsgModule instance
         {

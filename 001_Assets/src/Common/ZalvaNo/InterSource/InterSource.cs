@@ -35,9 +35,9 @@ namespace ZalvaNo.InterSource
     public class VDD
     {
         public string mName;
-        public object mAF;
+        public GameObject mAF;
 
-        public object getAF()
+        public GameObject getAF()
         {
             return mAF;
         }
@@ -65,6 +65,11 @@ namespace ZalvaNo.InterSource
         public tk2dSpriteCollectionData GetGameObject()
         {
             return mCollection;
+        }
+
+        public void DestroyTheEnd()
+        {
+            mCollection = null;
         }
     }
 
@@ -135,6 +140,11 @@ namespace ZalvaNo.InterSource
         {
             mAnims.Remove(name);
         }
+
+        public void DestroyTheEnd()
+        {
+            mAnims.Clear();
+        }
     }
 
     /// <summary>The loaders of a game session.</summary>
@@ -198,6 +208,10 @@ namespace ZalvaNo.InterSource
             LoadInfo info = new LoadInfo(path + ".txt", WWWEnum.SHOW_POST_INFO, 1);
             info.Callback = OnLoaded;
             Loader.Instance.Load(info);
+        }
+
+        public void DestroyTheEnd()
+        {
         }
 
         void OnLoaded(object retval, object param)

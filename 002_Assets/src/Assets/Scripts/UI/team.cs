@@ -4,6 +4,7 @@ using InterMsg;
 using ZalvaNo;
 
 public class Team : CustomBehavior {
+    public const int MODE = Global.PLAYER_ATTACK_TEAM;
 
     public UIScrollBar itemScrollBar;
     public TeamItem itemPrefab;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using LitJson;
 using System.Collections.Generic;
+using InterMsg;
 
 public enum SoundType {
 	Music = 1,
@@ -22,7 +23,12 @@ public enum SoundLayer {
 	Monster = 7,
 	UseItem = 8,
 	DropItem = 9,
-	GetItem = 10
+	GetItem = 10,
+	UI = 11,
+	Skill = 12,
+	Hero = 13,
+	Attack = 14,
+	LevelUp = 15
 }
 
 public class Sound {
@@ -182,7 +188,7 @@ public class SoundMgr : MonoBehaviour {
 		AddListenner();
 	}
 	
-	public void PlaySound(SoundLayer layer, string soundName, float volume = 1f, float delay = 0f, bool ignoreSetting = false) {
+	public void PlaySound(SoundLayer layer, string soundName, float volume = 1f, float delay = 0f, bool ignoreSetting = false, bool loop = false) {
 		AudioClip clip = LoadSound(soundName);
 		if (clip == null) {
 			return;

@@ -362,20 +362,12 @@ public class AFUIManager
         }
     }
 
-    public void OpenCommon(string name, object param = null, OpenCallBack callBack = null, InitCallBack initCallBack = null, bool save = false)
+    /// <summary>Opens a panel under the UI root, or under the parent given in place of the open callback
+    /// (the login panels go under the login root).</summary>
+    public void OpenCommon(string name, object param = null, object callBackOrParent = null, InitCallBack initCallBack = null, bool save = false)
     {
-        Open(name, param, UIRoot, callBack, save, false, initCallBack);
-    }
-
-    /// <summary>Opens a panel under a given parent (the login panels go under the login root; none: the UI root).</summary>
-    public void OpenCommon(string name, object param, Transform parent)
-    {
-        Open(name, param, parent ?? UIRoot);
-    }
-
-    public void OpenCommon(string name, object param, Transform parent, OpenCallBack callBack, bool save = false)
-    {
-        Open(name, param, parent ?? UIRoot, callBack, save);
+        Transform parent = callBackOrParent as Transform;
+        Open(name, param, parent ?? UIRoot, callBackOrParent as OpenCallBack, save, false, initCallBack);
     }
 
     public void Close(string name)

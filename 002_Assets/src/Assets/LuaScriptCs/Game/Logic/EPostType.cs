@@ -1,10 +1,11 @@
 /// <summary>
-/// The guild titles (mGuildTitle): an applicant, a member, the vice president, the president.
+/// The guild titles (mGuildTitle) below the president's 1000: the vice president (200), an elder (103),
+/// a member, an applicant.
 /// </summary>
 public class EPostType
 {
     public const int Apply = 101;
     public const int Guildsman = 102;
-    public const int Vice = 200;
-    public const int MajordomoPresident = 1000;
+    public const int Vice = 103;
+    public const int MajordomoPresident = 200;
 }

@@ -74,11 +74,11 @@ public class OtherSelectPlayerInfo : MonoBehaviour
     }
     private void SetHead(InterGhost ig)
     {
-        if (ig.mGhostGender == (sbyte)AppMsgName.Char_Gender.CG_BOY)
+        if (ig.mGhostGender == (int)AppMsgName.Char_Gender.CG_BOY)
         {
             spriteHead.spriteName = Global.boyHeadDic[ig.mGhostJob];
         }
-        else if (ig.mGhostGender == (sbyte)AppMsgName.Char_Gender.CG_GIRL)
+        else if (ig.mGhostGender == (int)AppMsgName.Char_Gender.CG_GIRL)
         {
             spriteHead.spriteName = Global.girlHeadDic[ig.mGhostJob];
         }

@@ -8,6 +8,12 @@ public class AutoFightState
 	public const int AUTO_HOOKING = 1;
 
 	public const int AUTO_FIGHTING = 2;
+
+	public const int NONE = AUTO_NONE;
+
+	public const int FIND_TARGET = AUTO_HOOKING;
+
+	public const int FIND_MONSTER = AUTO_FIGHTING;
 }
 
 class CDObject

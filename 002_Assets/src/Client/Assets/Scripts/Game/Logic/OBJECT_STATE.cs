@@ -1,7 +1,7 @@
 /// <summary>
-/// A display object's state.
+/// A display object's state (DisplayObjectPlayer.mState): idle is the standing state.
 /// </summary>
-public enum OBJECT_STATE
+public class OBJECT_STATE
 {
-    STATE_IDLE = 0,
+    public const int STATE_IDLE = Actions.ACT_STAND;
 }

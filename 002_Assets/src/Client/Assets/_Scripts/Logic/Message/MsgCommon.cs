@@ -9,6 +9,12 @@ namespace Common
     [Serializable, ProtoContract(Name = @"Msg_S_C_ResUpdate")]
     public class Msg_S_C_ResUpdate : IExtensible
     {
+        public enum Type
+        {
+            Reborn = 1,
+            Round = 2,
+        }
+
         private int _nType;
         private long _nCurVal;
         private long _nChangeVal;

@@ -28,5 +28,21 @@ namespace InterMsg
         public bool mRunPlayer;
         public List<InterMapSafeArea> mSafeArea = new List<InterMapSafeArea>();
         public int mWeather;
+
+        /// <summary>Whether a cell lies in one of the map's safe areas (a square of mSize around its centre).</summary>
+        public bool IsInSafeArea(int x, int y)
+        {
+            lock (mSafeArea)
+            {
+                foreach (InterMapSafeArea area in mSafeArea)
+                {
+                    if (System.Math.Abs(x - area.mX) <= area.mSize && System.Math.Abs(y - area.mY) <= area.mSize)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
     }
 }

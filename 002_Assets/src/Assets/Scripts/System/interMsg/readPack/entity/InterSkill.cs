@@ -14,5 +14,7 @@ namespace InterMsg
         
                 /// <summary>The warrior's skills and the plain attack (ids 100 to 199) strike at arm's length.</summary>
                 public static bool IsNearSkill(int skillType) { return skillType / 100 == 1; }
+                /// <summary>Whether a skill is cast on a target (any but the close ones and the plain attack).</summary>
+                public static bool IsNeedTargetSkill(int skillType) { return skillType > 100 && !IsNearSkill(skillType); }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using InterMsg;
+using ZalvaNo;
 using UnityEngine;
 
 public partial class Skill : CustomBehavior

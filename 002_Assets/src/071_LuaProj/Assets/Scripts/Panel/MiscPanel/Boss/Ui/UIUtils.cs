@@ -4,24 +4,29 @@ using UnityEngine;
 
 /// <summary>
 /// Fills a list of UI items under a root from a prefab, one a datum: items are made as needed, the ones
-/// beyond the data are hidden, and each shown item is set up by the callback.
+/// beyond the data are hidden (unless hideRest is false), each shown item is set up by the callback, and
+/// done runs when all are.
 /// </summary>
 public class UIUtils
 {
     public static void SetUIItemList<TData, TItem>(Transform root, TItem prefab, List<TData> datas, ref List<TItem> items,
-        Action<TData, TItem, int> setup) where TItem : Component
+        Action<TData, TItem, int> setup, Action done = null, bool hideRest = true) where TItem : Component
     {
-        Fill(root, () => UnityEngine.Object.Instantiate(prefab, root), item => item.gameObject, datas, ref items, setup);
+        Fill(root, () => UnityEngine.Object.Instantiate(prefab, root), item => item.gameObject, datas, ref items, setup, hideRest);
+        if (done != null)
+        {
+            done();
+        }
     }
 
     public static void SetUIObjectList<TData>(Transform root, GameObject prefab, List<TData> datas, ref List<GameObject> objs,
         Action<TData, GameObject, int> setup)
     {
-        Fill(root, () => UnityEngine.Object.Instantiate(prefab, root), obj => obj, datas, ref objs, setup);
+        Fill(root, () => UnityEngine.Object.Instantiate(prefab, root), obj => obj, datas, ref objs, setup, true);
     }
 
     private static void Fill<TData, TItem>(Transform root, Func<TItem> create, Func<TItem, GameObject> objectOf,
-        List<TData> datas, ref List<TItem> items, Action<TData, TItem, int> setup)
+        List<TData> datas, ref List<TItem> items, Action<TData, TItem, int> setup, bool hideRest)
     {
         if (items == null)
         {
@@ -36,7 +41,10 @@ public class UIUtils
         }
         for (int i = 0; i < items.Count; i++)
         {
-            objectOf(items[i]).SetActive(i < count);
+            if (i < count || hideRest)
+            {
+                objectOf(items[i]).SetActive(i < count);
+            }
             if (i < count && setup != null)
             {
                 setup(datas[i], items[i], i);

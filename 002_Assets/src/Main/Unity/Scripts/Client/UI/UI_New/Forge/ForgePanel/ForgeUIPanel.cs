@@ -58,7 +58,7 @@ public class ForgeUIPanel : CustomBehavior
 
     protected virtual void Awake()
     {
-        fxPosition = new Vector3(-176 * ZalvaNo.DisplayMap.UICameraSize * Global.uiFactor, 17 * ZalvaNo.DisplayMap.UICameraSize * Global.uiFactor);
+        fxPosition = new Vector3(-176 * DisplayMap.UICameraSize * Global.uiFactor, 17 * DisplayMap.UICameraSize * Global.uiFactor);
         MsgDispatch.AddListener((int)ClientMsg.CLIENT_WINDOWTALKV2, new Action<object>(CommonLuaMsg));
 
         MsgDispatch.AddListener((int)InterAction.GameMoneyChange, new Action<object>(Process_GameMoneyChange));

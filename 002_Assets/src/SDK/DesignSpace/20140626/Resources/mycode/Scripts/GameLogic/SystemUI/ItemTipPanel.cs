@@ -100,7 +100,7 @@ public class ItemTipPanel : MonoBehaviour {
         Init((InterItem)param["interItem"], (int)param["TypeID"], (string)param["ItemName"],true);
 
     }
-    public void Init(InterItem interItem, int TypeID, string ItemName,bool contrast = true,bool strong = true, int targetId = -1, bool ISbinding = false) {
+    public void Init(InterItem interItem, int TypeID = 0, string ItemName = "",bool contrast = true,bool strong = true, int targetId = -1, bool ISbinding = false) {
         if(!gameObject.activeSelf) {
             gameObject.SetActive(true);
         }

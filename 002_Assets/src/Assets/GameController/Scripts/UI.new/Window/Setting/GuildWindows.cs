@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>The lua windows of the guild (window ids of the 16406 message; numbered past the known ones).</summary>
+public class SpecialWindows
+{
+    public const int WINGUILD = 18101;
+    public const int WINGUILDREDPACKET = 18102;
+}
+
+/// <summary>The red packets' talk ids in their window.</summary>
+public class GuildRedPacketDefine
+{
+    public const int MINFO = 1;
+    public const int MANSWERLOG = 2;
+    public const int MADDLOG = 3;
+}
+
+/// <summary>The create-guild panel; its answers go to the guild window.</summary>
+public class CreatGuild : MonoBehaviour
+{
+    public GameObject mTarget;
+
+    public void init(GameObject target)
+    {
+        mTarget = target;
+    }
+}
