@@ -1,10 +1,13 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using ZalvaNo;
 
 /// <summary>
-/// The start: what the game's first scene does. Boots the engine stand-in, starts the game's core,
-/// and runs the frame loop until the game quits or --frames N have run.
+/// The start: what the game's first scene does. Boots the engine stand-in, starts the game's core, applies
+/// the settings (--server HOST, --port N, --account NAME, --save DIR, --enter: press the login
+/// panel's enter button), makes the scene's root objects that the
+/// code finds by name, and runs the frame loop until the game quits or --frames N have run.
 /// </summary>
 public static class Program
 {
@@ -15,12 +18,78 @@ public static class Program
         {
             if (args[i] == "--frames" && i + 1 < args.Length) frames = int.Parse(args[++i]);
             else if (args[i] == "--save" && i + 1 < args.Length) Application.persistentDataPath = args[++i];
+            else if (args[i] == "--server" && i + 1 < args.Length) config.serverIP = config.defaultIP = Global.serverIP = args[++i];
+            else if (args[i] == "--port" && i + 1 < args.Length) Global.serverPort = int.Parse(args[++i]);
+            else if (args[i] == "--account" && i + 1 < args.Length) PlatformSDK.Account = args[++i];
+            else if (args[i] == "--enter") LoginPanel.AutoEnter = true;
         }
 
         Engine.Instance.Init();
         Loader.Instance.Init(Application.persistentDataPath);
+        CreateScene();
 
         FrameLoop.Run(frames);
         return 0;
+    }
+
+    /// <summary>The first scene's root objects: the SDK bridge, the UI hub with the login, the game world, the pools.</summary>
+    public static void CreateScene()
+    {
+        new GameObject("AF_Recieve").AddComponent<Recieve>();
+        new GameObject("Pool");
+        new GameObject("ShadowPool");
+        new GameObject("SoundMgr").AddComponent<SoundMgr>();
+
+        GameObject game = new GameObject("Game");
+        game.SetActive(false);
+        game.tag = "MainCamera";
+        game.AddComponent<Camera>();
+        game.AddComponent<XmlDataParse>();
+        game.AddComponent<DisplayGround>();
+        game.AddComponent<GameMsgReceive>();
+
+        GameObject ui = new GameObject("UI");
+        ui.SetActive(false);
+        ui.AddComponent<EquipUtilHelper>();
+        ui.AddComponent<AfWindowMgr>();
+        ui.AddComponent<UIMsgReceive>();
+        ui.AddComponent<LoginController>();
+
+        foreach (GameObject root in new[] { game, ui })
+        {
+            foreach (MonoBehaviour behaviour in root.GetComponents<MonoBehaviour>())
+            {
+                FillSceneFields(behaviour);
+            }
+            root.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// The scene wired each root behaviour's objects (its labels, sprites, child objects); the scene is not here,
+    /// so each such engine or widget field that is empty gets a blank placeholder under the root, as absent art does.
+    /// </summary>
+    static void FillSceneFields(MonoBehaviour behaviour)
+    {
+        foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
+            if (!serialized || field.GetValue(behaviour) != null || field.FieldType.IsAbstract)
+            {
+                continue;
+            }
+            if (field.FieldType == typeof(GameObject))
+            {
+                GameObject placeholder = new GameObject(field.Name);
+                placeholder.transform.parent = behaviour.transform;
+                field.SetValue(behaviour, placeholder);
+            }
+            else if (typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType.Assembly == typeof(GameObject).Assembly)
+            {
+                GameObject placeholder = new GameObject(field.Name);
+                placeholder.transform.parent = behaviour.transform;
+                field.SetValue(behaviour, placeholder.AddComponent(field.FieldType));
+            }
+        }
     }
 }

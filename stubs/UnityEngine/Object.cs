@@ -201,6 +201,7 @@ namespace UnityEngine
                 if (c is Behaviour b) ((Behaviour)cc).m_Enabled = b.m_Enabled;
                 c.CopyStateTo(cc);
                 copy.m_Components.Add(cc);
+                if (cc is MonoBehaviour mb) FrameLoop.Register(mb);
                 map[c] = cc;
             }
             foreach (Transform child in ot.m_Children.ToArray())

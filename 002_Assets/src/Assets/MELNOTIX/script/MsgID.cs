@@ -196,7 +196,7 @@ namespace InterMsg
         public const int UI_CHARACTER_INTER_CLICK = 18075;
         public const int UI_LOGIN_PANEL_ACTIVE = 18076;
         public const int UI_LOGIN_PANEL_DESTROY = 18077;
-        public const int UI_LOGIN_PANEL_EXECUTE = 18078;
+        public const int UI_LOGIN_PANEL_EXECUTE = LoginMessage.LOGIN_ENTER;
         public const int UI_NEW_BULLENTIN_OPEN = 18079;
         public const int UNUSUALTIP_SHOW = 18080;
         public const int VCoinShopListResult = 18081;
