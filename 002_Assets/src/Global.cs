@@ -225,6 +225,11 @@ public class Global
         strikeLevel = mark % 100;
     }
 
+    public static bool checkBagFull()
+    {
+        return GetBeiBaoNumHave() == 1;
+    }
+
     /// <summary>The bag's red point: 1 when the bag is full.</summary>
     public static int GetBeiBaoNumHave()
     {

@@ -118,7 +118,7 @@ public class UIDragObject : MonoBehaviour
 
 public class UICenterOnChild : MonoBehaviour
 {
-    public delegate void BeforeCenterEventHandle(GameObject go);
+    public delegate void BeforeCenterEventHandle();
 
     public BeforeCenterEventHandle beforeCenter;
     public GameObject centeredObject { get; private set; }
@@ -126,7 +126,7 @@ public class UICenterOnChild : MonoBehaviour
     public void CenterOn(Transform target)
     {
         if (target == null) return;
-        if (beforeCenter != null) beforeCenter(target.gameObject);
+        if (beforeCenter != null) beforeCenter();
         centeredObject = target.gameObject;
     }
 }

@@ -15,6 +15,9 @@ public class RotaryButton : MonoBehaviour
     public bool mCDBegin;
 
     public UISprite Maskbg;
+    public UISprite spriteCD;
+    public RotaryContrillers _RotaryContrillers;
+    public float mCurCDTime;
     public UISprite Icon;
     public GameObject UsingLight;
 
@@ -31,6 +34,31 @@ public class RotaryButton : MonoBehaviour
         ButtonFlag = flag;
         SetUsingLightActive(usingLight);
         CheckActive();
+    }
+
+    /// <summary>A press: casts the skill the button holds, or uses its item, unless it is cooling down.</summary>
+    public void ClickHander()
+    {
+        if (ButtonID == 0 || mCDBegin)
+        {
+            return;
+        }
+        if (ButtonType == LocalMsgType.SKILLPANEL && DisplayMap.mTarget != null)
+        {
+            DisplayMap.mTarget.attack(ButtonID);
+        }
+        else if (ButtonType == LocalMsgType.EQUIPPANEL && Global.mInterClient != null)
+        {
+            Global.mInterClient.BagUseItem(ButtonPos, ButtonID);
+        }
+    }
+
+    public void SetCDFillAMount(float amount)
+    {
+        if (spriteCD != null)
+        {
+            spriteCD.fillAmount = amount;
+        }
     }
 
     /// <summary>Shows the button only when it holds something.</summary>

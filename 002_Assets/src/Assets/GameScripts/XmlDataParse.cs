@@ -22,6 +22,8 @@ public class XmlDataParse : MonoBehaviour
     static readonly Regex FontRegex = new Regex("<font[^>]*color=['\"]#?([0-9a-fA-F]{6})['\"][^>]*>");
 
     public GameObject dialogPanel;
+    /// <summary>The mark of the cell a ground skill aims at.</summary>
+    public GameObject mTargetPointer;
     public GameObject dialogPanelSpecial;
     public string mDialogHtml = string.Empty;
     public string mTalkNPCName = string.Empty;

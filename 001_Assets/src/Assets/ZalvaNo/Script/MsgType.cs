@@ -6,6 +6,12 @@ namespace ZalvaNo
         public const int MsgWindowProctoTalks = 16406;
     }
 
+    /// <summary>The windows the UI hub opens by message.</summary>
+    public enum eMsgType
+    {
+        MB_ConfirmWindow = 32879,
+    }
+
     /// <summary>What a player panel asks of the UI hub: add a friend (32804), a confirm window (32879).</summary>
     public class PLAYER_MESSAGE
     {

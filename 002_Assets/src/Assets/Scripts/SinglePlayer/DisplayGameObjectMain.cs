@@ -23,6 +23,7 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
     public bool SpeedUp;
     public int SpeedUpParam;
     public float mStepTime = 0.6f;
+    public int mDefaultSkill = 100;
 
     private GameObject mTargetRing;
     private List<Vector2> mRoad;
@@ -148,8 +149,25 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
     }
 
     /// <summary>Uses a skill on the attack target (or where the character stands).</summary>
+    /// <summary>The skill the hook and the attack button use when none is named.</summary>
+    public void SetDefaultSkill(int skillID)
+    {
+        mDefaultSkill = skillID;
+    }
+
+    /// <summary>The living monster nearest the character (null when there is none).</summary>
+    public DisplayObjectPlayer FindNearestTarget()
+    {
+        List<DisplayObjectPlayer> near = FindTargetsWithDis(int.MaxValue, this);
+        return near.Count > 0 ? near[0] : null;
+    }
+
     public void attack(int skillID)
     {
+        if (skillID == 0)
+        {
+            skillID = mDefaultSkill;
+        }
         if (AttackTarget != null)
         {
             Global.mInterClient.UseSkill(skillID, AttackTarget.mLogicPositionX, AttackTarget.mLogicPositionY, AttackTarget.mParam);

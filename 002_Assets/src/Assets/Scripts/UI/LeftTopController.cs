@@ -86,6 +86,17 @@ public class LeftTopController : MonoBehaviour
         SetText(mCritText, string.Empty);
     }
 
+    /// <summary>Tells when a skill cannot hit the target in the current attack mode (peace hits no player).</summary>
+    public void AttackModePrompt(int skillID)
+    {
+        if (Character != null && Character.mAttackMode == Global.PLAYER_ATTACK_PEACE
+            && DisplayMap.mTarget != null && DisplayMap.mTarget.AttackTarget != null
+            && DisplayMap.mTarget.AttackTarget.mObjectType == Global.GAMEOBJECT_OTHER_PLAYER)
+        {
+            Global.Alert("和平模式下不能攻击玩家");
+        }
+    }
+
     public void SetAttackMode(string mode)
     {
         SetText(mAttackModeLabel, mode);

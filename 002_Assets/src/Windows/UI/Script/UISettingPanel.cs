@@ -16,6 +16,12 @@ public class UISettingPanel : MonoBehaviour
         return Mathf.Lerp(mUICameraMinSize, mUICameraMaxSize, scale);
     }
 
+    /// <summary>The back button: the panel closes.</summary>
+    public void comeback_Click()
+    {
+        gameObject.SetActive(false);
+    }
+
     /// <summary>Applies the saved UI scale.</summary>
     public static void InitSetting()
     {

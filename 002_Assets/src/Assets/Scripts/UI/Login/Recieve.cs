@@ -35,6 +35,12 @@ public class Recieve : MonoBehaviour
         return PlatformSDK.Channel;
     }
 
+    /// <summary>The platform's account screen; sign-in again after it.</summary>
+    public void OpenAccountsManager()
+    {
+        SwitchAccount();
+    }
+
     public bool isSessionValid()
     {
         return !string.IsNullOrEmpty(uid);

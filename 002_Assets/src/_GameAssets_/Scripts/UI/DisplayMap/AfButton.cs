@@ -4,13 +4,11 @@ using UnityEngine;
 /// handlers when clicked or pressed.</summary>
 public class AfButton : MonoBehaviour
 {
-    public delegate void ButtonHandler(int id, string msg);
-
     public UILabel m_label;
     public int ID;
     public string Msg = string.Empty;
-    public ButtonHandler onClick;
-    public ButtonHandler onPress;
+    public System.Action<int, string> onClick;
+    public System.Action<int, string> onPress;
 
     public string Text
     {

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>A flowing-light texture animation; its render queue follows the panel it is shown in.</summary>
+public class UVAnimationLiuGuang : MonoBehaviour
+{
+    public int RenderQune;
+}
