@@ -39,7 +39,8 @@ public class FunctionManager
     private Dictionary<string, Fun> mFuns = new Dictionary<string, Fun>();
     private HashSet<string> mServerClosed = new HashSet<string>();
 
-    /// <summary>The open levels the server sends: "name_level;name_level..." (UTF-8 in a stream, or a string).</summary>
+    /// <summary>The open levels the server sends: "id_level;id_level..." (UTF-8 in a stream, or a string), each
+    /// function by the id DisplayGround.SetFunctionLevel names it by.</summary>
     public void Init(object param)
     {
         string text = param as string;
