@@ -33,7 +33,7 @@ public class SevenDayItem : MonoBehaviour
     private GameObject mTarget;
 
     /// <summary>Binds the slot to the panel that takes its clicks, and to a bag position (int.MaxValue: none).</summary>
-    public void init(GameObject target, int pos)
+    public void init(GameObject target, int pos = int.MaxValue)
     {
         mTarget = target;
         Pos = pos;
