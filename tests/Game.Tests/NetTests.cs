@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using UnityEngine;
+using Xunit;
+using ZalvaNo;
+
+/// <summary>InterClient as the login joins it: on a GameObject with its AFSocket, over a loopback socket.</summary>
+public class NetTests : IDisposable
+{
+    readonly TcpListener server;
+    readonly GameObject go;
+    readonly InterClient client;
+    readonly TcpClient peer;
+
+    public NetTests()
+    {
+        GameFixture.Init();
+        server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        go = new GameObject("Network");
+        AFSocket socket = go.AddComponent<AFSocket>();
+        client = go.AddComponent<InterClient>();
+        client.socket = socket;
+        client.fdispatchmsg += MsgDispatch.SendMsg;
+        Global.mInterClient = client;
+        socket.OnStartConnect_Click("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+        peer = server.AcceptTcpClient();
+        Assert.True(GameFixture.FramesUntil(() => socket.Connected));
+    }
+
+    public void Dispose()
+    {
+        client.fdispatchmsg -= MsgDispatch.SendMsg;
+        Global.mInterClient = null;
+        peer.Dispose();
+        UnityEngine.Object.Destroy(go);
+        server.Stop();
+        GameFixture.Frames(1);
+    }
+
+    void SendFromServer(InterMsg.ByteArray message)
+    {
+        byte[] frame = new byte[4 + message.wpos];
+        BitConverter.GetBytes(message.wpos).CopyTo(frame, 0);
+        Array.Copy(message.bytes, 0, frame, 4, message.wpos);
+        peer.GetStream().Write(frame, 0, frame.Length);
+    }
+
+    static void WriteString(InterMsg.ByteArray ba, string s)
+    {
+        ba.writeBytes(Encoding.UTF8.GetBytes(s));
+        ba.writeByte(0);
+    }
+
+    [Fact]
+    public void A_request_goes_out_as_a_masked_frame_holding_its_id_and_fields()
+    {
+        client.TagsTalkOpen(5);
+        byte[] message = GameServer.ReadClientFrame(peer.GetStream());
+        var ba = new InterMsg.ByteArray(message);
+        Assert.Equal(13488, ba.readShort());
+        Assert.Equal(5, ba.readInt());
+    }
+
+    [Fact]
+    public void A_server_reply_is_parsed_and_dispatched_to_its_listeners()
+    {
+        Dictionary<object, object> got = null;
+        Action<object> onTalk = p => got = (Dictionary<object, object>)p;
+        MsgDispatch.AddListener(Cmd_s2c.cResNpcTalk, onTalk);
+        try
+        {
+            var reply = new InterMsg.ByteArray();
+            reply.writeShort(Cmd_s2c.cResNpcTalk);
+            reply.writeUnsignedInt(7);
+            reply.writeInt(3);
+            reply.writeInt(1);
+            WriteString(reply, "仓库");
+            SendFromServer(reply);
+            Assert.True(GameFixture.FramesUntil(() => got != null));
+            Assert.Equal(7u, got["srcid"]);
+            Assert.Equal(3, got["windowid"]);
+            Assert.Equal("仓库", got["msg"]);
+        }
+        finally
+        {
+            MsgDispatch.RemoveListener(Cmd_s2c.cResNpcTalk, onTalk);
+        }
+    }
+
+    [Fact]
+    public void A_lua_request_carries_its_system_id_and_protobuf_body()
+    {
+        Global.SendLuaMsg("TongTianTa", 3, new TongTianTa.Msg_S_C_TongTianTa_View { nTongTianTaCengShu = 12 });
+        var ba = new InterMsg.ByteArray(GameServer.ReadClientFrame(peer.GetStream()));
+        Assert.Equal((int)MsgDefine1.CMSG_BYTELUAMSG, ba.readShort());
+        Assert.Equal("TongTianTa", ba.readMultiByte(10, "utf-8"));  // and its NUL
+        Assert.Equal(3, ba.readInt());
+        int length = ba.readInt();
+        byte[] body;
+        ba.readBytes(out body, length);
+        Assert.Equal(12, Global.ProtoDeserialize<TongTianTa.Msg_S_C_TongTianTa_View>(new MemoryStream(body)).nTongTianTaCengShu);
+    }
+
+    [Fact]
+    public void An_item_tip_names_the_item_and_its_attributes()
+    {
+        var def = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mQuality = 1, mDesp = "恢复生命", mHpRecover = 50 };
+        Dictionary<string, string> tip = client.ItemTip(null, def, null, null, false, false, false);
+        Assert.Equal("[00b1ff]金创药[-]", tip["Name"]);
+        Assert.Contains("恢复生命", tip["Desp"]);
+        Assert.True(tip.ContainsKey("Attribute"));
+    }
+}
