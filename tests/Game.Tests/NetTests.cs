@@ -115,4 +115,36 @@ public class NetTests : IDisposable
         Assert.Contains("恢复生命", tip["Desp"]);
         Assert.True(tip.ContainsKey("Attribute"));
     }
+
+    [Fact]
+    public void Unanswered_pings_past_the_limit_report_the_socket_error_and_closing_reports_the_disconnect()
+    {
+        var errors = new List<object>();
+        bool disconnected = false;
+        Action<object> onError = p => errors.Add(p);
+        Action<object> onDisconnect = p => disconnected = true;
+        MsgDispatch.AddListener((int)DISPATCHMSG_TYPE.DISPATCHMSG_TYPE_SOCKETIO_ERROR, onError);
+        MsgDispatch.AddListener(NetMsg.MSG_DISCONNECT, onDisconnect);
+        try
+        {
+            for (int i = 0; i < 30; i++)
+            {
+                client.Ping();
+            }
+            GameFixture.Frames(1);
+            Assert.Empty(errors);
+            client.Ping();
+            GameFixture.Frames(1);
+            Assert.Equal(new object[] { (int)ClientErrorCode.RECVMSG_OVERTIME_ERROR }, errors);
+
+            client.DestroyTheEnd();
+            GameFixture.Frames(1);
+            Assert.True(disconnected);
+        }
+        finally
+        {
+            MsgDispatch.RemoveListener((int)DISPATCHMSG_TYPE.DISPATCHMSG_TYPE_SOCKETIO_ERROR, onError);
+            MsgDispatch.RemoveListener(NetMsg.MSG_DISCONNECT, onDisconnect);
+        }
+    }
 }
