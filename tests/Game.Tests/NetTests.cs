@@ -147,4 +147,66 @@ public class NetTests : IDisposable
             MsgDispatch.RemoveListener(NetMsg.MSG_DISCONNECT, onDisconnect);
         }
     }
+
+    [Fact]
+    public void A_lua_reply_reaches_the_16406_listeners_with_its_window_talk_and_readable_stream()
+    {
+        Dictionary<object, object> got = null;
+        Action<object> onLua = p => got = (Dictionary<object, object>)p;
+        MsgDispatch.AddListener(Cmd_s2c.cCommonLuaMsgRes, onLua);
+        try
+        {
+            var body = new MemoryStream();
+            ProtoBuf.Serializer.Serialize(body, new TongTianTa.Msg_S_C_TongTianTa_View { nTongTianTaCengShu = 9 });
+            var reply = new InterMsg.ByteArray();
+            reply.writeShort(Cmd_s2c.cCommonLuaMsgRes);
+            reply.writeInt(10028);
+            reply.writeInt(16);
+            reply.writeInt((int)body.Length);
+            reply.writeBytes(body.ToArray());
+            SendFromServer(reply);
+            Assert.True(GameFixture.FramesUntil(() => got != null));
+            Assert.Equal(10028, got["windowid"]);
+            Assert.Equal(16, got["talkid"]);
+            Assert.Equal(9, Global.ProtoDeserialize<TongTianTa.Msg_S_C_TongTianTa_View>((Stream)got["msg"]).nTongTianTaCengShu);
+        }
+        finally
+        {
+            MsgDispatch.RemoveListener(Cmd_s2c.cCommonLuaMsgRes, onLua);
+        }
+    }
+
+    [Fact]
+    public void The_character_list_reply_fills_the_data_model_before_the_login_hears_of_it()
+    {
+        object count = null;
+        Action<object> onList = p => count = p;
+        MsgDispatch.AddListener(LoginMessage.LIST_CHARACTER, onList);
+        try
+        {
+            var reply = new InterMsg.ByteArray();
+            reply.writeShort(Cmd_s2c.cResCharacterList);
+            reply.writeInt(0);
+            reply.writeInt(2);
+            foreach (var c in new[] { (id: 11L, level: 30, job: Global.JOB_WARRIOR, name: "战士甲"), (id: 12L, level: 5, job: Global.JOB_TAOIST, name: "道士乙") })
+            {
+                reply.writeInt64(c.id);
+                reply.writeInt(c.level);
+                reply.writeInt(c.job);
+                reply.writeInt(Global.GENDER_MALE);
+                reply.writeInt(0);
+                WriteString(reply, c.name);
+            }
+            SendFromServer(reply);
+            Assert.True(GameFixture.FramesUntil(() => count != null));
+            Assert.Equal(2, count);
+            Assert.Equal(2, client.mCharList.Count);
+            Assert.Equal("道士乙", client.mCharList[1].mName);
+            Assert.Equal(30, client.mCharList[0].mLevel);
+        }
+        finally
+        {
+            MsgDispatch.RemoveListener(LoginMessage.LIST_CHARACTER, onList);
+        }
+    }
 }
