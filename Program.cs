@@ -18,7 +18,7 @@ public static class Program
         {
             if (args[i] == "--frames" && i + 1 < args.Length) frames = int.Parse(args[++i]);
             else if (args[i] == "--save" && i + 1 < args.Length) Application.persistentDataPath = args[++i];
-            else if (args[i] == "--server" && i + 1 < args.Length) config.serverIP = config.defaultIP = Global.serverIP = args[++i];
+            else if (args[i] == "--server" && i + 1 < args.Length) config.serverIP = config.defaultIP = config.chatServer = Global.serverIP = args[++i];
             else if (args[i] == "--port" && i + 1 < args.Length) Global.serverPort = int.Parse(args[++i]);
             else if (args[i] == "--account" && i + 1 < args.Length) PlatformSDK.Account = args[++i];
             else if (args[i] == "--enter") LoginPanel.AutoEnter = true;

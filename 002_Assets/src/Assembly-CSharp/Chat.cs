@@ -1479,7 +1479,7 @@ public class Chat : CustomBehavior, ChatEventHandler
         }
         
         form.AddField("r", (Key1 + MD5 + Key2));
-        WWW www = new WWW("http://203.0.113.10/chat/chat.php", form);
+        WWW www = new WWW("http://" + config.chatServer + "/chat/chat.php", form);
         yield return www;
         if (!www.HasNoError())
         {

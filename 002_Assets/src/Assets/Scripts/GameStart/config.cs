@@ -7,6 +7,8 @@ public class config
     public static string serverIP = "127.0.0.1";
     public static string TestserverIP = string.Empty;
     public static string defaultIP = "127.0.0.1";
+    /// <summary>Where the chat lines are posted (the game named a fixed address; here this machine).</summary>
+    public static string chatServer = "127.0.0.1";
     public static string serverkey = string.Empty;
 
     public static string APP_Path = string.Empty;
