@@ -14,6 +14,7 @@ public class SocketTests
         var server = new TcpListener(IPAddress.Loopback, 0);
         server.Start();
         int port = ((IPEndPoint)server.LocalEndpoint).Port;
+        GameFixture.Frames(2);  // earlier tests' connect results are delivered before this test listens
         object result = null;
         Action<object> onConnect = p => result = p;
         MsgDispatch.AddListener(LoginMessage.CONNECT, onConnect);
@@ -64,6 +65,7 @@ public class SocketTests
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
+        GameFixture.Frames(2);  // earlier tests' connect results are delivered before this test listens
         object result = null;
         Action<object> onConnect = p => result = p;
         MsgDispatch.AddListener(LoginMessage.CONNECT, onConnect);
