@@ -32,7 +32,8 @@ public static class Program
         return 0;
     }
 
-    /// <summary>The first scene's root objects: the SDK bridge, the UI hub with the login, the game world, the pools.</summary>
+    /// <summary>The first scene's root objects: the SDK bridge, the UI hub with the login and the confirm window,
+    /// the game world, the pools.</summary>
     public static void CreateScene()
     {
         new GameObject("AF_Recieve").AddComponent<Recieve>();
@@ -54,10 +55,13 @@ public static class Program
         ui.AddComponent<AfWindowMgr>();
         ui.AddComponent<UIMsgReceive>();
         ui.AddComponent<LoginController>();
+        GameObject confirm = new GameObject("ConfirmWindow");
+        confirm.transform.parent = ui.transform;
+        confirm.AddComponent<ConfirmWindow>();
 
         foreach (GameObject root in new[] { game, ui })
         {
-            foreach (MonoBehaviour behaviour in root.GetComponents<MonoBehaviour>())
+            foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
                 FillSceneFields(behaviour);
             }
