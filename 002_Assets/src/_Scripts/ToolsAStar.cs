@@ -7,8 +7,9 @@ using UnityEngine;
 /// </summary>
 public class ToolsAStar
 {
-    static readonly int[] DirX = { 0, 1, 1, 1, 0, -1, -1, -1 };
-    static readonly int[] DirY = { -1, -1, 0, 1, 1, 1, 0, -1 };
+    /// <summary>The cell offsets of the eight directions, clockwise from up (a character's direction numbers).</summary>
+    public static readonly int[] DirX = { 0, 1, 1, 1, 0, -1, -1, -1 };
+    public static readonly int[] DirY = { -1, -1, 0, 1, 1, 1, 0, -1 };
 
     private bool[,] mBlock;
     private int mWidth;

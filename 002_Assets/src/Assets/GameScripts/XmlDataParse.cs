@@ -18,7 +18,8 @@ public class XmlDataParse : MonoBehaviour
     public static bool JoystickDown;
     public static bool mIsFirstOpenTask = true;
 
-    static readonly Regex LinkRegex = new Regex("<a[^>]*href=['\"]([^'\"]*)['\"][^>]*>(.*?)</a>");
+    /// <summary>A link of the dialogs and tasks: its target (1) and its text (2).</summary>
+    public static readonly Regex LinkRegex = new Regex("<a[^>]*href=['\"]([^'\"]*)['\"][^>]*>(.*?)</a>");
     static readonly Regex FontRegex = new Regex("<font[^>]*color=['\"]#?([0-9a-fA-F]{6})['\"][^>]*>");
 
     public GameObject dialogPanel;

@@ -8,10 +8,6 @@ using ZalvaNo;
 /// </summary>
 public class DisplayGameObjectMain : DisplayObjectPlayer
 {
-    // The cell offsets of the eight directions, clockwise from up.
-    static readonly int[] DirX = { 0, 1, 1, 1, 0, -1, -1, -1 };
-    static readonly int[] DirY = { -1, -1, 0, 1, 1, 1, 0, -1 };
-
     public DisplayPixesObject AttackTarget;
     public TabEffect mTabEffect;
     public HookController _hookController;
@@ -35,9 +31,9 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
     {
         int dx = System.Math.Sign(toX - fromX);
         int dy = System.Math.Sign(toY - fromY);
-        for (int i = 0; i < DirX.Length; i++)
+        for (int i = 0; i < ToolsAStar.DirX.Length; i++)
         {
-            if (DirX[i] == dx && DirY[i] == dy)
+            if (ToolsAStar.DirX[i] == dx && ToolsAStar.DirY[i] == dy)
             {
                 return i;
             }
@@ -70,12 +66,12 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
 
     void Step(int dir, int cells)
     {
-        if (mIrremovable || dir < 0 || dir >= DirX.Length)
+        if (mIrremovable || dir < 0 || dir >= ToolsAStar.DirX.Length)
         {
             return;
         }
-        int newx = mLogicPositionX + DirX[dir] * cells;
-        int newy = mLogicPositionY + DirY[dir] * cells;
+        int newx = mLogicPositionX + ToolsAStar.DirX[dir] * cells;
+        int newy = mLogicPositionY + ToolsAStar.DirY[dir] * cells;
         int block = DisplayMap.GetBlockLogic(newx, newy);
         if (block > GameConstant.CONNPASS || (block > GameConstant.FREEPASS && !mWalkThrow))
         {

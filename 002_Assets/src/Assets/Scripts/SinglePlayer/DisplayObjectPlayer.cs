@@ -119,7 +119,7 @@ public class DisplayObjectPlayer : DisplayPixesObject
         if (mGangsLabel != null)
         {
             mGangsLabel.text = name;
-            mGangsLabel.color = new Color(((color >> 16) & 0xFF) / 255f, ((color >> 8) & 0xFF) / 255f, (color & 0xFF) / 255f);
+            mGangsLabel.color = RGB(color);
             mGangsLabel.gameObject.SetActive(true);
         }
     }

@@ -69,13 +69,19 @@ public class DisplayPixesObject : MonoBehaviour
             return;
         }
         mTextName.text = nameStr;
-        mTextName.color = new Color(((color >> 16) & 0xFF) / 255f, ((color >> 8) & 0xFF) / 255f, (color & 0xFF) / 255f);
+        mTextName.color = RGB(color);
         mTextName.gameObject.SetActive(mTextNameShow);
     }
 
     public void SetName(string nameStr, int color)
     {
         SetName(nameStr, color, 0, 0, false);
+    }
+
+    /// <summary>A colour given as 0xRRGGBB.</summary>
+    protected static Color RGB(int color)
+    {
+        return new Color(((color >> 16) & 0xFF) / 255f, ((color >> 8) & 0xFF) / 255f, (color & 0xFF) / 255f);
     }
 
     /// <summary>Called each update round; says whether the object is to be drawn.</summary>

@@ -7,7 +7,6 @@ using UnityEngine;
 /// </summary>
 public class DialogController : MonoBehaviour
 {
-    static readonly Regex LinkRegex = new Regex("<a[^>]*href=['\"]([^'\"]*)['\"][^>]*>(.*?)</a>");
     static readonly Regex TagRegex = new Regex("<[^>]+>");
 
     public UILabel mText;
@@ -25,7 +24,7 @@ public class DialogController : MonoBehaviour
     /// <summary>Html as label text: links become [url=link]text[/url], other tags go.</summary>
     public static string ToLabelText(string html)
     {
-        string text = LinkRegex.Replace(html, "[url=$1][u]$2[/u][/url]");
+        string text = XmlDataParse.LinkRegex.Replace(html, "[url=$1][u]$2[/u][/url]");
         text = text.Replace("<br>", "\n").Replace("<br/>", "\n");
         return TagRegex.Replace(text, string.Empty);
     }
