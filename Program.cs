@@ -5,8 +5,9 @@ using ZalvaNo;
 
 /// <summary>
 /// The start: what the game's first scene does. Boots the engine stand-in, starts the game's core, applies
-/// the settings (--server HOST, --port N, --account NAME, --save DIR, --enter: press the login
-/// panel's enter button), makes the scene's root objects that the
+/// the settings (--server HOST, --port N, --web HOST[:PORT] (the server list and notices; the --server host
+/// unless told), --account NAME, --save DIR, --enter: press the login panel's enter button, then enter with
+/// the first character), makes the scene's root objects that the
 /// code finds by name, and runs the frame loop until the game quits or --frames N have run.
 /// </summary>
 public static class Program
@@ -14,25 +15,43 @@ public static class Program
     public static int Main(string[] args)
     {
         int frames = -1;
+        string web = null;
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--frames" && i + 1 < args.Length) frames = int.Parse(args[++i]);
             else if (args[i] == "--save" && i + 1 < args.Length) Application.persistentDataPath = args[++i];
             else if (args[i] == "--server" && i + 1 < args.Length) config.serverIP = config.defaultIP = config.chatServer = Global.serverIP = args[++i];
             else if (args[i] == "--port" && i + 1 < args.Length) Global.serverPort = int.Parse(args[++i]);
+            else if (args[i] == "--web" && i + 1 < args.Length) web = args[++i];
             else if (args[i] == "--account" && i + 1 < args.Length) PlatformSDK.Account = args[++i];
             else if (args[i] == "--enter") LoginPanel.AutoEnter = true;
         }
 
         Engine.Instance.Init();
         Loader.Instance.Init(Application.persistentDataPath);
+        config.defaultIP = web ?? config.defaultIP;
         CreateScene();
+        if (LoginPanel.AutoEnter)
+        {
+            MsgDispatch.AddListener(LoginMessage.CREATE_CHARACTER, EnterFirstCharacter);
+        }
 
         FrameLoop.Run(frames);
         return 0;
     }
 
-    /// <summary>The first scene's root objects: the SDK bridge, the UI hub with the login and the confirm window,
+    /// <summary>The character panel's enter button (its view is a prefab that does not ship): enters with the
+    /// first character of the list, as the panel does.</summary>
+    static void EnterFirstCharacter(object count)
+    {
+        if ((int)count > 0)
+        {
+            UIManager.GetInstance().Close("characterpanel");
+            MsgDispatch.SendMsg(InterMsg.MsgID.UI_LOGIN_PANEL_EXECUTE, Global.mInterClient.mCharList[0].mName);
+        }
+    }
+
+    /// <summary>The first scene's root objects: the SDK bridge, the UI hub with the login, the confirm window and the item tip,
     /// the game world, the pools.</summary>
     public static void CreateScene()
     {
@@ -55,15 +74,19 @@ public static class Program
         ui.AddComponent<AfWindowMgr>();
         ui.AddComponent<UIMsgReceive>();
         ui.AddComponent<LoginController>();
-        GameObject confirm = new GameObject("ConfirmWindow");
-        confirm.transform.parent = ui.transform;
-        confirm.AddComponent<ConfirmWindow>();
+        foreach (System.Type window in new[] { typeof(ConfirmWindow), typeof(ItemTipPanel) })
+        {
+            GameObject child = new GameObject(window.Name);
+            child.transform.parent = ui.transform;
+            child.AddComponent(window);
+        }
 
-        foreach (GameObject root in new[] { game, ui })
+        GameObject[] roots = { game, ui };
+        foreach (GameObject root in roots)
         {
             foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
-                FillSceneFields(behaviour);
+                FillSceneFields(behaviour, roots);
             }
             root.SetActive(true);
         }
@@ -71,9 +94,10 @@ public static class Program
 
     /// <summary>
     /// The scene wired each root behaviour's objects (its labels, sprites, child objects); the scene is not here,
-    /// so each such engine or widget field that is empty gets a blank placeholder under the root, as absent art does.
+    /// so each such engine or widget field that is empty gets a blank placeholder under the root, as absent art does,
+    /// and a field of a game component that a root carries (the UI's DisplayGround) gets that component.
     /// </summary>
-    static void FillSceneFields(MonoBehaviour behaviour)
+    static void FillSceneFields(MonoBehaviour behaviour, GameObject[] roots)
     {
         foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
@@ -82,7 +106,17 @@ public static class Program
             {
                 continue;
             }
-            if (field.FieldType == typeof(GameObject))
+            Component wired = null;
+            foreach (GameObject root in roots)
+            {
+                bool own = typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType.Assembly != typeof(GameObject).Assembly;
+                wired = wired ?? (own ? root.GetComponent(field.FieldType) : null);
+            }
+            if (wired != null)
+            {
+                field.SetValue(behaviour, wired);
+            }
+            else if (field.FieldType == typeof(GameObject))
             {
                 GameObject placeholder = new GameObject(field.Name);
                 placeholder.transform.parent = behaviour.transform;

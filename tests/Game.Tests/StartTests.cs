@@ -1,35 +1,87 @@
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using Xunit;
 
+/// <summary>The README's two commands: the game-server stand-in with the script that ships beside it, and the
+/// program's start against it.</summary>
 public class StartTests
 {
-    [Fact]
-    public void The_program_signs_in_and_its_login_panel_connects_to_the_game_server()
+    static int FreePort()
     {
-        var server = new TcpListener(IPAddress.Loopback, 0);
-        server.Start();
-        int port = ((IPEndPoint)server.LocalEndpoint).Port;
-        var accepted = server.AcceptTcpClientAsync();
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
 
-        string game = Path.Combine(System.AppContext.BaseDirectory, "Game.dll");
-        string save = Path.Combine(Path.GetTempPath(), "start-" + System.Guid.NewGuid().ToString("N"));
+    static Process Run(string dll, StringBuilder output, params string[] args)
+    {
         var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
-        foreach (string arg in new[] { game, "--frames", "40", "--save", save, "--server", "127.0.0.1", "--port", port.ToString(), "--enter" })
+        info.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, dll));
+        foreach (string arg in args) info.ArgumentList.Add(arg);
+        Process p = Process.Start(info);
+        p.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+        p.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+        p.BeginOutputReadLine();
+        p.BeginErrorReadLine();
+        return p;
+    }
+
+    [Fact]
+    public void The_start_signs_in_takes_the_server_list_authenticates_and_enters_the_map_with_the_first_character()
+    {
+        int port = FreePort(), http = FreePort();
+        string shipped = Path.GetDirectoryName(System.AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(shipped, "stubs/GameServer/script.txt"))) shipped = Path.GetDirectoryName(shipped);
+        shipped = Path.Combine(shipped, "stubs/GameServer");
+        string dir = Path.Combine(Path.GetTempPath(), "start-" + System.Guid.NewGuid().ToString("N"));
+        foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
         {
-            info.ArgumentList.Add(arg);
+            string rel = Path.GetRelativePath(shipped, file);
+            if (rel != "script.txt" && !rel.StartsWith("http")) continue;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, rel)));
+            File.Copy(file, Path.Combine(dir, rel));
         }
-        using (Process p = Process.Start(info))
+        // the shipped server list names ports 7000 and 8080; this run's are free ones
+        string list = Path.Combine(dir, "http/client/server/getList");
+        string json;
+        using (var z = new ZLibStream(File.OpenRead(list), CompressionMode.Decompress)) json = new StreamReader(z).ReadToEnd();
+        json = json.Replace("\"7000\"", "\"" + port + "\"").Replace(":8080/", ":" + http + "/");
+        using (var z = new ZLibStream(File.Create(list), CompressionLevel.Optimal)) z.Write(Encoding.UTF8.GetBytes(json));
+
+        var serverLog = new StringBuilder();
+        var gameLog = new StringBuilder();
+        using (Process server = Run("GameServer.dll", serverLog, Path.Combine(dir, "script.txt"), "--port", port.ToString(), "--http", http.ToString()))
         {
-            p.StandardOutput.ReadToEndAsync();
-            p.StandardError.ReadToEndAsync();
-            Assert.True(p.WaitForExit(60000));
-            Assert.Equal(0, p.ExitCode);
+            try
+            {
+                for (int i = 0; i < 100 && !serverLog.ToString().Contains("game server on"); i++) System.Threading.Thread.Sleep(100);
+                using (Process game = Run("Game.dll", gameLog, "--frames", "150", "--save", Path.Combine(dir, "save"),
+                    "--server", "127.0.0.1", "--port", "1", "--web", "127.0.0.1:" + http, "--enter"))
+                {
+                    Assert.True(game.WaitForExit(60000));
+                    Assert.Equal(0, game.ExitCode);
+                }
+            }
+            finally
+            {
+                server.Kill();
+            }
         }
-        Assert.True(accepted.IsCompleted, "the game did not connect");
-        accepted.Result.Dispose();
-        server.Stop();
+        string log = serverLog.ToString();
+        int at = 0;
+        // the list (its port replaces --port 1), the account check, authentication, characters, enter, the map
+        foreach (string step in new[] { "http POST /client/server/getList", "client connected", "http POST /client/login",
+            "recv 12288", "send 12289", "recv 12304", "send 12305", "recv 12352 E903", "send 16128", "recv 13316 46756E6374696F6E4C6576656C" })
+        {
+            int next = log.IndexOf(step, at);
+            Assert.True(next >= 0, "no '" + step + "' after the earlier steps in:\n" + log + "\ngame:\n" + gameLog);
+            at = next;
+        }
     }
 }

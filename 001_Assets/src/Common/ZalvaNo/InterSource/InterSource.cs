@@ -147,7 +147,8 @@ namespace ZalvaNo.InterSource
         }
     }
 
-    /// <summary>The loaders of a game session.</summary>
+    /// <summary>The loaders of a game session; once the map connections are loaded the login goes on
+    /// (LoginMessage.LOGIN_BEGIN, which enters the game).</summary>
     public class NetLoaderMaster
     {
         public NetLoaderVDD mVDDLoader;
@@ -160,6 +161,7 @@ namespace ZalvaNo.InterSource
             mAnimLoader = new NetLoaderAnimation();
             mAnimLoader.TheInit(mVDDLoader, null, this);
             mMapconnVDD = mVDDLoader.LoadVDDLocal("e/mapconn/0", true);
+            MsgDispatch.SendMsg(global::LoginMessage.LOGIN_BEGIN, null);
         }
     }
 

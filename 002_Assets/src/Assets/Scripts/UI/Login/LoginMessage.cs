@@ -24,7 +24,8 @@ public class LoginMessage
     public const int CONNECT_TIMEOUT = 19004;
     public const int DISCONNECT = 19005;
     public const int PLATFORM_DISCONNECT = 19006;
-    public const int CREATE_CHARACTER = 19007;
+    /// <summary>The character list came: UIMsgReceive opens the character panel (LocalMsgType.SELECTCHARACTERPANEL).</summary>
+    public const int CREATE_CHARACTER = LocalMsgType.SELECTCHARACTERPANEL;
     public const int LOGIN_ENTER = 19008;
     public const int LOGIN_BEGIN = 19009;
     public const int OPENBULLENTIN = 19010;

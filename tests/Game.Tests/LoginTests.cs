@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+using ZalvaNo;
+
+/// <summary>The login controller as the UI root carries it, hearing the server's and the socket's answers.</summary>
+public class LoginTests : IDisposable
+{
+    readonly GameObject go;
+    readonly LoginController login;
+    readonly List<UnusualTipParam> failed = new List<UnusualTipParam>();
+    readonly List<int> heard = new List<int>();
+    readonly Action<object> onFailed, onTimeout;
+
+    public LoginTests()
+    {
+        GameFixture.Init();
+        if (GameObject.Find("AF_Recieve") == null)
+        {
+            new GameObject("AF_Recieve").AddComponent<Recieve>();
+        }
+        go = new GameObject("UI-login");
+        go.SetActive(false);
+        login = go.AddComponent<LoginController>();
+        login.NetworkObj = new GameObject("Network");
+        login.QQButton = new GameObject("QQ");
+        login.WeiChatButton = new GameObject("WeiChat");
+        login.StaticBG = new GameObject("StaticBG").AddComponent<UITexture>();
+        login.mBg = new GameObject("Bg");
+        go.SetActive(true);
+        onFailed = p => failed.Add((UnusualTipParam)p);
+        onTimeout = p => heard.Add(LoginMessage.CONNECT_TIMEOUT);
+        MsgDispatch.AddListener(LoginMessage.CONNECT_FAILED, onFailed);
+        MsgDispatch.AddListener(LoginMessage.CONNECT_TIMEOUT, onTimeout);
+    }
+
+    public void Dispose()
+    {
+        MsgDispatch.RemoveListener(LoginMessage.CONNECT_FAILED, onFailed);
+        MsgDispatch.RemoveListener(LoginMessage.CONNECT_TIMEOUT, onTimeout);
+        if (Global.mInterClient != null)
+        {
+            Global.mInterClient.DestroyTheEnd();
+            Global.mInterClient = null;
+        }
+        UnityEngine.Object.Destroy(login.NetworkObj);
+        UnityEngine.Object.Destroy(go);
+        GameFixture.Frames(1);
+    }
+
+    [Fact]
+    public void Each_refused_authentication_reaches_the_connect_failure_with_its_tip()
+    {
+        foreach (int code in new[] { LoginMessage.ACCOUNT_IS_LOCK, LoginMessage.ARGUMENT_ERROR, LoginMessage.VERSION_ERROR,
+            LoginMessage.LOGIN_ERROR, LoginMessage.USER_NO_FOUND, LoginMessage.SERVER_FULL, 999 })
+        {
+            MsgDispatch.SendMsg(LoginMessage.LOGIN, code);
+            GameFixture.Frames(1);
+        }
+        Assert.Equal(6, failed.Count);
+        Assert.All(failed.GetRange(0, 5), t => Assert.Equal(101, t.Type));
+        Assert.Equal(106, failed[5].Type);
+        Assert.Contains("排队", failed[5].Tips);
+    }
+
+    [Fact]
+    public void Without_a_server_address_the_connect_fails_at_once_with_the_network_tip()
+    {
+        string ip = Global.serverIP;
+        Global.serverIP = string.Empty;
+        try
+        {
+            MsgDispatch.SendMsg(LoginMessage.CONNECT_TO_SERVER, null);
+            GameFixture.Frames(1);
+        }
+        finally
+        {
+            Global.serverIP = ip;
+        }
+        Assert.Contains(failed, t => t.Type == 107);
+        Assert.Null(Global.mInterClient);
+    }
+
+    [Fact]
+    public void When_the_account_check_never_answers_the_connect_timeout_fires()
+    {
+        var silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        int port = ((IPEndPoint)silent.LocalEndpoint).Port;
+        string server = Global.server, ip = Global.serverIP;
+        int serverPort = Global.serverPort;
+        Global.server = "http://127.0.0.1:" + port + "/client/login";
+        Global.serverIP = "127.0.0.1";
+        Global.serverPort = port;
+        try
+        {
+            MsgDispatch.SendMsg(LoginMessage.CONNECT_TO_SERVER, null);
+            Assert.True(GameFixture.FramesUntil(() => heard.Count > 0, 30));
+        }
+        finally
+        {
+            Global.server = server;
+            Global.serverIP = ip;
+            Global.serverPort = serverPort;
+            silent.Stop();
+        }
+        Assert.NotNull(Global.mInterClient);
+        Assert.Empty(failed);
+    }
+}
