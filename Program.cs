@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using ZalvaNo;
@@ -64,6 +65,7 @@ public static class Program
         game.SetActive(false);
         game.tag = "MainCamera";
         game.AddComponent<Camera>();
+        game.AddComponent<CameraEffect>();
         game.AddComponent<XmlDataParse>();
         game.AddComponent<DisplayGround>();
         game.AddComponent<GameMsgReceive>();
@@ -82,22 +84,26 @@ public static class Program
         }
 
         GameObject[] roots = { game, ui };
+        List<Component> scene = new List<Component>(game.GetComponentsInChildren<Component>(true));
+        scene.AddRange(ui.GetComponentsInChildren<Component>(true));
         foreach (GameObject root in roots)
         {
             foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
-                FillSceneFields(behaviour, roots);
+                FillSceneFields(behaviour, scene);
             }
             root.SetActive(true);
         }
     }
 
     /// <summary>
-    /// The scene wired each root behaviour's objects (its labels, sprites, child objects); the scene is not here,
-    /// so each such engine or widget field that is empty gets a blank placeholder under the root, as absent art does,
-    /// and a field of a game component that a root carries (the UI's DisplayGround) gets that component.
+    /// The scene wired each root behaviour's objects (its labels, sprites, child objects, the main screen's parts);
+    /// the scene is not here, so each such engine or widget field that is empty gets a blank placeholder under
+    /// its behaviour, as absent art does, and a field of a game component gets the one the scene already has
+    /// (the UI's DisplayGround), else that component on a new child with the collider a widget is touched through,
+    /// whose own fields are filled the same way.
     /// </summary>
-    static void FillSceneFields(MonoBehaviour behaviour, GameObject[] roots)
+    static void FillSceneFields(MonoBehaviour behaviour, List<Component> scene)
     {
         foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
@@ -106,27 +112,25 @@ public static class Program
             {
                 continue;
             }
-            Component wired = null;
-            foreach (GameObject root in roots)
-            {
-                bool own = typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType.Assembly != typeof(GameObject).Assembly;
-                wired = wired ?? (own ? root.GetComponent(field.FieldType) : null);
-            }
+            bool component = typeof(Component).IsAssignableFrom(field.FieldType);
+            bool own = component && field.FieldType.Assembly != typeof(GameObject).Assembly;
+            Component wired = own ? scene.Find(c => field.FieldType.IsInstanceOfType(c)) : null;
             if (wired != null)
             {
                 field.SetValue(behaviour, wired);
             }
-            else if (field.FieldType == typeof(GameObject))
+            else if (field.FieldType == typeof(GameObject) || component)
             {
                 GameObject placeholder = new GameObject(field.Name);
                 placeholder.transform.parent = behaviour.transform;
-                field.SetValue(behaviour, placeholder);
-            }
-            else if (typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType.Assembly == typeof(GameObject).Assembly)
-            {
-                GameObject placeholder = new GameObject(field.Name);
-                placeholder.transform.parent = behaviour.transform;
-                field.SetValue(behaviour, placeholder.AddComponent(field.FieldType));
+                Component added = component ? placeholder.AddComponent(field.FieldType) : null;
+                field.SetValue(behaviour, component ? (object)added : placeholder);
+                if (own && added is MonoBehaviour)
+                {
+                    placeholder.AddComponent<BoxCollider>();
+                    scene.Add(added);
+                    FillSceneFields((MonoBehaviour)added, scene);
+                }
             }
         }
     }
