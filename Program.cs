@@ -69,6 +69,7 @@ public static class Program
         game.AddComponent<XmlDataParse>();
         game.AddComponent<DisplayGround>();
         game.AddComponent<GameMsgReceive>();
+        game.AddComponent<TaskManager>();
 
         GameObject ui = new GameObject("UI");
         ui.SetActive(false);
@@ -90,7 +91,7 @@ public static class Program
         {
             foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
-                FillSceneFields(behaviour, scene);
+                FillSceneFields(behaviour, scene, behaviour is UIMsgReceive || behaviour is GameMsgReceive);
             }
             root.SetActive(true);
         }
@@ -100,10 +101,10 @@ public static class Program
     /// The scene wired each root behaviour's objects (its labels, sprites, child objects, the main screen's parts);
     /// the scene is not here, so each such engine or widget field that is empty gets a blank placeholder under
     /// its behaviour, as absent art does, and a field of a game component gets the one the scene already has
-    /// (the UI's DisplayGround), else that component on a new child with the collider a widget is touched through,
-    /// whose own fields are filled the same way.
+    /// (the UI's DisplayGround); the hubs' parts that are not there yet (UIMsgReceive's main screen, GameMsgReceive's hook) are
+    /// made on new children with the collider a widget is touched through, and their fields filled the same way.
     /// </summary>
-    static void FillSceneFields(MonoBehaviour behaviour, List<Component> scene)
+    static void FillSceneFields(MonoBehaviour behaviour, List<Component> scene, bool makeParts)
     {
         foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
@@ -119,7 +120,7 @@ public static class Program
             {
                 field.SetValue(behaviour, wired);
             }
-            else if (field.FieldType == typeof(GameObject) || component)
+            else if (field.FieldType == typeof(GameObject) || (component && (!own || makeParts)))
             {
                 GameObject placeholder = new GameObject(field.Name);
                 placeholder.transform.parent = behaviour.transform;
@@ -129,7 +130,7 @@ public static class Program
                 {
                     placeholder.AddComponent<BoxCollider>();
                     scene.Add(added);
-                    FillSceneFields((MonoBehaviour)added, scene);
+                    FillSceneFields((MonoBehaviour)added, scene, true);
                 }
             }
         }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Resources.Load reads the Resources folder that ships beside the program.
 // An absent asset of an art type (prefab, texture, clip, material...) comes back as a blank placeholder
-// of the asked type; absent data (a TextAsset) comes back null, as in Unity.
+// of the asked type; absent data (a TextAsset) comes back null, as in Unity. A prefab that ships (name.prefab)
+// is the list of its scripts, one class name a line, on a blank object.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,8 +52,28 @@ namespace UnityEngine
             if (type == typeof(TextAsset)) asset = new TextAsset(File.ReadAllBytes(file));
             else if (type == typeof(Texture2D)) { var t = (Texture2D)Placeholder(type, name); t.LoadImage(File.ReadAllBytes(file)); asset = t; }
             else asset = Placeholder(type, name);
+            if (asset is GameObject prefab)
+            {
+                // a prefab ships as the list of its scripts, a class name a line: its art is blank
+                foreach (string line in File.ReadAllLines(file))
+                {
+                    Type script = FindType(line.Trim());
+                    if (script != null) prefab.AddComponent(script);
+                }
+            }
             asset.name = name;
             return asset;
+        }
+
+        static Type FindType(string name)
+        {
+            if (name.Length == 0) return null;
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(name);
+                if (type != null) return type;
+            }
+            return null;
         }
 
         static Object Placeholder(Type type, string name)

@@ -24,6 +24,19 @@ public static class GameFixture
 
     public static void Init() { }
 
+    static bool sceneMade;
+
+    /// <summary>The first scene as the start makes it (Program.CreateScene), once for the test run.</summary>
+    public static void Scene()
+    {
+        if (!sceneMade)
+        {
+            sceneMade = true;
+            Program.CreateScene();
+            Frames(2);
+        }
+    }
+
     /// <summary>Runs frames of <paramref name="dt"/> seconds.</summary>
     public static void Frames(int count, float dt = 0.05f)
     {

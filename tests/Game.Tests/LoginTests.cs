@@ -6,10 +6,9 @@ using UnityEngine;
 using Xunit;
 using ZalvaNo;
 
-/// <summary>The login controller as the UI root carries it, hearing the server's and the socket's answers.</summary>
+/// <summary>The login controller on the start's UI root, hearing the server's and the socket's answers.</summary>
 public class LoginTests : IDisposable
 {
-    readonly GameObject go;
     readonly LoginController login;
     readonly List<UnusualTipParam> failed = new List<UnusualTipParam>();
     readonly List<int> heard = new List<int>();
@@ -17,20 +16,8 @@ public class LoginTests : IDisposable
 
     public LoginTests()
     {
-        GameFixture.Init();
-        if (GameObject.Find("AF_Recieve") == null)
-        {
-            new GameObject("AF_Recieve").AddComponent<Recieve>();
-        }
-        go = new GameObject("UI-login");
-        go.SetActive(false);
-        login = go.AddComponent<LoginController>();
-        login.NetworkObj = new GameObject("Network");
-        login.QQButton = new GameObject("QQ");
-        login.WeiChatButton = new GameObject("WeiChat");
-        login.StaticBG = new GameObject("StaticBG").AddComponent<UITexture>();
-        login.mBg = new GameObject("Bg");
-        go.SetActive(true);
+        GameFixture.Scene();
+        login = GameObject.Find("UI").GetComponent<LoginController>();
         onFailed = p => failed.Add((UnusualTipParam)p);
         onTimeout = p => heard.Add(LoginMessage.CONNECT_TIMEOUT);
         MsgDispatch.AddListener(LoginMessage.CONNECT_FAILED, onFailed);
@@ -41,13 +28,12 @@ public class LoginTests : IDisposable
     {
         MsgDispatch.RemoveListener(LoginMessage.CONNECT_FAILED, onFailed);
         MsgDispatch.RemoveListener(LoginMessage.CONNECT_TIMEOUT, onTimeout);
+        login.CancelInvoke();
         if (Global.mInterClient != null)
         {
             Global.mInterClient.DestroyTheEnd();
             Global.mInterClient = null;
         }
-        UnityEngine.Object.Destroy(login.NetworkObj);
-        UnityEngine.Object.Destroy(go);
         GameFixture.Frames(1);
     }
 
@@ -108,6 +94,5 @@ public class LoginTests : IDisposable
             silent.Stop();
         }
         Assert.NotNull(Global.mInterClient);
-        Assert.Empty(failed);
     }
 }

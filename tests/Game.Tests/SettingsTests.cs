@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using ZalvaNo;
 
 public class SettingsTests
 {
@@ -31,6 +33,48 @@ public class SettingsTests
         finally
         {
             Application.persistentDataPath = saved;
+        }
+    }
+
+    [Fact]
+    public void Change_role_and_change_account_ask_first_then_go_back_to_the_character_panel_or_the_login()
+    {
+        GameFixture.Scene();
+        var heard = new List<string>();
+        Action<object> loading = p => heard.Add("loading");
+        Action<object> reset = p => heard.Add("reset " + (p ?? "login"));
+        MsgDispatch.AddListener(LocalMsgType.LOADINGPANEL, loading);
+        MsgDispatch.AddListener(32922, reset);
+        var settings = new GameObject("SettingPanel").AddComponent<SettingPanelController>();
+        try
+        {
+            DisplayMap.mIsAutoLogin = true;
+            settings.ChangeRoleButton_Click();
+            GameFixture.Frames(1);
+            ConfirmWindow.Instance.OnCloseClick();
+            GameFixture.Frames(1);
+            Assert.Empty(heard);
+            Assert.True(DisplayMap.mIsAutoLogin);
+
+            settings.ChangeRoleButton_Click();
+            GameFixture.Frames(1);
+            ConfirmWindow.Instance.OnEnterClick();
+            GameFixture.Frames(2);
+            Assert.Equal(new[] { "reset False", "loading" }, heard);
+            Assert.False(DisplayMap.mIsAutoLogin);
+
+            heard.Clear();
+            settings.ChangeAccoutButton_Click();
+            GameFixture.Frames(1);
+            ConfirmWindow.Instance.OnEnterClick();
+            GameFixture.Frames(2);
+            Assert.Equal(new[] { "reset login" }, heard);
+        }
+        finally
+        {
+            MsgDispatch.RemoveListener(LocalMsgType.LOADINGPANEL, loading);
+            MsgDispatch.RemoveListener(32922, reset);
+            UnityEngine.Object.Destroy(settings.gameObject);
         }
     }
 }

@@ -7,35 +7,30 @@ public class UIManagerTests
     [Fact]
     public void A_panel_opens_by_name_under_the_UI_root_and_closes()
     {
-        GameFixture.Init();
-        var root = new GameObject("UI");
-        try
-        {
-            GameObject opened = null;
-            object initParam = null;
-            AFUIManager.GetInstance().OpenCommon("toastpanel", "hello", (AFUIManager.OpenCallBack)(go => opened = go), (go, p) => initParam = p);
-            Assert.NotNull(opened);
-            Assert.Same(root.transform, opened.transform.parent);
-            Assert.Equal("hello", initParam);
+        GameFixture.Scene();
+        Transform root = GameObject.Find("UI").transform;
+        int children = root.childCount;
+        GameObject opened = null;
+        object initParam = null;
+        AFUIManager.GetInstance().OpenCommon("toastpanel", "hello", (AFUIManager.OpenCallBack)(go => opened = go), (go, p) => initParam = p);
+        Assert.NotNull(opened);
+        Assert.Same(root, opened.transform.parent);
+        Assert.Equal("hello", initParam);
 
-            AFUIManager.GetInstance().Close("toastpanel");
-            GameFixture.Frames(1);
-            Assert.True(opened == null);
+        AFUIManager.GetInstance().Close("toastpanel");
+        GameFixture.Frames(1);
+        Assert.True(opened == null);
 
-            AFUIManager.GetInstance().OpenCommon("no such panel");
-            Assert.Equal(0, root.transform.childCount);
-        }
-        finally
-        {
-            Object.Destroy(root);
-            GameFixture.Frames(1);
-        }
+        AFUIManager.GetInstance().OpenCommon("no such panel");
+        Assert.Equal(children, root.childCount);
     }
 
     [Fact]
     public void The_afmenu_window_opens_and_closes_through_the_full_shield_delegates()
     {
         GameFixture.Init();
+        var hub = typeof(AFUIManager).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        var saved = System.Array.ConvertAll(hub, f => f.GetValue(AFUIManager.GetInstance()));
         var calls = new List<string>();
         AFUIManager.GetInstance().SetFullShiledOpenImpl(p => calls.Add("open " + ((FullShieldWindowMsg)p).menu));
         AFUIManager.GetInstance().SetFullShiledCloseImpl(all => calls.Add("close " + all));
@@ -49,8 +44,7 @@ public class UIManagerTests
         }
         finally
         {
-            AFUIManager.GetInstance().SetFullShiledOpenImpl(null);
-            AFUIManager.GetInstance().SetFullShiledCloseImpl(null);
+            for (int i = 0; i < hub.Length; i++) hub[i].SetValue(AFUIManager.GetInstance(), saved[i]);
         }
     }
 }
