@@ -198,7 +198,7 @@ namespace InterMsg
         public const int UI_LOGIN_PANEL_DESTROY = 18077;
         public const int UI_LOGIN_PANEL_EXECUTE = LoginMessage.LOGIN_ENTER;
         public const int UI_NEW_BULLENTIN_OPEN = 18079;
-        public const int UNUSUALTIP_SHOW = 18080;
+        public const int UNUSUALTIP_SHOW = LocalMsgType.UNUSUALTIPS;
         public const int VCoinShopListResult = 18081;
         public const int WINDOW_TAN_REPUSH = 18082;
         public const int eChangeVoiceState = 18083;
