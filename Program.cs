@@ -106,30 +106,30 @@ public static class Program
     /// </summary>
     static void FillSceneFields(MonoBehaviour behaviour, List<Component> scene, bool makeParts)
     {
+        Resources.BlankArt(behaviour);
         foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
             bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-            if (!serialized || field.GetValue(behaviour) != null || field.FieldType.IsAbstract)
+            bool own = typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType.Assembly != typeof(GameObject).Assembly;
+            if (!serialized || !own || field.GetValue(behaviour) != null || field.FieldType.IsAbstract)
             {
                 continue;
             }
-            bool component = typeof(Component).IsAssignableFrom(field.FieldType);
-            bool own = component && field.FieldType.Assembly != typeof(GameObject).Assembly;
-            Component wired = own ? scene.Find(c => field.FieldType.IsInstanceOfType(c)) : null;
+            Component wired = scene.Find(c => field.FieldType.IsInstanceOfType(c));
             if (wired != null)
             {
                 field.SetValue(behaviour, wired);
             }
-            else if (field.FieldType == typeof(GameObject) || (component && (!own || makeParts)))
+            else if (makeParts)
             {
-                GameObject placeholder = new GameObject(field.Name);
-                placeholder.transform.parent = behaviour.transform;
-                Component added = component ? placeholder.AddComponent(field.FieldType) : null;
-                field.SetValue(behaviour, component ? (object)added : placeholder);
-                if (own && added is MonoBehaviour)
+                GameObject part = new GameObject(field.Name);
+                part.transform.parent = behaviour.transform;
+                part.AddComponent<BoxCollider>();
+                Component added = part.AddComponent(field.FieldType);
+                field.SetValue(behaviour, added);
+                scene.Add(added);
+                if (added is MonoBehaviour)
                 {
-                    placeholder.AddComponent<BoxCollider>();
-                    scene.Add(added);
                     FillSceneFields((MonoBehaviour)added, scene, true);
                 }
             }

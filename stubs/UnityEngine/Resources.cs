@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Resources.Load reads the Resources folder that ships beside the program.
 // An absent asset of an art type (prefab, texture, clip, material...) comes back as a blank placeholder
 // of the asked type; absent data (a TextAsset) comes back null, as in Unity. A prefab that ships (name.prefab)
-// is the list of its scripts, one class name a line, on a blank object.
+// is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,11 +58,26 @@ namespace UnityEngine
                 foreach (string line in File.ReadAllLines(file))
                 {
                     Type script = FindType(line.Trim());
-                    if (script != null) prefab.AddComponent(script);
+                    if (script != null) BlankArt(prefab.AddComponent(script));
                 }
             }
             asset.name = name;
             return asset;
+        }
+
+        /// <summary>A script's art where it does not ship: each empty GameObject field and each engine or widget
+        /// component field (not the game's own) gets a blank object under the script's own.</summary>
+        public static void BlankArt(Component script)
+        {
+            foreach (System.Reflection.FieldInfo field in Serialized.Fields(script.GetType()))
+            {
+                Type type = field.FieldType;
+                bool art = type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly);
+                if (!art || type.IsAbstract || field.GetValue(script) as Object != null) continue;
+                GameObject blank = new GameObject(field.Name);
+                blank.transform.parent = script.transform;
+                field.SetValue(script, type == typeof(GameObject) ? (object)blank : blank.AddComponent(type));
+            }
         }
 
         static Type FindType(string name)

@@ -95,4 +95,81 @@ public class LoginTests : IDisposable
         }
         Assert.NotNull(Global.mInterClient);
     }
+
+    [Fact]
+    public void A_refused_connection_brings_the_no_network_tips_with_reconnect_and_back_to_login()
+    {
+        var closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        ConfirmWindowParam confirm = null;
+        var back = new List<int>();
+        Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
+        Action<object> onLogin = p => back.Add(LocalMsgType.LOGINPANEL);
+        Action<object> onReconnect = p => back.Add(LocalMsgType.CONNECTAGAINTIPS);
+        MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+        MsgDispatch.AddListener(LocalMsgType.LOGINPANEL, onLogin);
+        MsgDispatch.AddListener(LocalMsgType.CONNECTAGAINTIPS, onReconnect);
+        string ip = Global.serverIP;
+        int serverPort = Global.serverPort;
+        Global.serverIP = "127.0.0.1";
+        Global.serverPort = port;
+        try
+        {
+            MsgDispatch.SendMsg(LoginMessage.CONNECT_TO_SERVER, null);
+            Assert.True(GameFixture.FramesUntil(() => confirm != null));
+            Assert.Equal("与服务器连接中断，请检查网络是否正常", confirm.text);
+            ConfirmWindow.Instance.OnEnterClick();
+            GameFixture.Frames(2);
+            Assert.Equal(new[] { LocalMsgType.CONNECTAGAINTIPS }, back);
+
+            confirm = null;
+            MsgDispatch.SendMsg(LocalMsgType.SHOWNONETWORKTIPS, null);
+            GameFixture.Frames(2);
+            ConfirmWindow.Instance.OnCloseClick();
+            GameFixture.Frames(2);
+            Assert.Equal(LocalMsgType.LOGINPANEL, back[1]);
+        }
+        finally
+        {
+            Global.serverIP = ip;
+            Global.serverPort = serverPort;
+            MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            MsgDispatch.RemoveListener(LocalMsgType.LOGINPANEL, onLogin);
+            MsgDispatch.RemoveListener(LocalMsgType.CONNECTAGAINTIPS, onReconnect);
+        }
+    }
+
+    [Fact]
+    public void The_reconnect_screen_connects_again_and_when_its_bar_is_full_shows_the_no_network_tips()
+    {
+        int connects = 0;
+        ConfirmWindowParam confirm = null;
+        Action<object> onConnect = p => connects++;
+        Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
+        MsgDispatch.AddListener(LoginMessage.CONNECT_TO_SERVER, onConnect);
+        MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+        string ip = Global.serverIP;
+        Global.serverIP = string.Empty;
+        try
+        {
+            MsgDispatch.SendMsg(LocalMsgType.SHOWCONNECTAGAINTIPS, null);
+            GameFixture.Frames(3);
+            LoadingPanel loading = LoadingPanel.Instance;
+            Assert.Equal(LoadingPanel.MyType.ConnectAgainTips, loading.mType);
+            Assert.Equal(1, connects);
+            Assert.True(loading.ProcessBar.width < 992);
+            Assert.Null(confirm);
+
+            Assert.True(GameFixture.FramesUntil(() => confirm != null, 20));
+            Assert.Equal(992, loading.ProcessBar.width);
+        }
+        finally
+        {
+            Global.serverIP = ip;
+            MsgDispatch.RemoveListener(LoginMessage.CONNECT_TO_SERVER, onConnect);
+            MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+        }
+    }
 }

@@ -45,6 +45,8 @@ public class SettingsTests
         Action<object> reset = p => heard.Add("reset " + (p ?? "login"));
         MsgDispatch.AddListener(LocalMsgType.LOADINGPANEL, loading);
         MsgDispatch.AddListener(32922, reset);
+        Action<object> connect = p => heard.Add("connect");
+        MsgDispatch.AddListener(LoginMessage.CONNECT_TO_SERVER, connect);
         var settings = new GameObject("SettingPanel").AddComponent<SettingPanelController>();
         try
         {
@@ -60,7 +62,8 @@ public class SettingsTests
             GameFixture.Frames(1);
             ConfirmWindow.Instance.OnEnterClick();
             GameFixture.Frames(2);
-            Assert.Equal(new[] { "reset False", "loading" }, heard);
+            // the character list comes again: the loading screen reconnects
+            Assert.Equal(new[] { "reset False", "loading", "connect" }, heard);
             Assert.False(DisplayMap.mIsAutoLogin);
 
             heard.Clear();
@@ -74,6 +77,7 @@ public class SettingsTests
         {
             MsgDispatch.RemoveListener(LocalMsgType.LOADINGPANEL, loading);
             MsgDispatch.RemoveListener(32922, reset);
+            MsgDispatch.RemoveListener(LoginMessage.CONNECT_TO_SERVER, connect);
             UnityEngine.Object.Destroy(settings.gameObject);
         }
     }

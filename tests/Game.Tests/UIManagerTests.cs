@@ -9,6 +9,8 @@ public class UIManagerTests
     {
         GameFixture.Scene();
         Transform root = GameObject.Find("UI").transform;
+        AFUIManager.GetInstance().Close("toastpanel");
+        GameFixture.Frames(1);
         int children = root.childCount;
         GameObject opened = null;
         object initParam = null;
@@ -29,6 +31,7 @@ public class UIManagerTests
     public void The_afmenu_window_opens_and_closes_through_the_full_shield_delegates()
     {
         GameFixture.Init();
+        AFUIManager.GetInstance().Close("afmenu");
         var hub = typeof(AFUIManager).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         var saved = System.Array.ConvertAll(hub, f => f.GetValue(AFUIManager.GetInstance()));
         var calls = new List<string>();

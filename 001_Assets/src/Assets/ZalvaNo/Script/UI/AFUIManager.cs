@@ -305,11 +305,9 @@ public class AFUIManager
         return false;
     }
 
-    /// <summary>The panels whose view ships as their script only (no prefab): prefab path, script class.</summary>
-    private static readonly Dictionary<string, string> panelScripts = new Dictionary<string, string>();
 
     /// <summary>The panel table that ships with the game (Resources/UI/PanelTable): name, prefab path, parents,
-    /// close conditions, and the script of a panel that ships without a prefab.</summary>
+    /// close conditions.</summary>
     private void LoadPanelTable()
     {
         LoadResourceFunction = LoadFromResources;
@@ -342,10 +340,6 @@ public class AFUIManager
                     data.conditionList.Add(condition);
                 }
             }
-            if (entry.ContainsKey("script"))
-            {
-                panelScripts[assertPath + data.path] = (string)entry["script"];
-            }
             panelDataDic[data.name] = data;
         }
     }
@@ -353,17 +347,7 @@ public class AFUIManager
     /// <summary>A panel's prefab from Resources (a blank one where its prefab does not ship).</summary>
     private static object LoadFromResources(string url, ZalvaNo.LoadCallback loadCompleted, object param, bool IsSaveFile, string manageTag, bool needDecode)
     {
-        GameObject prefab = Resources.Load<GameObject>(url);
-        string script;
-        if (prefab != null && panelScripts.TryGetValue(url, out script))
-        {
-            System.Type type = System.Type.GetType(script);
-            if (type != null && prefab.GetComponent(type) == null)
-            {
-                prefab.AddComponent(type);
-            }
-        }
-        return prefab;
+        return Resources.Load<GameObject>(url);
     }
 
     /// <summary>The UI root panels go under: the scene's "UI" object.</summary>
