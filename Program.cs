@@ -52,11 +52,13 @@ public static class Program
         }
     }
 
-    /// <summary>The first scene's root objects: the SDK bridge, the UI hub with the login, the confirm window and the item tip,
+    /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window and the item tip,
     /// the game world, the pools.</summary>
     public static void CreateScene()
     {
-        new GameObject("AF_Recieve").AddComponent<Recieve>();
+        GameObject sdk = new GameObject("AF_Recieve");
+        sdk.AddComponent<Recieve>();
+        sdk.AddComponent<AndroidNotification>();
         new GameObject("Pool");
         new GameObject("ShadowPool");
         new GameObject("SoundMgr").AddComponent<SoundMgr>();

@@ -8,7 +8,8 @@
 // Each rule sends one message: its id, then its fields: i: int, s: short, b: byte, l: int64, u: uint,
 // t:"text" (UTF-8, NUL-terminated), x:hex (raw bytes), f:path (the bytes of a file beside the script).
 // Messages go out in the frames AFSocket reads: a 4-byte little-endian length, then the message.
-// It also serves over HTTP, from the folder "http" beside the script, the paths the login asks for.
+// It also serves over HTTP, from the folder "http" beside the script, the paths the login asks for, and prints
+// each request with the form it posts.
 //
 // usage: GameServer <script> [--port 7000] [--http 8080]
 using System;
@@ -209,7 +210,8 @@ public static class GameServer
                 HttpListenerContext ctx = http.GetContext();
                 string path = Path.GetFullPath(Path.Combine(root, ctx.Request.Url.AbsolutePath.TrimStart('/')));
                 bool found = path.StartsWith(Path.GetFullPath(root), StringComparison.Ordinal) && File.Exists(path);
-                Console.WriteLine("http " + ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + (found ? "" : " (none)"));
+                string form = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                Console.WriteLine("http " + ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + (found ? "" : " (none)") + (form.Length > 0 ? " " + form : ""));
                 ctx.Response.StatusCode = found ? 200 : 404;
                 if (found)
                 {
