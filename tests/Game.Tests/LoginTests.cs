@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -170,6 +172,51 @@ public class LoginTests : IDisposable
             Global.serverIP = ip;
             MsgDispatch.RemoveListener(LoginMessage.CONNECT_TO_SERVER, onConnect);
             MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+        }
+    }
+
+    [Fact]
+    public void The_server_list_choice_sets_the_address_and_the_login_panel_takes_it_from_the_next_list()
+    {
+        string json = "{\"nav\":[\"All\"],\"list\":{\"sublist0\":[" +
+            "{\"zoneid\":\"1\",\"name\":\"One\",\"tj\":\"1\",\"ip\":\"127.0.0.1\",\"port\":\"7001\",\"area\":\"1\",\"server\":\"s1\"}," +
+            "{\"zoneid\":\"2\",\"name\":\"Two\",\"tj\":\"0\",\"ip\":\"127.0.0.2\",\"port\":\"7002\",\"area\":\"2\",\"server\":\"s2\"}]}}";
+        var packed = new MemoryStream();
+        using (var z = new ZLibStream(packed, CompressionLevel.Optimal, true)) z.Write(System.Text.Encoding.UTF8.GetBytes(json));
+        List<ServerArea> areas = LoginController.ParseServerArea(packed.ToArray());
+        Assert.Equal(2, areas[0].servers.Length);
+
+        var web = new HttpListener();
+        int port;
+        using (var probe = new TcpListener(IPAddress.Loopback, 0)) { probe.Start(); port = ((IPEndPoint)probe.LocalEndpoint).Port; probe.Stop(); }
+        web.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        web.Start();
+        web.GetContextAsync().ContinueWith(t => { t.Result.Response.OutputStream.Write(packed.ToArray()); t.Result.Response.Close(); });
+        string webHost = config.defaultIP;
+        config.defaultIP = "127.0.0.1:" + port;
+        var select = new GameObject("SelectServer").AddComponent<SelectListPanel>();
+        try
+        {
+            select.ChangeServer(areas[0].servers[1]);
+            Assert.Equal("127.0.0.2", Global.serverIP);
+            Assert.Equal(7002, Global.serverPort);
+            Global.serverIP = string.Empty;
+
+            // the login panel opens again: the list's recommended server loses to the one chosen last
+            AFUIManager.GetInstance().Close("login");
+            GameFixture.Frames(1);
+            AFUIManager.GetInstance().OpenCommon("login");
+            Assert.True(GameFixture.FramesUntil(() => Global.serverIP != string.Empty));
+            Assert.Equal("127.0.0.2", Global.serverIP);
+            Assert.Equal("s2", Global.server);
+            Assert.Equal("2", DisplayMap.mGameArea);
+        }
+        finally
+        {
+            config.defaultIP = webHost;
+            web.Close();
+            UnityEngine.Object.Destroy(select.gameObject);
+            PlayerPrefs.DeleteKey("server_id");
         }
     }
 }
