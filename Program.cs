@@ -52,7 +52,7 @@ public static class Program
         }
     }
 
-    /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window and the item tip,
+    /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip and the help popup,
     /// the game world, the pools.</summary>
     public static void CreateScene()
     {
@@ -79,7 +79,7 @@ public static class Program
         ui.AddComponent<AfWindowMgr>();
         ui.AddComponent<UIMsgReceive>();
         ui.AddComponent<LoginController>();
-        foreach (System.Type window in new[] { typeof(ConfirmWindow), typeof(ItemTipPanel) })
+        foreach (System.Type window in new[] { typeof(ConfirmWindow), typeof(ItemTipPanel), typeof(PubHelp) })
         {
             GameObject child = new GameObject(window.Name);
             child.transform.parent = ui.transform;

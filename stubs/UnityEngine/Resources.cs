@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: Resources.Load reads the Resources folder that ships beside the program.
 // An absent asset of an art type (prefab, texture, clip, material...) comes back as a blank placeholder
 // of the asked type; absent data (a TextAsset) comes back null, as in Unity. A prefab that ships (name.prefab)
-// is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt).
+// is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
+// and "Script.field: Scripts" lines for the scripts of the parts it makes copies of.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,11 +55,26 @@ namespace UnityEngine
             else asset = Placeholder(type, name);
             if (asset is GameObject prefab)
             {
-                // a prefab ships as the list of its scripts, a class name a line: its art is blank
+                // a prefab ships as the list of its scripts, a class name a line, and "Script.field: Scripts" for the
+                // scripts of a part it makes copies of; its art is blank
+                var parts = new List<string>();
                 foreach (string line in File.ReadAllLines(file))
                 {
-                    Type script = FindType(line.Trim());
-                    if (script != null) BlankArt(prefab.AddComponent(script));
+                    Type script = line.Contains(":") ? null : FindType(line.Trim());
+                    if (script != null) prefab.AddComponent(script);
+                    else if (line.Contains(":")) parts.Add(line);
+                }
+                foreach (MonoBehaviour script in prefab.GetComponents<MonoBehaviour>()) BlankArt(script);
+                foreach (string line in parts)
+                {
+                    string[] owner = line.Substring(0, line.IndexOf(':')).Trim().Split('.');
+                    Component holder = prefab.GetComponent(FindType(owner[0]));
+                    GameObject part = holder.GetType().GetField(owner[1]).GetValue(holder) as GameObject;
+                    foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        Component added = part.AddComponent(FindType(scriptName));
+                        if (added is MonoBehaviour) BlankArt(added);
+                    }
                 }
             }
             asset.name = name;
@@ -66,14 +82,21 @@ namespace UnityEngine
         }
 
         /// <summary>A script's art where it does not ship: each empty GameObject field and each engine or widget
-        /// component field (not the game's own) gets a blank object under the script's own.</summary>
+        /// component field gets a blank object under the script's own; a field of a game component gets the one
+        /// beside the script, if its object carries one.</summary>
         public static void BlankArt(Component script)
         {
             foreach (System.Reflection.FieldInfo field in Serialized.Fields(script.GetType()))
             {
                 Type type = field.FieldType;
                 bool art = type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly);
-                if (!art || type.IsAbstract || field.GetValue(script) as Object != null) continue;
+                if (type.IsAbstract || field.GetValue(script) as Object != null) continue;
+                if (!art)
+                {
+                    Component beside = typeof(Component).IsAssignableFrom(type) ? script.GetComponent(type) : null;
+                    if (beside != null) field.SetValue(script, beside);
+                    continue;
+                }
                 GameObject blank = new GameObject(field.Name);
                 blank.transform.parent = script.transform;
                 field.SetValue(script, type == typeof(GameObject) ? (object)blank : blank.AddComponent(type));

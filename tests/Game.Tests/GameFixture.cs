@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 using ZalvaNo;
@@ -56,5 +58,47 @@ public static class GameFixture
             System.Threading.Thread.Sleep(2);
         }
         return true;
+    }
+}
+
+/// <summary>InterClient as the login joins it (on a GameObject with its AFSocket, Global.mInterClient, its
+/// messages dispatched), connected to a loopback peer that plays the server.</summary>
+public sealed class LoopbackClient : IDisposable
+{
+    readonly TcpListener server;
+    readonly GameObject go;
+    public readonly InterClient Client;
+    public readonly TcpClient Peer;
+
+    public LoopbackClient()
+    {
+        GameFixture.Init();
+        server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        go = new GameObject("Network");
+        AFSocket socket = go.AddComponent<AFSocket>();
+        Client = go.AddComponent<InterClient>();
+        Client.socket = socket;
+        Client.fdispatchmsg += MsgDispatch.SendMsg;
+        Global.mInterClient = Client;
+        socket.OnStartConnect_Click("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+        Peer = server.AcceptTcpClient();
+        Xunit.Assert.True(GameFixture.FramesUntil(() => socket.Connected));
+    }
+
+    /// <summary>The next message the client sent, unmasked: its id and fields.</summary>
+    public InterMsg.ByteArray Read()
+    {
+        return new InterMsg.ByteArray(GameServer.ReadClientFrame(Peer.GetStream()));
+    }
+
+    public void Dispose()
+    {
+        Client.fdispatchmsg -= MsgDispatch.SendMsg;
+        Global.mInterClient = null;
+        Peer.Dispose();
+        UnityEngine.Object.Destroy(go);
+        server.Stop();
+        GameFixture.Frames(1);
     }
 }

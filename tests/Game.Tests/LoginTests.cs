@@ -156,6 +156,8 @@ public class LoginTests : IDisposable
         Global.serverIP = string.Empty;
         try
         {
+            AFUIManager.GetInstance().Close("loading");
+            GameFixture.Frames(1);
             MsgDispatch.SendMsg(LocalMsgType.SHOWCONNECTAGAINTIPS, null);
             GameFixture.Frames(3);
             LoadingPanel loading = LoadingPanel.Instance;

@@ -11,35 +11,19 @@ using ZalvaNo;
 /// <summary>InterClient as the login joins it: on a GameObject with its AFSocket, over a loopback socket.</summary>
 public class NetTests : IDisposable
 {
-    readonly TcpListener server;
-    readonly GameObject go;
+    readonly LoopbackClient loopback = new LoopbackClient();
     readonly InterClient client;
     readonly TcpClient peer;
 
     public NetTests()
     {
-        GameFixture.Init();
-        server = new TcpListener(IPAddress.Loopback, 0);
-        server.Start();
-        go = new GameObject("Network");
-        AFSocket socket = go.AddComponent<AFSocket>();
-        client = go.AddComponent<InterClient>();
-        client.socket = socket;
-        client.fdispatchmsg += MsgDispatch.SendMsg;
-        Global.mInterClient = client;
-        socket.OnStartConnect_Click("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
-        peer = server.AcceptTcpClient();
-        Assert.True(GameFixture.FramesUntil(() => socket.Connected));
+        client = loopback.Client;
+        peer = loopback.Peer;
     }
 
     public void Dispose()
     {
-        client.fdispatchmsg -= MsgDispatch.SendMsg;
-        Global.mInterClient = null;
-        peer.Dispose();
-        UnityEngine.Object.Destroy(go);
-        server.Stop();
-        GameFixture.Frames(1);
+        loopback.Dispose();
     }
 
     void SendFromServer(InterMsg.ByteArray message)

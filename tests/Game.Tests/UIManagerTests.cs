@@ -50,4 +50,41 @@ public class UIManagerTests
             for (int i = 0; i < hub.Length; i++) hub[i].SetValue(AFUIManager.GetInstance(), saved[i]);
         }
     }
+
+    [Fact]
+    public void The_afmenu_window_shows_a_menu_from_its_file_and_its_panel_hears_the_menu()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        var loopback = new LoopbackClient();
+        try
+        {
+            AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("等级榜"));
+            GameFixture.Frames(1);
+            AfWindow window = AfWindowMgr.Instance.curWindow;
+            Assert.Equal("等级榜", window.curMainMenu);
+            Assert.Equal("等级榜", window.afMenuBg.titleLbl.text);
+            Assert.NotNull(window.afContent.curContent.GetComponent<Ranking>());
+            // the ranking panel heard its menu: it asks the server for the level chart's first page
+            InterMsg.ByteArray request = loopback.Read();
+            Assert.Equal(15184, request.readShort());
+            Assert.Equal(100, request.readInt());
+            Assert.Equal(0, request.readInt());
+
+            // another menu of the same file (as the window's own menu buttons switch) replaces the panel
+            window.Show(new FullShieldWindowMsg("好友"));
+            GameFixture.Frames(1);
+            Assert.Same(window, AfWindowMgr.Instance.curWindow);
+            Assert.NotNull(window.afContent.curContent.GetComponent<Friends>());
+
+            AFUIManager.GetInstance().Close("afmenu");
+            GameFixture.Frames(1);
+            Assert.Null(AfWindowMgr.Instance.curWindow);
+        }
+        finally
+        {
+            AFUIManager.GetInstance().Close("afmenu");
+            loopback.Dispose();
+        }
+    }
 }

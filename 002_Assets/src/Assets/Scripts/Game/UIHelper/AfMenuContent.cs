@@ -3,7 +3,8 @@ using ZalvaNo;
 
 /// <summary>
 /// The content area of the afmenu window: the panel of the chosen menu item, made from its prefab
-/// (Resources) and given the window's parameter as an AFUI panel is.
+/// (Resources) and given the window's parameter as an AFUI panel is, or, as a menu panel (CustomBehavior), the
+/// parameter (Init) and the menu it shows (Requestor).
 /// </summary>
 public class AfMenuContent : MonoBehaviour
 {
@@ -48,6 +49,12 @@ public class AfMenuContent : MonoBehaviour
         if (afUI != null)
         {
             afUI.AFUIInit(param);
+        }
+        CustomBehavior content = curContent.GetComponent<CustomBehavior>();
+        if (content != null)
+        {
+            content.Init(param);
+            content.Requestor(curMsg);
         }
     }
 }
