@@ -161,9 +161,126 @@ public class Global
         UIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg(menu));
     }
 
+    /// <summary>The server's markup in a text as NGUI's: line breaks, font colours.</summary>
+    public static string TipStringHander(string desp)
+    {
+        if (string.IsNullOrEmpty(desp))
+        {
+            return desp;
+        }
+        return desp.Replace("<br>", "\n").Replace("<br/>", "\n").Replace("</br>", string.Empty)
+            .Replace("<font color='#", "[").Replace("'>", "]").Replace("</font>", string.Empty);
+    }
+
+    /// <summary>A state number as its bits, lowest first.</summary>
+    public static List<int> ControlList(string stat)
+    {
+        int number;
+        int.TryParse(stat, out number);
+        List<int> bits = new List<int>();
+        for (int i = 0; i < 32; i++)
+        {
+            bits.Add(GetBit(number, i));
+        }
+        return bits;
+    }
+
+    /// <summary>The number that <paramref name="count"/> bits of a state make from bit <paramref name="start"/> on.</summary>
+    public static int getControlList(List<int> bits, int start, int count)
+    {
+        int value = 0;
+        for (int i = 0; i < count && start + i < bits.Count; i++)
+        {
+            value |= bits[start + i] << i;
+        }
+        return value;
+    }
+
     public static bool HasRecharge()
     {
         return mInterClient != null && mInterClient.mMainCharacter.mVcoinAccu > 0;
+    }
+
+    // The currencies, as the shops name them: gold 19000, bound gold 19007, ingots 19008, bound ingots 19009.
+    public static string GetCurrencyIcon(int currency)
+    {
+        switch (currency)
+        {
+            case 19000: return "jinbi";
+            case 19007: return "bangjin";
+            case 19008: return "yuanbao";
+            case 19009: return "bangyuan";
+            default: return string.Empty;
+        }
+    }
+
+    public static string GetCurrencyName(int currency)
+    {
+        switch (currency)
+        {
+            case 19000: return "金币";
+            case 19007: return "绑定金币";
+            case 19008: return "元宝";
+            case 19009: return "绑定元宝";
+            default: return string.Empty;
+        }
+    }
+
+    /// <summary>Whether the character has <paramref name="num"/> of a currency; if not, says so when asked to.</summary>
+    public static bool CheckMoneyEnough(int currency, long num, bool showTip = true)
+    {
+        InterMsg.InterCharacter me = mInterClient.mMainCharacter;
+        long have;
+        switch (currency)
+        {
+            case 19000: have = me.mGameMoney; break;
+            case 19007: have = me.mGameMoneyBind; break;
+            case 19008: have = me.mVCoin; break;
+            case 19009: have = me.mVCoinBind; break;
+            default: have = GetItemNum(currency); break;
+        }
+        if (have < num && showTip)
+        {
+            Alert("您的" + GetCurrencyName(currency) + "不足");
+        }
+        return have >= num;
+    }
+
+    /// <summary>How many of an item the bag holds.</summary>
+    public static int GetItemNum(int typeId)
+    {
+        return ItemUtil.CountItemNumber(typeId);
+    }
+
+    public static InterMsg.InterItem GetItemInBagById(int typeId)
+    {
+        lock (mInterClient.mMainCharacter.mItems)
+        {
+            foreach (InterMsg.InterItem item in mInterClient.mMainCharacter.mItems.Values)
+            {
+                if (item.mTypeID == typeId && item.mPosition >= 0 && item.mPosition < 75)
+                {
+                    return item;
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>Asks the "Shop" lua system for a shop's goods.</summary>
+    public static void RequestShopItem(int shopType)
+    {
+        Shop.Msg_C_S_Shop_Notify_Item req = new Shop.Msg_C_S_Shop_Notify_Item();
+        req.nType = shopType;
+        SendLuaMsg("Shop", (int)Shop.ShopProtocol.C2S_NOTIFY_ITEM, req);
+    }
+
+    public static void BuyShopItem(int id, int count)
+    {
+        Shop.Msg_C_S_Shop_Buy req = new Shop.Msg_C_S_Shop_Buy();
+        req.nID = id;
+        req.nCount = count;
+        SendLuaMsg("Shop", (int)Shop.ShopProtocol.C2S_BUY_ITEM, req);
     }
 
     // Names: a player's name may carry the area it comes from, as 【100区】name.
@@ -348,9 +465,9 @@ public class Global
     }
 
     /// <summary>Whether bit <paramref name="index"/> (0 the lowest) of <paramref name="number"/> is set.</summary>
-    public static bool GetBit(int number, int index)
+    public static int GetBit(int number, int index)
     {
-        return ((number >> index) & 1) == 1;
+        return (number >> index) & 1;
     }
 
     /// <summary>The bits of <paramref name="number"/>, lowest first, as '0' and '1'.</summary>
@@ -359,7 +476,7 @@ public class Global
         StringBuilder sb = new StringBuilder(32);
         for (int i = 0; i < 32; i++)
         {
-            sb.Append(GetBit(number, i) ? '1' : '0');
+            sb.Append(GetBit(number, i) == 1 ? '1' : '0');
         }
         return sb.ToString();
     }

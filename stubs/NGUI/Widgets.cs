@@ -18,6 +18,20 @@ public class UIWidget : MonoBehaviour
     public virtual Material material { get; set; }
     public virtual Shader shader { get; set; }
 
+    /// <summary>The nearest widget or panel above this one.</summary>
+    public MonoBehaviour parent
+    {
+        get
+        {
+            for (Transform t = transform.parent; t != null; t = t.parent)
+            {
+                MonoBehaviour rect = (MonoBehaviour)t.GetComponent<UIWidget>() ?? t.GetComponent<UIPanel>();
+                if (rect != null) return rect;
+            }
+            return null;
+        }
+    }
+
     public virtual void MakePixelPerfect() { }
     public void SetDimensions(int w, int h) { width = w; height = h; }
     public void UpdateAnchors() { }

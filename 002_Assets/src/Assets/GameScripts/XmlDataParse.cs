@@ -224,6 +224,18 @@ public class XmlDataParse : MonoBehaviour
         }
     }
 
+    /// <summary>The flying effect (skill 406) at the character, as a fly shoe or a tower's entry shows it.</summary>
+    public void PlayFlyEffect()
+    {
+        DisplayGameObjectMain me = DisplayMap.mTarget;
+        if (me != null)
+        {
+            MsgDispatch.SendMsg(16199, new Dictionary<object, object> { { "skill_name", "skill406" }, { "skill_type", 406 },
+                { "paramID", me.mParam }, { "resID", 0 }, { "ownerID", me.mParam }, { "paramX", me.mPixelPositionX },
+                { "paramY", me.mPixelPositionY }, { "local", true } }, false);
+        }
+    }
+
     public void CleanData()
     {
         mDialogHtml = string.Empty;

@@ -1,9 +1,9 @@
 /// <summary>
 /// An icon id as the name of its sprite or texture.
 /// </summary>
-public class ToolsID2String
+public static class ToolsID2String
 {
-    public static string tran(int iconID)
+    public static string tran(this int iconID)
     {
         return iconID.ToString();
     }

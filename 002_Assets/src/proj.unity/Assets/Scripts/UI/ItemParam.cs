@@ -5,4 +5,5 @@ public class ItemParam
 {
     public Transform mParent;
     public int mTypeID;
+    public int mZipNum;
 }

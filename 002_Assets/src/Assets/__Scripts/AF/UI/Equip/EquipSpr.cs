@@ -27,6 +27,50 @@ public class EquipSpr : MonoBehaviour
     public GameObject NoBelongjob;
     public GameObject Loading;
 
+    /// <summary>Shows an item the character has (its trade mark and binding lock as asked).</summary>
+    public void EquipSprInit(InterMsg.InterItem item, bool tradeItem, bool showLock)
+    {
+        it = item;
+        mTradeItem = tradeItem;
+        Binding = showLock && (item.mItemFlags & (int)InterMsg.InterItem.ItemFlags.IT_BIND) != 0;
+        EquipSprInit(item.mTypeID, item.mZipNum > 1 ? item.mZipNum.ToString() : string.Empty, Binding);
+    }
+
+    /// <summary>Shows an item by its type: its icon, the count text and the binding lock.</summary>
+    public void EquipSprInit(int typeID, string num, bool binding)
+    {
+        Binding = binding;
+        SetEquipItemLockStatus(binding);
+        if (TheLabel != null)
+        {
+            TheLabel.text = num;
+        }
+        SetLoadingShow(true);
+        EquipUtil.GetDesp(typeID, OnDesp);
+    }
+
+    /// <summary>Shows a reward given by its kind and key (the item whose id is the key).</summary>
+    public void EquipSprInit(int kind, int key)
+    {
+        EquipSprInit(key, string.Empty, false);
+    }
+
+    void OnDesp(InterMsg.InterItemDef def, object param)
+    {
+        itemDef = def;
+        Global.netload.LoadData("data/i/" + def.mIconID.tran() + ".png", OnIcon);
+    }
+
+    void OnIcon(object retValue, object param)
+    {
+        byte[] bytes = retValue as byte[];
+        if (bytes != null && TheTexture != null)
+        {
+            TheTexture.mainTexture = Global.byte2texture(bytes);
+        }
+        SetLoadingShow(false);
+    }
+
     public void SetUpgradeCount(int count)
     {
         SetCount(mUpgradeCount, count);

@@ -91,7 +91,7 @@ public class RewardItem : MonoBehaviour
 		if(NumLab != null)
 			NumLab.gameObject.SetActive(false);
 	}
-	public void AutoSetData(int typeID, string numberStr, bool isLock = false)
+	public void AutoSetData(int typeID, string numberStr = "1", bool isLock = false)
 	{
         if (mLock != null)
             mLock.SetActive(isLock);

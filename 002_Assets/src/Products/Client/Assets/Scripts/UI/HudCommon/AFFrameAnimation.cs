@@ -28,4 +28,13 @@ public class AFFrameAnimation : MonoBehaviour
         }
         mSprite.spriteName = mPrefix + mFrame++;
     }
+
+    /// <summary>Shows the frames once from the first, and stops on the last.</summary>
+    public void PlayOnce()
+    {
+        mLoop = false;
+        mFrame = 0;
+        mNext = 0f;
+        gameObject.SetActive(true);
+    }
 }
