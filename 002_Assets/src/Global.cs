@@ -272,7 +272,7 @@ public class Global
     {
         Shop.Msg_C_S_Shop_Notify_Item req = new Shop.Msg_C_S_Shop_Notify_Item();
         req.nType = shopType;
-        SendLuaMsg("Shop", (int)Shop.ShopProtocol.C2S_NOTIFY_ITEM, req);
+        SendLuaMsg("Shop", (int)ShopProtocol.C2S_NOTIFY_ITEM, req);
     }
 
     public static void BuyShopItem(int id, int count)
@@ -280,7 +280,7 @@ public class Global
         Shop.Msg_C_S_Shop_Buy req = new Shop.Msg_C_S_Shop_Buy();
         req.nID = id;
         req.nCount = count;
-        SendLuaMsg("Shop", (int)Shop.ShopProtocol.C2S_BUY_ITEM, req);
+        SendLuaMsg("Shop", (int)ShopProtocol.C2S_BUY_ITEM, req);
     }
 
     // Names: a player's name may carry the area it comes from, as 【100区】name.

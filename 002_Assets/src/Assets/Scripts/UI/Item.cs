@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Item :MonoBehaviour {
+public partial class Item :MonoBehaviour {
 
     public UILabel NAME;
     public UILabel PRICE;

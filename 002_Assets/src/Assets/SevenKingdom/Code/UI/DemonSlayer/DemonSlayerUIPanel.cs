@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using XycmPackageMsg;
+using GoldTask;
 using System.Text;
 using System.IO;
 

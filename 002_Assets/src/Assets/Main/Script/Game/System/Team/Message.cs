@@ -1,7 +1,12 @@
-/// <summary>The team panel's notices (a member's operation, a friend's name); nothing in the repository listens
-/// on them yet, so they are numbered past the known ids.</summary>
-public enum Message
+/// <summary>The team panel's notices (a member's operation, a friend's name), which nothing in the repository listens
+/// on yet, so numbered past the known ids; and the server's lua window message (MsgID).</summary>
+public class Message
 {
-    Team_OperMessage = 18201,
-    Friend_NameMessage = 18202,
+    public const int Team_OperMessage = 18201;
+    public const int Friend_NameMessage = 18202;
+
+    public class MsgID
+    {
+        public const int ShowCommonLuaWnd_ID = 16406;
+    }
 }
