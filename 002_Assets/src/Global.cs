@@ -161,6 +161,25 @@ public class Global
         UIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg(menu));
     }
 
+    /// <summary>Loads an item's icon into a texture; <paramref name="done"/> hears the item's definition first.</summary>
+    public static void LoadItemIcon(int typeID, UITexture texture, Action<InterMsg.InterItemDef> done = null)
+    {
+        EquipUtil.GetDesp(typeID, (def, param) =>
+        {
+            if (done != null)
+            {
+                done(def);
+            }
+            netload.LoadData("data/i/" + def.mIconID.tran() + ".png", (bytes, p) =>
+            {
+                if (bytes != null && texture != null)
+                {
+                    texture.mainTexture = byte2texture((byte[])bytes);
+                }
+            });
+        });
+    }
+
     /// <summary>The server's markup in a text as NGUI's: line breaks, font colours.</summary>
     public static string TipStringHander(string desp)
     {

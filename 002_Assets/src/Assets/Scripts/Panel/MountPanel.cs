@@ -474,10 +474,10 @@ public class MountPanel : MonoBehaviour
             });
             if (Global.mInterClient.mMainCharacter.mMountDic.ContainsKey(maxLevel.mType_id))
             {
-                ConfirmWindowParam param = new ConfirmWindowParam();
-                param.text = "恭喜，坐骑已进阶到满级";
-                param.oneButton = true;
-                MsgDispatch.SendMsg((int)MSGID.MSGID_SHOW_CONFIRMWINDOW, param);
+                ConfirmWindowParam confirm = new ConfirmWindowParam();
+                confirm.text = "恭喜，坐骑已进阶到满级";
+                confirm.oneButton = true;
+                MsgDispatch.SendMsg((int)MSGID.MSGID_SHOW_CONFIRMWINDOW, confirm);
             }
         }
     }

@@ -46,29 +46,17 @@ public class EquipSpr : MonoBehaviour
             TheLabel.text = num;
         }
         SetLoadingShow(true);
-        EquipUtil.GetDesp(typeID, OnDesp);
+        Global.LoadItemIcon(typeID, TheTexture, def =>
+        {
+            itemDef = def;
+            SetLoadingShow(false);
+        });
     }
 
     /// <summary>Shows a reward given by its kind and key (the item whose id is the key).</summary>
     public void EquipSprInit(int kind, int key)
     {
         EquipSprInit(key, string.Empty, false);
-    }
-
-    void OnDesp(InterMsg.InterItemDef def, object param)
-    {
-        itemDef = def;
-        Global.netload.LoadData("data/i/" + def.mIconID.tran() + ".png", OnIcon);
-    }
-
-    void OnIcon(object retValue, object param)
-    {
-        byte[] bytes = retValue as byte[];
-        if (bytes != null && TheTexture != null)
-        {
-            TheTexture.mainTexture = Global.byte2texture(bytes);
-        }
-        SetLoadingShow(false);
     }
 
     public void SetUpgradeCount(int count)
