@@ -3,7 +3,7 @@
 /// </summary>
 public class ActivityFBItemParam
 {
-    public uint srcid;
+    public int srcid;
     public string itmeName = string.Empty;
     public string context = string.Empty;
     public string btn_text = string.Empty;
