@@ -176,7 +176,7 @@ public class GemUIPanel : CustomBehavior
             bool containPos = Global.mInterClient.mMainCharacter.mItems.ContainsKey(pos);
             widget.RedPoint.SetActive(GemSystem.GetRedPointStatus(pos.ToString()) > 0);
             widget.State = isFloorMeet
-                ? (containPos ? GemUIItemWidget.StateType.Equiped : GemUIItemWidget.StateType.Empty)
+                ? (containPos ? GemUIItemWidget.StateType.Equiped : GemUIItemWidget.StateType.Noequiped)
                 : GemUIItemWidget.StateType.Inactive;
             widget.SetLevel(GemSystem.GetEquipGemLevel(pos));
         }
