@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-public class GuideManager : MonoBehaviour
+public partial class GuideManager : MonoBehaviour
 {
 	public enum GuideIdentify
 	{
