@@ -4,7 +4,6 @@ using System;
 using InterMsg;
 using ZalvaNo;
 using Shop;
-using Message;
 
 public class RechargeActivity : CustomBehavior {
     public UIMsgReceive uiMsgReceive;
