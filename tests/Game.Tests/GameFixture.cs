@@ -92,6 +92,32 @@ public sealed class LoopbackClient : IDisposable
         return new InterMsg.ByteArray(GameServer.ReadClientFrame(Peer.GetStream()));
     }
 
+    /// <summary>The next lua request the client sent (other requests before it pass): its system and id, and its
+    /// protobuf body.</summary>
+    public Stream ReadLua(out string system, out int id)
+    {
+        InterMsg.ByteArray ba;
+        do
+        {
+            ba = Read();
+        }
+        while (ba.readShort() != (int)MsgDefine1.CMSG_BYTELUAMSG);
+        var name = new System.Text.StringBuilder();
+        for (int b = ba.readByte(); b != 0; b = ba.readByte()) name.Append((char)b);
+        system = name.ToString();
+        id = ba.readInt();
+        byte[] body;
+        ba.readBytes(out body, ba.readInt());
+        return new MemoryStream(body);
+    }
+
+    /// <summary>Whether the client sent nothing more.</summary>
+    public bool Silent()
+    {
+        GameFixture.Frames(1);
+        return Peer.Available == 0;
+    }
+
     public void Dispose()
     {
         Client.fdispatchmsg -= MsgDispatch.SendMsg;
