@@ -111,6 +111,29 @@ public sealed class LoopbackClient : IDisposable
         return new MemoryStream(body);
     }
 
+    /// <summary>A server message, framed as AFSocket reads it.</summary>
+    public void Send(InterMsg.ByteArray message)
+    {
+        byte[] frame = new byte[4 + message.wpos];
+        BitConverter.GetBytes(message.wpos).CopyTo(frame, 0);
+        Array.Copy(message.bytes, 0, frame, 4, message.wpos);
+        Peer.GetStream().Write(frame, 0, frame.Length);
+    }
+
+    /// <summary>The server's lua reply (16406) to a window and talk, with its protobuf body.</summary>
+    public void SendLua(int window, int talk, object body)
+    {
+        var stream = new MemoryStream();
+        ProtoBuf.Serializer.NonGeneric.Serialize(stream, body);
+        var reply = new InterMsg.ByteArray();
+        reply.writeShort(Cmd_s2c.cCommonLuaMsgRes);
+        reply.writeInt(window);
+        reply.writeInt(talk);
+        reply.writeInt((int)stream.Length);
+        reply.writeBytes(stream.ToArray());
+        Send(reply);
+    }
+
     /// <summary>Whether the client sent nothing more.</summary>
     public bool Silent()
     {

@@ -28,10 +28,7 @@ public class NetTests : IDisposable
 
     void SendFromServer(InterMsg.ByteArray message)
     {
-        byte[] frame = new byte[4 + message.wpos];
-        BitConverter.GetBytes(message.wpos).CopyTo(frame, 0);
-        Array.Copy(message.bytes, 0, frame, 4, message.wpos);
-        peer.GetStream().Write(frame, 0, frame.Length);
+        loopback.Send(message);
     }
 
     static void WriteString(InterMsg.ByteArray ba, string s)
@@ -140,15 +137,7 @@ public class NetTests : IDisposable
         MsgDispatch.AddListener(Cmd_s2c.cCommonLuaMsgRes, onLua);
         try
         {
-            var body = new MemoryStream();
-            ProtoBuf.Serializer.Serialize(body, new TongTianTa.Msg_S_C_TongTianTa_View { nTongTianTaCengShu = 9 });
-            var reply = new InterMsg.ByteArray();
-            reply.writeShort(Cmd_s2c.cCommonLuaMsgRes);
-            reply.writeInt(10028);
-            reply.writeInt(16);
-            reply.writeInt((int)body.Length);
-            reply.writeBytes(body.ToArray());
-            SendFromServer(reply);
+            loopback.SendLua(10028, 16, new TongTianTa.Msg_S_C_TongTianTa_View { nTongTianTaCengShu = 9 });
             Assert.True(GameFixture.FramesUntil(() => got != null));
             Assert.Equal(10028, got["windowid"]);
             Assert.Equal(16, got["talkid"]);
