@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>A war god's tab: its key and name, how it is activated, whether it is summoned, whether it is the
-/// chosen one; a click hands the panel its key.</summary>
+/// chosen one (a new tab is not); a click hands the panel its key.</summary>
 public class ZhanShenLeftTab : MonoBehaviour
 {
     public UILabel m_lbl_name;
@@ -28,6 +28,12 @@ public class ZhanShenLeftTab : MonoBehaviour
     {
         get { return m_go_summoned.activeSelf; }
         set { m_go_summoned.SetActive(value); }
+    }
+
+    /// <summary>A new tab is not the chosen one.</summary>
+    void Awake()
+    {
+        Selected = false;
     }
 
     /// <summary>Activated: no condition shows; else the condition to activate it.</summary>

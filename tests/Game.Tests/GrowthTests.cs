@@ -1,0 +1,49 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The growth panels as the server's lua replies fill them.</summary>
+public class GrowthTests
+{
+    [Fact]
+    public void The_war_gods_come_as_tabs_with_the_summoned_one_chosen_and_a_chosen_tab_asks_for_its_details()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            var go = new GameObject("ZhanShen");
+            go.SetActive(false);
+            var panel = go.AddComponent<ZhanShenUIPanel>();
+            Resources.BlankArt(panel);
+            panel.m_prefab_tab = new GameObject("Tab");
+            Resources.BlankArt(panel.m_prefab_tab.AddComponent<ZhanShenLeftTab>());
+            go.SetActive(true);
+            try
+            {
+                var info = new Ares.Msg_S_C_Ares_Button_Info();
+                info.buttonList.Add(new Ares.sAresButtonInfo { strKey = "a", strName = "Fire", bActivation = true, strActivation = "" });
+                info.buttonList.Add(new Ares.sAresButtonInfo { strKey = "b", strName = "Ice", bActivation = true, nState = 1, strActivation = "" });
+                info.buttonList.Add(new Ares.sAresButtonInfo { strKey = "c", strName = "Wind", strActivation = "Lv 80" });
+                loopback.SendLua(10004, 1, info);
+                ZhanShenLeftTab[] tabs = null;
+                Assert.True(GameFixture.FramesUntil(() => (tabs = panel.m_tabRoot.GetComponentsInChildren<ZhanShenLeftTab>()).Length == 3));
+                Assert.Equal(new[] { "Fire", "Ice", "Wind" }, tabs.Select(t => t.Name));
+                Assert.Equal(new[] { false, true, false }, tabs.Select(t => t.Summoned));
+                Assert.Equal("Lv 80", tabs[2].m_lbl_condition.text);
+                Assert.Equal(new[] { false, true, false }, tabs.Select(t => t.Selected));
+                string system;
+                int id;
+                var ask = Global.ProtoDeserialize<Ares.Msg_C_S_Ares_Info>(loopback.ReadLua(out system, out id));
+                Assert.Equal(((int)Ares.EventType.TIPS, "b"), (id, ask.strKey));
+
+                tabs[2].gameObject.SendMessage("OnClick");
+                Assert.Equal(new[] { false, false, true }, tabs.Select(t => t.Selected));
+                Assert.Equal("c", Global.ProtoDeserialize<Ares.Msg_C_S_Ares_Info>(loopback.ReadLua(out system, out id)).strKey);
+            }
+            finally
+            {
+                Object.Destroy(go);
+            }
+        }
+    }
+}
