@@ -1,0 +1,46 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The guild panels over the guild data the server's replies keep.</summary>
+public class GuildTests
+{
+    [Fact]
+    public void The_guild_list_ranks_by_level_then_prosperity_then_members_and_a_search_keeps_the_names_that_match()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            foreach (var g in new[] { ("Wolf", 3, 10, 5), ("Tiger", 5, 1, 1), ("Bear", 3, 20, 2), ("Tigress", 3, 10, 9) })
+            {
+                loopback.Client.mGuildList[g.Item1] = new InterMsg.InterGuild
+                {
+                    mName = g.Item1, mLevel = g.Item2, mDonation = g.Item3, mMemberNumber = g.Item4, Member_Max = 50, mMasterName = "M" + g.Item1,
+                };
+            }
+            var go = new GameObject("GuildList");
+            GuildList list = go.AddComponent<GuildList>();
+            Resources.BlankArt(list);
+            list.GuildListPref = new GameObject("GuildRow");
+            Resources.BlankArt(list.GuildListPref.AddComponent<guildData>());
+            list.Init(new GameObject("Loading"), null);
+            try
+            {
+                list.SetGuildListData();
+                Assert.True(GameFixture.FramesUntil(() => list.Grid.transform.childCount == 4));
+                guildData[] rows = list.Grid.GetComponentsInChildren<guildData>().OrderBy(r => r.PAIMING).ToArray();
+                Assert.Equal(new[] { "Tiger", "Bear", "Tigress", "Wolf" }, rows.Select(r => r.GUILDNAME.text));
+                Assert.Equal("[ffffff]9[-]/[fcf476]50[-]", rows[2].GUILDNUMB.text);
+
+                list.GuildSearch("Tig");
+                GameFixture.Frames(1);
+                Assert.Equal(new[] { "Tiger", "Tigress" }, list.Grid.GetComponentsInChildren<guildData>().Select(r => r.GUILDNAME.text));
+            }
+            finally
+            {
+                loopback.Client.mGuildList.Clear();
+                Object.Destroy(go);
+            }
+        }
+    }
+}
