@@ -52,7 +52,7 @@ public static class Program
         }
     }
 
-    /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip and the help popup,
+    /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip, the help popup and the buff bar,
     /// the game world, the pools.</summary>
     public static void CreateScene()
     {
@@ -79,7 +79,7 @@ public static class Program
         ui.AddComponent<AfWindowMgr>();
         ui.AddComponent<UIMsgReceive>();
         ui.AddComponent<LoginController>();
-        foreach (System.Type window in new[] { typeof(ConfirmWindow), typeof(ItemTipPanel), typeof(PubHelp) })
+        foreach (System.Type window in new[] { typeof(ConfirmWindow), typeof(ItemTipPanel), typeof(PubHelp), typeof(BuffController) })
         {
             GameObject child = new GameObject(window.Name);
             child.transform.parent = ui.transform;
@@ -93,7 +93,7 @@ public static class Program
         {
             foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
-                FillSceneFields(behaviour, scene, behaviour is UIMsgReceive || behaviour is GameMsgReceive);
+                FillSceneFields(behaviour, scene, behaviour is UIMsgReceive || behaviour is GameMsgReceive || behaviour is DisplayGround);
             }
             root.SetActive(true);
         }
@@ -103,7 +103,8 @@ public static class Program
     /// The scene wired each root behaviour's objects (its labels, sprites, child objects, the main screen's parts);
     /// the scene is not here, so each such engine or widget field that is empty gets a blank placeholder under
     /// its behaviour, as absent art does, and a field of a game component gets the one the scene already has
-    /// (the UI's DisplayGround); the hubs' parts that are not there yet (UIMsgReceive's main screen, GameMsgReceive's hook) are
+    /// (the UI's DisplayGround); the hubs' parts that are not there yet (UIMsgReceive's main screen, GameMsgReceive's hook,
+    /// DisplayGround's map parts) are
     /// made on new children with the collider a widget is touched through, and their fields filled the same way.
     /// </summary>
     static void FillSceneFields(MonoBehaviour behaviour, List<Component> scene, bool makeParts)

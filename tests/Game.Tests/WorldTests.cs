@@ -65,4 +65,35 @@ public class WorldTests
             GameFixture.Frames(1);
         }
     }
+
+    [Fact]
+    public void The_server_map_message_enters_the_map_its_data_is_read_and_the_minimap_names_it()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            var enter = new InterMsg.ByteArray();
+            enter.writeShort(Cmd_s2c.cNotifyEnterMap);
+            foreach (object field in new object[] { "xsc", 20, 21, 4, 1, "xsc", "新手村", 3, 0, 0 })
+            {
+                if (field is string text)
+                {
+                    enter.writeBytes(System.Text.Encoding.UTF8.GetBytes(text));
+                    enter.writeByte(0);
+                }
+                else
+                {
+                    enter.writeInt((int)field);
+                }
+            }
+            DisplayMap.netloaderM = DisplayMap.netloaderM ?? new ZalvaNo.InterSource.NetLoaderMaster();   // the login made it
+            loopback.Send(enter);
+            LittleMap littleMap = GameObject.Find("UI").GetComponent<UIMsgReceive>().littleMap;
+            Assert.True(GameFixture.FramesUntil(() => littleMap.Label_MapName.text == "新手村", 20));
+            Assert.Equal("xsc", DisplayMap.mMapName);
+            Assert.Equal((20 * 48, 21 * 32), (DisplayMap.mTarget.mPixelPositionX, DisplayMap.mTarget.mPixelPositionY));
+            Object.Destroy(DisplayMap.mTarget.gameObject);   // back out of the map for the tests that follow
+            DisplayMap.mTarget = null;
+        }
+    }
 }

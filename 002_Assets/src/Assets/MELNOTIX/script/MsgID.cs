@@ -166,11 +166,11 @@ namespace InterMsg
         public const int MSG_SVR_HPMP_CHANGE = 18045;
         public const int MSG_SVR_ITEM_TALK = 18046;
         public const int MSG_SVR_LEVEL_CHANGE = 18047;
-        public const int MSG_SVR_MAP_BYE = 18048;
+        public const int MSG_SVR_MAP_BYE = Cmd_s2c.cVisNotifyDisappear;
         public const int MSG_SVR_MAP_CONN = 18049;
-        public const int MSG_SVR_MAP_ENTER = 18050;
-        public const int MSG_SVR_MAP_LEAVE = 18051;
-        public const int MSG_SVR_MAP_MEET = 18052;
+        public const int MSG_SVR_MAP_ENTER = Cmd_s2c.cNotifyEnterMap;
+        public const int MSG_SVR_MAP_LEAVE = Cmd_s2c.cNotifyLeaveMap;
+        public const int MSG_SVR_MAP_MEET = ClientMsgID.MSG_MAPMEET;
         public const int MSG_SVR_MOUNT_FLAG = 18053;
         public const int MSG_SVR_NPC_RENAME = 18054;
         public const int MSG_SVR_NPC_STATE = 18055;
