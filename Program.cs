@@ -70,7 +70,7 @@ public static class Program
         game.AddComponent<CameraEffect>();
         game.AddComponent<XmlDataParse>();
         game.AddComponent<DisplayGround>();
-        game.AddComponent<GameMsgReceive>();
+        game.AddComponent<GameMsgReceive>().otherPlayerPrefab = Resources.Load<GameObject>("GameController/Player/OtherPlayer");
         game.AddComponent<TaskManager>();
 
         GameObject ui = new GameObject("UI");

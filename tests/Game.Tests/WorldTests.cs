@@ -66,34 +66,77 @@ public class WorldTests
         }
     }
 
+    /// <summary>The server's map enter: the starting map "xsc" (新手村), the player at (20, 21).</summary>
+    static void EnterMap(LoopbackClient loopback)
+    {
+        DisplayMap.netloaderM = DisplayMap.netloaderM ?? new ZalvaNo.InterSource.NetLoaderMaster();   // the login made it
+        loopback.Send(Message(Cmd_s2c.cNotifyEnterMap, "xsc", 20, 21, 4, 1, "xsc", "新手村", 3, 0, 0));
+    }
+
+    static InterMsg.ByteArray Message(int id, params object[] fields)
+    {
+        var message = new InterMsg.ByteArray();
+        message.writeShort(id);
+        foreach (object field in fields)
+        {
+            if (field is string text)
+            {
+                message.writeBytes(System.Text.Encoding.UTF8.GetBytes(text));
+                message.writeByte(0);
+            }
+            else if (field is uint id32)
+            {
+                message.writeUnsignedInt(id32);
+            }
+            else
+            {
+                message.writeInt((int)field);
+            }
+        }
+        return message;
+    }
+
+    static void LeaveMap()
+    {
+        Object.Destroy(DisplayMap.mTarget.gameObject);   // back out of the map for the tests that follow
+        DisplayMap.mTarget = null;
+    }
+
     [Fact]
     public void The_server_map_message_enters_the_map_its_data_is_read_and_the_minimap_names_it()
     {
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            var enter = new InterMsg.ByteArray();
-            enter.writeShort(Cmd_s2c.cNotifyEnterMap);
-            foreach (object field in new object[] { "xsc", 20, 21, 4, 1, "xsc", "新手村", 3, 0, 0 })
-            {
-                if (field is string text)
-                {
-                    enter.writeBytes(System.Text.Encoding.UTF8.GetBytes(text));
-                    enter.writeByte(0);
-                }
-                else
-                {
-                    enter.writeInt((int)field);
-                }
-            }
-            DisplayMap.netloaderM = DisplayMap.netloaderM ?? new ZalvaNo.InterSource.NetLoaderMaster();   // the login made it
-            loopback.Send(enter);
             LittleMap littleMap = GameObject.Find("UI").GetComponent<UIMsgReceive>().littleMap;
+            littleMap.Label_MapName.text = string.Empty;
+            EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => littleMap.Label_MapName.text == "新手村", 20));
             Assert.Equal("xsc", DisplayMap.mMapName);
             Assert.Equal((20 * 48, 21 * 32), (DisplayMap.mTarget.mPixelPositionX, DisplayMap.mTarget.mPixelPositionY));
-            Object.Destroy(DisplayMap.mTarget.gameObject);   // back out of the map for the tests that follow
-            DisplayMap.mTarget = null;
+            LeaveMap();
+        }
+    }
+
+    [Fact]
+    public void Another_player_appears_on_the_map_walks_and_goes()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null, 20));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 55u, InterMsg.InterGhost.GHOST_TYPE_PLAYER, "Orc", 1, 1, 1, 0, 22, 21, 4, 100, 100, 0, 0, 0, 0));
+            DisplayObjectPlayer orc = null;
+            Assert.True(GameFixture.FramesUntil(() => (orc = DisplayMap.mLayerMid.find_object(55u) as DisplayObjectPlayer) != null, 10));
+            Assert.Equal("Orc", loopback.Client.mMap.mGhosts["55"].mName);
+
+            loopback.Send(Message(Cmd_s2c.cResStep, 23, 2, 55u, 21, 1));
+            Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMap.mGhosts["55"].mX == 23, 10));
+
+            loopback.Send(Message(Cmd_s2c.cVisNotifyDisappear, 55u));
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(55u) == null, 10));
+            LeaveMap();
         }
     }
 }

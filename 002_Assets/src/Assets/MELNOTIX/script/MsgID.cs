@@ -2,7 +2,9 @@ namespace InterMsg
 {
     /// <summary>
     /// The client's message ids: the requests it sends (numbers from the comments beside their builders)
-    /// and the events it dispatches; the ones no comment numbers are 18001 on.
+    /// and the events it dispatches; the ones no comment numbers are 18001 on. The world events that GameMsgReceive
+    /// hears (MSG_SVR_*) are the server messages InterClient dispatches with their payload: map enter, leave, meet
+    /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill, a relive, and the delayed hurt and death.
     /// </summary>
     public class MsgID
     {
@@ -161,8 +163,8 @@ namespace InterMsg
         public const int MSG_SVR_CHARACTER_LOAD = 18040;
         public const int MSG_SVR_CHARACTER_POSITION = 18041;
         public const int MSG_SVR_CHATTITLE_CHANGE = 18042;
-        public const int MSG_SVR_DIE = 18043;
-        public const int MSG_SVR_FORCE_MOVE = 18044;
+        public const int MSG_SVR_DIE = MSG_NOTIFYCOUNTDEATH;
+        public const int MSG_SVR_FORCE_MOVE = Cmd_s2c.cVisNotifyMove;
         public const int MSG_SVR_HPMP_CHANGE = 18045;
         public const int MSG_SVR_ITEM_TALK = 18046;
         public const int MSG_SVR_LEVEL_CHANGE = 18047;
@@ -175,17 +177,17 @@ namespace InterMsg
         public const int MSG_SVR_NPC_RENAME = 18054;
         public const int MSG_SVR_NPC_STATE = 18055;
         public const int MSG_SVR_PK_VALUE_CHANGE = 18056;
-        public const int MSG_SVR_RELIVE = 18057;
+        public const int MSG_SVR_RELIVE = Cmd_s2c.cNotifyRelive;
         public const int MSG_SVR_RESRUN = 18058;
-        public const int MSG_SVR_RUN = 18059;
+        public const int MSG_SVR_RUN = Cmd_s2c.cResJump;
         public const int MSG_SVR_SKILL_EXT = 18060;
         public const int MSG_SVR_SKILL_PLAY = 18061;
         public const int MSG_SVR_SLAVE_DIE = 18062;
         public const int MSG_SVR_STATU_CHANGE = 18063;
-        public const int MSG_SVR_TELL_GETHURT = 18064;
-        public const int MSG_SVR_TURN = 18065;
-        public const int MSG_SVR_USE_SKILL = 18066;
-        public const int MSG_SVR_WALK = 18067;
+        public const int MSG_SVR_TELL_GETHURT = MSG_NOTIFYHPMPCHANGE;
+        public const int MSG_SVR_TURN = Cmd_s2c.cResChangeDir;
+        public const int MSG_SVR_USE_SKILL = Cmd_s2c.cInfoDoSkill;
+        public const int MSG_SVR_WALK = Cmd_s2c.cResStep;
         public const int NETWORK_CONNECT_TIMEOUT = 18068;
         public const int OpenConfirmWindow = 32879;
         public const int PKFlagChanged = 18070;
