@@ -81,4 +81,36 @@ public class SettingsTests
             UnityEngine.Object.Destroy(settings.gameObject);
         }
     }
+
+    [Fact]
+    public void The_effect_settings_flip_the_quality_effects_and_both_musics_closed_turn_all_music_off()
+    {
+        GameFixture.Init();
+        var go = new GameObject("EffectSetting");
+        go.SetActive(false);
+        var panel = go.AddComponent<EffectSettingPanel>();
+        panel.mEffectButtonList.Add(new GameObject("blue"));
+        try
+        {
+            panel.SelectBlue();
+            Assert.Equal((false, 0), (DisplayMap.mBlueEffectFlag, PlayerPrefs.GetInt("blue_effect_flag")));
+            panel.SelectBlue();
+            Assert.Equal((true, 1), (DisplayMap.mBlueEffectFlag, PlayerPrefs.GetInt("blue_effect_flag")));
+
+            SettingsToggle close = new GameObject("2_Close").AddComponent<SettingsToggle>();
+            close.mToggle = close.gameObject.AddComponent<UIToggle>();
+            close.mToggle.value = true;
+            panel.GameMusic_Click(close);
+            Assert.Equal(0, PlayerPrefs.GetInt("isAllMusicOff"));
+            panel.IncidentalMusic_Click(close);
+            Assert.Equal(1, PlayerPrefs.GetInt("isAllMusicOff"));
+        }
+        finally
+        {
+            PlayerPrefs.DeleteKey("isGameMusicOn");
+            PlayerPrefs.DeleteKey("isIncidentalMusicOn");
+            PlayerPrefs.DeleteKey("isAllMusicOff");
+            UnityEngine.Object.Destroy(go);
+        }
+    }
 }
