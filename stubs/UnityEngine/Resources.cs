@@ -69,12 +69,20 @@ namespace UnityEngine
                 {
                     string[] owner = line.Substring(0, line.IndexOf(':')).Trim().Split('.');
                     Component holder = prefab.GetComponent(FindType(owner[0]));
-                    GameObject part = holder.GetType().GetField(owner[1]).GetValue(holder) as GameObject;
+                    System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
+                    GameObject part = field.GetValue(holder) as GameObject;
+                    if (part == null)
+                    {
+                        // a part held as one of its scripts: a blank object carrying them
+                        part = new GameObject(owner[1]);
+                        part.transform.parent = holder.transform;
+                    }
                     foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
                     {
                         Component added = part.AddComponent(FindType(scriptName));
                         if (added is MonoBehaviour) BlankArt(added);
                     }
+                    if (field.FieldType != typeof(GameObject)) field.SetValue(holder, part.GetComponent(field.FieldType));
                 }
             }
             asset.name = name;

@@ -87,4 +87,26 @@ public class UIManagerTests
             loopback.Dispose();
         }
     }
+
+    [Fact]
+    public void A_red_point_from_the_server_lights_its_item_and_the_items_above_it_until_it_is_cleared()
+    {
+        GameFixture.Init();
+        var notices = new NoticeSystem();
+        var signIn = new GameObject("SignInRedPoint");
+        var welfare = new GameObject("WelfareRedPoint");
+        var mail = new GameObject("MailRedPoint");
+        notices.Register("福利/签到奖励", signIn);
+        notices.Register("福利", welfare);
+        notices.Register("头像/邮件", mail);
+        Assert.False(signIn.activeSelf || welfare.activeSelf || mail.activeSelf);
+
+        notices.DataHandler(19, 1);    // the server's red point 19: the sign-in reward
+        Assert.True(signIn.activeSelf && welfare.activeSelf);
+        Assert.False(mail.activeSelf);
+
+        notices.DataHandler(19, 0);
+        Assert.False(signIn.activeSelf || welfare.activeSelf);
+        foreach (GameObject go in new[] { signIn, welfare, mail }) Object.Destroy(go);
+    }
 }
