@@ -43,4 +43,50 @@ public class DungeonTests
             }
         }
     }
+
+    [Fact]
+    public void The_tower_shows_its_floors_from_the_server_passed_current_and_locked_and_asks_for_the_ranking()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            var go = new GameObject("Tower");
+            go.SetActive(false);
+            var panel = go.AddComponent<TowerUIPanel>();
+            Resources.BlankArt(panel);
+            panel.m_btn_challenge.gameObject.AddComponent<UISprite>();
+            panel.m_prefab_item = new GameObject("Reward").AddComponent<CommonItemPro>();
+            Resources.BlankArt(panel.m_prefab_item);
+            for (int i = 0; i < 4; i++)
+            {
+                var layer = new GameObject("Layer" + i).AddComponent<TowerUILayer>();
+                Resources.BlankArt(layer);
+                panel.m_layers.Add(layer);
+            }
+            go.SetActive(true);
+            try
+            {
+                var view = new TongTianTa.Msg_S_C_TongTianTa_View { nTongTianTaCengShu = 6, nFreeSaoDangTimes = 1, nType = -4, nUnlockFloor = 10 };
+                loopback.SendLua((int)UIWindowID.TANGTIAN, MSG.MSG_TONGTIANTA_VIEW, view);
+                Assert.True(GameFixture.FramesUntil(() => panel.m_layers[0].Layer == 5));
+                Assert.Equal(new[] { 5, 6, 7, 8 }, panel.m_layers.Select(l => l.Layer));
+                // floor 6 reached: 5 and 6 passed, 7 the one to climb, 8 locked
+                Assert.Equal(new[] { TowerUILayer.State.Pass, TowerUILayer.State.Pass, TowerUILayer.State.Curr, TowerUILayer.State.Lock },
+                    panel.m_layers.Select(l => l.CurState));
+                Assert.True(panel.m_btn_wipe.gameObject.activeSelf);   // a free sweep left: sweep, not challenge
+                Assert.False(panel.m_btn_challenge.gameObject.activeSelf);
+                Assert.Equal("通关第10层（还差4层）", panel.m_openGemPanelTitle.text);
+                string system;
+                int id;
+                loopback.ReadLua(out system, out id);   // the panel's opening asked for the view
+                Assert.Equal((TowerSystem.SYSTEM, TowerSystem.REQ_VIEW_INFO), (system, id));
+                loopback.ReadLua(out system, out id);
+                Assert.Equal((TowerSystem.SYSTEM, TowerSystem.REQ_RANK_INFO), (system, id));
+            }
+            finally
+            {
+                Object.Destroy(go);
+            }
+        }
+    }
 }
