@@ -16,14 +16,12 @@ public class ActivityTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            var go = new GameObject("QiRiKuangHuang");
-            go.SetActive(false);
-            var panel = go.AddComponent<QiRiKuangHuang>();
-            Resources.BlankArt(panel);
-            var row = panel.sevendayItem.AddComponent<SevenDayCzObj>();
-            Resources.BlankArt(row);
-            row.reward = row.gameObject.AddComponent<EquipSpr>();
-            go.SetActive(true);
+            var panel = GameFixture.Panel<QiRiKuangHuang>(p =>
+            {
+                var row = GameFixture.Panel<SevenDayCzObj>(r => r.reward = r.gameObject.AddComponent<EquipSpr>());
+                p.sevendayItem = row.gameObject;
+            });
+            GameObject go = panel.gameObject;
             try
             {
                 var info = new Qrkh.Msg_S_C_Class_Info();

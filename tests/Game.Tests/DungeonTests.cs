@@ -11,13 +11,9 @@ public class DungeonTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            var go = new GameObject("OfflineHook");
-            go.SetActive(false);
-            OfflineHookUIPanel panel = go.AddComponent<OfflineHookUIPanel>();
-            Resources.BlankArt(panel);
-            panel.m_prefab_hookItem = new GameObject("HookItem").AddComponent<OfflineHookItem>();
-            Resources.BlankArt(panel.m_prefab_hookItem);
-            go.SetActive(true);
+            OfflineHookUIPanel panel = GameFixture.Panel<OfflineHookUIPanel>(p =>
+                p.m_prefab_hookItem = GameFixture.Panel<OfflineHookItem>());
+            GameObject go = panel.gameObject;
             try
             {
                 var view = new LxgjMsg.Msg_S_C_Lxgj_View { nIndex = 2 };
@@ -50,20 +46,13 @@ public class DungeonTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            var go = new GameObject("Tower");
-            go.SetActive(false);
-            var panel = go.AddComponent<TowerUIPanel>();
-            Resources.BlankArt(panel);
-            panel.m_btn_challenge.gameObject.AddComponent<UISprite>();
-            panel.m_prefab_item = new GameObject("Reward").AddComponent<CommonItemPro>();
-            Resources.BlankArt(panel.m_prefab_item);
-            for (int i = 0; i < 4; i++)
+            var panel = GameFixture.Panel<TowerUIPanel>(p =>
             {
-                var layer = new GameObject("Layer" + i).AddComponent<TowerUILayer>();
-                Resources.BlankArt(layer);
-                panel.m_layers.Add(layer);
-            }
-            go.SetActive(true);
+                p.m_btn_challenge.gameObject.AddComponent<UISprite>();
+                p.m_prefab_item = GameFixture.Panel<CommonItemPro>();
+                for (int i = 0; i < 4; i++) p.m_layers.Add(GameFixture.Panel<TowerUILayer>());
+            });
+            GameObject go = panel.gameObject;
             try
             {
                 var view = new TongTianTa.Msg_S_C_TongTianTa_View { nTongTianTaCengShu = 6, nFreeSaoDangTimes = 1, nType = -4, nUnlockFloor = 10 };

@@ -11,13 +11,8 @@ public class GrowthTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            var go = new GameObject("ZhanShen");
-            go.SetActive(false);
-            var panel = go.AddComponent<ZhanShenUIPanel>();
-            Resources.BlankArt(panel);
-            panel.m_prefab_tab = new GameObject("Tab");
-            Resources.BlankArt(panel.m_prefab_tab.AddComponent<ZhanShenLeftTab>());
-            go.SetActive(true);
+            var panel = GameFixture.Panel<ZhanShenUIPanel>(p => p.m_prefab_tab = GameFixture.Panel<ZhanShenLeftTab>().gameObject);
+            GameObject go = panel.gameObject;
             try
             {
                 var info = new Ares.Msg_S_C_Ares_Button_Info();

@@ -14,13 +14,8 @@ public class ShopTests
         {
             loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "Potion" };
             loopback.Client.mMainCharacter.mVCoin = 50;
-            var go = new GameObject("QuickBuyItem");
-            go.SetActive(false);
-            QuickBuyItem quick = go.AddComponent<QuickBuyItem>();
-            quick.item = go.AddComponent<CommonItem>();
-            Resources.BlankArt(quick);
-            Resources.BlankArt(quick.item);
-            go.SetActive(true);
+            QuickBuyItem quick = GameFixture.Panel<QuickBuyItem>(q => q.item = GameFixture.Panel<CommonItem>());
+            GameObject go = quick.gameObject;
             ConfirmWindowParam confirm = null;
             string alert = null;
             Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;

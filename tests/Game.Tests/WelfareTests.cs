@@ -11,11 +11,9 @@ public class WelfareTests
         using (var loopback = new LoopbackClient())
         {
             var tab = new GameObject("LevelAward").AddComponent<WelfareSystem_LevelAwardSystem>();
-            var go = new GameObject("LevelAwardRow");
-            var row = go.AddComponent<WelfareSystem_LevelAwardSystem_Item>();
-            Resources.BlankArt(row);
-            row.Items = new[] { new GameObject("a").AddComponent<NormalItemStruct>(), new GameObject("b").AddComponent<NormalItemStruct>() };
-            foreach (NormalItemStruct slot in row.Items) Resources.BlankArt(slot);
+            var row = GameFixture.Panel<WelfareSystem_LevelAwardSystem_Item>(r =>
+                r.Items = new[] { GameFixture.Panel<NormalItemStruct>(), GameFixture.Panel<NormalItemStruct>() });
+            GameObject go = row.gameObject;
             try
             {
                 var gift = new FuLiPackageMsg.sLevelFuLiList { nLevel = 30, strBtn = "E" };
