@@ -119,7 +119,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void Another_player_appears_on_the_map_walks_and_goes()
+    public void Another_player_appears_on_the_map_walks_is_hurt_dies_and_goes()
     {
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
@@ -133,6 +133,13 @@ public class WorldTests
 
             loopback.Send(Message(Cmd_s2c.cResStep, 23, 2, 55u, 21, 1));
             Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMap.mGhosts["55"].mX == 23, 10));
+
+            // hurt, then dead (each after the delay the server gives it)
+            loopback.Send(Message(Cmd_s2c.cVisNotifyHp, 55u, 40, -60, 0, 1, 0));
+            Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMap.mGhosts["55"].mHp == 40, 10));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyDeath, 55u, 0, 0, 0, 1, 0));
+            Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMap.mGhosts["55"].mDead == 1, 10));
+            Assert.Equal(0, loopback.Client.mMap.mGhosts["55"].mHp);
 
             loopback.Send(Message(Cmd_s2c.cVisNotifyDisappear, 55u));
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(55u) == null, 10));

@@ -153,8 +153,8 @@ namespace InterMsg
         public const int MSG_EXTRACT_STEEL_ATTR = 18030;
         public const int MSG_FIND_TREASURES = 18031;
         public const int MSG_NOTIFYBEAUTYEND = 18032;
-        public const int MSG_NOTIFYCOUNTDEATH = 18033;
-        public const int MSG_NOTIFYHPMPCHANGE = 18034;
+        public const int MSG_NOTIFYCOUNTDEATH = Cmd_s2c.cVisNotifyDeath;
+        public const int MSG_NOTIFYHPMPCHANGE = Cmd_s2c.cVisNotifyHp;
         public const int MSG_ONEKEY_DECOMPOSE_EQUIP = 18035;
         public const int MSG_PING = 18036;
         public const int MSG_RESPROTECTITEM = 18037;
