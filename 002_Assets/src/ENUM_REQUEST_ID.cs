@@ -5,5 +5,5 @@ public class ENUM_REQUEST_ID
 {
     public const int REQUEST_ID_MAP_ENTER = Cmd_s2c.cNotifyEnterMap;
     public const int REQUEST_ID_OPEN_CONFIRMWINDOW = 32879;
-    public const int REQUEST_ID_DONT_LOAD_FONT = 20008;
+    public const int REQUEST_ID_DONT_LOAD_FONT = 20036;
 }

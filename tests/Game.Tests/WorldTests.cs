@@ -146,4 +146,32 @@ public class WorldTests
             LeaveMap();
         }
     }
+
+    [Fact]
+    public void The_main_player_dies_the_revive_panel_counts_the_free_relives_and_the_town_relive_is_asked()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mID = 7;
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyDeath, 7u, 0, 0, 0, 99, 2));   // killed by 99, two free relives
+            RevivalController revive = null;
+            Assert.True(GameFixture.FramesUntil(() => (revive = GameObject.Find("UI").GetComponentInChildren<RevivalController>(true)) != null, 10));
+            Assert.Equal("免费[00ff00]2[-]次", revive.freeRevival.text);
+
+            InterMsg.ByteArray relive;   // the countdown ends: back to town
+            do
+            {
+                Assert.True(GameFixture.FramesUntil(() => loopback.Peer.Available > 0, 10));
+                relive = loopback.Read();
+            }
+            while (relive.readShort() != 12912);
+            Assert.Equal(100, relive.readInt());
+            MsgDispatch.SendMsg(LocalMsgType.QUITRELIVEPANEL, null);
+            GameFixture.Frames(1);
+            LeaveMap();
+        }
+    }
 }

@@ -9,5 +9,5 @@ public class NetMsg
     public const int MSG_NORMAL_CHAT_RES = 12609;
     public const int MSG_HORN_CHAT_RES = 12625;
     public const int MSG_WORLD_CHAT_RES = 12641;
-    public const int MSG_DISCONNECT = 20004;
+    public const int MSG_DISCONNECT = 20022;
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public class MsgIDDefine
 {
-    public const int RESIZE = 20042;
-    public const int SHOWAUTOSKILLBTN = 20043;
-    public const int UIPLAYONE_COMMAND = 20044;
+    public const int RESIZE = 20070;
+    public const int SHOWAUTOSKILLBTN = 20071;
+    public const int UIPLAYONE_COMMAND = 20072;
 }

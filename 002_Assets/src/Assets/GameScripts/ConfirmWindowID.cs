@@ -3,5 +3,5 @@
 /// </summary>
 public class ConfirmWindowID
 {
-    public const int CRIME = 20007;
+    public const int CRIME = 20035;
 }

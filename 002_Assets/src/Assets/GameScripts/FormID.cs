@@ -3,6 +3,6 @@
 /// </summary>
 public class FormID
 {
-    public const int COVER = 20039;
-    public const int GAME_NAV = 20040;
+    public const int COVER = 20067;
+    public const int GAME_NAV = 20068;
 }

@@ -3,6 +3,6 @@
 /// </summary>
 public class UI_MSG
 {
-    public const int UI_DIALOG_CLOSE = 20008;
-    public const int UI_WINDOW_CLOSE = 20009;
+    public const int UI_DIALOG_CLOSE = 20037;
+    public const int UI_WINDOW_CLOSE = 20038;
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// The chat's, trade's and main screen's ids: the server's under the numbers InterClient dispatches them with (the request id plus one for the chat);
-/// the confirm window 32879; the panels' own events 20001 on.
+/// the confirm window 32879; the panels' own events in the one range of the game's own events (20001 to 20074).
 /// </summary>
 public class Command
 {

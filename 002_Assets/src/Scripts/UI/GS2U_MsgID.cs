@@ -4,5 +4,5 @@
 public class GS2U_MsgID
 {
     public const int GS2U_MSG_REPATRIATE = Cmd_s2c.cNotifyEnterMap;
-    public const int GS2U_MSG_VOUCHER = 20007;
+    public const int GS2U_MSG_VOUCHER = 20034;
 }

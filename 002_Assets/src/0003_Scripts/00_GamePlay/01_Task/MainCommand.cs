@@ -3,9 +3,9 @@
 /// </summary>
 public class MainCommand
 {
-    public const int CG_MAPLOADING = 20011;
-    public const int CG_MAPLOADED = 20012;
-    public const int CG_OPENLOADING = 20013;
-    public const int CG_SHAKECAMERA = 20014;
-    public const int CG_STOPFLYTO = 20015;
+    public const int CG_MAPLOADING = 20039;
+    public const int CG_MAPLOADED = 20040;
+    public const int CG_OPENLOADING = 20041;
+    public const int CG_SHAKECAMERA = 20042;
+    public const int CG_STOPFLYTO = 20043;
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// The ids the team, bag and NPC panels listen on: the server's under the numbers InterClient dispatches them with;
-/// the panels' own events 20001 on.
+/// the panels' own events in the one range of the game's own events (20001 to 20074).
 /// </summary>
 public class Agent
 {
@@ -8,6 +8,6 @@ public class Agent
     public const int MSG_ITEM_CHANG = 16134;
     public const int MSG_GROUP_INFO_CHANGE = 16163;
     public const int MSG_GROUP_STATE = 16164;
-    public const int MSG_SEND_STRING = 20001;
-    public const int MSG_REQUEST_DROPITEM_ICON_IMAGE = 20002;
+    public const int MSG_SEND_STRING = 20018;
+    public const int MSG_REQUEST_DROPITEM_ICON_IMAGE = 20019;
 }

@@ -3,6 +3,6 @@
 /// </summary>
 public class MsgDef
 {
-    public const int MDEF_APPENDINPUTTOCHATTEXT = 20001;
-    public const int MDEF_VOICE_PLAY_STOP = 20002;
+    public const int MDEF_APPENDINPUTTOCHATTEXT = 20016;
+    public const int MDEF_VOICE_PLAY_STOP = 20017;
 }

@@ -11,5 +11,5 @@ public class UIMESSAGEID
     public const int INTER_MES_DEL_MAIL = Req.REQ_NOTIFY_DELETE_MESSAGES;
     public const int ON_CHANGE_PACK_ITEM = Req.REQ_NOTIFY_MAIL_EQUIP_CHANGE;
     public const int INITCONFIRMWINDOW = 32879;
-    public const int UPDATE_FUNCTION_TIPS = 20003;
+    public const int UPDATE_FUNCTION_TIPS = 20021;
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public class QueueMessage
 {
-    public const int FIND_SERVER_FAILED = 20041;
+    public const int FIND_SERVER_FAILED = 20069;
 }

@@ -3,8 +3,8 @@
 /// </summary>
 public class CommonMessage
 {
-    public const int PageMoveLeft = 20001;
-    public const int PageMoveRight = 20002;
-    public const int PageMoveUp = 20003;
-    public const int PageMoveDown = 20004;
+    public const int PageMoveLeft = 20012;
+    public const int PageMoveRight = 20013;
+    public const int PageMoveUp = 20014;
+    public const int PageMoveDown = 20015;
 }

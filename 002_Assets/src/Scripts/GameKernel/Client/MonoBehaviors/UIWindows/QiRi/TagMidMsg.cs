@@ -4,5 +4,5 @@
 public class TagMidMsg
 {
     public const int H5_RECV = Cmd_s2c.cCommonLuaMsgRes;
-    public const int R_LIBAO = 20006;
+    public const int R_LIBAO = 20032;
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public class EventTypeEnum
 {
-    public const int InterResReady = 20003;
+    public const int InterResReady = 20020;
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public class MessageType
 {
-    public const int OPEN_WINDOW = 20006;
+    public const int OPEN_WINDOW = 20033;
 }
