@@ -99,9 +99,10 @@ public sealed class LoopbackClient : IDisposable
         Xunit.Assert.True(GameFixture.FramesUntil(() => socket.Connected));
     }
 
-    /// <summary>The next message the client sent, unmasked: its id and fields.</summary>
+    /// <summary>The next message the client sent, unmasked: its id and fields (frames run until it comes).</summary>
     public InterMsg.ByteArray Read()
     {
+        Xunit.Assert.True(GameFixture.FramesUntil(() => Peer.Available > 0), "the client sent nothing");
         return new InterMsg.ByteArray(GameServer.ReadClientFrame(Peer.GetStream()));
     }
 

@@ -164,7 +164,6 @@ public class WorldTests
             InterMsg.ByteArray relive;   // the countdown ends: back to town
             do
             {
-                Assert.True(GameFixture.FramesUntil(() => loopback.Peer.Available > 0, 10));
                 relive = loopback.Read();
             }
             while (relive.readShort() != 12912);
