@@ -43,4 +43,40 @@ public class GuildTests
             }
         }
     }
+
+    [Fact]
+    public void The_guild_log_shows_the_donations_and_exchanges_of_the_server_s_event_list_and_skips_other_events()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            GuildRecord record = GameFixture.Panel<GuildRecord>(r => r.GuildRecordPref = GameFixture.Panel<GuildRecordItem>());
+            try
+            {
+                var log = new InterMsg.ByteArray();
+                log.writeShort(Cmd_s2c.cResGuildLog);
+                log.writeInt(3);
+                foreach (var e in new[] { (1, "Ann", "Sword", 100), (9, "Bob", "", 0), (2, "Cid", "Helmet", 250) })
+                {
+                    log.writeInt(e.Item1);
+                    log.writeInt(1700000000);
+                    foreach (string text in new[] { e.Item2, e.Item3 })
+                    {
+                        log.writeBytes(System.Text.Encoding.UTF8.GetBytes(text));
+                        log.writeByte(0);
+                    }
+                    log.writeInt(e.Item4);
+                }
+                loopback.Send(log);
+                GuildRecordItem[] lines = null;
+                Assert.True(GameFixture.FramesUntil(() => (lines = record.Grid.GetComponentsInChildren<GuildRecordItem>(true)).Length == 2));
+                Assert.EndsWith("玩家[ff8400]Ann[-]捐赠装备[ff0000]Sword[-]获得[00ff00]100[-]贡献度", lines[0].Desc.text);
+                Assert.EndsWith("玩家[ff8400]Cid[-]消耗[00ff00]250[-]贡献度兑换装备[ff0000]Helmet[-]", lines[1].Desc.text);
+            }
+            finally
+            {
+                Object.Destroy(record.gameObject);
+            }
+        }
+    }
 }
