@@ -245,8 +245,9 @@ public class Global
         }
     }
 
-    /// <summary>Whether the character has <paramref name="num"/> of a currency; if not, says so when asked to.</summary>
-    public static bool CheckMoneyEnough(int currency, long num, bool showTip = true)
+    /// <summary>Whether the character has <paramref name="num"/> of a currency; if not, says so when asked to (a buy does;
+    /// a price label that only colours itself does not).</summary>
+    public static bool CheckMoneyEnough(int currency, long num, bool showTip = false)
     {
         InterMsg.InterCharacter me = mInterClient.mMainCharacter;
         long have;

@@ -78,4 +78,43 @@ public class DungeonTests
             }
         }
     }
+
+    [Fact]
+    public void The_demon_slayer_task_shows_the_server_s_view_its_price_coloured_by_the_money_and_its_rewards()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mVCoin = 100;
+            var panel = GameFixture.Panel<DemonSlayerUIPanel>(p =>
+            {
+                p.m_prefab_reward = GameFixture.Panel<CommonRewardItem>();
+                p.m_starList.Add(new GameObject("Star").AddComponent<UISprite>());
+            });
+            try
+            {
+                var view = new XycmPackageMsg.Msg_S_C_Cycm_View { nTaskStar = 3, nSubCount = 2, nVcoin = 50, nMoney = 10, stTastDesp = "Kill demons" };
+                view.listReward.Add(new GoldTask.sRewardList { nItemID = 5001, nNum = 3 });
+                view.listReward.Add(new GoldTask.sRewardList { nItemID = 5002, nNum = 1 });
+                loopback.SendLua(WindowID.WINDOW_ID_FUNCTION, 1, view);
+                Assert.True(GameFixture.FramesUntil(() => panel.m_lbl_residueNum.text == "2"));
+                Assert.Equal("[00FF00]消耗元宝：50", panel.m_lbl_buyMissionRequire.text);
+                Assert.Equal(2, panel.m_rewardRoot.GetComponentsInChildren<CommonRewardItem>(true).Length);
+
+                loopback.Client.mMainCharacter.mVCoin = 10;   // now short of the price: red, and no alert
+                string alert = null;
+                System.Action<object> onAlert = p => alert = (string)p;
+                ZalvaNo.MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onAlert);
+                loopback.SendLua(WindowID.WINDOW_ID_FUNCTION, 1, view);
+                Assert.True(GameFixture.FramesUntil(() => panel.m_lbl_buyMissionRequire.text == "[FF0000]消耗元宝：50"));
+                GameFixture.Frames(1);
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onAlert);
+                Assert.Null(alert);
+            }
+            finally
+            {
+                Object.Destroy(panel.gameObject);
+            }
+        }
+    }
 }

@@ -29,7 +29,7 @@ public class QuikToBuyItem : MonoBehaviour
     public void BuyClick()
     {
         Global.OpenCloseSound();
-        if (Global.CheckMoneyEnough(mCostID, mPrice))
+        if (Global.CheckMoneyEnough(mCostID, mPrice, true))
         {
             Global.BuyShopItem(mID, 1);
         }
