@@ -52,4 +52,39 @@ public class ActivityTests
             }
         }
     }
+
+    [Fact]
+    public void A_wonderful_activity_grade_shows_its_text_and_claims_count_and_its_button_claims_or_opens_the_recharge()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            ItemPreVer grade = GameFixture.Panel<ItemPreVer>(g => g.rewardPre = GameFixture.Panel<RewardItem>().gameObject);
+            try
+            {
+                var info = new WonderfulAct.sActGradeInfo { nNeedValue = 100, strGradeExp = "Charge_100", nCanGiveAward = 2 };
+                info.awardlist.Add(new WonderfulAct.sActAward { nItemId = 5001, nCount = 3 });
+                grade.SetData(info, 5);
+                Assert.Equal(("[00ff00]当前可领：2次", "Charge", "100"), (grade.getNum.text, grade.shuoming.text, grade.value.text));
+                Assert.Single(grade.rewardGrid.GetComponentsInChildren<RewardItem>(true));
+
+                grade.BtnOnClick();
+                string system;
+                int id;
+                var claim = Global.ProtoDeserialize<WonderfulAct.Msg_C_S_Get_Award>(loopback.ReadLua(out system, out id));
+                Assert.Equal(("WonderfulAct", 102, 5, 100), (system, id, claim.nType, claim.nValue));
+
+                grade.btnLab.text = "充值";   // a grade reached by recharging: the button opens the recharge page
+                grade.BtnOnClick();
+                GameFixture.Frames(1);
+                Assert.Equal("开服活动", AfWindowMgr.Instance.curWindow.curMainMenu);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+                Object.Destroy(grade.gameObject);
+            }
+        }
+    }
 }
