@@ -7,8 +7,8 @@ using ZalvaNo;
 /// <summary>
 /// The start: what the game's first scene does. Boots the engine stand-in, starts the game's core, applies
 /// the settings (--server HOST, --port N, --web HOST[:PORT] (the server list and notices; the --server host
-/// unless told), --account NAME, --save DIR, --enter: press the login panel's enter button, then enter with
-/// the first character), makes the scene's root objects that the
+/// unless told), --account NAME, --save DIR, --enter: press the login panel's enter button, then the character
+/// panel's), makes the scene's root objects that the
 /// code finds by name, and runs the frame loop until the game quits or --frames N have run.
 /// </summary>
 public static class Program
@@ -41,15 +41,11 @@ public static class Program
         return 0;
     }
 
-    /// <summary>The character panel's enter button (its view is a prefab that does not ship): enters with the
-    /// first character of the list, as the panel does.</summary>
+    /// <summary>The character panel's enter button: enters with the first character of the list, or creates one
+    /// (the panel's random name, job and sex) when there is none.</summary>
     static void EnterFirstCharacter(object count)
     {
-        if ((int)count > 0)
-        {
-            UIManager.GetInstance().Close("characterpanel");
-            MsgDispatch.SendMsg(InterMsg.MsgID.UI_LOGIN_PANEL_EXECUTE, Global.mInterClient.mCharList[0].mName);
-        }
+        UnityEngine.Object.FindObjectOfType<CharacterPanel>().Btn_EnterORCreateClick();
     }
 
     /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip, the help popup and the buff bar,

@@ -2,7 +2,8 @@
 // An absent asset of an art type (prefab, texture, clip, material...) comes back as a blank placeholder
 // of the asked type; absent data (a TextAsset) comes back null, as in Unity. A prefab that ships (name.prefab)
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
-// and "Script.field: Scripts" lines for the scripts of the parts it makes copies of.
+// "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array field
+// gets one element a line), and "Script.field = values" for its serialized text (a string array: one a word).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,8 +59,10 @@ namespace UnityEngine
                 // a prefab ships as the list of its scripts, a class name a line, and "Script.field: Scripts" for the
                 // scripts of a part it makes copies of; its art is blank
                 var parts = new List<string>();
+                var values = new List<string>();
                 foreach (string line in File.ReadAllLines(file))
                 {
+                    if (line.Contains(" = ")) { values.Add(line); continue; }
                     Type script = line.Contains(":") ? null : FindType(line.Trim());
                     if (script != null) prefab.AddComponent(script);
                     else if (line.Contains(":")) parts.Add(line);
@@ -82,7 +85,24 @@ namespace UnityEngine
                         Component added = part.AddComponent(FindType(scriptName));
                         if (added is MonoBehaviour) BlankArt(added);
                     }
-                    if (field.FieldType != typeof(GameObject)) field.SetValue(holder, part.GetComponent(field.FieldType));
+                    if (field.FieldType.IsArray)
+                    {
+                        Type element = field.FieldType.GetElementType();
+                        Array old = (Array)field.GetValue(holder);
+                        Array grown = Array.CreateInstance(element, old.Length + 1);
+                        old.CopyTo(grown, 0);
+                        grown.SetValue(element == typeof(GameObject) ? (object)part : part.GetComponent(element), old.Length);
+                        field.SetValue(holder, grown);
+                    }
+                    else if (field.FieldType != typeof(GameObject)) field.SetValue(holder, part.GetComponent(field.FieldType));
+                }
+                foreach (string line in values)
+                {
+                    string[] owner = line.Substring(0, line.IndexOf(" = ")).Trim().Split('.');
+                    Component holder = prefab.GetComponent(FindType(owner[0]));
+                    System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
+                    string value = line.Substring(line.IndexOf(" = ") + 3).Trim();
+                    field.SetValue(holder, field.FieldType == typeof(string[]) ? value.Split(' ', StringSplitOptions.RemoveEmptyEntries) : (object)value);
                 }
             }
             asset.name = name;

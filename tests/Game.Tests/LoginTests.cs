@@ -221,4 +221,99 @@ public class LoginTests : IDisposable
             PlayerPrefs.DeleteKey("server_id");
         }
     }
+
+    [Fact]
+    public void The_character_panel_lists_the_characters_deletes_one_then_creates_one_and_enters_with_it()
+    {
+        using (var loopback = new LoopbackClient())
+        {
+            var list = new InterMsg.ByteArray();
+            list.writeShort(Cmd_s2c.cResCharacterList);
+            list.writeInt(0);
+            list.writeInt(2);
+            foreach (var c in new[] { (1001L, 20, 100, 200, "Hero"), (1002L, (2 << 16) | 70, 101, 201, "Mage") })
+            {
+                list.writeInt64(c.Item1);
+                list.writeInt(c.Item2);
+                list.writeInt(c.Item3);
+                list.writeInt(c.Item4);
+                list.writeInt(0);
+                Text(list, c.Item5);
+            }
+            loopback.Send(list);
+            CharacterPanel panel = null;
+            Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<CharacterPanel>()) != null));
+            Assert.Equal("进入游戏", panel.EnterORCreateLabel.text);
+            Assert.Equal("[ffffff]Mage", panel.Btns_Select[1].NameORWorkLabel.text);
+            Assert.Equal("70级 [2转]", panel.Btns_Select[1].LVLabel.text);
+            Assert.Equal("[fff59f]创建角色", panel.Btns_Select[2].NameORWorkLabel.text);
+
+            // the second is chosen and deleted: the confirm's close button is its "delete"
+            panel.Btns_Select[1].Btn_NormalClick();
+            Assert.True(panel.Charactors[4].activeSelf);
+            panel.Btns_Select[1].Btn_DeleteClick();
+            GameFixture.Frames(1);
+            ConfirmWindow.Instance.OnCloseClick();
+            InterMsg.ByteArray delete = Next(loopback, 12336);
+            Assert.Equal("Mage", ReadText(delete));
+            var deleted = new InterMsg.ByteArray();
+            deleted.writeShort(Cmd_s2c.cResDeleteCharacter);
+            deleted.writeInt(LoginMessage.SUCCESS);
+            loopback.Send(deleted);
+            Assert.True(GameFixture.FramesUntil(() => Global.mInterClient.mCharList.Count == 1));
+            Assert.Equal("[fff59f]创建角色", panel.Btns_Select[1].NameORWorkLabel.text);
+
+            // the empty slot opens the creation: a Taoist woman with the player's name
+            panel.Btns_Select[1].Btn_NormalClick();
+            Assert.Equal("创 建", panel.EnterORCreateLabel.text);
+            panel.Btns_Select[2].Btn_NormalClick();
+            panel.Btn_Sex_NvClick();
+            Assert.True(panel.Charactors[5].activeSelf);
+            Assert.Equal("char_inf_ds", panel.WorkDesSprite.spriteName);
+            panel.NameInput.value = "Tester";
+            panel.Input_Submit();
+            panel.Btn_EnterORCreateClick();
+            InterMsg.ByteArray create = Next(loopback, 12320);
+            Assert.Equal("Tester", ReadText(create));
+            Assert.Equal(102, create.readInt());
+            Assert.Equal(201, create.readInt());
+
+            // created: the panel closes and the game is entered with the server's name for it
+            var created = new InterMsg.ByteArray();
+            created.writeShort(Cmd_s2c.cResEnterGame);
+            created.writeInt64(1003L);
+            created.writeInt(LoginMessage.SUCCESS);
+            Text(created, "Tester");
+            created.writeUnsignedInt(0);
+            loopback.Send(created);
+            Assert.Equal("Tester", ReadText(Next(loopback, 12352, 8)));
+            Assert.Null(UnityEngine.Object.FindObjectOfType<CharacterPanel>());
+        }
+    }
+
+    static void Text(InterMsg.ByteArray message, string text)
+    {
+        message.writeBytes(System.Text.Encoding.UTF8.GetBytes(text));
+        message.writeByte(0);
+    }
+
+    static string ReadText(InterMsg.ByteArray message)
+    {
+        var bytes = new List<byte>();
+        for (int b = message.readByte(); b != 0; b = message.readByte()) bytes.Add((byte)b);
+        return System.Text.Encoding.UTF8.GetString(bytes.ToArray());
+    }
+
+    /// <summary>The client's next message of this id (others pass), read past its first <paramref name="skip"/> bytes.</summary>
+    static InterMsg.ByteArray Next(LoopbackClient loopback, int id, int skip = 0)
+    {
+        InterMsg.ByteArray message;
+        do
+        {
+            message = loopback.Read();
+        }
+        while (message.readShort() != id);
+        for (int i = 0; i < skip; i++) message.readByte();
+        return message;
+    }
 }

@@ -5,6 +5,8 @@ namespace InterMsg
     /// and the events it dispatches; the ones no comment numbers are 18001 on. The world events that GameMsgReceive
     /// hears (MSG_SVR_*) are the server messages InterClient dispatches with their payload: map enter, leave, meet
     /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill, a relive, and the delayed hurt and death.
+    /// The character panel hears the create reply (the result and the name, which InterClient dispatches under the
+    /// id it names cResEnterGame) and the delete reply.
     /// </summary>
     public class MsgID
     {
@@ -125,8 +127,8 @@ namespace InterMsg
         public const int CLOSE_NONETWORKTIPS = 18002;
         public const int CLOSE_SELECTSERVER = 18003;
         public const int CONNECT_RESPONSE = 18004;
-        public const int CW_CREATE_ROLE_CHARACTER_S = 18005;
-        public const int CW_DEL_ROLE_S = 18006;
+        public const int CW_CREATE_ROLE_CHARACTER_S = Cmd_s2c.cResEnterGame;
+        public const int CW_DEL_ROLE_S = Cmd_s2c.cResDeleteCharacter;
         public const int CanSellRet = 18007;
         public const int ConfirmWindow = 32879;
         public const int GameMsg_GotoEnd = 18009;

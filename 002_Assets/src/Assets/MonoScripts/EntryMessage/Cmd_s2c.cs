@@ -11,6 +11,7 @@ public class Cmd_s2c
     public const int cNotifyConnect = 12289;
     public const int cResCharacterList = 12305;
     public const int cResEnterGame = 12353;
+    public const int cResDeleteCharacter = 12337;
     public const int cResEnterMap = 17006;
     public const int cBasicInfoChange = 17007;
     public const int cExtendedInfoChange = 16137;

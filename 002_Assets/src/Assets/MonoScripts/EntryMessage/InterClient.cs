@@ -22,6 +22,12 @@ public partial class InterClient : MonoBehaviour
                     this.dispatchMsg(hdr, result);
 				}
 				break;
+            case Cmd_s2c.cResDeleteCharacter:
+                {
+                    int result = mMsg.readInt();
+                    this.dispatchMsg(hdr, result);
+                }
+                break;
             case Cmd_s2c.cResEmptySession:
                 {
                     mSessionID = readString(mMsg);
