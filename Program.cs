@@ -48,7 +48,7 @@ public static class Program
         UnityEngine.Object.FindObjectOfType<CharacterPanel>().Btn_EnterORCreateClick();
     }
 
-    /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip, the help popup and the buff bar,
+    /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip with its panels and action buttons, the help popup and the buff bar,
     /// the game world, the pools.</summary>
     public static void CreateScene()
     {
@@ -81,6 +81,16 @@ public static class Program
             child.transform.parent = ui.transform;
             child.AddComponent(window);
         }
+        // the item tip's action buttons, by the names its callers give them
+        foreach (string name in new[] { "UseButton", "EquipButton", "ShowButton", "DivideButton", "ItensifyButton", "RefineButton", "PrayButton", "SetButton",
+            "DestroyButton", "DiscardButton", "PutToAuctionHouseButton", "PutToDepotButton", "PutToEquipButton", "DonateGoodsButton", "ExchangeGoodsButton",
+            "TakeOutButton", "PutTransactionButton", "PutInButton", "CancelButton", "ResurrectionButton" })
+        {
+            GameObject button = new GameObject(name);
+            button.transform.parent = ui.transform.Find("ItemTipPanel");
+            button.AddComponent<BoxCollider>();
+            button.transform.parent.GetComponent<ItemTipPanel>().ButtonArr.Add(button.AddComponent<ItemTipButtonMsg>());
+        }
 
         GameObject[] roots = { game, ui };
         List<Component> scene = new List<Component>(game.GetComponentsInChildren<Component>(true));
@@ -89,23 +99,26 @@ public static class Program
         {
             foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
             {
-                FillSceneFields(behaviour, scene, behaviour is UIMsgReceive || behaviour is GameMsgReceive || behaviour is DisplayGround);
+                FillSceneFields(behaviour, scene, behaviour is UIMsgReceive || behaviour is GameMsgReceive || behaviour is DisplayGround || behaviour is ItemTipPanel);
             }
             root.SetActive(true);
         }
+        ui.GetComponentInChildren<PropTipPanel>(true).mBG.gameObject.AddComponent<BoxCollider>();   // the prop tip's background takes touches
     }
 
     /// <summary>
     /// The scene wired each root behaviour's objects (its labels, sprites, child objects, the main screen's parts);
     /// the scene is not here, so each such engine or widget field that is empty gets a blank placeholder under
     /// its behaviour, as absent art does, and a field of a game component gets the one the scene already has
-    /// (the UI's DisplayGround); the hubs' parts that are not there yet (UIMsgReceive's main screen, GameMsgReceive's hook,
+    /// (the UI's DisplayGround) unless it was made for another field of this behaviour; the hubs' and the item tip's parts
+    /// that are not there yet (UIMsgReceive's main screen, GameMsgReceive's hook, the tip's panels,
     /// DisplayGround's map parts) are
     /// made on new children with the collider a widget is touched through, and their fields filled the same way.
     /// </summary>
     static void FillSceneFields(MonoBehaviour behaviour, List<Component> scene, bool makeParts)
     {
         Resources.BlankArt(behaviour);
+        List<Component> made = new List<Component>();
         foreach (FieldInfo field in behaviour.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
             bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
@@ -114,7 +127,7 @@ public static class Program
             {
                 continue;
             }
-            Component wired = scene.Find(c => field.FieldType.IsInstanceOfType(c));
+            Component wired = scene.Find(c => field.FieldType.IsInstanceOfType(c) && !made.Contains(c));
             if (wired != null)
             {
                 field.SetValue(behaviour, wired);
@@ -127,6 +140,7 @@ public static class Program
                 Component added = part.AddComponent(field.FieldType);
                 field.SetValue(behaviour, added);
                 scene.Add(added);
+                made.Add(added);
                 if (added is MonoBehaviour)
                 {
                     FillSceneFields((MonoBehaviour)added, scene, true);

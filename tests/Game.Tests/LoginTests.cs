@@ -225,6 +225,8 @@ public class LoginTests : IDisposable
     [Fact]
     public void The_character_panel_lists_the_characters_deletes_one_then_creates_one_and_enters_with_it()
     {
+        AFUIManager.GetInstance().Close("characterpanel");
+        GameFixture.Frames(1);
         using (var loopback = new LoopbackClient())
         {
             var list = new InterMsg.ByteArray();

@@ -28,6 +28,37 @@ public class UIManagerTests
     }
 
     [Fact]
+    public void Opening_a_panel_hides_its_parents_until_it_closes_and_closes_the_panels_its_conditions_beat()
+    {
+        GameFixture.Scene();
+        var table = (Dictionary<string, AFUIData>)typeof(AFUIManager).GetField("panelDataDic",
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AFUIManager.GetInstance());
+        // a bag under a tip that names it its parent; a ranked popup of level 5 beats (">") a level-3 one and not a level-9 one
+        table["t_bag"] = new AFUIData { name = "t_bag", path = "t_bag" };
+        table["t_tip"] = new AFUIData { name = "t_tip", path = "t_tip", parentList = { "t_bag" } };
+        foreach (int level in new[] { 3, 5, 9 })
+        {
+            table["t_pop" + level] = new AFUIData { name = "t_pop" + level, path = "t_pop" + level,
+                conditionList = { new AFUICondition { conditionType = 1, value = level, compareType = level == 5 ? ">" : "==" } } };
+        }
+        var opened = new Dictionary<string, GameObject>();
+        foreach (string name in new[] { "t_bag", "t_tip", "t_pop3", "t_pop9", "t_pop5" })
+        {
+            AFUIManager.GetInstance().OpenCommon(name, null, (AFUIManager.OpenCallBack)(go => opened[name] = go));
+        }
+        GameFixture.Frames(1);
+        Assert.False(opened["t_bag"].activeSelf);
+        Assert.True(opened["t_pop3"] == null);
+        Assert.True(opened["t_pop9"] != null && opened["t_pop5"] != null);
+
+        AFUIManager.GetInstance().Close("t_tip");
+        Assert.True(opened["t_bag"].activeSelf);
+        AFUIManager.GetInstance().OpenCommon("t_bag");
+        Assert.Equal(1, System.Array.FindAll(GameObject.Find("UI").GetComponentsInChildren<Transform>(true), t => t.name.StartsWith("t_bag")).Length);
+        foreach (string name in opened.Keys) AFUIManager.GetInstance().Close(name);
+    }
+
+    [Fact]
     public void The_afmenu_window_opens_and_closes_through_the_full_shield_delegates()
     {
         GameFixture.Init();
@@ -108,5 +139,55 @@ public class UIManagerTests
         notices.DataHandler(19, 0);
         Assert.False(signIn.activeSelf || welfare.activeSelf);
         foreach (GameObject go in new[] { signIn, welfare, mail }) Object.Destroy(go);
+    }
+
+    [Fact]
+    public void The_item_tip_shows_an_item_beside_the_worn_one_and_its_buttons_and_asks_the_server_for_an_unknown_item()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            var defs = loopback.Client.mItemDesp2;
+            defs[20001] = new InterMsg.InterItemDef { mTypeID = 20001, mName = "屠龙", mQuality = 4, mDesp = "传说之刃" };
+            defs[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mQuality = 1 };
+            defs[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mQuality = 1, mDesp = "恢复生命" };
+            loopback.Client.mMainCharacter.mItems[7] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the worn weapon
+            ItemTipPanel tip = ItemTipPanel.Instance;
+
+            tip.Init(null, 20001);
+            Assert.True(tip.Content.activeSelf && tip.itemTipsOne.gameObject.activeSelf && tip.itemTipsTwo.gameObject.activeSelf);
+            Assert.Contains("屠龙", tip.itemTipsOne.mName.text);
+            Assert.Equal("传说之刃", tip.itemTipsOne.mDesp.text);
+            Assert.Contains("木剑", tip.itemTipsTwo.mName.text);
+            Assert.False(tip.propTip.gameObject.activeSelf);
+
+            bool used = false;
+            tip.InitButton(new Dictionary<string, ItemTipButtonMsg.ClickCallBack> { { "UseButton", () => used = true } });
+            GameFixture.Frames(4);
+            Transform use = tip.GetUseButtonTransform();
+            Assert.True(tip.ButtonGrid.gameObject.activeSelf && use.gameObject.activeSelf);
+            Assert.Single(tip.ButtonArr, b => b.gameObject.activeSelf);
+            use.SendMessage("OnClick");
+            Assert.True(used);
+            Assert.False(tip.Content.activeSelf);
+
+            // a prop has its own panel, without a comparison
+            tip.Init(null, 1001);
+            Assert.True(tip.propTip.gameObject.activeSelf);
+            Assert.False(tip.itemTipsOne.gameObject.activeSelf || tip.itemTipsTwo.gameObject.activeSelf);
+            Assert.Contains("金创药", tip.propTip.nameLabel.text);
+
+            // an item the client does not know is asked of the server
+            tip.Init(null, 30001);
+            InterMsg.ByteArray ask;
+            do
+            {
+                ask = loopback.Read();
+            }
+            while (ask.readShort() != (int)InterMsg.MsgID.MSG_GET_ITEM_DESP);
+            Assert.Equal(30001, ask.readInt());
+            tip.StopAllCoroutines();
+            tip.CloseTip();
+        }
     }
 }
