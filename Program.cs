@@ -49,7 +49,7 @@ public static class Program
     }
 
     /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip with its panels and action buttons, the help popup and the buff bar,
-    /// the game world, the pools.</summary>
+    /// the game world, the pools (with the floating tips' label pools).</summary>
     public static void CreateScene()
     {
         GameObject sdk = new GameObject("AF_Recieve");
@@ -104,6 +104,19 @@ public static class Program
             root.SetActive(true);
         }
         ui.GetComponentInChildren<PropTipPanel>(true).mBG.gameObject.AddComponent<BoxCollider>();   // the prop tip's background takes touches
+        // the floating tips (gains and losses) take their labels from a pool of their name, as the scene's did
+        foreach (FloatingTip tips in ui.GetComponentsInChildren<FloatingTip>(true))
+        {
+            ObjectPool pool = new GameObject(tips.name).AddComponent<ObjectPool>();
+            pool.transform.parent = GameObject.Find("Pool").transform;
+            pool.mPrefab = Resources.Load<GameObject>("UI/TipsLabel").transform;
+            tips.maxCount = 5;
+            tips.interval = 0.3f;
+            tips.labelHeight = 30;
+            tips.startSpeed = 60;
+            tips.label_stayTime = 1.5f;
+            tips.label_fadeOutTime = 0.5f;
+        }
     }
 
     /// <summary>

@@ -290,6 +290,8 @@ public class LoginTests : IDisposable
             loopback.Send(created);
             Assert.Equal("Tester", ReadText(Next(loopback, 12352, 8)));
             Assert.Null(UnityEngine.Object.FindObjectOfType<CharacterPanel>());
+            Assert.True(DisplayMap.mIsFirstInGame);
+            DisplayMap.mIsFirstInGame = false;
         }
     }
 

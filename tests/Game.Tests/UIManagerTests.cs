@@ -190,4 +190,40 @@ public class UIManagerTests
             tip.CloseTip();
         }
     }
+
+    [Fact]
+    public void A_money_change_floats_its_gain_once_the_map_is_in_and_the_label_fades_back_to_its_pool()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            WorldTests.EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mGround != null && DisplayMap.mGround.initflag == 2));
+            // the money after the change, then the change: 100 gold
+            loopback.Send(WorldTests.Message(Cmd_s2c.cBasicCurrencyChange, 1100L, 0L, 0, 0, 0, 0, 100L, 0, 0, 0, 0, 0));
+            FloatingTip tips = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage.m_normalFloatingTips;
+            TipsLabel label = null;
+            Assert.True(GameFixture.FramesUntil(() => (label = tips.GetComponentInChildren<TipsLabel>()) != null));
+            Assert.Contains("获得金币x100", label.m_label.text);
+            Assert.True(GameFixture.FramesUntil(() => !label.gameObject.activeSelf));
+            Assert.Equal(GameObject.Find("Pool").transform, label.transform.parent.parent);
+            WorldTests.LeaveMap();
+        }
+    }
+
+    [Fact]
+    public void The_help_popup_shows_its_title_and_text_and_its_close_button_clears_it()
+    {
+        GameFixture.Scene();
+        PubHelp help = PubHelp.Instance;
+        help.ShowHelp("合成说明", "放入材料即可合成", 100, "Default", 528, 275);
+        Assert.True(help.mContent.activeSelf);
+        Assert.Equal("合成说明", help.mTitle.text);
+        Assert.Equal("放入材料即可合成", help.mDesp.text);
+        Assert.Equal(100, help.mPanel.depth);
+
+        UIEventListener.Get(help.mClose.gameObject).onClick(help.mClose.gameObject);
+        Assert.False(help.mContent.activeSelf);
+        Assert.Equal(string.Empty, help.mDesp.text);
+    }
 }

@@ -67,13 +67,13 @@ public class WorldTests
     }
 
     /// <summary>The server's map enter: the starting map "xsc" (新手村), the player at (20, 21).</summary>
-    static void EnterMap(LoopbackClient loopback)
+    internal static void EnterMap(LoopbackClient loopback)
     {
         DisplayMap.netloaderM = DisplayMap.netloaderM ?? new ZalvaNo.InterSource.NetLoaderMaster();   // the login made it
         loopback.Send(Message(Cmd_s2c.cNotifyEnterMap, "xsc", 20, 21, 4, 1, "xsc", "新手村", 3, 0, 0));
     }
 
-    static InterMsg.ByteArray Message(int id, params object[] fields)
+    internal static InterMsg.ByteArray Message(int id, params object[] fields)
     {
         var message = new InterMsg.ByteArray();
         message.writeShort(id);
@@ -88,6 +88,10 @@ public class WorldTests
             {
                 message.writeUnsignedInt(id32);
             }
+            else if (field is long id64)
+            {
+                message.writeInt64(id64);
+            }
             else
             {
                 message.writeInt((int)field);
@@ -96,7 +100,7 @@ public class WorldTests
         return message;
     }
 
-    static void LeaveMap()
+    internal static void LeaveMap()
     {
         Object.Destroy(DisplayMap.mTarget.gameObject);   // back out of the map for the tests that follow
         DisplayMap.mTarget = null;
