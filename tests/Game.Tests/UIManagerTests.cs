@@ -226,4 +226,45 @@ public class UIManagerTests
         Assert.False(help.mContent.activeSelf);
         Assert.Equal(string.Empty, help.mDesp.text);
     }
+
+    [Fact]
+    public void The_guide_takes_its_steps_from_the_server_and_a_task_it_names_moves_it_on_tells_the_server_and_opens_its_menu()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            var info = new GuideMsg.Msg_S_C_Guide_Answer_Info { bEnd = false };
+            info.guideList.Add(new GuideMsg.sGuideInfo { nID = 511, nState = 0 });
+            loopback.SendLua(10031, 0, info);
+            Assert.True(GameFixture.FramesUntil(() => GuideManager.Instance().CheckGuideState(511) == 0));
+
+            // the task at state 5110 names the recycling guide (511) at its first step
+            InterMsg.ByteArray task = WorldTests.Message(Cmd_s2c.cNotifyTaskInfo, 51, 0);
+            task.writeShort(5110);
+            foreach (int param in new[] { 0, 0, 0 }) task.writeShort(param);
+            task.writeInt(0);
+            foreach (string text in new[] { "回收装备", "回收一件装备" })
+            {
+                task.writeBytes(System.Text.Encoding.UTF8.GetBytes(text));
+                task.writeByte(0);
+            }
+            loopback.Send(task);
+            string system;
+            int id;
+            var step = Global.ProtoDeserialize<GuideMsg.Msg_C_S_Guide_Set_State>(loopback.ReadLua(out system, out id));
+            Assert.Equal(("GuideMsg", 102, 511, 1), (system, id, step.nID, step.nState));
+            Assert.Equal(1, GuideManager.Instance().CheckGuideState(511));
+            GameFixture.Frames(1);
+            Assert.Equal("回收", AfWindowMgr.Instance.curWindow.curMainMenu);
+
+            // the server says every guide is done: none triggers any more
+            loopback.SendLua(10031, 0, new GuideMsg.Msg_S_C_Guide_Answer_Info { bEnd = true });
+            Assert.True(GameFixture.FramesUntil(() => GuideManager.GuideEnd));
+            int stepNow = 0;
+            Assert.False(GuideManager.Instance().IsTriggerGuideID(511, ref stepNow));
+            GuideManager.GuideEnd = false;
+        }
+        AFUIManager.GetInstance().Close("afmenu");
+    }
 }
