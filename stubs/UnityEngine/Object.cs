@@ -173,7 +173,10 @@ namespace UnityEngine
             {
                 if (pair.Key is Component && !(pair.Key is Transform)) Remap(pair.Value, map);
             }
-            copy.m_IsAsset = false;
+            foreach (Object made in map.Values)
+            {
+                if (made is GameObject part) part.m_IsAsset = false;
+            }
             copy.transform.SetParentSilently(parent);
             if (parent == null) FrameLoop.AddRoot(copy);
             copy.Activate(null);

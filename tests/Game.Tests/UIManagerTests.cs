@@ -9,17 +9,17 @@ public class UIManagerTests
     {
         GameFixture.Scene();
         Transform root = GameObject.Find("UI").transform;
-        AFUIManager.GetInstance().Close("toastpanel");
+        AFUIManager.GetInstance().Close("jylpanel");
         GameFixture.Frames(1);
         int children = root.childCount;
         GameObject opened = null;
         object initParam = null;
-        AFUIManager.GetInstance().OpenCommon("toastpanel", "hello", (AFUIManager.OpenCallBack)(go => opened = go), (go, p) => initParam = p);
+        AFUIManager.GetInstance().OpenCommon("jylpanel", "hello", (AFUIManager.OpenCallBack)(go => opened = go), (go, p) => initParam = p);
         Assert.NotNull(opened);
         Assert.Same(root, opened.transform.parent);
         Assert.Equal("hello", initParam);
 
-        AFUIManager.GetInstance().Close("toastpanel");
+        AFUIManager.GetInstance().Close("jylpanel");
         GameFixture.Frames(1);
         Assert.True(opened == null);
 
@@ -266,5 +266,56 @@ public class UIManagerTests
             GuideManager.GuideEnd = false;
         }
         AFUIManager.GetInstance().Close("afmenu");
+    }
+
+    [Fact]
+    public void The_toast_npc_window_shows_the_time_and_drinks_left_lists_its_page_of_wines_and_a_drink_counts_down()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("toastpanel");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[2001] = new InterMsg.InterItemDef { mTypeID = 2001, mName = "竹叶青", mQuality = 1 };
+            // the header: the time to the next doubling, three drinks left, four wines a page
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 0, "2:00,3,x,4?1"));
+            InterMsg.ByteArray ask = NpcTalk(loopback);
+            Assert.Equal((9u, "101"), (ask.readUnsignedInt(), Text(ask)));
+            NewToast toast = Object.FindObjectOfType<NewToast>();
+            Assert.Equal("3", toast.labelRemainCount.text);
+            Assert.StartsWith("每天12:30-13:30", toast.labelTimeDesciption.text);
+
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 1, "竹叶青,1,喝！,0,500,暖身?1"));
+            Wine wine = null;
+            Assert.True(GameFixture.FramesUntil(() => (wine = toast.wineGrid.GetComponentInChildren<Wine>()) != null));
+            Assert.Equal(("竹叶青", "+500 经验", "喝！"), (wine.wine.name.text, wine.wine.exp.text, wine.wine.drinkButtonText.text));
+
+            wine.DrinkButtonClick();
+            ask = NpcTalk(loopback);
+            Assert.Equal((9u, "3001"), (ask.readUnsignedInt(), Text(ask)));
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 1001, "2,1?"));
+            Assert.True(GameFixture.FramesUntil(() => toast.labelRemainCount.text == "2"));
+            Assert.Equal("0:2", wine.wine.drinkButtonText.text);
+            GameFixture.Frames(50);
+            Assert.Equal("喝！", wine.wine.drinkButtonText.text);
+            toast.Close();
+        }
+    }
+
+    static InterMsg.ByteArray NpcTalk(LoopbackClient loopback)
+    {
+        InterMsg.ByteArray message;
+        do
+        {
+            message = loopback.Read();
+        }
+        while (message.readShort() != InterMsg.MsgID.MSG_NPC_TALK);
+        return message;
+    }
+
+    static string Text(InterMsg.ByteArray message)
+    {
+        var bytes = new List<byte>();
+        for (int b = message.readByte(); b != 0; b = message.readByte()) bytes.Add((byte)b);
+        return System.Text.Encoding.UTF8.GetString(bytes.ToArray());
     }
 }
