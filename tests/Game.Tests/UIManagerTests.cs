@@ -54,7 +54,7 @@ public class UIManagerTests
         AFUIManager.GetInstance().Close("t_tip");
         Assert.True(opened["t_bag"].activeSelf);
         AFUIManager.GetInstance().OpenCommon("t_bag");
-        Assert.Equal(1, System.Array.FindAll(GameObject.Find("UI").GetComponentsInChildren<Transform>(true), t => t.name.StartsWith("t_bag")).Length);
+        Assert.Single(GameObject.Find("UI").GetComponentsInChildren<Transform>(true), t => t.name.StartsWith("t_bag"));
         foreach (string name in opened.Keys) AFUIManager.GetInstance().Close(name);
     }
 
