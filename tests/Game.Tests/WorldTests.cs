@@ -177,4 +177,61 @@ public class WorldTests
             LeaveMap();
         }
     }
+
+    [Fact]
+    public void A_goto_link_to_another_map_walks_to_the_connection_leading_there_offers_the_fly_shoe_and_flies_or_says_no_road()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && Global.mInterClient.mMap.mMap_ID == "xsc", 20));
+            // xsc leads to the outskirts (its exit at 24,21), and the outskirts lead to bq
+            loopback.Send(Message(Cmd_s2c.cResMapConnInfo, "xsc", "bqjw", "比奇郊外", 24, 21, 5, 5, 1));
+            loopback.Send(Message(Cmd_s2c.cNotifyMiniMapConn, "bqjw", "bq"));
+            Assert.True(GameFixture.FramesUntil(() => Global.mInterClient.mMiniMapConn.ContainsKey("bqjw")));
+
+            XmlDataParse.mInstance.ParseLinkText("event:goto:bq:30:30:铁匠", string.Empty);
+            InterMsg.ByteArray step;
+            do
+            {
+                step = loopback.Read();
+            }
+            while (step.readShort() != InterMsg.MsgID.MSG_WALK);
+            Assert.True(DisplayMap.mIsCrossAuto);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget.mLogicPositionX > 20));
+
+            // the fly shoe is offered: it flies to the link's place
+            Assert.True(GameFixture.FramesUntil(() => FlyShoeButton.Instance != null && FlyShoeButton.Instance.gameObject.activeSelf));
+            Assert.Equal("[00ff16]免费使用[-]", FlyShoeButton.Instance.mFlyShoeNum.text);
+            FlyShoeButton.Instance.Click_FlyButton();
+            InterMsg.ByteArray fly;
+            do
+            {
+                fly = loopback.Read();
+            }
+            while (fly.readShort() != InterMsg.MsgID.MSG_FLY);
+            Assert.Equal("bq", Text(fly));
+            Assert.Equal((30, 30), (fly.readInt(), fly.readInt()));
+
+            // a map nothing leads to
+            string tip = null;
+            System.Action<object> onTip = p => tip = (string)p;
+            MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onTip);
+            XmlDataParse.mInstance.ParseLinkText("event:goto:zz:1:1:无名", string.Empty);
+            GameFixture.Frames(1);
+            MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onTip);
+            Assert.Equal(Global.FindRoadTips2, tip);
+            DisplayMap.mTarget.StopGoto();
+            DisplayMap.mIsCrossAuto = false;
+            LeaveMap();
+        }
+    }
+
+    static string Text(InterMsg.ByteArray message)
+    {
+        var bytes = new List<byte>();
+        for (int b = message.readByte(); b != 0; b = message.readByte()) bytes.Add((byte)b);
+        return System.Text.Encoding.UTF8.GetString(bytes.ToArray());
+    }
 }
