@@ -65,6 +65,7 @@ public static class Program
         game.AddComponent<Camera>();
         game.AddComponent<CameraEffect>();
         game.AddComponent<XmlDataParse>();
+        game.AddComponent<HookController>();   // beside the XmlDataParse it picks up items through
         game.AddComponent<DisplayGround>();
         game.AddComponent<GameMsgReceive>().otherPlayerPrefab = Resources.Load<GameObject>("GameController/Player/OtherPlayer");
         game.AddComponent<TaskManager>();
@@ -124,7 +125,7 @@ public static class Program
     /// the scene is not here, so each such engine or widget field that is empty gets a blank placeholder under
     /// its behaviour, as absent art does, and a field of a game component gets the one the scene already has
     /// (the UI's DisplayGround) unless it was made for another field of this behaviour; the hubs' and the item tip's parts
-    /// that are not there yet (UIMsgReceive's main screen, GameMsgReceive's hook, the tip's panels,
+    /// that are not there yet (UIMsgReceive's main screen, the tip's panels,
     /// DisplayGround's map parts) are
     /// made on new children with the collider a widget is touched through, and their fields filled the same way.
     /// </summary>

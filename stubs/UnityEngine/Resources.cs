@@ -111,7 +111,7 @@ namespace UnityEngine
 
         /// <summary>A script's art where it does not ship: each empty GameObject field and each engine or widget
         /// component field gets a blank object under the script's own; a field of a game component gets the one
-        /// beside the script, if its object carries one.</summary>
+        /// beside the script, if its object carries one other than the script itself.</summary>
         public static void BlankArt(Component script)
         {
             foreach (System.Reflection.FieldInfo field in Serialized.Fields(script.GetType()))
@@ -122,7 +122,7 @@ namespace UnityEngine
                 if (!art)
                 {
                     Component beside = typeof(Component).IsAssignableFrom(type) ? script.GetComponent(type) : null;
-                    if (beside != null) field.SetValue(script, beside);
+                    if (beside != null && beside != script) field.SetValue(script, beside);
                     continue;
                 }
                 GameObject blank = new GameObject(field.Name);

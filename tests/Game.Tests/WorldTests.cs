@@ -228,6 +228,73 @@ public class WorldTests
         }
     }
 
+    [Fact]
+    public void The_hook_attacks_the_nearest_monster_drinks_a_potion_when_hp_runs_low_and_stops_when_told()
+    {
+        GameFixture.Scene();
+        bool autoHp = AfSettings.IsAutoUse_HpMdc;
+        int autoHpBelow = AfSettings.AutoUse_HpMdc_persents;
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mID = 7;
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
+            HookController hook = GameObject.Find("Game").GetComponent<GameMsgReceive>()._hookController;
+            // a hen three cells away, a deer one cell away
+            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 61u, InterMsg.InterGhost.GHOST_TYPE_MONSTER, "鸡", 1, 1, 1, 0, 23, 21, 4, 100, 100, 0, 0, 0, 0));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 62u, InterMsg.InterGhost.GHOST_TYPE_MONSTER, "鹿", 1, 1, 1, 0, 21, 21, 4, 100, 100, 0, 0, 0, 0));
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(61u) != null && DisplayMap.mLayerMid.find_object(62u) != null, 10));
+
+            hook.Hook();
+            InterMsg.ByteArray skill = Next(loopback, InterMsg.MsgID.MSG_USE_SKILL);
+            skill.readInt();
+            Assert.Equal((21, 21, 62u), (skill.readInt(), skill.readInt(), skill.readUnsignedInt()));
+            Assert.Equal(1, DisplayMap.mAutoFightState);
+
+            // a potion comes into the bag (slot 3, five of them); then the HP falls below the setting's 60%
+            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mHpRecover = 50 };
+            var potion = new object[33];
+            for (int i = 0; i < potion.Length; i++) potion[i] = 0;
+            potion[0] = 3;
+            potion[1] = 1001;
+            potion[20] = 5;
+            loopback.Send(Message(Cmd_s2c.cResNotifyObjectChange, potion));
+            Assert.True(GameFixture.FramesUntil(() => hook.UseHPItemID == 1001));
+            AfSettings.IsAutoUse_HpMdc = true;
+            AfSettings.AutoUse_HpMdc_persents = 60;
+            loopback.Client.mMainCharacter.mMaxHp = 100;
+            loopback.Client.mMainCharacter.mHp = 10;
+            InterMsg.ByteArray use = Next(loopback, InterMsg.MsgID.MSG_BAG_USE_ITEM);
+            Assert.Equal((3, 1001), (use.readInt(), use.readInt()));
+            loopback.Client.mMainCharacter.mHp = 100;
+
+            MsgDispatch.SendMsg(LocalMsgType.TAB_TARGET, null);   // the player picks a target: the hook stops
+            GameFixture.Frames(1);
+            Assert.Equal(0, DisplayMap.mAutoFightState);
+            loopback.Send(Message(Cmd_s2c.cVisNotifyDisappear, 61u));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyDisappear, 62u));
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(62u) == null, 10));
+            DisplayMap.mTarget.AttackTarget = null;
+            LeaveMap();
+        }
+        AfSettings.IsAutoUse_HpMdc = autoHp;
+        AfSettings.AutoUse_HpMdc_persents = autoHpBelow;
+    }
+
+    /// <summary>The client's next message of this id within ten seconds (others pass).</summary>
+    static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
+    {
+        System.DateTime end = System.DateTime.UtcNow.AddSeconds(10);
+        InterMsg.ByteArray message;
+        do
+        {
+            Assert.True(System.DateTime.UtcNow < end, "no message " + id);
+            message = loopback.Read();
+        }
+        while (message.readShort() != id);
+        return message;
+    }
+
     static string Text(InterMsg.ByteArray message)
     {
         var bytes = new List<byte>();

@@ -136,6 +136,7 @@ public class HookController : MonoBehaviour
 				mHookSelectedList.Add(1);
 			}
 		}
+		StartCoroutine(SetDefaultHPMP());
 	}
 
 	void OnEnable()
@@ -143,6 +144,7 @@ public class HookController : MonoBehaviour
 		ZalvaNo.MsgDispatch.AddListener(32891, this.OnTabTarget);
 		ZalvaNo.MsgDispatch.AddListener(33062, this.OnPlayerEvent);
 		ZalvaNo.MsgDispatch.AddListener(32815, this.BeginCD);
+		ZalvaNo.MsgDispatch.AddListener(Agent.MSG_ITEM_CHANG, this.OnItemChange);
 	}
 
 	void OnDisable()
@@ -150,6 +152,7 @@ public class HookController : MonoBehaviour
 		ZalvaNo.MsgDispatch.RemoveListener(32891, this.OnTabTarget);
 		ZalvaNo.MsgDispatch.RemoveListener(33062, this.OnPlayerEvent);
 		ZalvaNo.MsgDispatch.RemoveListener(32815, this.BeginCD);
+		ZalvaNo.MsgDispatch.RemoveListener(Agent.MSG_ITEM_CHANG, this.OnItemChange);
 	}
 
 	void OnTabTarget(object param)
