@@ -281,6 +281,77 @@ public class WorldTests
         AfSettings.AutoUse_HpMdc_persents = autoHpBelow;
     }
 
+    [Fact]
+    public void The_server_s_tasks_are_kept_in_their_order_and_when_the_main_task_moves_on_the_player_goes_to_its_target()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mID = 7;
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
+            loopback.Send(Message(Cmd_s2c.cResMapConnInfo, "xsc", "bqjw", "比奇郊外", 1, 1, 5, 5, 1));
+            TaskManager.Instance.Clear();
+            // the main task (150) second in the list, a training task (154) first
+            loopback.Send(Task(TaskType.MainLine, 1, 2, "去找<a href='event:goto:xsc:25:21:铁匠'>铁匠</a>"));
+            loopback.Send(Task(TaskType.Lilian, 1, 1, "历练"));
+            Assert.True(GameFixture.FramesUntil(() => TaskManager.Instance.mTaskMap.Count == 2));
+            Assert.Equal(new[] { TaskType.Lilian, TaskType.MainLine }, new List<int>(TaskManager.Instance.mTaskMap.Keys));
+            Assert.Contains("铁匠", TaskManager.Instance.mTaskMap[TaskType.MainLine].mDesp);
+
+            // the main task moves on: the player sets off for its target
+            loopback.Send(Task(TaskType.MainLine, 2, 2, "去找<a href='event:goto:xsc:25:21:铁匠'>铁匠</a>"));
+            Next(loopback, InterMsg.MsgID.MSG_WALK);
+            Assert.True(DisplayMap.mIsDoingTask);
+            Assert.Equal(TaskType.MainLine, TaskManager.Instance.Current);
+            Assert.Equal("铁匠", TaskManager.Instance.GetCurrentTaskTarget());
+            DisplayMap.mTarget.StopGoto();
+            DisplayMap.mIsDoingTask = false;
+            TaskManager.Instance.Clear();
+            LeaveMap();
+        }
+    }
+
+    /// <summary>The server's task message: id, flags, state, three params, order, name, text.</summary>
+    static InterMsg.ByteArray Task(int id, int state, int order, string desp)
+    {
+        InterMsg.ByteArray task = Message(Cmd_s2c.cNotifyTaskInfo, id, 0);
+        task.writeShort(state);
+        foreach (int param in new[] { 0, 0, 0 }) task.writeShort(param);
+        task.writeInt(order);
+        foreach (string text in new[] { "任务" + id, desp })
+        {
+            task.writeBytes(System.Text.Encoding.UTF8.GetBytes(text));
+            task.writeByte(0);
+        }
+        return task;
+    }
+
+    [Fact]
+    public void An_npc_shows_the_task_flag_the_server_gives_it_to_take_or_to_hand_in_and_none_otherwise()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null, 20));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 70u, InterMsg.InterGhost.GHOST_TYPE_NPC, "铁匠", 1, 1, 1, 0, 25, 21, 4, 100, 100, 0, 0, 0, 0));
+            DisplayObjectPlayer smith = null;
+            Assert.True(GameFixture.FramesUntil(() => (smith = DisplayMap.mLayerMid.find_object(70u) as DisplayObjectPlayer) != null, 10));
+            foreach (var (flags, sprite) in new[] { (1, "taskb"), (10, "taska"), (0, null) })
+            {
+                loopback.Send(Message(Cmd_s2c.cNotifySetNpcState, 70u, flags));
+                Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMap.mGhosts["70"].mNpcShowFlags == flags));
+                GameFixture.Frames(1);
+                Assert.Equal(sprite != null, smith.Npc_flags.gameObject.activeSelf);
+                if (sprite != null) Assert.Equal(sprite, smith.Npc_flags.flag.spriteName);
+            }
+            loopback.Send(Message(Cmd_s2c.cVisNotifyDisappear, 70u));
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(70u) == null, 10));
+            LeaveMap();
+        }
+    }
+
     /// <summary>The client's next message of this id within ten seconds (others pass).</summary>
     static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
     {

@@ -4,7 +4,8 @@ namespace InterMsg
     /// The client's message ids: the requests it sends (numbers from the comments beside their builders)
     /// and the events it dispatches; the ones no comment numbers are 18001 on. The world events that GameMsgReceive
     /// hears (MSG_SVR_*) are the server messages InterClient dispatches with their payload: map enter, leave, meet
-    /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill, a relive, and the delayed hurt and death.
+    /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill, a relive, the delayed hurt and death, and an
+    /// NPC's task flag.
     /// The character panel hears the create reply (the result and the name, which InterClient dispatches under the
     /// id it names cResEnterGame) and the delete reply.
     /// </summary>
@@ -177,7 +178,7 @@ namespace InterMsg
         public const int MSG_SVR_MAP_MEET = ClientMsgID.MSG_MAPMEET;
         public const int MSG_SVR_MOUNT_FLAG = 18053;
         public const int MSG_SVR_NPC_RENAME = 18054;
-        public const int MSG_SVR_NPC_STATE = 18055;
+        public const int MSG_SVR_NPC_STATE = Cmd_s2c.cNotifySetNpcState;
         public const int MSG_SVR_PK_VALUE_CHANGE = 18056;
         public const int MSG_SVR_RELIVE = Cmd_s2c.cNotifyRelive;
         public const int MSG_SVR_RESRUN = 18058;
