@@ -352,6 +352,35 @@ public class WorldTests
         }
     }
 
+    [Fact]
+    public void A_status_on_the_main_player_shows_its_buff_icon_until_it_ends_and_one_on_another_player_shows_on_that_player()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mID = 7;
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
+            BuffController.Instance.RemoveAllBuffItem();
+            loopback.Client.mMap.mGhosts["7"] = loopback.Client.mMainCharacter;   // as the character's basic info puts it
+            loopback.Send(Message(Cmd_s2c.cNotifyStatus, 7u, 2, 10, 0));   // the magic shield, ten seconds
+            Assert.True(GameFixture.FramesUntil(() => BuffController.Instance.mBuffs.ContainsKey(2)));
+            Assert.Equal(("buff13", "魔法防御增强"), (BuffController.Instance.mBuffs[2].icon, BuffController.Instance.mBuffs[2].name));
+            loopback.Send(Message(Cmd_s2c.cNotifyStatus, 7u, 2, 0, 0));
+            Assert.True(GameFixture.FramesUntil(() => !BuffController.Instance.mBuffs.ContainsKey(2)));
+
+            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 56u, InterMsg.InterGhost.GHOST_TYPE_PLAYER, "Elf", 1, 1, 1, 0, 22, 21, 4, 100, 100, 0, 0, 0, 0));
+            DisplayObjectPlayer elf = null;
+            Assert.True(GameFixture.FramesUntil(() => (elf = DisplayMap.mLayerMid.find_object(56u) as DisplayObjectPlayer) != null, 10));
+            loopback.Send(Message(Cmd_s2c.cNotifyStatus, 56u, 1, 10, 0));   // invisible
+            Assert.True(GameFixture.FramesUntil(() => elf.mAlphaColor));
+            Assert.Empty(BuffController.Instance.mBuffs);
+            loopback.Send(Message(Cmd_s2c.cVisNotifyDisappear, 56u));
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(56u) == null, 10));
+            LeaveMap();
+        }
+    }
+
     /// <summary>The client's next message of this id within ten seconds (others pass).</summary>
     static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
     {

@@ -5,7 +5,7 @@ namespace InterMsg
     /// and the events it dispatches; the ones no comment numbers are 18001 on. The world events that GameMsgReceive
     /// hears (MSG_SVR_*) are the server messages InterClient dispatches with their payload: map enter, leave, meet
     /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill, a relive, the delayed hurt and death, and an
-    /// NPC's task flag.
+    /// NPC's task flag, a status (buff) on or off.
     /// The character panel hears the create reply (the result and the name, which InterClient dispatches under the
     /// id it names cResEnterGame) and the delete reply.
     /// </summary>
@@ -186,7 +186,7 @@ namespace InterMsg
         public const int MSG_SVR_SKILL_EXT = 18060;
         public const int MSG_SVR_SKILL_PLAY = 18061;
         public const int MSG_SVR_SLAVE_DIE = 18062;
-        public const int MSG_SVR_STATU_CHANGE = 18063;
+        public const int MSG_SVR_STATU_CHANGE = Cmd_s2c.cNotifyStatus;
         public const int MSG_SVR_TELL_GETHURT = MSG_NOTIFYHPMPCHANGE;
         public const int MSG_SVR_TURN = Cmd_s2c.cResChangeDir;
         public const int MSG_SVR_USE_SKILL = Cmd_s2c.cInfoDoSkill;
