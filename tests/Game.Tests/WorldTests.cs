@@ -381,6 +381,28 @@ public class WorldTests
         }
     }
 
+    [Fact]
+    public void Leaving_a_map_puts_up_the_map_loading_screen()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
+            CameraEffect camera = GameObject.Find("UI").GetComponent<UIMsgReceive>().GameCameraEffect;
+            Assert.False(camera.showLoading);
+            InterMsg.ByteArray leave = Message(Cmd_s2c.cNotifyLeaveMap);
+            leave.writeShort(0);   // a frame is read while more than its id is left
+            loopback.Send(leave);
+            Assert.True(GameFixture.FramesUntil(() => camera.showLoading));
+            MapLoading loading = Object.FindObjectOfType<MapLoading>();
+            Assert.Same(camera, loading.mCameraEffect);
+            Assert.True(loading.gameObject.activeInHierarchy);
+            camera.DestroyMapLoading();
+            LeaveMap();
+        }
+    }
+
     /// <summary>The client's next message of this id within ten seconds (others pass).</summary>
     static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
     {
