@@ -102,6 +102,17 @@ public static class Program
             {
                 FillSceneFields(behaviour, scene, behaviour is UIMsgReceive || behaviour is GameMsgReceive || behaviour is DisplayGround || behaviour is ItemTipPanel);
             }
+            if (root == ui)
+            {
+                // the minimap's red points, one for each of the fifteen activities it registers
+                LittleMap littleMap = ui.GetComponentInChildren<LittleMap>(true);
+                littleMap.RedPoints = new GameObject[15];
+                for (int i = 0; i < littleMap.RedPoints.Length; i++)
+                {
+                    littleMap.RedPoints[i] = new GameObject("RedPoint" + i);
+                    littleMap.RedPoints[i].transform.parent = littleMap.transform;
+                }
+            }
             root.SetActive(true);
         }
         ui.GetComponentInChildren<PropTipPanel>(true).mBG.gameObject.AddComponent<BoxCollider>();   // the prop tip's background takes touches
