@@ -45,4 +45,69 @@ public class WelfareTests
             }
         }
     }
+
+    [Fact]
+    public void A_cd_key_is_refused_when_empty_and_else_posted_with_the_name_and_server_and_a_used_one_shows_the_reply_s_message_a_good_one_refreshes_the_gifts()
+    {
+        GameFixture.Scene();
+        int port;
+        using (var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0)) { probe.Start(); port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port; probe.Stop(); }
+        var web = new System.Net.HttpListener();
+        web.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        web.Start();
+        var posted = new System.Collections.Generic.List<string>();
+        var replies = new System.Collections.Generic.Queue<string>(new[] { "ok({\"code\":0,\"msg\":\"激活码已使用\"})", "{\"code\":1,\"msg\":\"\"}" });
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            while (web.IsListening && replies.Count > 0)
+            {
+                System.Net.HttpListenerContext ctx = web.GetContext();
+                bool gift = ctx.Request.Url.AbsolutePath.EndsWith("/gift");   // (the login's account check asks the same host)
+                if (gift) posted.Add(ctx.Request.Url.AbsolutePath + " " + new System.IO.StreamReader(ctx.Request.InputStream).ReadToEnd());
+                byte[] body = System.Text.Encoding.UTF8.GetBytes(gift ? replies.Dequeue() : string.Empty);
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            }
+        });
+        string server = Global.server;
+        Global.server = "http://127.0.0.1:" + port + "/client/login";
+        DisplayMap.mServerId = "s1";
+        string tip = null;
+        System.Action<object> onTip = p => tip = (string)p;
+        ZalvaNo.MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onTip);
+        Jihuoma key = GameFixture.Panel<Jihuoma>();
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Client.mMainCharacter.mName = "Hero";
+                GameFixture.Frames(1);
+                UIEventListener.Get(key.jihuoBtn).onClick(key.jihuoBtn);
+                GameFixture.Frames(1);
+                Assert.Equal("请输入激活码", tip);
+                Assert.Empty(posted);
+
+                key.uiInput.value = " USED1 ";
+                UIEventListener.Get(key.jihuoBtn).onClick(key.jihuoBtn);
+                Assert.True(GameFixture.FramesUntil(() => tip == "激活码已使用"));
+                Assert.Equal("/client/gift name=Hero&code=USED1&serverid=s1", System.Uri.UnescapeDataString(posted[0]));
+
+                key.uiInput.value = "GOOD1";
+                UIEventListener.Get(key.jihuoBtn).onClick(key.jihuoBtn);
+                InterMsg.ByteArray refresh;
+                do
+                {
+                    refresh = loopback.Read();
+                }
+                while (refresh.readShort() != 15216);
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onTip);
+                Global.server = server;
+                web.Close();
+                Object.Destroy(key.gameObject);
+            }
+        }
+    }
 }
