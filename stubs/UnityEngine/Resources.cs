@@ -3,7 +3,7 @@
 // of the asked type; absent data (a TextAsset) comes back null, as in Unity. A prefab that ships (name.prefab)
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array field
-// gets one element a line), and "Script.field = values" for its serialized text (a string array: one a word).
+// gets one element a line; the script may be a part's, named on an earlier line), and "Script.field = values" for its serialized text (a string array: one a word).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,7 +71,7 @@ namespace UnityEngine
                 foreach (string line in parts)
                 {
                     string[] owner = line.Substring(0, line.IndexOf(':')).Trim().Split('.');
-                    Component holder = prefab.GetComponent(FindType(owner[0]));
+                    Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too
                     System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
                     GameObject part = field.GetValue(holder) as GameObject;
                     if (part == null)

@@ -84,4 +84,88 @@ public class ShopTests
             }
         }
     }
+
+    [Fact]
+    public void An_npc_s_buy_dialog_shows_the_good_and_its_price_counts_up_to_the_mall_s_limit_and_buys_the_chosen_number()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("toastpanel");
+        int mallState = DisplayMap.mMallState;
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Client.mItemDesp2[2001] = new InterMsg.InterItemDef { mTypeID = 2001, mName = "竹叶青", mOverLay = 3 };
+                // the campfire NPC's window (it asks for its first page), then its good: its name, currency (ingots), price
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 0, "2:00,3,x,4?1"));
+                Assert.Equal("101", NpcTalk(loopback));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 10001, "竹叶青,1,20?"));
+                BuyPanel buy = null;
+                Assert.True(GameFixture.FramesUntil(() => (buy = UnityEngine.Object.FindObjectOfType<BuyPanel>()) != null && buy.namelabel.text == "竹叶青"));
+                Assert.Equal(("20", "yuanbao", false), (buy.priceLabel.text, buy.money.spriteName, buy.suo.gameObject.activeSelf));
+
+                DisplayMap.mMallState = 2;   // the mall sells no more than a stack
+                for (int i = 0; i < 5; i++) buy.SendMessage("Plus");
+                Assert.Equal(("3", "60"), (buy.numLabel.text, buy.totalLabel.text));
+                buy.SendMessage("Minus");
+                buy.SureButton_Click();
+                Assert.Equal("10001||2", NpcTalk(loopback));
+                Assert.False(buy.gameObject.activeSelf);
+            }
+            finally
+            {
+                DisplayMap.mMallState = mallState;
+                AFUIManager.GetInstance().Close("toastpanel");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_skill_book_shop_asks_for_its_page_lists_the_exchanges_with_what_is_had_and_exchanges_a_book()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("低级技能", null, null));   // the bookseller's menu
+                string system;
+                int id;
+                var ask = Global.ProtoDeserialize<BookShopPacketMsg.Msg_C_S_Book_Bhop_Type>(loopback.ReadLua(out system, out id));
+                Assert.Equal(("BookShop", 100, "1"), (system, id, ask.strKey));
+
+                var info = new BookShopPacketMsg.Msg_S_C_Book_Bhop_Info();
+                info.listSkillBook.Add(new BookShopPacketMsg.sBookInfo { strSkill = "5001", strName = "6001", nNum = 2, nCount = 1 });
+                loopback.SendLua((int)LuaWin.eLuaWindow_WNDShop, (int)SHOP_SYSTEM_STATE.FREEALL_SHOP_SYSTEM_BOOKSTORE_INFO, info);
+                BookStoreItem row = null;
+                Assert.True(GameFixture.FramesUntil(() => (row = AfWindowMgr.Instance.curWindow.GetComponentInChildren<BookStoreItem>()) != null && row.requireNum.text == "2"));
+                Assert.Contains("[FF0000]1", row.currentNum.text);   // one of the two pages it takes
+                Assert.Equal((5001, 6001), (row.requireItem.TypeId, row.targetItem.TypeId));
+
+                row.SendMessage("OnExchangeClick");
+                var exchange = Global.ProtoDeserialize<BookShopPacketMsg.Msg_C_S_Book_Bhop_Dui_Huan>(loopback.ReadLua(out system, out id));
+                Assert.Equal(("BookShop", 101, "1", "6001"), (system, id, exchange.strKey, exchange.strName));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    /// <summary>What the client next says to NPC 9.</summary>
+    static string NpcTalk(LoopbackClient loopback)
+    {
+        InterMsg.ByteArray talk;
+        do
+        {
+            talk = loopback.Read();
+        }
+        while (talk.readShort() != InterMsg.MsgID.MSG_NPC_TALK);
+        Assert.Equal(9u, talk.readUnsignedInt());
+        var text = new System.Collections.Generic.List<byte>();
+        for (int b = talk.readByte(); b != 0; b = talk.readByte()) text.Add((byte)b);
+        return System.Text.Encoding.UTF8.GetString(text.ToArray());
+    }
 }
