@@ -43,4 +43,67 @@ public class SocialTests
             }
         }
     }
+
+    [Fact]
+    public void The_level_chart_lists_the_server_s_page_in_rank_order_and_a_picked_player_can_be_befriended_or_invited_but_not_oneself()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Client.mMainCharacter.mName = "Hero";
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("等级榜"));
+                Assert.Equal(15184, Next(loopback, 15184).readShort());
+                // the level chart (100), page 0, two players, the viewer ranked 5th
+                InterMsg.ByteArray chart = WorldTests.Message(Cmd_s2c.cResUICheckData, 100, 0, 2, 5,
+                    "Ann", 60, 101, 0, 0, "Wolves", 60, "Hero", 50, 100, 0, 0, "", 50);
+                loopback.Send(chart);
+                Ranking ranking = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Ranking>();
+                RankData[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = ranking.grid.GetComponentsInChildren<RankData>()).Length == 2));
+                Assert.Equal("5", ranking.MyPoint.text);
+                Assert.Equal(("Ann", "法师", "Wolves", "60", "rank_num_1"), (rows[0].playerName.text, rows[0].playerClasses.text, rows[0].guild.text, rows[0].level.text, rows[0].Num.spriteName));
+
+                rows[1].OnClick();   // oneself
+                Assert.False(ranking.OperatePanel.activeSelf);
+                rows[0].OnClick();
+                Assert.True(ranking.OperatePanel.activeSelf);
+                Assert.Equal("Ann", ranking.playerName.text);
+                ranking.SendMessage("AddFriend");
+                Assert.Equal(100, Named(Next(loopback, InterMsg.MsgID.MSG_FRIEND_CHANGE), "Ann").readInt());
+                rows[0].OnClick();
+                ranking.SendMessage("InvitationTeam");
+                Named(Next(loopback, InterMsg.MsgID.MSG_GROUP_FAST_REQUEST), "Ann");
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    /// <summary>The client's next message of this id (others pass).</summary>
+    static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
+    {
+        InterMsg.ByteArray message;
+        do
+        {
+            message = loopback.Read();
+        }
+        while (message.readShort() != id);
+        message.rpos -= 2;
+        return message;
+    }
+
+    /// <summary>Reads past a message's id the name it carries, which must be this one.</summary>
+    static InterMsg.ByteArray Named(InterMsg.ByteArray message, string name)
+    {
+        message.readShort();
+        var text = new List<byte>();
+        for (int b = message.readByte(); b != 0; b = message.readByte()) text.Add((byte)b);
+        Assert.Equal(name, System.Text.Encoding.UTF8.GetString(text.ToArray()));
+        return message;
+    }
 }
