@@ -32,17 +32,18 @@ public class EventBusTests
     }
 
     [Fact]
-    public void Long_ids_meet_int_listeners_and_int_ids_do_not_meet_other_types()
+    public void Long_and_uint_ids_meet_int_listeners_and_a_name_does_not()
     {
         GameFixture.Init();
         int hits = 0;
         Action<object> listener = p => hits++;
         MsgDispatch.AddListener(424242, listener);
         MsgDispatch.SendMsg(424242L, null, true);
+        MsgDispatch.SendMsg(424242u, null, true);   // the chat and the confirm windows are sent as uint
         MsgDispatch.SendMsg((short)6, null, true);
         MsgDispatch.SendMsg("424242", null, true);
         MsgDispatch.RemoveListener(424242, listener);
-        Assert.Equal(1, hits);
+        Assert.Equal(2, hits);
     }
 
     [Fact]

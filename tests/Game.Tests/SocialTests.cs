@@ -84,6 +84,29 @@ public class SocialTests
         }
     }
 
+    [Fact]
+    public void A_chat_line_said_nearby_reaches_the_main_screen_s_feed_and_a_horn_line_the_marquee()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            ChatMessage chat = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage;
+            WorldTests.EnterMap(loopback);   // the main screen's chat shows in the game
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && chat.isActiveAndEnabled, 20));
+            chat.AllRecieveMessage.Clear();
+            // said nearby: VIP level, name, text
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamChatNormalChat, 0, "Ann", "hello"));
+            Assert.True(GameFixture.FramesUntil(() => chat.AllRecieveMessage.Exists(line => line.Contains("Ann") && line.EndsWith("：hello[-]"))));
+
+            // a horn: the sender, VIP 3, name, text
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResBuglet, 8u, 3, "Bob", "sale"));
+            Trumpet horn = chat.trumpet;
+            Assert.True(GameFixture.FramesUntil(() => horn.gameObject.activeSelf && horn.chatText.label.text.Contains("sale")));
+            Assert.Contains(chat.AllRecieveMessage, line => line.Contains("Bob"));
+            WorldTests.LeaveMap();
+        }
+    }
+
     /// <summary>The client's next message of this id (others pass).</summary>
     static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
     {

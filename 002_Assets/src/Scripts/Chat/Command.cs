@@ -1,5 +1,6 @@
 /// <summary>
-/// The chat's, trade's and main screen's ids: the server's under the numbers InterClient dispatches them with (the request id plus one for the chat);
+/// The chat's, trade's and main screen's ids: the server's under the numbers InterClient dispatches them with (the
+/// chat lines said on each channel: the name, VIP level and text that the main screen's chat reads);
 /// the confirm window 32879; the panels' own events in the one range of the game's own events (20001 to 20074).
 /// </summary>
 public class Command
@@ -11,12 +12,12 @@ public class Command
     public const int S_C_EXP_CHANGE = Cmd_s2c.cNotifyExperience;
     public const int S_C_SKILL_ACTIVE = Cmd_s2c.cResNotifySkill;
     public const int S_C_KUNGFU_CHANGE = Cmd_s2c.cVisNotifyNGValue;
-    public const int S_C_SAY_PRIVATE = 12561;
-    public const int S_C_SAY_GUILD = 12577;
-    public const int S_C_SAY_TEAM = 12593;
-    public const int S_C_SAY_COMMON = 12609;
-    public const int S_C_SAY_HORN = 12625;
-    public const int S_C_SAY_WORLD = 12641;
+    public const int S_C_SAY_PRIVATE = Cmd_s2c.cResChatPrivate;
+    public const int S_C_SAY_GUILD = Cmd_s2c.cReqGuildChat;
+    public const int S_C_SAY_TEAM = Cmd_s2c.cResTeamChat;
+    public const int S_C_SAY_COMMON = Cmd_s2c.cResTeamChatNormalChat;
+    public const int S_C_SAY_HORN = Cmd_s2c.cResBuglet;
+    public const int S_C_SAY_WORLD = 16208;
     public const int S_C_VOICE_STATE = 20001;
     public const int UIEvent_1 = 20002;
     public const int UIEvent_3 = 20003;

@@ -40,7 +40,7 @@ namespace ZalvaNo
         {
             if( instance != null )
 			{
-				if( id is long ) id = Convert.ToInt32(id);
+				if( id is long || id is uint ) id = Convert.ToInt32(id);
                 instance.AddListener( id, action );
 			}
         }
@@ -49,7 +49,7 @@ namespace ZalvaNo
         {
             if( instance != null )
 			{
-				if( id is long ) id = Convert.ToInt32(id);
+				if( id is long || id is uint ) id = Convert.ToInt32(id);
                 instance.RemoveListener( id, action );
 			}
         }
@@ -58,7 +58,7 @@ namespace ZalvaNo
         {
             if( instance != null )
 			{
-				if( id is long ) id = Convert.ToInt32(id);
+				if( id is long || id is uint ) id = Convert.ToInt32(id);
                 instance.SendMsg( id, param, executeRightNow );
 			}
         }
@@ -67,7 +67,7 @@ namespace ZalvaNo
         {
             if( instance != null )
 			{
-				if( id is long ) id = Convert.ToInt32(id);
+				if( id is long || id is uint ) id = Convert.ToInt32(id);
                 instance.InsertMsg( id, param );
 			}
         }
