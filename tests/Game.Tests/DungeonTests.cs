@@ -117,4 +117,34 @@ public class DungeonTests
             }
         }
     }
+
+    [Fact]
+    public void The_dungeon_countdown_shows_the_time_left_tells_the_task_bar_and_closes_when_the_server_says_zero()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            FBCOUNTTIME.FBTimeParam? told = null;
+            System.Action<object> onTime = p => told = (FBCOUNTTIME.FBTimeParam)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.UPDATE_FB_TIME, onTime);
+            try
+            {
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyCountBonus, 1, 125, "副本倒计时"));
+                FBCOUNTTIME countdown = null;
+                Assert.True(GameFixture.FramesUntil(() => (countdown = Object.FindObjectOfType<FBCOUNTTIME>()) != null && told != null));
+                Assert.Equal("02:05", countdown.mTime.text);
+                Assert.Equal(("02:05", 1f), (told.Value.text, told.Value.value));
+                GameFixture.Frames(40, 0.05f);   // two seconds on
+                Assert.Equal("02:03", countdown.mTime.text);
+
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyCountBonus, 1, 0, ""));
+                Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<FBCOUNTTIME>() == null));
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.UPDATE_FB_TIME, onTime);
+                AFUIManager.GetInstance().Close("fbcounttime");
+            }
+        }
+    }
 }
