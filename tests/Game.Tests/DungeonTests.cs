@@ -129,6 +129,8 @@ public class DungeonTests
             ZalvaNo.MsgDispatch.AddListener(LocalMsgType.UPDATE_FB_TIME, onTime);
             try
             {
+                WorldTests.EnterMap(loopback);   // the countdown sits on the main screen, shown in the game
+                Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && Global.uiMsgReceive._GamePanelController.isActiveAndEnabled, 20));
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyCountBonus, 1, 125, "副本倒计时"));
                 FBCOUNTTIME countdown = null;
                 Assert.True(GameFixture.FramesUntil(() => (countdown = Object.FindObjectOfType<FBCOUNTTIME>()) != null && told != null));
@@ -139,6 +141,7 @@ public class DungeonTests
 
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyCountBonus, 1, 0, ""));
                 Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<FBCOUNTTIME>() == null));
+                WorldTests.LeaveMap();
             }
             finally
             {
