@@ -49,7 +49,7 @@ public static class Program
     }
 
     /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip with its panels and action buttons, the help popup and the buff bar,
-    /// the game world, the pools (with the floating tips' label pools).</summary>
+    /// the game world, the pools (with the floating tips' label pools), the sound layers, the skill wheel's buttons.</summary>
     public static void CreateScene()
     {
         GameObject sdk = new GameObject("AF_Recieve");
@@ -57,7 +57,13 @@ public static class Program
         sdk.AddComponent<AndroidNotification>();
         new GameObject("Pool");
         new GameObject("ShadowPool");
-        new GameObject("SoundMgr").AddComponent<SoundMgr>();
+        SoundMgr soundMgr = new GameObject("SoundMgr").AddComponent<SoundMgr>();
+        foreach (SoundLayer layer in Enum.GetValues(typeof(SoundLayer)))
+        {
+            GameObject source = new GameObject("Sound" + layer);   // the scene's sound sources, one a layer
+            source.transform.parent = soundMgr.transform;
+            soundMgr.m_sounds.Add(source.AddComponent<SoundSource>());
+        }
 
         GameObject game = new GameObject("Game");
         game.SetActive(false);
@@ -112,6 +118,18 @@ public static class Program
                     littleMap.RedPoints[i] = new GameObject("RedPoint" + i);
                     littleMap.RedPoints[i].transform.parent = littleMap.transform;
                 }
+                // the skill wheel's nine buttons: eight slots and the attack (the last), which the attack button holds
+                RotaryContrillers rotary = ui.GetComponentInChildren<RotaryContrillers>(true);
+                for (int i = 0; i < 9; i++)
+                {
+                    RotaryButton button = new GameObject("RotaryButton" + i).AddComponent<RotaryButton>();
+                    button.transform.parent = rotary.transform;
+                    FillSceneFields(button, scene, false);
+                    rotary.ButtonTrans.Add(button);
+                }
+                AttactButton attack = rotary.AttackButton.AddComponent<AttactButton>();
+                attack.rotaryContrillers = rotary;
+                attack.rotaryButton = rotary.ButtonTrans[8];
             }
             root.SetActive(true);
         }

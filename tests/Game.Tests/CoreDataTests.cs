@@ -6,32 +6,16 @@ public class CoreDataTests
     [Fact]
     public void The_UI_button_sound_plays_on_its_layer_and_stops()
     {
-        GameFixture.Init();
-        GameObject root = new GameObject("SoundMgr");
-        try
-        {
-            SoundMgr mgr = root.AddComponent<SoundMgr>();
-            for (int layer = 0; layer <= (int)SoundLayer.UIFx; layer++)
-            {
-                mgr.m_sounds.Add(new GameObject("layer" + layer).AddComponent<SoundSource>());
-            }
-            GameFixture.Frames(1);
+        GameFixture.Scene();
+        SoundMgr mgr = GameObject.Find("SoundMgr").GetComponent<SoundMgr>();
+        Global.OpenCloseSound();
+        SoundSource fx = mgr.GetSoundInstance(SoundLayer.UIFx);
+        Assert.True(fx.isPlaying);
+        Assert.Equal("button", fx.Current.soundName);
+        Assert.False(mgr.GetSoundInstance(SoundLayer.UIBgm).isPlaying);
 
-            Global.OpenCloseSound();
-            SoundSource fx = mgr.GetSoundInstance(SoundLayer.UIFx);
-            Assert.True(fx.isPlaying);
-            Assert.Equal("button", fx.Current.soundName);
-            Assert.False(mgr.GetSoundInstance(SoundLayer.UIBgm).isPlaying);
-
-            mgr.Stop(SoundLayer.UIFx);
-            Assert.False(fx.isPlaying);
-        }
-        finally
-        {
-            foreach (SoundSource s in root.GetComponent<SoundMgr>().m_sounds) Object.Destroy(s.gameObject);
-            Object.Destroy(root);
-            GameFixture.Frames(1);
-        }
+        mgr.Stop(SoundLayer.UIFx);
+        Assert.False(fx.isPlaying);
     }
 
     [Fact]
@@ -42,12 +26,14 @@ public class CoreDataTests
         Global.mInterClient = net.AddComponent<InterClient>();
         try
         {
+            Global.mInterClient.mMainCharacter.mJob = 101;   // a mage reads the mages' rows of the level table
             SkillParam.Init();
             Assert.Equal(1f, SkillParam.skillCD[100]);
             Assert.Equal(0, SkillParam.skillAutoPlay[106]);
-            InterMsg.InterSkillDef level2 = SkillParam.GetInterSkillDef(100, 2);
+            InterMsg.InterSkillDef level2 = SkillParam.GetInterSkillDef(401, 2);
             Assert.Equal(2, level2.skill_Lv);
-            Assert.Null(SkillParam.GetInterSkillDef(100, 4));
+            Assert.Null(SkillParam.GetInterSkillDef(401, 4));
+            Assert.Null(SkillParam.GetInterSkillDef(101, 1));
         }
         finally
         {

@@ -309,7 +309,7 @@ public class LoginTests : IDisposable
     }
 
     /// <summary>The client's next message of this id (others pass), read past its first <paramref name="skip"/> bytes.</summary>
-    static InterMsg.ByteArray Next(LoopbackClient loopback, int id, int skip = 0)
+    internal static InterMsg.ByteArray Next(LoopbackClient loopback, int id, int skip = 0)
     {
         InterMsg.ByteArray message;
         do

@@ -4,8 +4,8 @@ namespace InterMsg
     /// The client's message ids: the requests it sends (numbers from the comments beside their builders)
     /// and the events it dispatches; the ones no comment numbers are 18001 on. The world events that GameMsgReceive
     /// hears (MSG_SVR_*) are the server messages InterClient dispatches with their payload: map enter, leave, meet
-    /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill, a relive, the delayed hurt and death, and an
-    /// NPC's task flag, a status (buff) on or off.
+    /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill and its effect, a relive, the delayed hurt and death, and an
+    /// NPC's task flag, a status (buff) on or off, the character's basic info (loaded).
     /// The character panel hears the create reply (the result and the name, which InterClient dispatches under the
     /// id it names cResEnterGame) and the delete reply.
     /// </summary>
@@ -163,7 +163,7 @@ namespace InterMsg
         public const int MSG_RESPROTECTITEM = 18037;
         public const int MSG_SUPER_EQUIP_COMPOSITE = 18038;
         public const int MSG_SVR_CHARACTER_CHANGE = 18039;
-        public const int MSG_SVR_CHARACTER_LOAD = 18040;
+        public const int MSG_SVR_CHARACTER_LOAD = Cmd_s2c.cBasicInfoChange;
         public const int MSG_SVR_CHARACTER_POSITION = 18041;
         public const int MSG_SVR_CHATTITLE_CHANGE = 18042;
         public const int MSG_SVR_DIE = MSG_NOTIFYCOUNTDEATH;
@@ -184,7 +184,7 @@ namespace InterMsg
         public const int MSG_SVR_RESRUN = 18058;
         public const int MSG_SVR_RUN = Cmd_s2c.cResJump;
         public const int MSG_SVR_SKILL_EXT = 18060;
-        public const int MSG_SVR_SKILL_PLAY = 18061;
+        public const int MSG_SVR_SKILL_PLAY = Cmd_s2c.cPlayChantEffectNotify;
         public const int MSG_SVR_SLAVE_DIE = 18062;
         public const int MSG_SVR_STATU_CHANGE = Cmd_s2c.cNotifyStatus;
         public const int MSG_SVR_TELL_GETHURT = MSG_NOTIFYHPMPCHANGE;
