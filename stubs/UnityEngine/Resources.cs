@@ -2,7 +2,7 @@
 // An absent asset of an art type (prefab, texture, clip, material...) comes back as a blank placeholder
 // of the asked type; absent data (a TextAsset) comes back null, as in Unity. A prefab that ships (name.prefab)
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
-// "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array field
+// "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line), and "Script.field = values" for its serialized text (a string array: one a word).
 using System;
 using System.Collections.Generic;
@@ -94,6 +94,10 @@ namespace UnityEngine
                         grown.SetValue(element == typeof(GameObject) ? (object)part : part.GetComponent(element), old.Length);
                         field.SetValue(holder, grown);
                     }
+                    else if (typeof(System.Collections.IList).IsAssignableFrom(field.FieldType))
+                    {
+                        ((System.Collections.IList)field.GetValue(holder)).Add(part.GetComponent(field.FieldType.GetGenericArguments()[0]));
+                    }
                     else if (field.FieldType != typeof(GameObject)) field.SetValue(holder, part.GetComponent(field.FieldType));
                 }
                 foreach (string line in values)
@@ -111,7 +115,7 @@ namespace UnityEngine
 
         /// <summary>A script's art where it does not ship: each empty GameObject field and each engine or widget
         /// component field gets a blank object under the script's own; a field of a game component gets the one
-        /// beside the script, if its object carries one other than the script itself.</summary>
+        /// beside the script or above it (a button's page), if that is not the script itself.</summary>
         public static void BlankArt(Component script)
         {
             foreach (System.Reflection.FieldInfo field in Serialized.Fields(script.GetType()))
@@ -121,7 +125,7 @@ namespace UnityEngine
                 if (type.IsAbstract || field.GetValue(script) as Object != null) continue;
                 if (!art)
                 {
-                    Component beside = typeof(Component).IsAssignableFrom(type) ? script.GetComponent(type) : null;
+                    Component beside = typeof(Component).IsAssignableFrom(type) ? script.gameObject.GetComponentInParent(type) : null;
                     if (beside != null && beside != script) field.SetValue(script, beside);
                     continue;
                 }

@@ -1,10 +1,10 @@
-/// <summary>The shortcut bar: what a shortcut holds.</summary>
+/// <summary>The shortcut bar: what a shortcut holds (the kinds the skill wheel saves: LocalMsgType.SKILLPANEL, EQUIPPANEL).</summary>
 public class ShortCutBar
 {
     public enum ShortCutType
     {
         NONE = 0,
-        SKILL = 1,
-        ITEM = 2,
+        SKILL = LocalMsgType.SKILLPANEL,
+        ITEM = LocalMsgType.EQUIPPANEL,
     }
 }
