@@ -108,7 +108,7 @@ public class SocialTests
     }
 
     /// <summary>The client's next message of this id (others pass).</summary>
-    static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
+    internal static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
     {
         InterMsg.ByteArray message;
         do
@@ -121,7 +121,7 @@ public class SocialTests
     }
 
     /// <summary>Reads past a message's id the name it carries, which must be this one.</summary>
-    static InterMsg.ByteArray Named(InterMsg.ByteArray message, string name)
+    internal static InterMsg.ByteArray Named(InterMsg.ByteArray message, string name)
     {
         message.readShort();
         var text = new List<byte>();

@@ -15,5 +15,5 @@ public class AppMsgName
     public enum Guild_Title_Type { GT_GROUP_MANAGER = GameConstant.GUILD_MEMBER_SENIOR }
     public enum Msg_Action { MA_LEFT_BTN_UP = MouseEventDispatch.TYPE_LEFT_UP }
     public enum EventType { ON_TARGET_BOSS_ASCRIPTION_UPDATE = 20101 }
-    public enum UI { AM_MOUSE_EVENT = LocalMsgType.Mouse_Click, AM_OPEN_CONFIRMWINDOW = 32879, AM_ADD_FRIEND_BY_CONTENT = 20102, AM_UPDATE_RANKING_PLAYERSHOW = 20103 }
+    public enum UI { AM_MOUSE_EVENT = LocalMsgType.Mouse_Click, AM_OPEN_CONFIRMWINDOW = 32879, AM_ADD_FRIEND_BY_CONTENT = LocalMsgType.ADDFRIEND, AM_UPDATE_RANKING_PLAYERSHOW = Cmd_s2c.cInfoPlayerMax }
 }
