@@ -49,7 +49,7 @@ public static class Program
     }
 
     /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip with its panels and action buttons, the help popup and the buff bar,
-    /// the game world, the pools (with the floating tips' label pools), the sound layers, the skill wheel's buttons.</summary>
+    /// the game world, the pools (with the floating tips' label pools), the sound layers, the skill wheel's buttons, the bottom-right menu.</summary>
     public static void CreateScene()
     {
         GameObject sdk = new GameObject("AF_Recieve");
@@ -130,6 +130,24 @@ public static class Program
                 AttactButton attack = rotary.AttackButton.AddComponent<AttactButton>();
                 attack.rotaryContrillers = rotary;
                 attack.rotaryButton = rotary.ButtonTrans[8];
+                // the bottom-right menu, with its fifteen function buttons and the eight red points it registers
+                GameObject menu = new GameObject("DownController");
+                menu.transform.parent = ui.transform;
+                DownController down = menu.AddComponent<DownController>();
+                for (int i = 0; i < 15; i++)
+                {
+                    DownCenterButton button = new GameObject("DownCenterButton" + i).AddComponent<DownCenterButton>();
+                    button.transform.parent = menu.transform;
+                    Resources.BlankArt(button);
+                    down.buttonList.Add(button);
+                }
+                for (int i = 0; i < 8; i++)
+                {
+                    down.RedPoints.Add(new GameObject("RedPoint" + i));
+                    down.RedPoints[i].transform.parent = menu.transform;
+                }
+                FillSceneFields(down, scene, false);
+                ui.GetComponent<UIMsgReceive>().Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
             }
             root.SetActive(true);
         }

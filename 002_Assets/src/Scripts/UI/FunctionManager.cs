@@ -84,17 +84,23 @@ public class FunctionManager
         return Global.CheckFunActive(name, alert);
     }
 
-    /// <summary>Tells the UI of each function that the character's level has just opened.</summary>
+    /// <summary>Tells the UI of each function that the character's level has just opened, and of the lock of each
+    /// one it first hears of.</summary>
     public void OnLevelChange()
     {
         foreach (string name in DisplayGround.FunctionLevel.Keys)
         {
+            bool known = mFuns.ContainsKey(name);
             Fun fun = GetFun(name);
             bool open = CheckActive(name, false);
             if (open && !fun.open)
             {
                 fun.open = true;
                 MsgDispatch.SendMsg(MSG_FUNCTION_OPEN, fun);
+                SendState(fun);
+            }
+            else if (!known)
+            {
                 SendState(fun);
             }
             fun.open = open;

@@ -5,7 +5,8 @@ namespace InterMsg
     /// and the events it dispatches; the ones no comment numbers are 18001 on. The world events that GameMsgReceive
     /// hears (MSG_SVR_*) are the server messages InterClient dispatches with their payload: map enter, leave, meet
     /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill and its effect, a relive, the delayed hurt and death, and an
-    /// NPC's task flag, a status (buff) on or off, the character's basic info (loaded).
+    /// NPC's task flag, a status (buff) on or off, the character's basic info (loaded), its level.
+    /// The joystick's direction (MOVE) is the one the keyboard's hotkeys send (LocalMsgType.WALK).
     /// The character panel hears the create reply (the result and the name, which InterClient dispatches under the
     /// id it names cResEnterGame) and the delete reply.
     /// </summary>
@@ -144,7 +145,7 @@ namespace InterMsg
         public const int LOGINUI_SHOW = 18018;
         public const int LoginOut = 18019;
         public const int LoginOut_Quick = 18020;
-        public const int MOVE = 18021;
+        public const int MOVE = LocalMsgType.WALK;
         public const int MOVE_LAST_DIRECTION = 18022;
         public const int MSG_CMD_ATTACK_MODE_RES = 18023;
         public const int MSG_CMD_CHAT_TITLE_USE = 18024;
@@ -170,7 +171,7 @@ namespace InterMsg
         public const int MSG_SVR_FORCE_MOVE = Cmd_s2c.cVisNotifyMove;
         public const int MSG_SVR_HPMP_CHANGE = 18045;
         public const int MSG_SVR_ITEM_TALK = 18046;
-        public const int MSG_SVR_LEVEL_CHANGE = 18047;
+        public const int MSG_SVR_LEVEL_CHANGE = Cmd_s2c.cNotifyLevel;
         public const int MSG_SVR_MAP_BYE = Cmd_s2c.cVisNotifyDisappear;
         public const int MSG_SVR_MAP_CONN = 18049;
         public const int MSG_SVR_MAP_ENTER = Cmd_s2c.cNotifyEnterMap;

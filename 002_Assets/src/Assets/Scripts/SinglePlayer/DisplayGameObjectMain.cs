@@ -4,7 +4,7 @@ using ZalvaNo;
 
 /// <summary>
 /// The player's own character on the map: it walks and runs cell by cell (telling the server each step),
-/// follows a found road to a cell, and attacks its target with the skills the hook and the buttons give it.
+/// follows a found road to a cell or the joystick's direction, and attacks its target with the skills the hook and the buttons give it.
 /// </summary>
 public class DisplayGameObjectMain : DisplayObjectPlayer
 {
@@ -87,6 +87,29 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
             Global.mInterClient.Run(dir, newx, newy);
         }
         set_position(newx, newy);
+    }
+
+    void Awake()
+    {
+        MsgDispatch.AddListener(InterMsg.MsgID.MOVE, OnMove);
+    }
+
+    void OnDestroy()
+    {
+        MsgDispatch.RemoveListener(InterMsg.MsgID.MOVE, OnMove);
+    }
+
+    /// <summary>The joystick's or the keys' direction, sent while held (-1: let go): a step that way, one a step's time.</summary>
+    void OnMove(object param)
+    {
+        int dir = (int)param;
+        if (dir < 0 || Time.time < mNextStep)
+        {
+            return;
+        }
+        mRoad = null;
+        mNextStep = Time.time + (SpeedUp ? mStepTime / 2 : mStepTime);
+        walk(dir);
     }
 
     /// <summary>The server's answer to a step: where the character now stands.</summary>
