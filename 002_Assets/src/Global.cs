@@ -303,8 +303,8 @@ public class Global
         SendLuaMsg("Shop", (int)ShopProtocol.C2S_BUY_ITEM, req);
     }
 
-    // Names: a player's name may carry the area it comes from, as 【100区】name.
-    private static readonly Regex AreaCode = new Regex(@"^【\d+区】");
+    // Names: a name may carry the area it comes from, as S100-name (the form the guild window gives a new guild).
+    private static readonly Regex AreaCode = new Regex(@"^S\d+-");
 
     public static string ChangeAreaNumber(string name)
     {

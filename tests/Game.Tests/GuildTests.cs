@@ -79,4 +79,51 @@ public class GuildTests
             }
         }
     }
+
+    [Fact]
+    public void A_guild_created_from_the_list_is_asked_for_and_the_guild_the_server_names_opens_its_info_with_level_members_title_and_notice()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        string area = DisplayMap.mGameArea;
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                DisplayMap.mGameArea = "1";
+                loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会列表"));
+                Guild guild = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Guild>();
+                guild.CreatGuild_Click();
+                CreatGuild dialog = guild.GetComponentInChildren<CreatGuild>();
+                dialog.mName.value = "Wolves";
+                dialog.mNote.value = "hunt together";
+                dialog.OnCreate();
+                SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_CREATE_GUILD), "S1-Wolves");
+                InterMsg.ByteArray info = SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_SET_GUILD_INFO), "S1-Wolves");
+                Assert.Equal(0, info.readByte());   // no description
+                byte[] note;
+                info.readBytes(out note, 13);
+                Assert.Equal("hunt together", System.Text.Encoding.UTF8.GetString(note));
+                GameFixture.Frames(1);
+                Assert.Null(guild.GetComponentInChildren<CreatGuild>());
+
+                // the server: the character now heads S1-Wolves; the guild's info page opens and asks for its info
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyGuildName, "S1-Wolves", 1000, 0, 0, 0u));
+                SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_GET_GUILD_INFO), "S1-Wolves");
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResGetGuildInfo, "S1-Wolves", 3, "", "hunt together", 120, "Hero", 5, 40, 2, 0, 50, 0, 500, 0u,
+                    1000L, 2000L));
+                MyGuild page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<MyGuild>()) != null && page.mGuildLevel.text == "2"));
+                Assert.Equal(("Wolves", "会长", "120", "hunt together"), (page.mGuildName.text, page.mGuildJob.text, page.mGuildProsperity.text, page.mGuildNoticeInput.text));
+                Assert.Equal("[ffffff]3[-]/[ffffff]50[-]", page.mGuildNumb.text);
+            }
+            finally
+            {
+                DisplayMap.mGameArea = area;
+                loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }

@@ -67,7 +67,7 @@ public class AFUIManager
             {
                 fullShiledOpenImpl(param);
             }
-            displayDic.Add(name, null);
+            displayDic[name] = null;
             return;
         }
 

@@ -17,6 +17,7 @@ public class AfWindowMgr : MonoBehaviour
     public static string[] filenames = { "menu" };
 
     public AfWindow curWindow;
+    private bool mShowing;
     private List<AfWindow> mWindows = new List<AfWindow>();
     private static Dictionary<string, Menu> mMenus = new Dictionary<string, Menu>();
     private float mScaleSize = 1f;
@@ -62,6 +63,10 @@ public class AfWindowMgr : MonoBehaviour
             Debug.LogError("no menu " + msg.menu + " in " + msg.option.jsonFileName);
             return;
         }
+        if (mShowing && isOpen(msg.menu, msg.submenu))
+        {
+            return;   // asked again by the panel being shown (one that sends its reader back to its own menu)
+        }
         if (curWindow == null)
         {
             GameObject prefab = Resources.Load(WINDOW_PREFAB, typeof(GameObject)) as GameObject;
@@ -72,7 +77,15 @@ public class AfWindowMgr : MonoBehaviour
             curWindow = go.GetComponent<AfWindow>() ?? go.AddComponent<AfWindow>();
             mWindows.Add(curWindow);
         }
-        curWindow.Show(msg, menu, BASE_DEPTH + mWindows.Count * 10);
+        mShowing = true;
+        try
+        {
+            curWindow.Show(msg, menu, BASE_DEPTH + mWindows.Count * 10);
+        }
+        finally
+        {
+            mShowing = false;
+        }
     }
 
     public bool isOpen(string menu, string submenu)

@@ -15,13 +15,26 @@ public class GuildRedPacketDefine
     public const int MADDLOG = 3;
 }
 
-/// <summary>The create-guild panel; its answers go to the guild window.</summary>
+/// <summary>The create-guild panel; its answers go to the guild window: the name and the note typed, by the
+/// create button (the window's CompleteCreat), or none, by the cancel button (CancelCreat).</summary>
 public class CreatGuild : MonoBehaviour
 {
     public GameObject mTarget;
+    public UIInput mName;
+    public UIInput mNote;
 
     public void init(GameObject target)
     {
         mTarget = target;
+    }
+
+    public void OnCreate()
+    {
+        mTarget.SendMessage("CompleteCreat", new System.Collections.Generic.List<string> { mName.value, mNote.value });
+    }
+
+    public void OnCancel()
+    {
+        mTarget.SendMessage("CancelCreat");
     }
 }
