@@ -126,4 +126,132 @@ public class GuildTests
             }
         }
     }
+
+    [Fact]
+    public void The_members_page_lists_the_online_by_title_first_offers_what_the_president_may_do_and_sends_promote_demote_kick_and_transfer()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            ConfirmWindowParam confirm = null;
+            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            try
+            {
+                Preside(loopback);
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会成员"));
+                InterMsg.ByteArray ask = SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_LIST_GUILD_MEMBER), "S1-Wolves");
+                Assert.Equal(101, ask.readInt());   // the members (100: the applicants)
+
+                loopback.Send(Members(101, ("Bob", 103, 0, 50), ("Ann", 102, 1, 40), ("Hero", 1000, 1, 60)));
+                GuildMember page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<GuildMember>();
+                guildData[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = page.Grid.GetComponentsInChildren<guildData>(true)).Length == 3));
+                rows = rows.OrderBy(r => r.transform.GetSiblingIndex()).ToArray();
+                Assert.Equal(new[] { "Hero", "Ann", "Bob" }, rows.Select(r => r.MEMBERNAME.text));
+                Assert.Equal(new[] { "会长", "会员", "长老" }, rows.Select(r => r.MEMBERZHIWEI.text));
+                Assert.Equal("在线", rows[1].ZUIJINDENGLU.text);
+                Assert.StartsWith("离线", rows[2].ZUIJINDENGLU.text);
+
+                MemberOperation menu = page.MemberOperationPanel.GetComponent<MemberOperation>();
+                rows[1].MemberOperateMSG();   // a member: promoted, not demoted
+                Assert.Equal((true, true, false, true), (page.MemberOperationPanel.activeSelf, menu.UpPost.activeSelf, menu.DownPost.activeSelf, menu.KickGuild.activeSelf));
+                page.tisheng();
+                Assert.Equal(("Ann", 3), Title(loopback));
+
+                rows[2].MemberOperateMSG();   // an elder: demoted, kicked, handed the presidency after a confirm
+                Assert.True(menu.DownPost.activeSelf);
+                page.jiangdi();
+                Assert.Equal(("Bob", 2), Title(loopback));
+                rows[2].MemberOperateMSG();
+                page.tichu();
+                Assert.Equal(("Bob", 0), Title(loopback));
+                rows[2].MemberOperateMSG();
+                page.chuanwei();
+                Assert.True(GameFixture.FramesUntil(() => confirm != null));
+                Assert.Contains("Bob", confirm.text);
+                confirm.clickbutton(true);
+                Assert.Equal(("Bob", 1000), Title(loopback));
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    /// <summary>The member and the title of the client's next title change in the guild S1-Wolves.</summary>
+    static (string, int) Title(LoopbackClient loopback)
+    {
+        InterMsg.ByteArray change = SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_CHANGE_GUILD_MEMBER_TITLE), "S1-Wolves");
+        return (WorldTests.Text(change), change.readInt());
+    }
+
+    [Fact]
+    public void The_join_requests_page_lists_the_applicants_and_approving_or_refusing_one_sends_his_new_title()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                Preside(loopback);
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("申请列表"));
+                Assert.Equal(100, SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_LIST_GUILD_MEMBER), "S1-Wolves").readInt());
+                loopback.Send(Members(100, ("Cid", 101, 1, 30), ("Dan", 101, 1, 35)));
+                ReqGuildList page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<ReqGuildList>();
+                guildData[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = page.Grid.GetComponentsInChildren<guildData>(true)).Length == 2));
+                guildData cid = rows.Single(r => r.SHENQINGREN_NAMA == "Cid");
+                guildData dan = rows.Single(r => r.SHENQINGREN_NAMA == "Dan");
+                cid.AgreeJoin();
+                Assert.Equal(("Cid", 1), Title(loopback));
+                dan.RefuseJoin();
+                Assert.Equal(("Dan", 0), Title(loopback));
+            }
+            finally
+            {
+                loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    /// <summary>The server makes the character, Hero, the president of S1-Wolves, whose info it gives.</summary>
+    static void Preside(LoopbackClient loopback)
+    {
+        loopback.Client.mMainCharacter.mName = "Hero";
+        loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyGuildName, "S1-Wolves", 1000, 0, 0, 0u));
+        loopback.Send(WorldTests.Message(Cmd_s2c.cResGetGuildInfo, "S1-Wolves", 3, "", "", 120, "Hero", 5, 40, 2, 0, 50, 0, 500, 0u, 0L, 0L));
+        Assert.True(GameFixture.FramesUntil(() => loopback.Client.mGuildList.ContainsKey("S1-Wolves") && loopback.Client.mMainCharacter.mGuildTitle == 1000));
+    }
+
+    /// <summary>The server's list of S1-Wolves' members (101) or applicants (100): name, title, online and level each.</summary>
+    static InterMsg.ByteArray Members(int kind, params (string, int, int, int)[] members)
+    {
+        var list = new InterMsg.ByteArray();
+        list.writeShort(Cmd_s2c.cResGuildMemberList);
+        list.writeBytes(System.Text.Encoding.UTF8.GetBytes("S1-Wolves"));
+        list.writeByte(0);
+        list.writeInt(kind);
+        list.writeInt(members.Length);
+        foreach (var m in members)
+        {
+            list.writeBytes(System.Text.Encoding.UTF8.GetBytes(m.Item1));
+            list.writeByte(0);
+            foreach (int field in new[] { m.Item2, m.Item3, 200, 100, m.Item4 })   // title, online, gender, job, level
+            {
+                list.writeShort(field);
+            }
+            foreach (int field in new[] { 1700000000, 0, 10, 0, 1000 })   // last seen, VIP, donation, rebirths, power
+            {
+                list.writeInt(field);
+            }
+        }
+        return list;
+    }
 }

@@ -417,7 +417,7 @@ public class WorldTests
         return message;
     }
 
-    static string Text(InterMsg.ByteArray message)
+    internal static string Text(InterMsg.ByteArray message)
     {
         var bytes = new List<byte>();
         for (int b = message.readByte(); b != 0; b = message.readByte()) bytes.Add((byte)b);
