@@ -3,7 +3,7 @@
 // of the asked type; absent data (a TextAsset) comes back null, as in Unity. A prefab that ships (name.prefab)
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
-// gets one element a line; the script may be a part's, named on an earlier line), and "Script.field = values" for its serialized text (a string array: one a word).
+// gets one element a line; the script may be a part's, named on an earlier line), and "Script.field = values" for its serialized text (a string array: one a word; an enum: its name).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -103,10 +103,11 @@ namespace UnityEngine
                 foreach (string line in values)
                 {
                     string[] owner = line.Substring(0, line.IndexOf(" = ")).Trim().Split('.');
-                    Component holder = prefab.GetComponent(FindType(owner[0]));
+                    Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);
                     System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
                     string value = line.Substring(line.IndexOf(" = ") + 3).Trim();
-                    field.SetValue(holder, field.FieldType == typeof(string[]) ? value.Split(' ', StringSplitOptions.RemoveEmptyEntries) : (object)value);
+                    field.SetValue(holder, field.FieldType == typeof(string[]) ? value.Split(' ', StringSplitOptions.RemoveEmptyEntries)
+                        : field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : (object)value);
                 }
             }
             asset.name = name;

@@ -221,6 +221,43 @@ public class GuildTests
         }
     }
 
+    [Fact]
+    public void The_depot_asks_for_the_contribution_shows_the_server_s_and_donates_the_money_typed_but_not_a_word()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                Preside(loopback);
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会仓库"));
+                string system;
+                int id;
+                loopback.ReadLua(out system, out id);
+                Assert.Equal(("GuildMsg", (int)GuildMsg.Progress.Msg_C2S_Guild_Open_Depot), (system, id));   // the depot's items
+                loopback.ReadLua(out system, out id);
+                Assert.Equal(("GuildMsg", (int)GuildMsg.Progress.Msg_C2S_Guild_Pop_Depot_Log), (system, id));
+                loopback.SendLua(SpecialWindows.WINGUILD, GuildDefine.MSG_S_C_UPDATE_GUILD_DONATION, new GuildMsg.Msg_S_C_Guild_Update_Donation { nDonation = 350 });
+                GuildDepotPanel depot = AfWindowMgr.Instance.curWindow.GetComponentInChildren<GuildDepotPanel>();
+                Assert.True(GameFixture.FramesUntil(() => depot.ContributionValue.text == "350"));
+
+                depot.mGuildDonateInput.text = "many";
+                depot.DonateCoin();
+                Assert.True(loopback.Silent());
+                depot.mGuildDonateInput.text = "1000";
+                depot.DonateCoin();
+                var donate = Global.ProtoDeserialize<GuildMsg.Msg_C_S_Guild_Notify_Donate>(loopback.ReadLua(out system, out id));
+                Assert.Equal(((int)GuildMsg.Progress.Msg_C2S_Guild_Donate_Money, 1000), (id, donate.nMoney));
+            }
+            finally
+            {
+                loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
     /// <summary>The server makes the character, Hero, the president of S1-Wolves, whose info it gives.</summary>
     static void Preside(LoopbackClient loopback)
     {

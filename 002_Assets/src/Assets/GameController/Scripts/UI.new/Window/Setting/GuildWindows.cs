@@ -1,9 +1,10 @@
 using UnityEngine;
 
-/// <summary>The lua windows of the guild (window ids of the 16406 message; numbered past the known ones).</summary>
+/// <summary>The lua windows of the guild (window ids of the 16406 message): the guild system's 10013 (the hub hears
+/// its invites and donations there), the red packets' numbered past the known ones.</summary>
 public class SpecialWindows
 {
-    public const int WINGUILD = 18101;
+    public const int WINGUILD = 10013;
     public const int WINGUILDREDPACKET = 18102;
 }
 
