@@ -258,6 +258,71 @@ public class GuildTests
         }
     }
 
+    [Fact]
+    public void The_red_packets_page_shows_the_server_s_packets_and_countdown_grabs_one_and_sends_only_within_the_limits_and_the_ingots_held()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            ConfirmWindowParam confirm = null;
+            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            try
+            {
+                Preside(loopback);
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会红包"));
+                Assert.Equal((int)GRedPacketMsg.Progress.Msg_C2S_GRedPacket_GRedPacketInfo, RedPacket(loopback));
+                Assert.Equal((int)GRedPacketMsg.Progress.Msg_C2S_GRedPacket_PopAnswerLog, RedPacket(loopback));   // and the grab log
+                loopback.SendLua(SpecialWindows.WINGUILDREDPACKET, GuildRedPacketDefine.MINFO,
+                    new GRedPacketMsg.Msg_S2C_GRedPacket_Update_Info { nMinMoney = 100, nMinCount = 5, nMaxCount = 20, nCurCount = 2, nRemainTime = 65 });
+                GuildRedPacket page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<GuildRedPacket>();
+                Assert.True(GameFixture.FramesUntil(() => page.RedpackageCountDown.text == "[00ff00]00:01:04[-]"));
+                Assert.Equal(("100元宝起", "5-20个红包", "[00ff00]2[-][fff59f]个[-]"), (page.mSendRedPackageMomeyInput.text, page.mSendRedPackageNumInput.text, page.RedPackageNum.text));
+                Assert.True(page.HaveRedPackage.gameObject.activeSelf);
+
+                page.RodRedPackage();
+                Assert.Equal((int)GRedPacketMsg.Progress.Msg_C2S_GRedPacket_NotifyAnswer, RedPacket(loopback));
+                page.mSendRedPackageMomeyInput.text = "50";   // below the least
+                page.mSendRedPackageNumInput.text = "10";
+                page.SendRedPackage();
+                Assert.True(loopback.Silent());
+                loopback.Client.mMainCharacter.mVCoin = 100;
+                page.mSendRedPackageMomeyInput.text = "200";   // more than held: the recharge is offered
+                page.SendRedPackage();
+                Assert.True(GameFixture.FramesUntil(() => confirm != null) && loopback.Silent());
+                loopback.Client.mMainCharacter.mVCoin = 1000;
+                page.SendRedPackage();
+                string system;
+                int id;
+                var add = Global.ProtoDeserialize<GRedPacketMsg.Msg_C2S_RedPacket_Notify_Add>(loopback.ReadLua(out system, out id));
+                Assert.Equal(((int)GRedPacketMsg.Progress.Msg_C2S_GRedPacket_Notify_Add, 200, 10), (id, add.nTotalMoney, add.nCount));
+
+                GameFixture.Frames(400, 0.3f);   // the countdown runs out
+                Assert.False(page.HaveRedPackage.gameObject.activeSelf);
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    /// <summary>The id of the client's next red-packet request (other lua requests pass).</summary>
+    static int RedPacket(LoopbackClient loopback)
+    {
+        string system;
+        int id;
+        do
+        {
+            loopback.ReadLua(out system, out id);
+        }
+        while (system != "g_red_packet");
+        return id;
+    }
+
     /// <summary>The server makes the character, Hero, the president of S1-Wolves, whose info it gives.</summary>
     static void Preside(LoopbackClient loopback)
     {
