@@ -45,6 +45,47 @@ public class GuildTests
     }
 
     [Fact]
+    public void The_guild_list_from_the_server_applies_to_a_guild_with_room_not_to_a_full_one_and_cancels_an_application()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会列表"));
+                SocialTests.Next(loopback, InterMsg.MsgID.MSG_LIST_GUILD);
+                foreach (var g in new[] { ("S1-Wolf", 5), ("S1-Full", 50) })   // name, members, of 50
+                {
+                    loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2Page, g.Item1, g.Item2, 40, "M", 100, 2, 0, 50, 0u));
+                }
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2Fin, 0));
+                GuildList list = AfWindowMgr.Instance.curWindow.GetComponentInChildren<GuildList>();
+                guildData[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = list.Grid.GetComponentsInChildren<guildData>()).Length == 2));
+                guildData wolf = rows.Single(r => r.GUILDNAME.text == "Wolf");
+                guildData full = rows.Single(r => r.GUILDNAME.text == "Full");
+
+                full.JoinReqMSG();
+                Assert.True(loopback.Silent());
+                wolf.JoinReqMSG();
+                SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_JOIN_GUILD), "S1-Wolf");
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResGetGuildApplyList, 1, 1, "S1-Wolf"));   // the application stands
+                Assert.True(GameFixture.FramesUntil(() => wolf.buttonText.text == "取消申请"));
+                wolf.JoinReqMSG();
+                SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_GUILD_UNAPPLY), "S1-Wolf");
+            }
+            finally
+            {
+                loopback.Client.mGuildList.Clear();
+                loopback.Client.applyGuildNameList.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_guild_log_shows_the_donations_and_exchanges_of_the_server_s_event_list_and_skips_other_events()
     {
         GameFixture.Scene();
