@@ -107,6 +107,57 @@ public class SocialTests
         }
     }
 
+    [Fact]
+    public void The_mailbox_lists_the_server_s_mails_reads_one_shows_its_attachment_claims_it_or_all_and_drops_the_deleted()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Client.mMainCharacter.mName = "Mailer";
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("Email"));
+                Next(loopback, InterMsg.MsgID.MSG_OPEN_MAILBOX);
+                // two mails: index, state (0 unread), time, kind, sender, days left
+                loopback.Send(WorldTests.Message(16364, 2, 1, 0, 1700000000, 0, "GM", 7, 2, 1, 1690000000, 0, "GM", 3));
+                foreach (int index in new[] { 1, 2 })
+                {
+                    Next(loopback, InterMsg.MsgID.MSG_GET_MAILTITLE);
+                    loopback.Send(WorldTests.Message(16366, index, 0, "Mail " + index));
+                }
+                EmailController box = AfWindowMgr.Instance.curWindow.GetComponentInChildren<EmailController>();
+                EmailItem[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = box.mEmailListTran.GetComponentsInChildren<EmailItem>()).Length == 2));
+                EmailItem first = rows.Single(r => r.mIndex == 1);
+                Assert.Equal("Mail 1", first.mTitle);
+
+                box.SendMessage("ClickEmail", first.gameObject);
+                InterMsg.ByteArray read = Next(loopback, InterMsg.MsgID.MSG_GET_MAILDATA);
+                read.readShort();
+                Assert.Equal(1, read.readInt());
+                loopback.Send(WorldTests.Message(16368, "Your reward", 1, 1, 1700000000, 1, 2001, 3, 0, "GM"));
+                Assert.True(GameFixture.FramesUntil(() => box.mEmailContentLab.text.Contains("Your reward")));
+
+                box.Lingqu();
+                read = Next(loopback, InterMsg.MsgID.MSG_GET_MAILITEMS);
+                read.readShort();
+                Assert.Equal(1, read.readInt());
+                box.OnGetAll();
+                read = Next(loopback, InterMsg.MsgID.MSG_GET_MAILITEMS);
+                read.readShort();
+                Assert.Equal(-1, read.readInt());
+
+                loopback.Send(WorldTests.Message(16362, 1, 2));   // the server deleted mail 2
+                Assert.True(GameFixture.FramesUntil(() => box.mEmailListTran.GetComponentsInChildren<EmailItem>().Length == 1));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
     /// <summary>The client's next message of this id (others pass).</summary>
     internal static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
     {
