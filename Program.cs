@@ -49,7 +49,7 @@ public static class Program
     }
 
     /// <summary>The first scene's root objects: the SDK bridge with the device's notices, the UI hub with the login, the confirm window, the item tip with its panels and action buttons, the help popup and the buff bar,
-    /// the game world, the pools (with the floating tips' label pools), the sound layers, the skill wheel's buttons, the bottom-right menu.</summary>
+    /// the game world, the pools (with the floating tips' label pools), the sound layers, the skill wheel's buttons, the bottom-right menu, the chat feed's line.</summary>
     public static void CreateScene()
     {
         GameObject sdk = new GameObject("AF_Recieve");
@@ -148,6 +148,7 @@ public static class Program
                 }
                 FillSceneFields(down, scene, false);
                 ui.GetComponent<UIMsgReceive>().Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
+                ui.GetComponent<UIMsgReceive>()._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line
             }
             root.SetActive(true);
         }

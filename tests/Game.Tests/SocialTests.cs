@@ -97,6 +97,7 @@ public class SocialTests
             // said nearby: VIP level, name, text
             loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamChatNormalChat, 0, "Ann", "hello"));
             Assert.True(GameFixture.FramesUntil(() => chat.AllRecieveMessage.Exists(line => line.Contains("Ann") && line.EndsWith("：hello[-]"))));
+            Assert.True(GameFixture.FramesUntil(() => chat.MessPanel.GetComponentsInChildren<ChatText>().Any(t => t.label.text.StartsWith("[c8c8c8]【附近】"))));
 
             // a horn: the sender, VIP 3, name, text
             loopback.Send(WorldTests.Message(Cmd_s2c.cResBuglet, 8u, 3, "Bob", "sale"));
