@@ -109,6 +109,50 @@ public class SocialTests
     }
 
     [Fact]
+    public void The_chat_window_sends_on_the_chosen_channel_not_an_empty_line_nor_a_world_line_within_six_seconds_and_a_whisper_to_its_target()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Client.mMainCharacter.mName = "Hero";
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("聊天"));
+                Chat chat = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Chat>();
+                GameFixture.Frames(1);
+                chat.SelectWorldButton_Click();
+                chat.input.value = string.Empty;
+                chat.SendMesButton_Click();
+                Assert.True(loopback.Silent());
+                chat.input.value = "hello all";
+                chat.SendMesButton_Click();
+                Assert.Equal("hello all", WorldTests.Text(LoginTests.Next(loopback, 12640)));
+                chat.input.value = "again";
+                chat.SendMesButton_Click();
+                Assert.True(loopback.Silent());   // the world waits six seconds
+
+                Whisper(chat, "Ann", "psst");
+                InterMsg.ByteArray whisper = LoginTests.Next(loopback, 12560);
+                Assert.Equal(("Ann", "psst"), (WorldTests.Text(whisper), WorldTests.Text(whisper)));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    /// <summary>Whispers a line to a player as the name menu's whisper does: the private channel, then the line.</summary>
+    static void Whisper(Chat chat, string name, string text)
+    {
+        chat.input.value = string.Empty;
+        chat.SelectTalkChanel(false, name);
+        chat.input.value += text;
+        chat.SendMesButton_Click();
+    }
+
+    [Fact]
     public void The_mailbox_lists_the_server_s_mails_reads_one_shows_its_attachment_claims_it_or_all_and_drops_the_deleted()
     {
         GameFixture.Scene();
