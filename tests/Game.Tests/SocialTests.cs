@@ -153,6 +153,47 @@ public class SocialTests
     }
 
     [Fact]
+    public void A_team_invitation_is_taken_refused_or_asked_as_the_character_s_own_setting_says()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            ConfirmWindowParam confirm = null;
+            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            try
+            {
+                loopback.Client.mMainCharacter.mName = "Hero";
+                PlayerPrefs.DeleteKey("group_Hero");
+                // no setting yet: taken, and taking becomes the character's setting
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Ann", 5));
+                Assert.Equal(5, Named(Next(loopback, InterMsg.MsgID.MSG_AGREE_INVITE_GROUP), "Ann").readInt());
+                Assert.Equal(2, PlayerPrefs.GetInt("group_Hero"));
+
+                PlayerPrefs.SetInt("group_Hero", 0);   // refuse all
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Bob", 6));
+                Named(Next(loopback, InterMsg.MsgID.MSG_REFUSE_GROUP), "Bob");
+
+                PlayerPrefs.SetInt("group_Hero", 1);   // ask: the main screen's team tip, whose confirm takes it
+                GamePanelController hud = Global.uiMsgReceive._GamePanelController;
+                hud.mTeamIco.SetActive(false);
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Cid", 7));
+                Assert.True(GameFixture.FramesUntil(() => hud.mTeamIco.activeSelf));
+                hud.TeamTipShowClick();
+                Assert.True(GameFixture.FramesUntil(() => confirm != null));
+                Assert.Contains("Cid", confirm.text);
+                confirm.clickbutton(true);
+                Assert.Equal(7, Named(Next(loopback, InterMsg.MsgID.MSG_AGREE_INVITE_GROUP), "Cid").readInt());
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                PlayerPrefs.DeleteKey("group_Hero");
+            }
+        }
+    }
+
+    [Fact]
     public void The_mailbox_lists_the_server_s_mails_reads_one_shows_its_attachment_claims_it_or_all_and_drops_the_deleted()
     {
         GameFixture.Scene();
