@@ -8,14 +8,30 @@ public class CoreDataTests
     {
         GameFixture.Scene();
         SoundMgr mgr = GameObject.Find("SoundMgr").GetComponent<SoundMgr>();
-        Global.OpenCloseSound();
         SoundSource fx = mgr.GetSoundInstance(SoundLayer.UIFx);
-        Assert.True(fx.isPlaying);
-        Assert.Equal("button", fx.Current.soundName);
-        Assert.False(mgr.GetSoundInstance(SoundLayer.UIBgm).isPlaying);
+        bool music = AfSettings.IsMusicOn;   // the UI's two layers go with the music setting
+        try
+        {
+            AfSettings.IsMusicOn = false;   // off: silent
+            mgr.ApplySetting();
+            Global.OpenCloseSound();
+            Assert.False(fx.isPlaying);
 
-        mgr.Stop(SoundLayer.UIFx);
-        Assert.False(fx.isPlaying);
+            AfSettings.IsMusicOn = true;
+            mgr.ApplySetting();
+            Global.OpenCloseSound();
+            Assert.True(fx.isPlaying);
+            Assert.Equal("button", fx.Current.soundName);
+            Assert.False(mgr.GetSoundInstance(SoundLayer.UIBgm).isPlaying);
+
+            mgr.Stop(SoundLayer.UIFx);
+            Assert.False(fx.isPlaying);
+        }
+        finally
+        {
+            AfSettings.IsMusicOn = music;
+            mgr.ApplySetting();
+        }
     }
 
     [Fact]
