@@ -11,7 +11,7 @@ public class AppMsgName
     public enum CommonLuaCode { Msg_C_S_Send_BossDropList = 110 }
     public enum LuaWindowID { COMMON_WINDOW = 10007 }
     public enum LuaTalkID { BOSS_AWARD = 20 }
-    public enum Friend_State_Type_Name { FST_ENEMY = 50, FST_BLACK = 150 }
+    public enum Friend_State_Type_Name { FST_ENEMY = InterMsg.MessageHeadNumber.FRIENDS_DEFINE_TYPE.FRIENDS_TYPE_ENEMYLIST, FST_BLACK = InterMsg.MessageHeadNumber.FRIENDS_DEFINE_TYPE.FRIENDS_TYPE_BLACKLIST }
     public enum Guild_Title_Type { GT_GROUP_MANAGER = GameConstant.GUILD_MEMBER_SENIOR }
     public enum Msg_Action { MA_LEFT_BTN_UP = MouseEventDispatch.TYPE_LEFT_UP }
     public enum EventType { ON_TARGET_BOSS_ASCRIPTION_UPDATE = 20101 }
