@@ -164,11 +164,7 @@ public class DungeonTests
             {
                 string system;
                 int id;
-                do
-                {
-                    loopback.ReadLua(out system, out id);
-                }
-                while (system != "RebornSystem");
+                loopback.ReadLua("RebornSystem", out id);
                 Assert.Equal(100, id);
 
                 var info = new Reborn.Msg_S_C_RebornInfo

@@ -106,16 +106,33 @@ public sealed class LoopbackClient : IDisposable
         return new InterMsg.ByteArray(GameServer.ReadClientFrame(Peer.GetStream()));
     }
 
+    /// <summary>The client's next message of this id (others pass), read past its id; ten seconds at most.</summary>
+    public InterMsg.ByteArray Next(int id)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(10);
+        InterMsg.ByteArray message;
+        do
+        {
+            Xunit.Assert.True(DateTime.UtcNow < end, "no message " + id);
+            message = Read();
+        }
+        while (message.readShort() != id);
+        return message;
+    }
+
+    /// <summary>The NUL-terminated UTF-8 text a message holds next.</summary>
+    public static string Text(InterMsg.ByteArray message)
+    {
+        var bytes = new System.Collections.Generic.List<byte>();
+        for (int b = message.readByte(); b != 0; b = message.readByte()) bytes.Add((byte)b);
+        return System.Text.Encoding.UTF8.GetString(bytes.ToArray());
+    }
+
     /// <summary>The next lua request the client sent (other requests before it pass): its system and id, and its
     /// protobuf body.</summary>
     public Stream ReadLua(out string system, out int id)
     {
-        InterMsg.ByteArray ba;
-        do
-        {
-            ba = Read();
-        }
-        while (ba.readShort() != (int)MsgDefine1.CMSG_BYTELUAMSG);
+        InterMsg.ByteArray ba = Next((int)MsgDefine1.CMSG_BYTELUAMSG);
         var name = new System.Text.StringBuilder();
         for (int b = ba.readByte(); b != 0; b = ba.readByte()) name.Append((char)b);
         system = name.ToString();
@@ -123,6 +140,19 @@ public sealed class LoopbackClient : IDisposable
         byte[] body;
         ba.readBytes(out body, ba.readInt());
         return new MemoryStream(body);
+    }
+
+    /// <summary>The next lua request of this system (other requests pass): its id and its protobuf body.</summary>
+    public Stream ReadLua(string system, out int id)
+    {
+        string sent;
+        Stream body;
+        do
+        {
+            body = ReadLua(out sent, out id);
+        }
+        while (sent != system);
+        return body;
     }
 
     /// <summary>A server message, framed as AFSocket reads it.</summary>

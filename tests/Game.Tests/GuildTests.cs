@@ -55,7 +55,7 @@ public class GuildTests
             {
                 loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会列表"));
-                SocialTests.Next(loopback, InterMsg.MsgID.MSG_LIST_GUILD);
+                loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD);
                 foreach (var g in new[] { ("S1-Wolf", 5), ("S1-Full", 50) })   // name, members, of 50
                 {
                     loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2Page, g.Item1, g.Item2, 40, "M", 100, 2, 0, 50, 0u));
@@ -70,11 +70,11 @@ public class GuildTests
                 full.JoinReqMSG();
                 Assert.True(loopback.Silent());
                 wolf.JoinReqMSG();
-                SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_JOIN_GUILD), "S1-Wolf");
+                SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_JOIN_GUILD), "S1-Wolf");
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResGetGuildApplyList, 1, 1, "S1-Wolf"));   // the application stands
                 Assert.True(GameFixture.FramesUntil(() => wolf.buttonText.text == "取消申请"));
                 wolf.JoinReqMSG();
-                SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_GUILD_UNAPPLY), "S1-Wolf");
+                SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_GUILD_UNAPPLY), "S1-Wolf");
             }
             finally
             {
@@ -140,8 +140,8 @@ public class GuildTests
                 dialog.mName.value = "Wolves";
                 dialog.mNote.value = "hunt together";
                 dialog.OnCreate();
-                SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_CREATE_GUILD), "S1-Wolves");
-                InterMsg.ByteArray info = SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_SET_GUILD_INFO), "S1-Wolves");
+                SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_CREATE_GUILD), "S1-Wolves");
+                InterMsg.ByteArray info = SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_SET_GUILD_INFO), "S1-Wolves");
                 Assert.Equal(0, info.readByte());   // no description
                 byte[] note;
                 info.readBytes(out note, 13);
@@ -151,7 +151,7 @@ public class GuildTests
 
                 // the server: the character now heads S1-Wolves; the guild's info page opens and asks for its info
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyGuildName, "S1-Wolves", 1000, 0, 0, 0u));
-                SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_GET_GUILD_INFO), "S1-Wolves");
+                SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_GET_GUILD_INFO), "S1-Wolves");
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResGetGuildInfo, "S1-Wolves", 3, "", "hunt together", 120, "Hero", 5, 40, 2, 0, 50, 0, 500, 0u,
                     1000L, 2000L));
                 MyGuild page = null;
@@ -182,7 +182,7 @@ public class GuildTests
             {
                 Preside(loopback);
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会成员"));
-                InterMsg.ByteArray ask = SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_LIST_GUILD_MEMBER), "S1-Wolves");
+                InterMsg.ByteArray ask = SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD_MEMBER), "S1-Wolves");
                 Assert.Equal(101, ask.readInt());   // the members (100: the applicants)
 
                 loopback.Send(Members(101, ("Bob", 103, 0, 50), ("Ann", 102, 1, 40), ("Hero", 1000, 1, 60)));
@@ -227,8 +227,8 @@ public class GuildTests
     /// <summary>The member and the title of the client's next title change in the guild S1-Wolves.</summary>
     static (string, int) Title(LoopbackClient loopback)
     {
-        InterMsg.ByteArray change = SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_CHANGE_GUILD_MEMBER_TITLE), "S1-Wolves");
-        return (WorldTests.Text(change), change.readInt());
+        InterMsg.ByteArray change = SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_CHANGE_GUILD_MEMBER_TITLE), "S1-Wolves");
+        return (LoopbackClient.Text(change), change.readInt());
     }
 
     [Fact]
@@ -242,7 +242,7 @@ public class GuildTests
             {
                 Preside(loopback);
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("申请列表"));
-                Assert.Equal(100, SocialTests.Named(SocialTests.Next(loopback, InterMsg.MsgID.MSG_LIST_GUILD_MEMBER), "S1-Wolves").readInt());
+                Assert.Equal(100, SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD_MEMBER), "S1-Wolves").readInt());
                 loopback.Send(Members(100, ("Cid", 101, 1, 30), ("Dan", 101, 1, 35)));
                 ReqGuildList page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<ReqGuildList>();
                 guildData[] rows = null;
@@ -354,13 +354,8 @@ public class GuildTests
     /// <summary>The id of the client's next red-packet request (other lua requests pass).</summary>
     static int RedPacket(LoopbackClient loopback)
     {
-        string system;
         int id;
-        do
-        {
-            loopback.ReadLua(out system, out id);
-        }
-        while (system != "g_red_packet");
+        loopback.ReadLua("g_red_packet", out id);
         return id;
     }
 

@@ -256,8 +256,8 @@ public class LoginTests : IDisposable
             panel.Btns_Select[1].Btn_DeleteClick();
             GameFixture.Frames(1);
             ConfirmWindow.Instance.OnCloseClick();
-            InterMsg.ByteArray delete = Next(loopback, 12336);
-            Assert.Equal("Mage", ReadText(delete));
+            InterMsg.ByteArray delete = loopback.Next(12336);
+            Assert.Equal("Mage", LoopbackClient.Text(delete));
             var deleted = new InterMsg.ByteArray();
             deleted.writeShort(Cmd_s2c.cResDeleteCharacter);
             deleted.writeInt(LoginMessage.SUCCESS);
@@ -275,8 +275,8 @@ public class LoginTests : IDisposable
             panel.NameInput.value = "Tester";
             panel.Input_Submit();
             panel.Btn_EnterORCreateClick();
-            InterMsg.ByteArray create = Next(loopback, 12320);
-            Assert.Equal("Tester", ReadText(create));
+            InterMsg.ByteArray create = loopback.Next(12320);
+            Assert.Equal("Tester", LoopbackClient.Text(create));
             Assert.Equal(102, create.readInt());
             Assert.Equal(201, create.readInt());
 
@@ -288,7 +288,9 @@ public class LoginTests : IDisposable
             Text(created, "Tester");
             created.writeUnsignedInt(0);
             loopback.Send(created);
-            Assert.Equal("Tester", ReadText(Next(loopback, 12352, 8)));
+            InterMsg.ByteArray enter = loopback.Next(12352);
+            enter.rpos += 8;   // past the role id
+            Assert.Equal("Tester", LoopbackClient.Text(enter));
             Assert.Null(UnityEngine.Object.FindObjectOfType<CharacterPanel>());
             Assert.True(DisplayMap.mIsFirstInGame);
             DisplayMap.mIsFirstInGame = false;
@@ -299,25 +301,5 @@ public class LoginTests : IDisposable
     {
         message.writeBytes(System.Text.Encoding.UTF8.GetBytes(text));
         message.writeByte(0);
-    }
-
-    static string ReadText(InterMsg.ByteArray message)
-    {
-        var bytes = new List<byte>();
-        for (int b = message.readByte(); b != 0; b = message.readByte()) bytes.Add((byte)b);
-        return System.Text.Encoding.UTF8.GetString(bytes.ToArray());
-    }
-
-    /// <summary>The client's next message of this id (others pass), read past its first <paramref name="skip"/> bytes.</summary>
-    internal static InterMsg.ByteArray Next(LoopbackClient loopback, int id, int skip = 0)
-    {
-        InterMsg.ByteArray message;
-        do
-        {
-            message = loopback.Read();
-        }
-        while (message.readShort() != id);
-        for (int i = 0; i < skip; i++) message.readByte();
-        return message;
     }
 }

@@ -157,15 +157,8 @@ public class ShopTests
     /// <summary>What the client next says to NPC 9.</summary>
     static string NpcTalk(LoopbackClient loopback)
     {
-        InterMsg.ByteArray talk;
-        do
-        {
-            talk = loopback.Read();
-        }
-        while (talk.readShort() != InterMsg.MsgID.MSG_NPC_TALK);
+        InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
         Assert.Equal(9u, talk.readUnsignedInt());
-        var text = new System.Collections.Generic.List<byte>();
-        for (int b = talk.readByte(); b != 0; b = talk.readByte()) text.Add((byte)b);
-        return System.Text.Encoding.UTF8.GetString(text.ToArray());
+        return LoopbackClient.Text(talk);
     }
 }

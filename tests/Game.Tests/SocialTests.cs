@@ -55,7 +55,7 @@ public class SocialTests
             {
                 loopback.Client.mMainCharacter.mName = "Hero";
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("等级榜"));
-                Assert.Equal(15184, Next(loopback, 15184).readShort());
+                loopback.Next(15184);   // the chart is asked for
                 // the level chart (100), page 0, two players, the viewer ranked 5th
                 InterMsg.ByteArray chart = WorldTests.Message(Cmd_s2c.cResUICheckData, 100, 0, 2, 5,
                     "Ann", 60, 101, 0, 0, "Wolves", 60, "Hero", 50, 100, 0, 0, "", 50);
@@ -72,10 +72,10 @@ public class SocialTests
                 Assert.True(ranking.OperatePanel.activeSelf);
                 Assert.Equal("Ann", ranking.playerName.text);
                 ranking.SendMessage("AddFriend");
-                Assert.Equal(100, Named(Next(loopback, InterMsg.MsgID.MSG_FRIEND_CHANGE), "Ann").readInt());
+                Assert.Equal(100, Named(loopback.Next(InterMsg.MsgID.MSG_FRIEND_CHANGE), "Ann").readInt());
                 rows[0].OnClick();
                 ranking.SendMessage("InvitationTeam");
-                Named(Next(loopback, InterMsg.MsgID.MSG_GROUP_FAST_REQUEST), "Ann");
+                Named(loopback.Next(InterMsg.MsgID.MSG_GROUP_FAST_REQUEST), "Ann");
             }
             finally
             {
@@ -127,14 +127,14 @@ public class SocialTests
                 Assert.True(loopback.Silent());
                 chat.input.value = "hello all";
                 chat.SendMesButton_Click();
-                Assert.Equal("hello all", WorldTests.Text(LoginTests.Next(loopback, 12640)));
+                Assert.Equal("hello all", LoopbackClient.Text(loopback.Next(12640)));
                 chat.input.value = "again";
                 chat.SendMesButton_Click();
                 Assert.True(loopback.Silent());   // the world waits six seconds
 
                 Whisper(chat, "Ann", "psst");
-                InterMsg.ByteArray whisper = LoginTests.Next(loopback, 12560);
-                Assert.Equal(("Ann", "psst"), (WorldTests.Text(whisper), WorldTests.Text(whisper)));
+                InterMsg.ByteArray whisper = loopback.Next(12560);
+                Assert.Equal(("Ann", "psst"), (LoopbackClient.Text(whisper), LoopbackClient.Text(whisper)));
             }
             finally
             {
@@ -167,12 +167,12 @@ public class SocialTests
                 PlayerPrefs.DeleteKey("group_Hero");
                 // no setting yet: taken, and taking becomes the character's setting
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Ann", 5));
-                Assert.Equal(5, Named(Next(loopback, InterMsg.MsgID.MSG_AGREE_INVITE_GROUP), "Ann").readInt());
+                Assert.Equal(5, Named(loopback.Next(InterMsg.MsgID.MSG_AGREE_INVITE_GROUP), "Ann").readInt());
                 Assert.Equal(2, PlayerPrefs.GetInt("group_Hero"));
 
                 PlayerPrefs.SetInt("group_Hero", 0);   // refuse all
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Bob", 6));
-                Named(Next(loopback, InterMsg.MsgID.MSG_REFUSE_GROUP), "Bob");
+                Named(loopback.Next(InterMsg.MsgID.MSG_REFUSE_GROUP), "Bob");
 
                 PlayerPrefs.SetInt("group_Hero", 1);   // ask: the main screen's team tip, whose confirm takes it
                 GamePanelController hud = Global.uiMsgReceive._GamePanelController;
@@ -183,7 +183,7 @@ public class SocialTests
                 Assert.True(GameFixture.FramesUntil(() => confirm != null));
                 Assert.Contains("Cid", confirm.text);
                 confirm.clickbutton(true);
-                Assert.Equal(7, Named(Next(loopback, InterMsg.MsgID.MSG_AGREE_INVITE_GROUP), "Cid").readInt());
+                Assert.Equal(7, Named(loopback.Next(InterMsg.MsgID.MSG_AGREE_INVITE_GROUP), "Cid").readInt());
             }
             finally
             {
@@ -204,12 +204,12 @@ public class SocialTests
             {
                 loopback.Client.mMainCharacter.mName = "Mailer";
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("Email"));
-                Next(loopback, InterMsg.MsgID.MSG_OPEN_MAILBOX);
+                loopback.Next(InterMsg.MsgID.MSG_OPEN_MAILBOX);
                 // two mails: index, state (0 unread), time, kind, sender, days left
                 loopback.Send(WorldTests.Message(16364, 2, 1, 0, 1700000000, 0, "GM", 7, 2, 1, 1690000000, 0, "GM", 3));
                 foreach (int index in new[] { 1, 2 })
                 {
-                    Next(loopback, InterMsg.MsgID.MSG_GET_MAILTITLE);
+                    loopback.Next(InterMsg.MsgID.MSG_GET_MAILTITLE);
                     loopback.Send(WorldTests.Message(16366, index, 0, "Mail " + index));
                 }
                 EmailController box = AfWindowMgr.Instance.curWindow.GetComponentInChildren<EmailController>();
@@ -219,19 +219,16 @@ public class SocialTests
                 Assert.Equal("Mail 1", first.mTitle);
 
                 box.SendMessage("ClickEmail", first.gameObject);
-                InterMsg.ByteArray read = Next(loopback, InterMsg.MsgID.MSG_GET_MAILDATA);
-                read.readShort();
+                InterMsg.ByteArray read = loopback.Next(InterMsg.MsgID.MSG_GET_MAILDATA);
                 Assert.Equal(1, read.readInt());
                 loopback.Send(WorldTests.Message(16368, "Your reward", 1, 1, 1700000000, 1, 2001, 3, 0, "GM"));
                 Assert.True(GameFixture.FramesUntil(() => box.mEmailContentLab.text.Contains("Your reward")));
 
                 box.Lingqu();
-                read = Next(loopback, InterMsg.MsgID.MSG_GET_MAILITEMS);
-                read.readShort();
+                read = loopback.Next(InterMsg.MsgID.MSG_GET_MAILITEMS);
                 Assert.Equal(1, read.readInt());
                 box.OnGetAll();
-                read = Next(loopback, InterMsg.MsgID.MSG_GET_MAILITEMS);
-                read.readShort();
+                read = loopback.Next(InterMsg.MsgID.MSG_GET_MAILITEMS);
                 Assert.Equal(-1, read.readInt());
 
                 loopback.Send(WorldTests.Message(16362, 1, 2));   // the server deleted mail 2
@@ -244,26 +241,10 @@ public class SocialTests
         }
     }
 
-    /// <summary>The client's next message of this id (others pass).</summary>
-    internal static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
-    {
-        InterMsg.ByteArray message;
-        do
-        {
-            message = loopback.Read();
-        }
-        while (message.readShort() != id);
-        message.rpos -= 2;
-        return message;
-    }
-
-    /// <summary>Reads past a message's id the name it carries, which must be this one.</summary>
+    /// <summary>Reads the name a message carries next, which must be this one.</summary>
     internal static InterMsg.ByteArray Named(InterMsg.ByteArray message, string name)
     {
-        message.readShort();
-        var text = new List<byte>();
-        for (int b = message.readByte(); b != 0; b = message.readByte()) text.Add((byte)b);
-        Assert.Equal(name, System.Text.Encoding.UTF8.GetString(text.ToArray()));
+        Assert.Equal(name, LoopbackClient.Text(message));
         return message;
     }
 }

@@ -179,12 +179,7 @@ public class UIManagerTests
 
             // an item the client does not know is asked of the server
             tip.Init(null, 30001);
-            InterMsg.ByteArray ask;
-            do
-            {
-                ask = loopback.Read();
-            }
-            while (ask.readShort() != (int)InterMsg.MsgID.MSG_GET_ITEM_DESP);
+            InterMsg.ByteArray ask = loopback.Next((int)InterMsg.MsgID.MSG_GET_ITEM_DESP);
             Assert.Equal(30001, ask.readInt());
             tip.StopAllCoroutines();
             tip.CloseTip();
@@ -278,8 +273,8 @@ public class UIManagerTests
             loopback.Client.mItemDesp2[2001] = new InterMsg.InterItemDef { mTypeID = 2001, mName = "竹叶青", mQuality = 1 };
             // the header: the time to the next doubling, three drinks left, four wines a page
             loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 0, "2:00,3,x,4?1"));
-            InterMsg.ByteArray ask = NpcTalk(loopback);
-            Assert.Equal((9u, "101"), (ask.readUnsignedInt(), Text(ask)));
+            InterMsg.ByteArray ask = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
+            Assert.Equal((9u, "101"), (ask.readUnsignedInt(), LoopbackClient.Text(ask)));
             NewToast toast = Object.FindObjectOfType<NewToast>();
             Assert.Equal("3", toast.labelRemainCount.text);
             Assert.StartsWith("每天12:30-13:30", toast.labelTimeDesciption.text);
@@ -290,8 +285,8 @@ public class UIManagerTests
             Assert.Equal(("竹叶青", "+500 经验", "喝！"), (wine.wine.name.text, wine.wine.exp.text, wine.wine.drinkButtonText.text));
 
             wine.DrinkButtonClick();
-            ask = NpcTalk(loopback);
-            Assert.Equal((9u, "3001"), (ask.readUnsignedInt(), Text(ask)));
+            ask = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
+            Assert.Equal((9u, "3001"), (ask.readUnsignedInt(), LoopbackClient.Text(ask)));
             loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 1001, "2,1?"));
             Assert.True(GameFixture.FramesUntil(() => toast.labelRemainCount.text == "2"));
             Assert.Equal("0:2", wine.wine.drinkButtonText.text);
@@ -299,23 +294,5 @@ public class UIManagerTests
             Assert.Equal("喝！", wine.wine.drinkButtonText.text);
             toast.Close();
         }
-    }
-
-    static InterMsg.ByteArray NpcTalk(LoopbackClient loopback)
-    {
-        InterMsg.ByteArray message;
-        do
-        {
-            message = loopback.Read();
-        }
-        while (message.readShort() != InterMsg.MsgID.MSG_NPC_TALK);
-        return message;
-    }
-
-    static string Text(InterMsg.ByteArray message)
-    {
-        var bytes = new List<byte>();
-        for (int b = message.readByte(); b != 0; b = message.readByte()) bytes.Add((byte)b);
-        return System.Text.Encoding.UTF8.GetString(bytes.ToArray());
     }
 }

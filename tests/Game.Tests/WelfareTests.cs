@@ -94,12 +94,7 @@ public class WelfareTests
 
                 key.uiInput.value = "GOOD1";
                 UIEventListener.Get(key.jihuoBtn).onClick(key.jihuoBtn);
-                InterMsg.ByteArray refresh;
-                do
-                {
-                    refresh = loopback.Read();
-                }
-                while (refresh.readShort() != 15216);
+                loopback.Next(15216);   // the list asked again
             }
             finally
             {

@@ -165,12 +165,7 @@ public class WorldTests
             Assert.True(GameFixture.FramesUntil(() => (revive = GameObject.Find("UI").GetComponentInChildren<RevivalController>(true)) != null, 10));
             Assert.Equal("免费[00ff00]2[-]次", revive.freeRevival.text);
 
-            InterMsg.ByteArray relive;   // the countdown ends: back to town
-            do
-            {
-                relive = loopback.Read();
-            }
-            while (relive.readShort() != 12912);
+            InterMsg.ByteArray relive = loopback.Next(12912);   // the countdown ends: back to town
             Assert.Equal(100, relive.readInt());
             MsgDispatch.SendMsg(LocalMsgType.QUITRELIVEPANEL, null);
             GameFixture.Frames(1);
@@ -192,12 +187,7 @@ public class WorldTests
             Assert.True(GameFixture.FramesUntil(() => Global.mInterClient.mMiniMapConn.ContainsKey("bqjw")));
 
             XmlDataParse.mInstance.ParseLinkText("event:goto:bq:30:30:铁匠", string.Empty);
-            InterMsg.ByteArray step;
-            do
-            {
-                step = loopback.Read();
-            }
-            while (step.readShort() != InterMsg.MsgID.MSG_WALK);
+            InterMsg.ByteArray step = loopback.Next(InterMsg.MsgID.MSG_WALK);
             Assert.True(DisplayMap.mIsCrossAuto);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget.mLogicPositionX > 20));
 
@@ -205,13 +195,8 @@ public class WorldTests
             Assert.True(GameFixture.FramesUntil(() => FlyShoeButton.Instance != null && FlyShoeButton.Instance.gameObject.activeSelf));
             Assert.Equal("[00ff16]免费使用[-]", FlyShoeButton.Instance.mFlyShoeNum.text);
             FlyShoeButton.Instance.Click_FlyButton();
-            InterMsg.ByteArray fly;
-            do
-            {
-                fly = loopback.Read();
-            }
-            while (fly.readShort() != InterMsg.MsgID.MSG_FLY);
-            Assert.Equal("bq", Text(fly));
+            InterMsg.ByteArray fly = loopback.Next(InterMsg.MsgID.MSG_FLY);
+            Assert.Equal("bq", LoopbackClient.Text(fly));
             Assert.Equal((30, 30), (fly.readInt(), fly.readInt()));
 
             // a map nothing leads to
@@ -246,7 +231,7 @@ public class WorldTests
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(61u) != null && DisplayMap.mLayerMid.find_object(62u) != null, 10));
 
             hook.Hook();
-            InterMsg.ByteArray skill = Next(loopback, InterMsg.MsgID.MSG_USE_SKILL);
+            InterMsg.ByteArray skill = loopback.Next(InterMsg.MsgID.MSG_USE_SKILL);
             skill.readInt();
             Assert.Equal((21, 21, 62u), (skill.readInt(), skill.readInt(), skill.readUnsignedInt()));
             Assert.Equal(1, DisplayMap.mAutoFightState);
@@ -264,7 +249,7 @@ public class WorldTests
             AfSettings.AutoUse_HpMdc_persents = 60;
             loopback.Client.mMainCharacter.mMaxHp = 100;
             loopback.Client.mMainCharacter.mHp = 10;
-            InterMsg.ByteArray use = Next(loopback, InterMsg.MsgID.MSG_BAG_USE_ITEM);
+            InterMsg.ByteArray use = loopback.Next(InterMsg.MsgID.MSG_BAG_USE_ITEM);
             Assert.Equal((3, 1001), (use.readInt(), use.readInt()));
             loopback.Client.mMainCharacter.mHp = 100;
 
@@ -301,7 +286,7 @@ public class WorldTests
 
             // the main task moves on: the player sets off for its target
             loopback.Send(Task(TaskType.MainLine, 2, 2, "去找<a href='event:goto:xsc:25:21:铁匠'>铁匠</a>"));
-            Next(loopback, InterMsg.MsgID.MSG_WALK);
+            loopback.Next(InterMsg.MsgID.MSG_WALK);
             Assert.True(DisplayMap.mIsDoingTask);
             Assert.Equal(TaskType.MainLine, TaskManager.Instance.Current);
             Assert.Equal("铁匠", TaskManager.Instance.GetCurrentTaskTarget());
@@ -401,26 +386,5 @@ public class WorldTests
             camera.DestroyMapLoading();
             LeaveMap();
         }
-    }
-
-    /// <summary>The client's next message of this id within ten seconds (others pass).</summary>
-    static InterMsg.ByteArray Next(LoopbackClient loopback, int id)
-    {
-        System.DateTime end = System.DateTime.UtcNow.AddSeconds(10);
-        InterMsg.ByteArray message;
-        do
-        {
-            Assert.True(System.DateTime.UtcNow < end, "no message " + id);
-            message = loopback.Read();
-        }
-        while (message.readShort() != id);
-        return message;
-    }
-
-    internal static string Text(InterMsg.ByteArray message)
-    {
-        var bytes = new List<byte>();
-        for (int b = message.readByte(); b != 0; b = message.readByte()) bytes.Add((byte)b);
-        return System.Text.Encoding.UTF8.GetString(bytes.ToArray());
     }
 }
