@@ -108,8 +108,14 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
             return;
         }
         mRoad = null;
-        mNextStep = Time.time + (SpeedUp ? mStepTime / 2 : mStepTime);
+        WaitAStep();
         walk(dir);
+    }
+
+    /// <summary>The next step waits a step's time (half of it sped up).</summary>
+    void WaitAStep()
+    {
+        mNextStep = Time.time + (SpeedUp ? mStepTime / 2 : mStepTime);
     }
 
     /// <summary>The server's answer to a step: where the character now stands.</summary>
@@ -151,7 +157,7 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
         {
             return;
         }
-        mNextStep = Time.time + (SpeedUp ? mStepTime / 2 : mStepTime);
+        WaitAStep();
         Vector2 end = mRoad[mRoad.Count - 1];
         if (mRoadIndex >= mRoad.Count || (Mathf.Abs(end.x - mLogicPositionX) <= mGotoRange && Mathf.Abs(end.y - mLogicPositionY) <= mGotoRange))
         {
