@@ -45,6 +45,53 @@ public class SocialTests
     }
 
     [Fact]
+    public void The_blacklist_follows_the_server_s_friend_states_a_picked_name_goes_back_to_friends_and_one_key_add_befriends_the_checked()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mName = "Hero";
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("黑名单"));
+                GameFixture.Frames(1);
+                Friends panel = AfWindowMgr.Instance.curWindow.afContent.curContent.GetComponent<Friends>();
+                loopback.Next(InterMsg.MsgID.MSG_FRIEND_FRESH);
+                // name, title (20 the blacklist), online, job, level, reborn, gender, power, vip, guild
+                loopback.Send(WorldTests.Message(Cmd_s2c.cGetFriendsState, "Eve", 20, 1, Global.JOB_WARRIOR, 30, 0, Global.GENDER_MALE, 900, 0, ""));
+                FriendItem[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = panel.itemGrid.GetComponentsInChildren<FriendItem>()).Length == 1));
+                Assert.Equal("Eve", rows[0].playerName);
+                Assert.Contains("黑名单数量：[-]1/50", panel.friendCount.text);
+
+                rows[0].OnItemClick();
+                Assert.False(panel.buttonToHeiMingDan.activeSelf);
+                panel.DragToFriendsButton_Click();
+                Assert.Equal(100, Named(loopback.Next(InterMsg.MsgID.MSG_FRIEND_CHANGE), "Eve").readInt());
+
+                panel.OneKeyAdd();
+                Assert.Equal("friendrecomm", LoopbackClient.Text(loopback.Next(InterMsg.MsgID.MSG_ICON_TALK)));
+                // the recommendations: name*?*job*level, a player each
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 63, 0, "Ann*1*100*30:Bob*1*101*40:"));
+                OneKeyAddFriends add = null;
+                Assert.True(GameFixture.FramesUntil(() => (add = Object.FindObjectOfType<OneKeyAddFriends>()) != null));
+                Friend[] offered = add.grid.GetComponentsInChildren<Friend>();
+                Assert.Equal(new[] { "战士", "法师" }, offered.Select(f => f.job.text));
+                offered[1].toggle.value = true;
+                add.AddSelectFriend();
+                Assert.Equal(100, Named(loopback.Next(InterMsg.MsgID.MSG_FRIEND_CHANGE), "Bob").readInt());
+                Assert.True(loopback.Silent());
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+                AFUIManager.GetInstance().Close("onekeyaddfriendspanel");
+            }
+        }
+    }
+
+    [Fact]
     public void The_level_chart_lists_the_server_s_page_in_rank_order_and_a_picked_player_can_be_befriended_or_invited_but_not_oneself()
     {
         GameFixture.Scene();

@@ -5,7 +5,7 @@ namespace InterMsg
     /// and the events it dispatches; the ones no comment numbers are 18001 on. The world events that GameMsgReceive
     /// hears (MSG_SVR_*) are the server messages InterClient dispatches with their payload: map enter, leave, meet
     /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill and its effect, a relive, the delayed hurt and death, and an
-    /// NPC's task flag, a status (buff) on or off, the character's basic info (loaded), its level.
+    /// NPC's task flag, a status (buff) on or off, the character's basic info (loaded), its level, a friend's state (SocialInfoChange).
     /// The joystick's direction (MOVE) is the one the keyboard's hotkeys send (LocalMsgType.WALK).
     /// The character panel hears the create reply (the result and the name, which InterClient dispatches under the
     /// id it names cResEnterGame) and the delete reply.
@@ -198,7 +198,7 @@ namespace InterMsg
         public const int RequestTeamOrNot = 18071;
         public const int SHUT_DOWN_MOUSE_UP = 18072;
         public const int ShowCommonLuaWnd_ID = 18073;
-        public const int SocialInfoChange = 18074;
+        public const int SocialInfoChange = Cmd_s2c.cGetFriendsState;
         public const int UI_CHARACTER_INTER_CLICK = 18075;
         public const int UI_LOGIN_PANEL_ACTIVE = 18076;
         public const int UI_LOGIN_PANEL_DESTROY = 18077;

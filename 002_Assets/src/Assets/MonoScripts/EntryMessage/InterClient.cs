@@ -1774,6 +1774,7 @@ public partial class InterClient : MonoBehaviour
                 break;
             case Cmd_s2c.cGetFriendsState:
                 netNotifyFriendChange(mMsg);
+                dispatchMsg(hdr);
                 break;
             case Cmd_s2c.cSendFriendInvitation:
                 dispatchMsg(hdr);
