@@ -3,7 +3,8 @@
 // of the asked type; absent data (a TextAsset) comes back null, as in Unity. A prefab that ships (name.prefab)
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
-// gets one element a line; the script may be a part's, named on an earlier line), and "Script.field = values" for its serialized text (a string array: one a word; an enum: its name).
+// gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
+// a named child of the part), and "Script.field = values" for its serialized text (a string array: one a word; an enum: its name).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,14 +72,26 @@ namespace UnityEngine
                 foreach (string line in parts)
                 {
                     string[] owner = line.Substring(0, line.IndexOf(':')).Trim().Split('.');
+                    string[] path = owner[1].Split('/');   // "field/child/path": a named child of the part
                     Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too
-                    System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
+                    System.Reflection.FieldInfo field = holder.GetType().GetField(path[0]);
                     GameObject part = field.GetValue(holder) as GameObject;
                     if (part == null)
                     {
                         // a part held as one of its scripts: a blank object carrying them
-                        part = new GameObject(owner[1]);
+                        part = new GameObject(path[0]);
                         part.transform.parent = holder.transform;
+                    }
+                    if (path.Length > 1)
+                    {
+                        for (int i = 1; i < path.Length; i++)
+                        {
+                            Transform child = part.transform.Find(path[i]);
+                            if (child == null) { child = new GameObject(path[i]).transform; child.parent = part.transform; }
+                            part = child.gameObject;
+                        }
+                        foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries)) part.AddComponent(FindType(scriptName));
+                        continue;
                     }
                     foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
                     {

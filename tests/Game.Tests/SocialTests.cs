@@ -241,6 +241,52 @@ public class SocialTests
     }
 
     [Fact]
+    public void The_team_window_shows_the_leader_first_and_offline_last_and_its_leader_kicks_and_disbands_but_hands_over_only_to_one_online()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            ConfirmWindowParam confirm = null;
+            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            try
+            {
+                loopback.Client.mMainCharacter.mName = "Hero";
+                // group, pick mode, name, leader, most members, members: name, level, job (offline: 100000 more), gender, vip, reborn, power, joined
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyGroup, 9, 0, "T", "Hero", 5, 3, "Bob", 20, 100100, 100200, 0, 0, 700, 1,
+                    "Hero", 40, 100, 200, 0, 0, 900, 2, "Ann", 30, 101, 201, 0, 0, 800, 3));
+                Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMainCharacter.mGroupMembers.Count == 3));
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("组队"));
+                GameFixture.Frames(1);
+                TeamSystem_MyTeam team = AfWindowMgr.Instance.curWindow.GetComponentInChildren<TeamSystem_MyTeam>();
+                Transform[] rows = team.Grid.Cast<Transform>().ToArray();
+                Assert.Equal(new[] { "Hero", "Ann", "Bob", "", "" }, rows.Select(r => r.Find("NameLabel").GetComponent<UILabel>().text));
+                Assert.Contains("3/5", team.TeamNUmLabel.text);
+
+                GameObject bob = rows[2].Find("BG").gameObject;
+                UIEventListener.Get(bob).onClick(bob);
+                Assert.Equal("移交队长", team.menupanel.Labels[3].text);
+                team.menupanel.Btn_FourClick();   // Bob is offline: not handed over
+                Assert.True(loopback.Silent());
+                UIEventListener.Get(bob).onClick(bob);
+                team.menupanel.Btn_FiveClick();
+                Named(loopback.Next(14464), "Bob");   // kick
+
+                team.Btn_DissolutionClick();
+                Assert.True(GameFixture.FramesUntil(() => confirm != null));
+                confirm.clickbutton(true);
+                loopback.Next(14465);   // disband
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_mailbox_lists_the_server_s_mails_reads_one_shows_its_attachment_claims_it_or_all_and_drops_the_deleted()
     {
         GameFixture.Scene();

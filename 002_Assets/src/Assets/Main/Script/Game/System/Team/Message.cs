@@ -1,9 +1,9 @@
-/// <summary>The team panel's notices (a member's operation, a friend's name), which nothing in the repository listens
-/// on yet, so numbered past the known ids; and the server's lua window message (MsgID).</summary>
+/// <summary>The team panel's notices: a member operation's confirm window (the confirm window the UI hub opens) and a
+/// name to befriend (the hub's add-friend); and the server's lua window message (MsgID).</summary>
 public class Message
 {
-    public const int Team_OperMessage = 18201;
-    public const int Friend_NameMessage = 18202;
+    public const int Team_OperMessage = LocalMsgType.PUBCONFIRMWINDOWS;
+    public const int Friend_NameMessage = LocalMsgType.ADDFRIEND;
 
     public class MsgID
     {
