@@ -287,6 +287,48 @@ public class SocialTests
     }
 
     [Fact]
+    public void A_trade_the_other_side_took_opens_the_window_money_goes_in_and_it_trades_once_both_confirmed_or_cancels()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            try
+            {
+                // own money, coin, submitted; the other side's name, money, coin, submitted, level
+                loopback.Send(WorldTests.Message(Cmd_s2c.cBourseConsignment, 0, 0, 0, "Ann", 0, 0, 0, 30));
+                Transaction trade = null;
+                Assert.True(GameFixture.FramesUntil(() => (trade = Object.FindObjectOfType<Transaction>()) != null));
+                GameFixture.Frames(1);
+                Assert.Equal("Ann", trade.playerName.text);
+
+                trade.AddCoinPanel();
+                trade.AddPanelInputLabel.text = "300";
+                trade.AddPanelEnter();
+                Assert.Equal(300, loopback.Next(InterMsg.MsgID.MSG_TRADE_ADD_GAME_MONEY).readInt64());
+                trade.EnterTransa();   // locked: confirmed, not yet traded
+                loopback.Next(InterMsg.MsgID.MSG_TRADE_SUBMIT);
+                Assert.Equal("已确认", trade.confirmLabel.text);
+
+                loopback.Send(WorldTests.Message(Cmd_s2c.cBourseConsignment, 300, 0, 1, "Ann", 50, 0, 1, 30));   // Ann confirmed too
+                Assert.True(GameFixture.FramesUntil(() => trade.confirmLabel.text == "交易"));
+                Assert.Equal("50", trade.mPlayerGameMoney.text);
+                trade.EnterTransa();
+                loopback.Next(InterMsg.MsgID.MSG_TRADE_SUBMIT_JY);
+
+                trade.CloseTransa();
+                loopback.Next(InterMsg.MsgID.MSG_TRADE_CLOSE);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_mailbox_lists_the_server_s_mails_reads_one_shows_its_attachment_claims_it_or_all_and_drops_the_deleted()
     {
         GameFixture.Scene();

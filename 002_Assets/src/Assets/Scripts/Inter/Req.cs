@@ -30,5 +30,5 @@ public class Req
     public const int REQ_NOTIFY_SECRTE_RESULT = 17409;
     public const int REQ_NOTIFY_SECRTE_RESULT_TYPE = 17410;
     public const int REQ_NOTIFY_STRENGTHEN = 17411;
-    public const int REQ_NOTIFY_TRADE_INFO = 17412;
+    public const int REQ_NOTIFY_TRADE_INFO = Command.ReceiveTreadeMsg_Res;
 }
