@@ -4,7 +4,7 @@
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
-// a named child of the part), and "Script.field = values" for its serialized text (a string array: one a word; an enum: its name).
+// a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (a string array: one a word; an enum: its name).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,6 +71,23 @@ namespace UnityEngine
                 foreach (MonoBehaviour script in prefab.GetComponents<MonoBehaviour>()) BlankArt(script);
                 foreach (string line in parts)
                 {
+                    if (line.StartsWith("/"))
+                    {
+                        // "/child/path: Scripts": a named child of the prefab, which its script finds by name
+                        Transform at = prefab.transform;
+                        foreach (string childName in line.Substring(1, line.IndexOf(':') - 1).Trim().Split('/'))
+                        {
+                            Transform child = at.Find(childName);
+                            if (child == null) { child = new GameObject(childName).transform; child.parent = at; }
+                            at = child;
+                        }
+                        foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            Component added = at.gameObject.AddComponent(FindType(scriptName));
+                            if (added is MonoBehaviour) BlankArt(added);
+                        }
+                        continue;
+                    }
                     string[] owner = line.Substring(0, line.IndexOf(':')).Trim().Split('.');
                     string[] path = owner[1].Split('/');   // "field/child/path": a named child of the part
                     Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using PrayEquiptMsg;
 using UnityEngine;
 using Xunit;
@@ -117,6 +118,53 @@ public class ForgeTests
             finally
             {
                 MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void Decomposing_sends_the_picked_bag_equipment_shows_what_it_gives_and_empties_the_slots_on_success()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            var defs = loopback.Client.mItemDesp2;
+            defs[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mDecomposeGet = "6001;1" };
+            defs[30001] = new InterMsg.InterItemDef { mTypeID = 30001, mName = "布衣", mDecomposeGet = "6001;1|6002;1" };
+            defs[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "洗炼石" };
+            defs[6002] = new InterMsg.InterItemDef { mTypeID = 6002, mName = "极品洗炼石" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[3] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 3 };
+            items[4] = new InterMsg.InterItem { mTypeID = 30001, mPosition = 4 };
+            items[-4] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // worn
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("装备分解"));
+                GameFixture.Frames(1);
+                DecomposeUIPanel panel = UnityEngine.Object.FindObjectOfType<DecomposeUIPanel>();
+                Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
+                EventDelegate.Execute(Child("PackageButton").GetComponent<UIEventTrigger>().onClick);
+                ForgeItem[] bag = Child("ItemRoot").GetComponentsInChildren<ForgeItem>();
+                Assert.Equal(new[] { 3, 4 }, bag.Select(b => b.Item.mPosition).OrderBy(p => p));
+                foreach (ForgeItem item in bag) item.SendMessage("OnClick");
+                Assert.Equal(2, Child("RewardItemRoot").GetComponentsInChildren<CommonItem>().Length);   // the two stones
+
+                EventDelegate.Execute(Child("DecomposeButton").GetComponent<UIButton>().onClick);
+                var sent = Global.ProtoDeserialize<ItemCommonMsg.Msg_C_S_Item_Common_Notify_Decompose>(loopback.ReadLua("ItemCommonMsg", out int id));
+                Assert.Equal(104, id);
+                Assert.Equal(new[] { 3, 4 }, sent.posList.OrderBy(p => p));
+
+                items.Remove(3);
+                items.Remove(4);
+                loopback.SendLua(10022, 4, new ItemCommonMsg.Msg_C_S_Item_Common_Notify_Decompose());   // done
+                Assert.True(GameFixture.FramesUntil(() => Child("DecpItemsRoot").GetComponentsInChildren<CommonItem>().All(c => c.Item == null)));
+                Assert.Empty(Child("RewardItemRoot").GetComponentsInChildren<CommonItem>());
+            }
+            finally
+            {
                 items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
