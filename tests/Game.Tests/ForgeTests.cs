@@ -170,4 +170,37 @@ public class ForgeTests
             }
         }
     }
+
+    [Fact]
+    public void A_recommended_item_popup_from_the_server_offers_its_two_items_and_uses_the_carried_one()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            var defs = loopback.Client.mItemDesp2;
+            defs[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药" };
+            defs[1002] = new InterMsg.InterItemDef { mTypeID = 1002, mName = "魔法药" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[6] = new InterMsg.InterItem { mTypeID = 1002, mPosition = 6, mZipNum = 2 };
+            try
+            {
+                // title#text#left_guide,right_guide
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 111, 500, "补给#生命不足#1001_no,1002_no?"));
+                ItemRecommendPanel popup = null;
+                Assert.True(GameFixture.FramesUntil(() => (popup = UnityEngine.Object.FindObjectOfType<ItemRecommendPanel>()) != null));
+                Assert.Equal(("补给", "金创药", "魔法药"), (popup.labelTitle.text, popup.itemNameLeft.text, popup.itemNameRight.text));
+                Assert.Equal(("购买并使用", "使用"), (popup.labelActionLeft.text, popup.labelActionRight.text));   // only the second is carried
+
+                popup.OnRightAction();
+                InterMsg.ByteArray used = loopback.Next(InterMsg.MsgID.MSG_BAG_USE_ITEM);
+                Assert.Equal((6, 1002, 1), (used.readInt(), used.readInt(), used.readInt()));
+                Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<ItemRecommendPanel>() == null));
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("itemrecommendpanel");
+            }
+        }
+    }
 }
