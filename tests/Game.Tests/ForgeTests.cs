@@ -203,4 +203,21 @@ public class ForgeTests
             }
         }
     }
+
+    [Fact]
+    public void Once_the_game_is_entered_a_soul_stone_s_tip_shows_its_property_and_what_devouring_it_gives()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[130102] = new InterMsg.InterItemDef { mTypeID = 130102, mName = "2级攻击魂石", mDesp = string.Empty };
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResEnterMap, 100));   // the game entered: the tables are read
+            Assert.True(GameFixture.FramesUntil(() => InterMsg.InterGemDef.IsLoaded));
+            ItemTipPanel tip = ItemTipPanel.Instance;
+            tip.Init(null, 130102);
+            Assert.StartsWith(new EquipProperty("攻击", 10, 20).ToString(), tip.propTip.introduce.text);   // level 2: 10-20
+            Assert.Contains("吞噬可获得[00ff00]30[-]点攻击魂石经验", tip.propTip.introduce.text);
+            tip.CloseTip();
+        }
+    }
 }

@@ -1134,6 +1134,7 @@ public class UIMsgReceive : MonoBehaviour
         {
             case 100:
                 SkillParam.Init();
+                InterMsg.InterGemDef.LoadData();
 				_DisplayGround.LoadMapFindMonsterJson();
                 LocalEmailInit();
 				Global.mInterClient.IconTalk("czxg", string.Empty, "100");
