@@ -220,4 +220,38 @@ public class ForgeTests
             tip.CloseTip();
         }
     }
+
+    [Fact]
+    public void The_bag_s_paper_doll_shows_the_worn_equipment_in_their_slots_and_a_slot_s_tip_takes_it_off()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mDesp = string.Empty };
+            loopback.Client.mItemDesp2[30001] = new InterMsg.InterItemDef { mTypeID = 30001, mName = "布衣", mDesp = string.Empty };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[-4] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the weapon
+            items[-6] = new InterMsg.InterItem { mTypeID = 30001, mPosition = -6 };   // the clothing
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                PlayEquipmentPanel doll = null;
+                Assert.True(GameFixture.FramesUntil(() => (doll = UnityEngine.Object.FindObjectOfType<PlayEquipmentPanel>()) != null));
+                GameFixture.Frames(1);
+                Assert.Equal((-4, -6, 0), (doll.WeaponIcon.buttonPos, doll.ClothingIcon.buttonPos, doll.HatIcon.buttonPos));
+
+                doll.ShowPanel(doll.WeaponIcon);
+                GameFixture.Frames(1);
+                ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_ResurrectionButton")).SendMessage("OnClick");
+                Assert.Equal(-4, loopback.Next(InterMsg.MsgID.MSG_UNDRESS_ITEM).readInt());
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
