@@ -92,7 +92,8 @@ namespace UnityEngine
                     string[] path = owner[1].Split('/');   // "field/child/path": a named child of the part
                     Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too
                     System.Reflection.FieldInfo field = holder.GetType().GetField(path[0]);
-                    GameObject part = field.GetValue(holder) as GameObject;
+                    object held = field.GetValue(holder);
+                    GameObject part = path.Length > 1 && held is Component ? ((Component)held).gameObject : held as GameObject;   // a child of a held part
                     if (part == null)
                     {
                         // a part held as one of its scripts: a blank object carrying them
@@ -107,7 +108,11 @@ namespace UnityEngine
                             if (child == null) { child = new GameObject(path[i]).transform; child.parent = part.transform; }
                             part = child.gameObject;
                         }
-                        foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries)) part.AddComponent(FindType(scriptName));
+                        foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            Component added = part.AddComponent(FindType(scriptName));
+                            if (added is MonoBehaviour) BlankArt(added);
+                        }
                         continue;
                     }
                     foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))

@@ -254,4 +254,41 @@ public class ForgeTests
             }
         }
     }
+
+    [Fact]
+    public void The_soul_stone_panel_asks_the_worn_weapon_s_stones_lists_the_bag_s_and_insets_the_chosen_one_there()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.Client.mItemDesp2[130101] = new InterMsg.InterItemDef { mTypeID = 130101, mName = "1级攻击魂石" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[-4] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the weapon
+            items[5] = new InterMsg.InterItem { mTypeID = 130101, mPosition = 5, mZipNum = 1 };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("魂石"));
+                int id;
+                Assert.Equal(-4, Global.ProtoDeserialize<GemStoneMsg.Msg_C_S_Gem_Stone_Pos_Exp>(loopback.ReadLua("GemStone", out id)).nPos);   // the weapon's stones
+                Assert.Equal(SubMsgType.C_S_Gem_Stone_Exp, id);
+                loopback.ReadLua("GemStone", out id);
+                Assert.Equal(SubMsgType.C_S_Gem_Stone, id);   // the panel's base info
+                GemUIPanel panel = UnityEngine.Object.FindObjectOfType<GemUIPanel>();
+                Assert.Equal(5, panel.m_packsackRoot.GetComponentsInChildren<CommonItemPro>().Single(i => i.Item != null).Item.mPosition);
+
+                panel.OnGemInsetClick(100);
+                panel.m_go_dialog.SelectGem(5);
+                panel.m_go_dialog.Confirm();
+                var inset = Global.ProtoDeserialize<GemStoneMsg.Msg_C_S_Gem_Stone_Set>(loopback.ReadLua("GemStone", out id));
+                Assert.Equal((SubMsgType.C_S_Gem_Stone_Set, -4, 100, 5), (id, inset.nPosSet, inset.nType, inset.nPos));
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }

@@ -3,8 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The gem panel's dialog for one kind of gem on an equipment position: to inset a gem of the bag (the chosen one)
-/// or to let the position's gem devour the chosen gems; the confirm asks the "GemStone" system (requests
-/// numbered after its position-experience request, 100: devour 101, inset 102).
+/// or to let the position's gem devour the chosen gems; the confirm asks the "GemStone" system (GemSystem's requests).
 /// </summary>
 public class GemUIDialog : MonoBehaviour
 {
@@ -14,7 +13,6 @@ public class GemUIDialog : MonoBehaviour
         Devour,
     }
 
-    private const string SYSTEM = "GemStone";
     public int EquipPos;
     public int GemType;
     public Type Kind;
@@ -50,13 +48,11 @@ public class GemUIDialog : MonoBehaviour
         }
         if (Kind == Type.Inset)
         {
-            Global.SendLuaMsg(SYSTEM, 102, new GemStoneMsg.Msg_C_S_Gem_Stone_Set { nPosSet = EquipPos, nType = GemType, nPos = Selected[0] });
+            GemSystem.Req_Inset(EquipPos, GemType, Selected[0]);
         }
         else
         {
-            GemStoneMsg.Msg_C_S_Gem_Stone_Devour devour = new GemStoneMsg.Msg_C_S_Gem_Stone_Devour { nPosDevour = EquipPos, nType = GemType };
-            devour.posList.AddRange(Selected);
-            Global.SendLuaMsg(SYSTEM, 101, devour);
+            GemSystem.Req_Devour(EquipPos, GemType, Selected);
         }
         Close();
     }
