@@ -270,7 +270,11 @@ public class UIManagerTests
         AFUIManager.GetInstance().Close("toastpanel");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[2001] = new InterMsg.InterItemDef { mTypeID = 2001, mName = "竹叶青", mQuality = 1 };
+            loopback.Client.mItemDesp2[2001] = new InterMsg.InterItemDef { mTypeID = 2001, mName = "竹叶青", mQuality = 1, mIconID = 7 };
+            string assets = System.IO.Path.Combine(GameFixture.SaveDir, "assets");   // the asset server's icons
+            System.IO.Directory.CreateDirectory(assets + "/data/i");
+            System.IO.File.WriteAllBytes(assets + "/data/i/7.png", new byte[] { 7, 7 });
+            ZalvaNo.InterSource.StaticData.MAINURL = assets;
             // the header: the time to the next doubling, three drinks left, four wines a page
             loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 0, "2:00,3,x,4?1"));
             InterMsg.ByteArray ask = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
@@ -283,6 +287,9 @@ public class UIManagerTests
             Wine wine = null;
             Assert.True(GameFixture.FramesUntil(() => (wine = toast.wineGrid.GetComponentInChildren<Wine>()) != null));
             Assert.Equal(("竹叶青", "+500 经验", "喝！"), (wine.wine.name.text, wine.wine.exp.text, wine.wine.drinkButtonText.text));
+            Assert.True(GameFixture.FramesUntil(() => wine.wine.itemIcon.mainTexture != null));
+            Assert.Equal(new byte[] { 7, 7 }, ((Texture2D)wine.wine.itemIcon.mainTexture).EncodeToPNG());   // its icon
+            ZalvaNo.InterSource.StaticData.MAINURL = string.Empty;
 
             wine.DrinkButtonClick();
             ask = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);

@@ -679,7 +679,13 @@ public class MountAndWing : MonoBehaviour
 
     public static void SetICON(UITexture texture, string IconID, int loadType)
     {
-
+        Global.netload.LoadData("data/i/" + IconID + ".png", (bytes, p) =>
+        {
+            if (bytes != null && texture != null)
+            {
+                texture.mainTexture = Global.byte2texture((byte[])bytes);
+            }
+        });
     }
 
 }
