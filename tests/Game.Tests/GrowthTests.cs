@@ -41,4 +41,37 @@ public class GrowthTests
             }
         }
     }
+
+    [Fact]
+    public void The_inner_power_panel_shows_the_server_s_level_lights_the_meridian_points_passed_and_raises_one_level()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("内功"));
+                int id;
+                loopback.ReadLua("NeiGong", out id);
+                Assert.Equal((int)NeiGong.NeiGongMsgID.MSG_NEIGONG_INTERFACE_INFO, id);
+                loopback.SendLua((int)MSG_ROUTE_TYPE.MSG_ROUTE_WINDOW, (int)MSG_ROUTE_TYPE.MSG_ROUTE_TALK,
+                    new NeiGong.Msg_S_C_NeiGong_Interface_Info { nNeiGongLevel = 3, nNeiGongNowExp = 50, nNeiGongNeedExp = 100, nNeiGongNum = 30, nCutPercent = 15 });
+                NeiGongPanel panel = Object.FindObjectOfType<NeiGongPanel>();
+                Assert.True(GameFixture.FramesUntil(() => panel.mLabel_Level.text == "内功等级：3"));
+                Assert.Equal(("50/100", "1.5%"), (panel.mLabel_EXP.text, panel.mLabel_HurtMitigate.text));
+                NeiGongNode[] points = panel.mAcupointTF.GetComponentsInChildren<NeiGongNode>();
+                Assert.Equal(new[] { true, true, true, false }, points.Take(4).Select(p => p.transform.Find("Activate").gameObject.activeSelf));
+                Assert.True(points[3].transform.Find("WaitActivate").gameObject.activeSelf);   // the next point
+
+                EventDelegate.Execute(panel.mButton.onClick);
+                loopback.ReadLua("NeiGong", out id);
+                Assert.Equal((int)NeiGong.NeiGongMsgID.MSG_NEIGONG_ONELEVELUP, id);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
