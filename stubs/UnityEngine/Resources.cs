@@ -4,7 +4,7 @@
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
-// a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (a string array: one a word; an enum: its name).
+// a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (a string array: one a word; an enum: its name; "@field": what another field holds).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -141,6 +141,14 @@ namespace UnityEngine
                     Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);
                     System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
                     string value = line.Substring(line.IndexOf(" = ") + 3).Trim();
+                    if (value.StartsWith("@"))
+                    {
+                        // "= @otherField": the object another field of the script holds (a list that is also its rows' parent)
+                        object other = holder.GetType().GetField(value.Substring(1)).GetValue(holder);
+                        GameObject same = other is Component ? ((Component)other).gameObject : (GameObject)other;
+                        field.SetValue(holder, field.FieldType == typeof(GameObject) ? (object)same : same.GetComponent(field.FieldType) ?? same.AddComponent(field.FieldType));
+                        continue;
+                    }
                     field.SetValue(holder, field.FieldType == typeof(string[]) ? value.Split(' ', StringSplitOptions.RemoveEmptyEntries)
                         : field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : (object)value);
                 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using UnityEngine;
 using Xunit;
@@ -160,5 +161,61 @@ public class ShopTests
         InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
         Assert.Equal(9u, talk.readUnsignedInt());
         return LoopbackClient.Text(talk);
+    }
+
+    [Fact]
+    public void The_auction_house_asks_for_its_level_ranges_then_the_first_page_lists_it_buys_a_row_once_confirmed_and_searches()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            ConfirmWindowParam confirm = null;
+            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            loopback.Client.mMainCharacter.mVCoin = 500;
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mQuality = 1 };
+            loopback.Client.mMainCharacter.mItemsTypeDic_AuctionHouse[1001] = new InterMsg.InterItem { mTypeID = 20002 };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("购买"));
+                int id;
+                loopback.ReadLua("Market", out id);
+                Assert.Equal(Market.eNotifyType, id);
+                loopback.ReadLua("Market", out id);
+                Assert.Equal(Market.eNotifyTips, id);
+                var ranges = new MarketMsg.Msg_S2C_Market_Answer_Extra_Info();
+                ranges.lvList.Add(new MarketMsg.sMarketLvInfo { nType = 0, strContent = "全部" });
+                ranges.lvList.Add(new MarketMsg.sMarketLvInfo { nType = 3, strContent = "50级" });
+                loopback.SendLua(WindowID.WINDOW_ID_AUCTIONHOUSE, Market.eAnserType, ranges);
+                var ask = Global.ProtoDeserialize<MarketMsg.Msg_C2S_Market_Notify_Main>(loopback.ReadLua("Market", out id));
+                Assert.Equal((Market.eNotifyMain, 0, 0, 0, ""), (id, ask.nLevelType, ask.nPage, ask.nPageType, ask.strSearch));
+
+                var page = new MarketMsg.Msg_S2C_Market_Answer_Main { nPage = 0, nPrePageCount = 10, nPageType = 0, strSearch = "" };
+                page.marketList.Add(new MarketMsg.sMarketInfo { strMarketID = "1001", nItemID = 20002, strItemName = "木剑", nCount = 1, nPrice = 300, nRemainTime = 7200 });
+                loopback.SendLua(WindowID.WINDOW_ID_AUCTIONHOUSE, Market.eAnserMain, page);   // one row: the last page
+                AuctionHousePanel_Buy auction = UnityEngine.Object.FindObjectOfType<AuctionHousePanel_Buy>();
+                AuctionHousePanel_ItemStruct row = null;
+                Assert.True(GameFixture.FramesUntil(() => (row = auction.ItemPrefabPartent.GetComponentsInChildren<AuctionHousePanel_ItemStruct>()
+                    .FirstOrDefault(r => r.namelabel.text.EndsWith("木剑"))) != null));
+                Assert.Equal(("300", "2小时"), (row.pricenumlabel.text, row.timehavelabel.text));
+
+                row.Btn_Buy();
+                Assert.True(GameFixture.FramesUntil(() => confirm != null));
+                confirm.clickbutton(true);
+                var buy = Global.ProtoDeserialize<MarketMsg.Msg_C2S_Market_Notify_Buy>(loopback.ReadLua("Market", out id));
+                Assert.Equal((Market.eNotifyBuy, "1001"), (id, buy.strMarketID));
+
+                auction.SerachNameInput.value = "剑";
+                auction.Btn_SerachClick();
+                ask = Global.ProtoDeserialize<MarketMsg.Msg_C2S_Market_Notify_Main>(loopback.ReadLua("Market", out id));
+                Assert.Equal((Market.eNotifyMain, 0, "剑"), (id, ask.nPage, ask.strSearch));
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
     }
 }
