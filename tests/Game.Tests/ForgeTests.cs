@@ -190,6 +190,10 @@ public class ForgeTests
                 Assert.True(GameFixture.FramesUntil(() => (popup = UnityEngine.Object.FindObjectOfType<ItemRecommendPanel>()) != null));
                 Assert.Equal(("补给", "金创药", "魔法药"), (popup.labelTitle.text, popup.itemNameLeft.text, popup.itemNameRight.text));
                 Assert.Equal(("购买并使用", "使用"), (popup.labelActionLeft.text, popup.labelActionRight.text));   // only the second is carried
+                Assert.Equal(20, loopback.Next(13200).readInt());   // the first's price is asked of the shop
+                // the shop's goods: npc, text, page, count, goods: position, good, type, number, price kind, price, old price
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcGoodInfo, 0u, "", 20, 1, 0, 1, 1001, 99, 2, 88, 100));
+                Assert.True(GameFixture.FramesUntil(() => popup.labelCostLeft.text == "88"));
 
                 popup.OnRightAction();
                 InterMsg.ByteArray used = loopback.Next(InterMsg.MsgID.MSG_BAG_USE_ITEM);

@@ -5,7 +5,7 @@ namespace InterMsg
     /// and the events it dispatches; the ones no comment numbers are 18001 on. The world events that GameMsgReceive
     /// hears (MSG_SVR_*) are the server messages InterClient dispatches with their payload: map enter, leave, meet
     /// and bye, a step (walk), a jump (run), a forced move, a turn, a skill and its effect, a relive, the delayed hurt and death, and an
-    /// NPC's task flag, a status (buff) on or off, the character's basic info (loaded), its level, a friend's state (SocialInfoChange).
+    /// NPC's task flag, a status (buff) on or off, the character's basic info (loaded), its level, a friend's state (SocialInfoChange), a shop's goods list (Goods, VCoinShopListResult).
     /// The joystick's direction (MOVE) is the one the keyboard's hotkeys send (LocalMsgType.WALK).
     /// The character panel hears the create reply (the result and the name, which InterClient dispatches under the
     /// id it names cResEnterGame) and the delete reply.
@@ -134,7 +134,7 @@ namespace InterMsg
         public const int CanSellRet = 18007;
         public const int ConfirmWindow = 32879;
         public const int GameMsg_GotoEnd = 18009;
-        public const int Goods = 18010;
+        public const int Goods = Cmd_s2c.cResNpcGoodInfo;
         public const int ItemChangeID = 18011;
         public const int ItemChangePanelEquipClick = 18012;
         public const int ItemChangePanelEquipDoubleClick = 18013;
@@ -205,7 +205,7 @@ namespace InterMsg
         public const int UI_LOGIN_PANEL_EXECUTE = LoginMessage.LOGIN_ENTER;
         public const int UI_NEW_BULLENTIN_OPEN = 18079;
         public const int UNUSUALTIP_SHOW = LocalMsgType.UNUSUALTIPS;
-        public const int VCoinShopListResult = 18081;
+        public const int VCoinShopListResult = Cmd_s2c.cResNpcGoodInfo;
         public const int WINDOW_TAN_REPUSH = 18082;
         public const int eChangeVoiceState = 18083;
     }

@@ -52,10 +52,12 @@ public class BuyPlugs : MonoBehaviour
     void Awake()
     {
         MsgDispatch.AddListener((int)UINotifyDefine.BuyPointGoods, SetData);//接收服务器发回的快捷购买点列表
+        MsgDispatch.AddListener(Cmd_s2c.cResNpcTalk, OnNpcTalkWindow);
     }
     void OnDestroy()
     {
         MsgDispatch.RemoveListener((int)UINotifyDefine.BuyPointGoods, SetData);
+        MsgDispatch.RemoveListener(Cmd_s2c.cResNpcTalk, OnNpcTalkWindow);
     }
     void OnNpcTalkWindow(object param)
     {

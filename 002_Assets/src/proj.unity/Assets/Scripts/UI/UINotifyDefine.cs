@@ -4,7 +4,7 @@
 public class UINotifyDefine
 {
     public const int BSPanelMenu = Cmd_s2c.cCommonLuaMsgRes;
-    public const int BuyPointGoods = Cmd_s2c.cResNpcTalk;
+    public const int BuyPointGoods = Cmd_s2c.cResNpcGoodInfo;
     public const int ItemChangeNotify = 16134;
     public const int ExplainItemInfo = 20031;
 }
