@@ -218,4 +218,27 @@ public class ShopTests
             }
         }
     }
+
+    [Fact]
+    public void The_quick_buy_popup_for_a_missing_item_prices_it_from_the_shop_s_goods_and_buys_the_chosen_count()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mQuality = 1 };
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 69, 0, "1001,1?"));   // the server: 金创药 is missing
+            Assert.Equal(20, loopback.Next(13200).readInt());   // the quick-buy shop's goods are asked
+            BuyPlugs popup = UnityEngine.Object.FindObjectOfType<BuyPlugs>();
+            // the shop's goods: npc, text, page, count, goods: position, good, type, number, price kind, price, old price
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcGoodInfo, 7u, "", 20, 1, 3, 11, 1001, 99, 2, 88, 100));
+            Assert.True(GameFixture.FramesUntil(() => popup.mPriceLabel.text == "88"));
+            Assert.Equal("金创药不足,在此可直接购买", popup.TipsLabel.text);
+
+            popup.Jia_Click();
+            Assert.Equal("176", popup.mTotalPriceLabel.text);
+            popup.Buy_Click();
+            InterMsg.ByteArray buy = loopback.Next(InterMsg.MsgID.MSG_NPC_BUY);
+            Assert.Equal((7u, 20, 3, 11, 1001, 2), (buy.readUnsignedInt(), buy.readInt(), buy.readInt(), buy.readInt(), buy.readInt(), buy.readInt()));
+        }
+    }
 }
