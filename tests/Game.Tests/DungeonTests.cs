@@ -192,4 +192,47 @@ public class DungeonTests
             }
         }
     }
+
+    [Fact]
+    public void The_daily_dungeons_come_from_the_server_a_picked_one_shows_its_details_and_rewards_and_enters()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("dungeonspanel");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mLevel = 30;
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "洗炼石" };
+            try
+            {
+                var list = new DailyCopy.Msg_S_C_CopyInfoList();
+                list.copyInfoList.Add(new DailyCopy.sCopyInfo { strCopyId = "fb1", strAwardName = "经验", nLevel = 20, nLeftTimes = 2, strCopyName = "经验副本" });
+                list.copyInfoList.Add(new DailyCopy.sCopyInfo { strCopyId = "fb2", strAwardName = "金币", nLevel = 40, nLeftTimes = 0, strCopyName = "金币副本" });
+                loopback.SendLua(10010, 1, list);
+                DungeonsPanel panel = null;
+                FBList[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<DungeonsPanel>()) != null
+                    && (rows = panel.mGrid.GetComponentsInChildren<FBList>()).Length == 2));
+                Assert.Equal(new[] { "20级", "[ff0000]40[-]级" }, rows.Select(r => r.mLevelLimitLab.text));   // too high for level 30 in red
+                Assert.Equal("剩余次数：[ff0000]0[-]次", rows[1].mLeftTimesLab.text);
+
+                rows[0].FBClick();
+                int id;
+                Assert.Equal("fb1", Global.ProtoDeserialize<DailyCopy.Msg_C_S_GetCopyDetailInfo>(loopback.ReadLua("DailyCopy", out id)).strCopyId);
+                var detail = new DailyCopy.Msg_S_C_CopyDetailInfo { strCopyId = "fb1", nLeftTimes = 2, nLimitTime = 600, strCostItemName = "副本卷轴", nCostItemCount = 1, nHadItemCount = 3 };
+                detail.awardItemList.Add(new DailyCopy.sAwardItem { nItemId = 6001, nCount = 5 });
+                loopback.SendLua(10010, 2, detail);
+                Assert.True(GameFixture.FramesUntil(() => panel.mLimitTimeLab.text == "10分钟"));
+                Assert.Equal("消耗副本卷轴:1个（拥有3个）", panel.mPropTips.text);
+                Assert.Single(panel.mRewardGrid.GetComponentsInChildren<RewardItem>());
+
+                panel.OnEnterFBButtonClick();
+                Assert.Equal("fb1", Global.ProtoDeserialize<Copy.Msg_C_S_EnterCopy>(loopback.ReadLua("CopySystem", out id)).strCopyId);
+                Assert.Equal(ClientSide.MSG_ENTER_COPY, id);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("dungeonspanel");
+            }
+        }
+    }
 }

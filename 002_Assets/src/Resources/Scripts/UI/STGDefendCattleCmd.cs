@@ -1,5 +1,5 @@
-/// <summary>The dungeons' information (only the server and the panel share it: numbered past the known ids).</summary>
+/// <summary>The dungeons' information: the server's lua replies (their window, talk and body), as InterClient dispatches them.</summary>
 public enum STGDefendCattleCmd
 {
-    SEND_FB_INFORMATION = 18301,
+    SEND_FB_INFORMATION = Cmd_s2c.cCommonLuaMsgRes,
 }
