@@ -93,7 +93,7 @@ namespace UnityEngine
                     Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too
                     System.Reflection.FieldInfo field = holder.GetType().GetField(path[0]);
                     object held = field.GetValue(holder);
-                    GameObject part = path.Length > 1 && held is Component ? ((Component)held).gameObject : held as GameObject;   // a child of a held part
+                    GameObject part = held is Component ? ((Component)held).gameObject : held as GameObject;   // a held part (or its child) gets the scripts
                     if (part == null)
                     {
                         // a part held as one of its scripts: a blank object carrying them
@@ -131,7 +131,8 @@ namespace UnityEngine
                     }
                     else if (typeof(System.Collections.IList).IsAssignableFrom(field.FieldType))
                     {
-                        ((System.Collections.IList)field.GetValue(holder)).Add(part.GetComponent(field.FieldType.GetGenericArguments()[0]));
+                        Type element = field.FieldType.GetGenericArguments()[0];
+                        ((System.Collections.IList)field.GetValue(holder)).Add(element == typeof(GameObject) ? (object)part : part.GetComponent(element));
                     }
                     else if (field.FieldType != typeof(GameObject)) field.SetValue(holder, part.GetComponent(field.FieldType));
                 }

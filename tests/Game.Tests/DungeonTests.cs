@@ -235,4 +235,45 @@ public class DungeonTests
             }
         }
     }
+
+    [Fact]
+    public void The_boss_window_lists_the_killable_wild_bosses_shows_the_first_one_s_drops_and_flies_to_its_map()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("BOSS"));
+                int id;
+                loopback.ReadLua("Boss", out id);
+                Assert.Equal(100, id);   // the wild bosses
+                var list = new Boss.Msg_S_C_Boss_List();
+                list.bosslist.Add(new Boss.sBossInfo { nID = 1, nBossId = 501, strBossName = "沃玛教主", nLevel = 40, nHaveBoss = 0 });
+                list.bosslist.Add(new Boss.sBossInfo { nID = 2, nBossId = 502, strBossName = "祖玛教主", nLevel = 50, nHaveBoss = 1 });
+                loopback.SendLua(10021, 1, list);
+                Assert.Equal(2, Global.ProtoDeserialize<Boss.Msg_C_S_Choise_Boss>(loopback.ReadLua("Boss", out id)).nID);   // the first killable one
+                Assert.Equal(101, id);
+                BossNormalUIPanel page = Object.FindObjectOfType<BossNormalUIPanel>();
+                Assert.Equal(new[] { "祖玛教主" }, page.m_bossItemRoot.GetComponentsInChildren<BossItem>().Select(b => b.m_name));   // the killed one hidden
+
+                var detail = new Boss.Msg_S_C_Boss_Info { nBossId = 502, strName = "祖玛教主" };
+                detail.dropList.Add(new Boss.sBossDrop { nItemId = 6001 });
+                detail.updatemap.Add(new Boss.sBossUpdateMap { strMapName = "祖玛寺庙", nHaveBoss = 1 });
+                detail.updatemap.Add(new Boss.sBossUpdateMap { strMapName = "石墓", nHaveBoss = 0 });
+                loopback.SendLua(10021, 2, detail);
+                Assert.True(GameFixture.FramesUntil(() => page.m_locationButtons[0].mName.text == "祖玛寺庙"));   // the maps it is on now
+                Assert.False(page.m_locationButtons[1].gameObject.activeSelf);   // no boss there now
+                Assert.Single(page.m_rewardItemRoot.GetComponentsInChildren<CommonRewardItem>());
+
+                page.m_locationButtons[0].SendMessage("OnClick");
+                Assert.Equal("祖玛寺庙", Global.ProtoDeserialize<Common.Msg_C_S_Fly_To>(loopback.ReadLua("Common", out id)).strFlyName);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
