@@ -276,4 +276,43 @@ public class DungeonTests
             }
         }
     }
+
+    [Fact]
+    public void The_treasure_dig_shows_the_server_s_prices_and_prizes_draws_once_with_the_money_and_offers_a_recharge_without_it()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            ConfirmWindowParam confirm = null;
+            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            loopback.Client.mMainCharacter.mVCoin = 500;
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));
+                InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("TreasureDig", "", "100"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));   // the prices and prizes
+                // map id_price once_maps once_price five_maps five_price ten_maps ten; the prizes
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 54, 0, "19001_100_1_450_5_900_10;6001_6002?"));
+                Treasure_troveSystemPanel dig = Object.FindObjectOfType<Treasure_troveSystemPanel>();
+                Assert.True(GameFixture.FramesUntil(() => dig.MoneyNeed_OneLabel.text.StartsWith("[FFCD00]100")));
+                Assert.Equal(new[] { 6001, 6002, 0, 0 }, dig.RandomItems.Select(r => r.id));
+
+                dig.Btn_BuyOneClick();   // no treasure map: paid with 100 of the 500
+                talk = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("TreasureDig", "", "OneTimeEquip"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));
+                GameFixture.Frames(15);   // the draw's pause
+                dig.Btn_BuyTenClick();   // 900 is more than there is
+                Assert.True(GameFixture.FramesUntil(() => confirm != null));
+                Assert.Equal("充值", confirm.enterTitle);
+                Assert.True(loopback.Silent());
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
