@@ -61,7 +61,7 @@ public class OfflineHookUIPanel : CustomBehavior
         ZalvaNo.MsgDispatch.AddListener(16194, new Action<object>(this.processPlayer_BuffChange));
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         ZalvaNo.MsgDispatch.RemoveListener(16406, new Action<object>(CommonLuaMsg));
         ZalvaNo.MsgDispatch.RemoveListener(16194, new Action<object>(this.processPlayer_BuffChange));
