@@ -87,4 +87,49 @@ public class ActivityTests
             }
         }
     }
+
+    [Fact]
+    public void The_investment_fund_shows_the_server_s_days_and_price_and_buying_it_asks_the_platform_which_leaves_it_unpaid()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            string alert = null;
+            System.Action<object> onAlert = p => alert = (string)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onAlert);
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "元宝" };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("超级投资"));
+                int id;
+                loopback.ReadLua("OpenServerFundation", out id);
+                Assert.Equal(200, id);   // the fund's view
+                var view = new OpenServerFundation.Msg_S_C_OpenServerFundation_View { nNeedPay = 98, strBtn = "D", nRemainTime = 3600 };
+                for (int day = 1; day <= 7; day++)
+                {
+                    var row = new OpenServerFundation.sLimitRewardsList { accu_days = day, strBtn = day == 1 ? "E" : "D" };
+                    row.listItem.Add(new OpenServerFundation.sItemList { nId = 6001, nNum = 100 * day });
+                    view.listLimit.Add(row);
+                }
+                loopback.SendLua(10042, 11, view);
+                ServerOpenFundSystem fund = Object.FindObjectOfType<ServerOpenFundSystem>();
+                Assert.True(GameFixture.FramesUntil(() => fund.Btn_BuyLabel.text == "￥98"));
+                ServerOpenFundSystemItem[] days = fund.ItemPartent.GetComponentsInChildren<ServerOpenFundSystemItem>();
+                Assert.Equal(new[] { "领取", "未达成" }, days.Take(2).Select(d => d.Btn_GetLabel.text));
+
+                fund.Btn_BuyClick();   // the platform's payment: the stand-in never pays
+                GameFixture.Frames(1);
+                Assert.Equal("支付未完成", alert);
+                Assert.True(loopback.Silent());
+                days[0].Btn_GetClick();   // the first day's reward
+                Assert.Equal(1, Global.ProtoDeserialize<OpenServerFundation.Msg_C_S_OpenServerFundation_GetRewards>(loopback.ReadLua("OpenServerFundation", out id)).nIndex);
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onAlert);
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
