@@ -74,4 +74,50 @@ public class GrowthTests
             }
         }
     }
+
+    static TeJiePackageMsg.sTeJieInfo Ring(int type, string name, int level)
+    {
+        var ring = new TeJiePackageMsg.sTeJieInfo { nType = type, strName = name, nCurLevel = level, nMaxlevel = 10, strDes = "击杀BOSS",
+            listBuffInfo = new TeJiePackageMsg.sTeJieBuffInfo { strName = name, strCurLvlDes = "", strNextLvl = "", strNeedLvl = "", strNextLvlDes = "" } };
+        ring.listAttr.Add(new TeJiePackageMsg.sAttInfo { nMinDC = 5 * level, nMaxDC = 10 * level, nHp = 100 });
+        ring.listAttr.Add(new TeJiePackageMsg.sAttInfo { nMinDC = 5 * level + 5, nMaxDC = 10 * level + 10, nHp = 200 });
+        return ring;
+    }
+
+    [Fact]
+    public void The_special_rings_come_from_the_server_the_first_one_shows_the_warrior_s_attack_and_raising_it_asks_for_its_kind()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mJob = Global.JOB_WARRIOR;
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("特戒"));
+                int id;
+                loopback.ReadLua("TeJie", out id);
+                Assert.Equal(100, id);   // the rings, then their chapters' tasks
+                loopback.ReadLua("TeJie", out id);
+                loopback.ReadLua("TeJie", out int help);
+                Assert.Equal((200, 201), (id, help));
+                var rings = new TeJiePackageMsg.Msg_S_C_TeJie_SYS_Info();
+                rings.TeJieSYSInfo.Add(Ring(1, "麻痹戒指L1", 1));
+                rings.TeJieSYSInfo.Add(Ring(2, "护身戒指L3", 3));
+                loopback.SendLua(10047, 1, rings);
+                SpecialRing panel = Object.FindObjectOfType<SpecialRing>();
+                Assert.True(GameFixture.FramesUntil(() => panel.curRingNameLab.text == "麻痹戒指"));
+                Assert.StartsWith("[fff59f]物理攻击：[-]5-10", panel.curRingAttLab.text);
+                Assert.Equal(2, panel.ringListPool.Count);
+
+                panel.ActiveRing();
+                var raise = Global.ProtoDeserialize<TeJiePackageMsg.Msg_C_S_TeJie_UpLevel>(loopback.ReadLua("TeJie", out id));
+                Assert.Equal((101, 1), (id, raise.nType));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
