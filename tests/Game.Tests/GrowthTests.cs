@@ -120,4 +120,40 @@ public class GrowthTests
             }
         }
     }
+
+    [Fact]
+    public void The_hidden_weapon_page_parses_the_server_s_text_a_worn_one_rises_only_with_the_shards_for_the_next()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[700001] = new InterMsg.InterItemDef { mTypeID = 700001, mName = "暗器一阶", mQuality = 1 };
+            loopback.Client.mItemDesp2[700002] = new InterMsg.InterItemDef { mTypeID = 700002, mName = "暗器二阶", mQuality = 2 };
+            loopback.Client.mMainCharacter.mItems[-70] = new InterMsg.InterItem { mTypeID = 700001, mPosition = -70 };   // worn
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("暗器"));
+                InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("anqi", "", "100"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));
+                // shards had # the levels: id_?_?_shards each
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 82, 1, "5#700001_0_0_3_700002_0_0_6?"));
+                NewMedal page = Object.FindObjectOfType<NewMedal>();
+                Assert.True(GameFixture.FramesUntil(() => page.consumeMaterialLable.text.EndsWith("[ff0000]5[-]/6")));
+                Assert.True(page.notEnoughBut.activeSelf && !page.upBut.activeSelf);
+                Assert.EndsWith("暗器二阶[-]", page.updateName.text);
+
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 82, 1, "7#700001_0_0_3_700002_0_0_6?"));
+                Assert.True(GameFixture.FramesUntil(() => page.upBut.activeSelf));
+                page.OnUpdateClick();
+                talk = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("anqi", "", "1000"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));
+            }
+            finally
+            {
+                loopback.Client.mMainCharacter.mItems.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
