@@ -156,4 +156,51 @@ public class GrowthTests
             }
         }
     }
+
+    [Fact]
+    public void The_mount_page_shows_the_server_s_mount_and_its_feed_and_trains_only_with_the_feed_it_needs()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            string alert = null;
+            System.Action<object> onAlert = p => alert = (string)p;
+            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onAlert);
+            loopback.Client.mMountDesp[1] = new InterMsg.InterMountDef { mType_id = 1, mName = "白马" };
+            loopback.Client.mMountDesp[2] = new InterMsg.InterMountDef { mType_id = 2, mName = "黑马" };
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "坐骑丹" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[4] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 4, mZipNum = 2 };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("坐骑"));
+                int id;
+                loopback.ReadLua("MonthMsg", out id);
+                Assert.Equal(100, id);   // the mount
+                // the mount's level (its type), the feed and how many a training takes, their price
+                loopback.SendLua(10050, 100, new MonthMsg.Msg_S_C_Month_Info { nLevel = 1, nItemID = 6001, nCount = 3, nPrice = 30 });
+                MountPanel page = Object.FindObjectOfType<MountPanel>();
+                Assert.True(GameFixture.FramesUntil(() => page.m_lbl_name.text == "白马"));
+                Assert.Equal("[ff0000]2[-]/3", page.m_lbl_consume.text);
+
+                while (!loopback.Silent()) loopback.Read();   // the buffs' and help's asks
+                EventDelegate.Execute(page.m_btn_grow.onClick);
+                GameFixture.Frames(1);
+                Assert.Equal("材料不足", alert);
+                Assert.True(loopback.Silent());
+
+                ((InterMsg.InterItem)items[4]).mZipNum = 3;
+                EventDelegate.Execute(page.m_btn_grow.onClick);
+                Assert.False(Global.ProtoDeserialize<MonthMsg.Msg_C_S_Month_Upgrade>(loopback.ReadLua("MonthMsg", out id)).bBuy);
+                Assert.Equal(102, id);
+            }
+            finally
+            {
+                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onAlert);
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
