@@ -159,13 +159,29 @@ namespace UnityEngine
         }
 
         /// <summary>A script's art where it does not ship: each empty GameObject field and each engine or widget
-        /// component field gets a blank object under the script's own; a field of a game component gets the one
+        /// component field (a serialized struct's too) gets a blank object under the script's own; a field of a game component gets the one
         /// beside the script or above it (a button's page), if that is not the script itself.</summary>
         public static void BlankArt(Component script)
         {
             foreach (System.Reflection.FieldInfo field in Serialized.Fields(script.GetType()))
             {
                 Type type = field.FieldType;
+                if (type.IsValueType && !type.IsPrimitive && !type.IsEnum && type.IsSerializable)
+                {
+                    // a serialized struct of widgets: its art is blank too
+                    object value = field.GetValue(script);
+                    foreach (System.Reflection.FieldInfo inner in Serialized.Fields(type))
+                    {
+                        Type innerType = inner.FieldType;
+                        if (inner.GetValue(value) as Object != null || !(innerType == typeof(GameObject)
+                            || (typeof(Component).IsAssignableFrom(innerType) && innerType.Assembly == typeof(GameObject).Assembly))) continue;
+                        GameObject part = new GameObject(inner.Name);
+                        part.transform.parent = script.transform;
+                        inner.SetValue(value, innerType == typeof(GameObject) ? (object)part : part.AddComponent(innerType));
+                    }
+                    field.SetValue(script, value);
+                    continue;
+                }
                 bool art = type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly);
                 if (type.IsAbstract || field.GetValue(script) as Object != null) continue;
                 if (!art)

@@ -203,4 +203,50 @@ public class GrowthTests
             }
         }
     }
+
+    [Fact]
+    public void The_wings_page_shows_the_server_s_blessing_feathers_and_wing_and_auto_raising_asks_until_stopped()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mJob = Global.JOB_WARRIOR;
+            loopback.Client.mItemDesp2[20001] = new InterMsg.InterItemDef { mTypeID = 20001, mName = "天使之翼", mDC = 5, mDCMax = 10 };
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "天使之翼二阶", mDC = 8, mDCMax = 16 };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("翅膀升阶"));
+                int id;
+                loopback.ReadLua("Wing_System", out id);
+                loopback.ReadLua("Wing_System", out int rules);
+                Assert.Equal((100, 102), (id, rules));   // the wing and its rules
+                var wings = new Wing.Msg_S_C_Send_Wing_List();
+                wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20001, bOpenState = true, nLevel = 1 });
+                wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20002, bOpenState = false, nLevel = 2 });
+                loopback.SendLua(10015, 1, new Wing.Msg_S_C_Send_Wing_View { nNowLuck = 30, nNeedLuck = 100, nNowFeather = 5, nNeedFeather = 10, nNowItemId = 20001, nNextItemId = 20002, nNowLevel = 1 });
+                loopback.SendLua(10015, 2, wings);
+                MountAndWing page = Object.FindObjectOfType<MountAndWing>();
+                Assert.True(GameFixture.FramesUntil(() => page.levelUpLable.text == "30/100"));   // the blessing
+                Assert.Equal("[ff0000]5[-]/[ffffff]10[-]", page.featherCount.text);
+                Assert.Equal(("天使之翼", "5-10", "8-16"), (page.title.text, page.attrLabels.attack.text, page.attrLabels.next_attack.text));
+
+                page.AutoDevelopWing();   // raises again and again until stopped
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.Equal(1, Global.ProtoDeserialize<Wing.Msg_C_S_Raise_Wing>(loopback.ReadLua("Wing_System", out id)).nUseVcoin);
+                    Assert.Equal(101, id);
+                }
+                page.CloseDevelopWing();
+                GameFixture.Frames(1);
+                while (!loopback.Silent()) loopback.Read();
+                GameFixture.Frames(20, 0.05f);
+                Assert.True(loopback.Silent());
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
