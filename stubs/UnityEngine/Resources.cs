@@ -4,7 +4,7 @@
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
-// a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (a string array: one a word; an enum: its name; "@field": what another field holds).
+// a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array: one a word; an enum: its name; "@field": what another field holds).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -150,8 +150,16 @@ namespace UnityEngine
                         field.SetValue(holder, field.FieldType == typeof(GameObject) ? (object)same : same.GetComponent(field.FieldType) ?? same.AddComponent(field.FieldType));
                         continue;
                     }
-                    field.SetValue(holder, field.FieldType == typeof(string[]) ? value.Split(' ', StringSplitOptions.RemoveEmptyEntries)
-                        : field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : (object)value);
+                    Type valueType = field.FieldType;
+                    if (valueType.IsArray)
+                    {
+                        // an array: one a word (strings or numbers)
+                        string[] words = value.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        Array array = Array.CreateInstance(valueType.GetElementType(), words.Length);
+                        for (int i = 0; i < words.Length; i++) array.SetValue(Convert.ChangeType(words[i], valueType.GetElementType(), System.Globalization.CultureInfo.InvariantCulture), i);
+                        field.SetValue(holder, array);
+                    }
+                    else field.SetValue(holder, valueType.IsEnum ? Enum.Parse(valueType, value) : Convert.ChangeType(value, valueType, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
             asset.name = name;

@@ -249,4 +249,37 @@ public class GrowthTests
             }
         }
     }
+
+    [Fact]
+    public void The_talisman_artifact_asks_its_view_shows_how_to_get_it_while_not_had_gets_it_and_follows_its_experience()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("技能"));   // the window's menu list starts on its first frame
+                GameFixture.Frames(1);
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("神器", null, "神符", "menu_shenqisystem"));
+                int id;
+                Assert.Equal(1, Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("ShenQi", out id)).strType);   // the talisman's view
+                Assert.Equal(100, id);
+                loopback.SendLua(10012, 1, new ShenQi.Msg_S_C_View_Info { bOpenState = false, nNowExp = 0, nNeedExp = 100 });
+                ShenqiSystemUIPanel page = Object.FindObjectOfType<ShenqiSystemUIPanel>();
+                Assert.True(GameFixture.FramesUntil(() => page.GetYindao.activeSelf && !page.GetFinish.activeSelf));   // how to get it
+
+                while (!loopback.Silent()) loopback.Read();   // the preview's and rules' asks
+                page.Btn_EquipGetClick();
+                Assert.Equal(1, Global.ProtoDeserialize<ShenQi.Msg_C_S_Upgrade_ShenQi>(loopback.ReadLua("ShenQi", out id)).strType);
+                Assert.Equal(101, id);
+                loopback.SendLua(10012, 4, new ShenQi.Msg_S_C_ShenQi_Exp { nShenQiType = 1, nNowExp = 30 });
+                Assert.True(GameFixture.FramesUntil(() => page.EquipLevelExDesLabel.text == "30/100"));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
