@@ -132,4 +132,29 @@ public class ActivityTests
             }
         }
     }
+
+    [Fact]
+    public void A_daily_recharge_activity_s_countdown_ticks_every_second_and_a_new_view_restarts_it()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            OpenServerAct_PayEveryDay page = GameFixture.Panel<OpenServerAct_PayEveryDay>();
+            try
+            {
+                loopback.SendLua(10034, 1, new OpenServerActPacketMsg.Msg_S_C_Activities_Mrlc_Info { bCountDown = true, strActTime = "3661" });
+                Assert.True(GameFixture.FramesUntil(() => page.lb_ActTime.text == "01时01分01秒"));
+                Assert.True(GameFixture.FramesUntil(() => page.lb_ActTime.text == "01时01分00秒", 3));
+
+                loopback.SendLua(10034, 1, new OpenServerActPacketMsg.Msg_S_C_Activities_Mrlc_Info { bCountDown = true, strActTime = "10" });
+                Assert.True(GameFixture.FramesUntil(() => page.lb_ActTime.text == "00时00分09秒", 3));
+                GameFixture.Frames(8, 0.2f);
+                Assert.StartsWith("00时00分0", page.lb_ActTime.text);   // the old countdown no longer writes
+            }
+            finally
+            {
+                Object.Destroy(page.gameObject);
+            }
+        }
+    }
 }

@@ -156,6 +156,7 @@ public class OpenServerAct_PayEveryDay : CustomBehavior
 		{
             System.Int32 tempTimer = 0;
 			int.TryParse(msg.strActTime,out tempTimer);
+			StopAllCoroutines();
 			StartCoroutine(CountTime(tempTimer));
 		}
 		switch (talkid)
@@ -218,6 +219,7 @@ public class OpenServerAct_PayEveryDay : CustomBehavior
 		{
             System.Int32 tempTimer = 0;
             int.TryParse(msg.strActTime, out tempTimer);
+            StopAllCoroutines();
             StartCoroutine(CountTime(tempTimer));
 		}
 		lb_ActContent.text = "活动说明：[ffd800]" + msg.strText + "[-]";
@@ -270,12 +272,15 @@ public class OpenServerAct_PayEveryDay : CustomBehavior
     private static Dictionary<string, int> abh;
     private IEnumerator CountTime(int time)
 	{
-		int hour = time / 3600;
-		int min = time % 3600 / 60;
-		int sec = time % 3600 % 60;
-		lb_ActTime.text = string.Format("{0:D2}时{1:D2}分{2:D2}秒", hour, min, sec);
-		yield return new WaitForSeconds(1f);
-		time--;
+		while (time >= 0)
+		{
+			int hour = time / 3600;
+			int min = time % 3600 / 60;
+			int sec = time % 3600 % 60;
+			lb_ActTime.text = string.Format("{0:D2}时{1:D2}分{2:D2}秒", hour, min, sec);
+			yield return new WaitForSeconds(1f);
+			time--;
+		}
 	}
 
 	private void ReceiveOverAnim()
