@@ -24,8 +24,19 @@ public class EventDelegate
     public bool oneShot;
 
     public EventDelegate(Callback call) { mCallback = call; }
-    /// <summary>Calls a method of a behaviour by name (as SendMessage does).</summary>
-    public EventDelegate(MonoBehaviour target, string methodName) { mCallback = () => target.SendMessage(methodName, SendMessageOptions.DontRequireReceiver); }
+    /// <summary>Calls a method of a behaviour by name, with as many parameters as it takes (their values set by the caller).</summary>
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        System.Reflection.MethodInfo method = target.GetType().GetMethod(methodName,
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+        parameters = new Parameter[method != null ? method.GetParameters().Length : 0];
+        for (int i = 0; i < parameters.Length; i++) parameters[i] = new Parameter();
+        mCallback = () =>
+        {
+            if (method == null || target == null) return;
+            method.Invoke(target, Array.ConvertAll(parameters, p => p.value));
+        };
+    }
 
     public bool isValid { get { return mCallback != null; } }
 

@@ -157,4 +157,32 @@ public class ActivityTests
             }
         }
     }
+
+    [Fact]
+    public void The_daily_activities_list_what_the_game_s_data_holds_colour_the_level_and_ask_each_one_s_count()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mLevel = 30;
+            try
+            {
+                Global.uiMsgReceive.littleMap.Activity_RC();   // the minimap's daily activities
+                TaskActivity list = null;
+                TaskActivityObj[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (list = Object.FindObjectOfType<TaskActivity>()) != null
+                    && (rows = list.ObjTran.GetComponentsInChildren<TaskActivityObj>()).Length == 2));
+                Assert.Equal(new[] { "经验副本", "除魔任务" }, rows.Select(r => r.mTitle.text));
+                Assert.Equal(new[] { Color.green, Color.red }, rows.Select(r => r.mLevel.color));   // level 30 of 20 and 40
+                InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("mrhdinfo", "", "102"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));   // the first one's count
+                Assert.Single(list.DownPoints);   // four a page
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
