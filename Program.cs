@@ -149,6 +149,7 @@ public static class Program
                 FillSceneFields(down, scene, false);
                 ui.GetComponent<UIMsgReceive>().Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
                 ui.GetComponent<UIMsgReceive>()._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line
+                ui.GetComponent<UIMsgReceive>()._GamePanelController.m_prefab_activityIcon = Resources.Load<GameObject>("UI/ActivityIcon").GetComponent<AfButton>();   // an activity's icon
             }
             root.SetActive(true);
         }
