@@ -76,10 +76,12 @@ public class StartTests
         string log = serverLog.ToString();
         int at = 0;
         // the list (its port replaces --port 1), the account check with the device's data, authentication,
-        // characters, enter, the map (entered: the game asks for the VIP state)
+        // characters, enter, the map (entered: the game asks for the VIP state), the mailbox, whose ask brings a chat line,
+        // a guild list and a lua reply to the main screen's window
         foreach (string step in new[] { "http POST /client/server/getList", "client connected",
             "http POST /client/login username=player&unionid=melvero&servernum=1&", "device=%7B%22uid%22%3A%22player%22%2C%22os%22%3A%22Android%22",
-            "recv 12288", "send 12289", "recv 12304", "send 12305", "recv 12352 E903", "send 16128", "recv 13316 46756E6374696F6E4C6576656C", "recv 16262" })
+            "recv 12288", "send 12289", "recv 12304", "send 12305", "recv 12352 E903", "send 16128", "recv 13316 46756E6374696F6E4C6576656C", "recv 16262",
+            "recv 16363", "send 17081", "send 14082", "send 14083", "send 16406" })
         {
             int next = log.IndexOf(step, at);
             Assert.True(next >= 0, "no '" + step + "' after the earlier steps in:\n" + log + "\ngame:\n" + gameLog);
