@@ -95,9 +95,7 @@ public class ActivityTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            string alert = null;
-            System.Action<object> onAlert = p => alert = (string)p;
-            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onAlert);
+            var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "元宝" };
             try
             {
@@ -120,14 +118,14 @@ public class ActivityTests
 
                 fund.Btn_BuyClick();   // the platform's payment: the stand-in never pays
                 GameFixture.Frames(1);
-                Assert.Equal("支付未完成", alert);
+                Assert.Equal("支付未完成", alert.Last);
                 Assert.True(loopback.Silent());
                 days[0].Btn_GetClick();   // the first day's reward
                 Assert.Equal(1, Global.ProtoDeserialize<OpenServerFundation.Msg_C_S_OpenServerFundation_GetRewards>(loopback.ReadLua("OpenServerFundation", out id)).nIndex);
             }
             finally
             {
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onAlert);
+                alert.Dispose();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

@@ -102,14 +102,12 @@ public class DungeonTests
                 Assert.Equal(2, panel.m_rewardRoot.GetComponentsInChildren<CommonRewardItem>(true).Length);
 
                 loopback.Client.mMainCharacter.mVCoin = 10;   // now short of the price: red, and no alert
-                string alert = null;
-                System.Action<object> onAlert = p => alert = (string)p;
-                ZalvaNo.MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onAlert);
+                var alert = new Heard<string>(LocalMsgType.SHOWALERT);
                 loopback.SendLua(WindowID.WINDOW_ID_FUNCTION, 1, view);
                 Assert.True(GameFixture.FramesUntil(() => panel.m_lbl_buyMissionRequire.text == "[FF0000]消耗元宝：50"));
                 GameFixture.Frames(1);
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onAlert);
-                Assert.Null(alert);
+                alert.Dispose();
+                Assert.Null(alert.Last);
             }
             finally
             {
@@ -284,9 +282,7 @@ public class DungeonTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            ConfirmWindowParam confirm = null;
-            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
-            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             loopback.Client.mMainCharacter.mVCoin = 500;
             try
             {
@@ -304,13 +300,13 @@ public class DungeonTests
                 Assert.Equal(("TreasureDig", "", "OneTimeEquip"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));
                 GameFixture.Frames(15);   // the draw's pause
                 dig.Btn_BuyTenClick();   // 900 is more than there is
-                Assert.True(GameFixture.FramesUntil(() => confirm != null));
-                Assert.Equal("充值", confirm.enterTitle);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                Assert.Equal("充值", confirm.Last.enterTitle);
                 Assert.True(loopback.Silent());
             }
             finally
             {
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                confirm.Dispose();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

@@ -26,9 +26,7 @@ public class ForgeTests
             dialog.m_equip = go.AddComponent<CommonItem>();
             Resources.BlankArt(dialog);
             Resources.BlankArt(dialog.m_equip);
-            string alert = null;
-            Action<object> onAlert = p => alert = (string)p;
-            MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onAlert);
+            var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             try
             {
                 dialog.SetItem(new InterMsg.InterItem { mTypeID = 7001, mPosition = -3 });
@@ -56,12 +54,12 @@ public class ForgeTests
                 dialog.SetCurrentProps(Hp(20));
                 dialog.OnSaveResp();
                 GameFixture.Frames(1);
-                Assert.Equal("材料不足", alert);
+                Assert.Equal("材料不足", alert.Last);
                 Assert.True(loopback.Silent());
             }
             finally
             {
-                MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onAlert);
+                alert.Dispose();
                 loopback.Client.mMainCharacter.mItems.Remove(1);
                 UnityEngine.Object.Destroy(go);
             }
@@ -75,9 +73,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            ConfirmWindowParam confirm = null;
-            Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
-            MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             loopback.Client.mMainCharacter.mName = "Hero";
             var items = loopback.Client.mMainCharacter.mItems;
             loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mQuality = 1, mOverLay = 20, mDesp = "恢复生命" };
@@ -98,17 +94,17 @@ public class ForgeTests
                 GameFixture.Frames(1);
                 Assert.Contains(tip.ButtonArr, b => b.name.EndsWith("_DivideButton") && b.gameObject.activeSelf);   // a pile splits
                 tip.ButtonArr.Find(b => b.name.EndsWith("_DestroyButton")).SendMessage("OnClick");
-                Assert.True(GameFixture.FramesUntil(() => confirm != null));
-                confirm.clickbutton(true);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                confirm.Last.clickbutton(true);
                 InterMsg.ByteArray sent = loopback.Next(InterMsg.MsgID.MSG_DESTROY_ITEM);
                 Assert.Equal((0, 1001), (sent.readInt(), sent.readInt()));
 
-                confirm = null;
+                confirm.Last = null;
                 bag.showPanel(Array.Find(shown, s => s.it.mPosition == 1).gameObject);
                 GameFixture.Frames(1);
                 tip.ButtonArr.Find(b => b.name.EndsWith("_DiscardButton")).SendMessage("OnClick");
-                Assert.True(GameFixture.FramesUntil(() => confirm != null));
-                confirm.clickbutton(true);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                confirm.Last.clickbutton(true);
                 sent = loopback.Next(InterMsg.MsgID.MSG_DROP_ITEM);
                 Assert.Equal((1, 20002), (sent.readInt(), sent.readInt()));
 
@@ -117,7 +113,7 @@ public class ForgeTests
             }
             finally
             {
-                MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                confirm.Dispose();
                 items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }

@@ -76,6 +76,24 @@ public static class GameFixture
 
 /// <summary>InterClient as the login joins it (on a GameObject with its AFSocket, Global.mInterClient, its
 /// messages dispatched), connected to a loopback peer that plays the server.</summary>
+/// <summary>The last of the messages of an id that the game sends through MsgDispatch while this listens: a confirm
+/// window's parameter, an alert's text.</summary>
+public sealed class Heard<T> : IDisposable where T : class
+{
+    readonly int id;
+    public T Last;
+
+    public Heard(int id)
+    {
+        this.id = id;
+        MsgDispatch.AddListener(id, OnMessage);
+    }
+
+    void OnMessage(object param) { Last = param as T; }
+
+    public void Dispose() { MsgDispatch.RemoveListener(id, OnMessage); }
+}
+
 public sealed class LoopbackClient : IDisposable
 {
     readonly TcpListener server;

@@ -164,9 +164,7 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            string alert = null;
-            System.Action<object> onAlert = p => alert = (string)p;
-            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onAlert);
+            var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             loopback.Client.mMountDesp[1] = new InterMsg.InterMountDef { mType_id = 1, mName = "白马" };
             loopback.Client.mMountDesp[2] = new InterMsg.InterMountDef { mType_id = 2, mName = "黑马" };
             loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "坐骑丹" };
@@ -187,7 +185,7 @@ public class GrowthTests
                 while (!loopback.Silent()) loopback.Read();   // the buffs' and help's asks
                 EventDelegate.Execute(page.m_btn_grow.onClick);
                 GameFixture.Frames(1);
-                Assert.Equal("材料不足", alert);
+                Assert.Equal("材料不足", alert.Last);
                 Assert.True(loopback.Silent());
 
                 ((InterMsg.InterItem)items[4]).mZipNum = 3;
@@ -197,7 +195,7 @@ public class GrowthTests
             }
             finally
             {
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onAlert);
+                alert.Dispose();
                 items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }

@@ -175,9 +175,7 @@ public class GuildTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            ConfirmWindowParam confirm = null;
-            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
-            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
                 Preside(loopback);
@@ -210,14 +208,14 @@ public class GuildTests
                 Assert.Equal(("Bob", 0), Title(loopback));
                 rows[2].MemberOperateMSG();
                 page.chuanwei();
-                Assert.True(GameFixture.FramesUntil(() => confirm != null));
-                Assert.Contains("Bob", confirm.text);
-                confirm.clickbutton(true);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                Assert.Contains("Bob", confirm.Last.text);
+                confirm.Last.clickbutton(true);
                 Assert.Equal(("Bob", 1000), Title(loopback));
             }
             finally
             {
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                confirm.Dispose();
                 loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Close("afmenu");
             }
@@ -306,9 +304,7 @@ public class GuildTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            ConfirmWindowParam confirm = null;
-            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
-            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
                 Preside(loopback);
@@ -331,7 +327,7 @@ public class GuildTests
                 loopback.Client.mMainCharacter.mVCoin = 100;
                 page.mSendRedPackageMomeyInput.text = "200";   // more than held: the recharge is offered
                 page.SendRedPackage();
-                Assert.True(GameFixture.FramesUntil(() => confirm != null) && loopback.Silent());
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null) && loopback.Silent());
                 loopback.Client.mMainCharacter.mVCoin = 1000;
                 page.SendRedPackage();
                 string system;
@@ -344,7 +340,7 @@ public class GuildTests
             }
             finally
             {
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                confirm.Dispose();
                 loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Close("afmenu");
             }

@@ -17,19 +17,15 @@ public class ShopTests
             loopback.Client.mMainCharacter.mVCoin = 50;
             QuickBuyItem quick = GameFixture.Panel<QuickBuyItem>(q => q.item = GameFixture.Panel<CommonItem>());
             GameObject go = quick.gameObject;
-            ConfirmWindowParam confirm = null;
-            string alert = null;
-            Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
-            Action<object> onAlert = p => alert = (string)p;
-            MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
-            MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onAlert);
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             try
             {
                 quick.SetParam(5001, 77, 30, 19008, false, false, "quick-buy-test");
                 quick.OnBuyButtonClick();
                 GameFixture.Frames(1);
-                Assert.Contains("30元宝", confirm.text);
-                confirm.clickbutton(true);
+                Assert.Contains("30元宝", confirm.Last.text);
+                confirm.Last.clickbutton(true);
                 string system;
                 int id;
                 Shop.Msg_C_S_Shop_Buy buy = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Buy>(loopback.ReadLua(out system, out id));
@@ -39,15 +35,15 @@ public class ShopTests
                 quick.SetParam(5001, 78, 60, 19008, false, false, "quick-buy-test");
                 quick.OnBuyButtonClick();
                 GameFixture.Frames(1);
-                confirm.clickbutton(true);
+                confirm.Last.clickbutton(true);
                 GameFixture.Frames(1);
-                Assert.Equal("您的元宝不足", alert);
+                Assert.Equal("您的元宝不足", alert.Last);
                 Assert.True(loopback.Silent());
             }
             finally
             {
-                MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
-                MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onAlert);
+                confirm.Dispose();
+                alert.Dispose();
                 UnityEngine.Object.Destroy(go);
             }
         }
@@ -170,9 +166,7 @@ public class ShopTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            ConfirmWindowParam confirm = null;
-            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
-            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             loopback.Client.mMainCharacter.mVCoin = 500;
             loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mQuality = 1 };
             loopback.Client.mMainCharacter.mItemsTypeDic_AuctionHouse[1001] = new InterMsg.InterItem { mTypeID = 20002 };
@@ -201,8 +195,8 @@ public class ShopTests
                 Assert.Equal(("300", "2小时"), (row.pricenumlabel.text, row.timehavelabel.text));
 
                 row.Btn_Buy();
-                Assert.True(GameFixture.FramesUntil(() => confirm != null));
-                confirm.clickbutton(true);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                confirm.Last.clickbutton(true);
                 var buy = Global.ProtoDeserialize<MarketMsg.Msg_C2S_Market_Notify_Buy>(loopback.ReadLua("Market", out id));
                 Assert.Equal((Market.eNotifyBuy, "1001"), (id, buy.strMarketID));
 
@@ -213,7 +207,7 @@ public class ShopTests
             }
             finally
             {
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                confirm.Dispose();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

@@ -205,9 +205,7 @@ public class SocialTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            ConfirmWindowParam confirm = null;
-            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
-            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
                 loopback.Client.mMainCharacter.mName = "Hero";
@@ -227,14 +225,14 @@ public class SocialTests
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Cid", 7));
                 Assert.True(GameFixture.FramesUntil(() => hud.mTeamIco.activeSelf));
                 hud.TeamTipShowClick();
-                Assert.True(GameFixture.FramesUntil(() => confirm != null));
-                Assert.Contains("Cid", confirm.text);
-                confirm.clickbutton(true);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                Assert.Contains("Cid", confirm.Last.text);
+                confirm.Last.clickbutton(true);
                 Assert.Equal(7, Named(loopback.Next(InterMsg.MsgID.MSG_AGREE_INVITE_GROUP), "Cid").readInt());
             }
             finally
             {
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                confirm.Dispose();
                 PlayerPrefs.DeleteKey("group_Hero");
             }
         }
@@ -247,9 +245,7 @@ public class SocialTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            ConfirmWindowParam confirm = null;
-            System.Action<object> onConfirm = p => confirm = (ConfirmWindowParam)p;
-            ZalvaNo.MsgDispatch.AddListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
                 loopback.Client.mMainCharacter.mName = "Hero";
@@ -274,13 +270,13 @@ public class SocialTests
                 Named(loopback.Next(14464), "Bob");   // kick
 
                 team.Btn_DissolutionClick();
-                Assert.True(GameFixture.FramesUntil(() => confirm != null));
-                confirm.clickbutton(true);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                confirm.Last.clickbutton(true);
                 loopback.Next(14465);   // disband
             }
             finally
             {
-                ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.PUBCONFIRMWINDOWS, onConfirm);
+                confirm.Dispose();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
