@@ -183,4 +183,33 @@ public class ActivityTests
             }
         }
     }
+
+    [Fact]
+    public void A_target_row_caps_its_progress_at_the_need_claims_by_its_id_and_a_taken_one_shrinks_away()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            AchieveSystem targets = GameFixture.Panel<AchieveSystem>();
+            AchieveCenter row = GameFixture.Panel<AchieveCenter>();
+            row.transform.parent = targets.transform;
+            try
+            {
+                row.SetDate(new AchieveParam { mID = 7, mName = "杀怪", mAchieve = "击杀100只怪物", mHaveNum = 120, mNeed = 100, mAwardPoint = 5, mAwardGold = 1000, mAwardGet = 1 }, targets);
+                Assert.Equal(("100/100", 1f), (row.mNumber3.text, row.mSlider.fillAmount));
+                Assert.True(row.ButtonBG.activeSelf);   // to take
+
+                row.ClickButton();
+                int id;
+                Assert.Equal(7, Global.ProtoDeserialize<Achieve.Msg_C_S_Give_Award>(loopback.ReadLua("Achieve_Syetem", out id)).nId);
+                Assert.Equal((int)Achieve.En_C2S.C2S_GIVE_AWARD_SEND_MSGID, id);
+                row.FreshButton(2);   // taken
+                Assert.False(row.gameObject.activeSelf);
+            }
+            finally
+            {
+                Object.Destroy(targets.gameObject);
+            }
+        }
+    }
 }
