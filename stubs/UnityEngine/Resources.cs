@@ -8,6 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -71,29 +72,18 @@ namespace UnityEngine
                 foreach (MonoBehaviour script in prefab.GetComponents<MonoBehaviour>()) BlankArt(script);
                 foreach (string line in parts)
                 {
+                    string scripts = line.Substring(line.IndexOf(':') + 1);
                     if (line.StartsWith("/"))
                     {
                         // "/child/path: Scripts": a named child of the prefab, which its script finds by name
-                        Transform at = prefab.transform;
-                        foreach (string childName in line.Substring(1, line.IndexOf(':') - 1).Trim().Split('/'))
-                        {
-                            Transform child = at.Find(childName);
-                            if (child == null) { child = new GameObject(childName).transform; child.parent = at; }
-                            at = child;
-                        }
-                        foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
-                        {
-                            Component added = at.gameObject.AddComponent(FindType(scriptName));
-                            if (added is MonoBehaviour) BlankArt(added);
-                        }
+                        AddScripts(ChildAt(prefab, line.Substring(1, line.IndexOf(':') - 1).Trim().Split('/')), scripts);
                         continue;
                     }
                     string[] owner = line.Substring(0, line.IndexOf(':')).Trim().Split('.');
                     string[] path = owner[1].Split('/');   // "field/child/path": a named child of the part
                     Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too
                     System.Reflection.FieldInfo field = holder.GetType().GetField(path[0]);
-                    object held = field.GetValue(holder);
-                    GameObject part = held is Component ? ((Component)held).gameObject : held as GameObject;   // a held part (or its child) gets the scripts
+                    GameObject part = ObjectOf(field.GetValue(holder));   // a held part (or its child) gets the scripts
                     if (part == null)
                     {
                         // a part held as one of its scripts: a blank object carrying them
@@ -102,37 +92,21 @@ namespace UnityEngine
                     }
                     if (path.Length > 1)
                     {
-                        for (int i = 1; i < path.Length; i++)
-                        {
-                            Transform child = part.transform.Find(path[i]);
-                            if (child == null) { child = new GameObject(path[i]).transform; child.parent = part.transform; }
-                            part = child.gameObject;
-                        }
-                        foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
-                        {
-                            Component added = part.AddComponent(FindType(scriptName));
-                            if (added is MonoBehaviour) BlankArt(added);
-                        }
+                        AddScripts(ChildAt(part, path.Skip(1)), scripts);
                         continue;
                     }
-                    foreach (string scriptName in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
-                    {
-                        Component added = part.AddComponent(FindType(scriptName));
-                        if (added is MonoBehaviour) BlankArt(added);
-                    }
+                    AddScripts(part, scripts);
                     if (field.FieldType.IsArray)
                     {
-                        Type element = field.FieldType.GetElementType();
                         Array old = (Array)field.GetValue(holder);
-                        Array grown = Array.CreateInstance(element, old.Length + 1);
+                        Array grown = Array.CreateInstance(field.FieldType.GetElementType(), old.Length + 1);
                         old.CopyTo(grown, 0);
-                        grown.SetValue(element == typeof(GameObject) ? (object)part : part.GetComponent(element), old.Length);
+                        grown.SetValue(As(part, field.FieldType.GetElementType()), old.Length);
                         field.SetValue(holder, grown);
                     }
                     else if (typeof(System.Collections.IList).IsAssignableFrom(field.FieldType))
                     {
-                        Type element = field.FieldType.GetGenericArguments()[0];
-                        ((System.Collections.IList)field.GetValue(holder)).Add(element == typeof(GameObject) ? (object)part : part.GetComponent(element));
+                        ((System.Collections.IList)field.GetValue(holder)).Add(As(part, field.FieldType.GetGenericArguments()[0]));
                     }
                     else if (field.FieldType != typeof(GameObject)) field.SetValue(holder, part.GetComponent(field.FieldType));
                 }
@@ -145,8 +119,7 @@ namespace UnityEngine
                     if (value.StartsWith("@"))
                     {
                         // "= @otherField": the object another field of the script holds (a list that is also its rows' parent)
-                        object other = holder.GetType().GetField(value.Substring(1)).GetValue(holder);
-                        GameObject same = other is Component ? ((Component)other).gameObject : (GameObject)other;
+                        GameObject same = ObjectOf(holder.GetType().GetField(value.Substring(1)).GetValue(holder));
                         field.SetValue(holder, field.FieldType == typeof(GameObject) ? (object)same : same.GetComponent(field.FieldType) ?? same.AddComponent(field.FieldType));
                         continue;
                     }
@@ -166,6 +139,47 @@ namespace UnityEngine
             return asset;
         }
 
+        /// <summary>The object a field holds: itself, or the one its component is on.</summary>
+        static GameObject ObjectOf(object held)
+        {
+            return held is Component ? ((Component)held).gameObject : held as GameObject;
+        }
+
+        /// <summary>A part as an element of a field: the object, or its script of the element's type.</summary>
+        static object As(GameObject part, Type element)
+        {
+            return element == typeof(GameObject) ? (object)part : part.GetComponent(element);
+        }
+
+        /// <summary>The named child under an object, by a path of names, made where it is not there yet.</summary>
+        static GameObject ChildAt(GameObject from, IEnumerable<string> names)
+        {
+            Transform at = from.transform;
+            foreach (string childName in names)
+            {
+                Transform child = at.Find(childName);
+                if (child == null) { child = new GameObject(childName).transform; child.parent = at; }
+                at = child;
+            }
+            return at.gameObject;
+        }
+
+        /// <summary>Scripts named by a line (a word each) on an object, each script's art blank.</summary>
+        static void AddScripts(GameObject on, string names)
+        {
+            foreach (string scriptName in names.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            {
+                Component added = on.AddComponent(FindType(scriptName));
+                if (added is MonoBehaviour) BlankArt(added);
+            }
+        }
+
+        /// <summary>Whether a field's type is art: an object, or an engine or widget component.</summary>
+        static bool IsArt(Type type)
+        {
+            return type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly);
+        }
+
         /// <summary>A script's art where it does not ship: each empty GameObject field and each engine or widget
         /// component field (a serialized struct's too) gets a blank object under the script's own; a field of a game component gets the one
         /// beside the script or above it (a button's page), if that is not the script itself.</summary>
@@ -180,17 +194,13 @@ namespace UnityEngine
                     object value = field.GetValue(script);
                     foreach (System.Reflection.FieldInfo inner in Serialized.Fields(type))
                     {
-                        Type innerType = inner.FieldType;
-                        if (inner.GetValue(value) as Object != null || !(innerType == typeof(GameObject)
-                            || (typeof(Component).IsAssignableFrom(innerType) && innerType.Assembly == typeof(GameObject).Assembly))) continue;
-                        GameObject part = new GameObject(inner.Name);
-                        part.transform.parent = script.transform;
-                        inner.SetValue(value, innerType == typeof(GameObject) ? (object)part : part.AddComponent(innerType));
+                        if (inner.GetValue(value) as Object != null || !IsArt(inner.FieldType)) continue;
+                        inner.SetValue(value, Blank(script, inner.Name, inner.FieldType));
                     }
                     field.SetValue(script, value);
                     continue;
                 }
-                bool art = type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(GameObject).Assembly);
+                bool art = IsArt(type);
                 if (type.IsAbstract || field.GetValue(script) as Object != null) continue;
                 if (!art)
                 {
@@ -198,10 +208,16 @@ namespace UnityEngine
                     if (beside != null && beside != script) field.SetValue(script, beside);
                     continue;
                 }
-                GameObject blank = new GameObject(field.Name);
-                blank.transform.parent = script.transform;
-                field.SetValue(script, type == typeof(GameObject) ? (object)blank : blank.AddComponent(type));
+                field.SetValue(script, Blank(script, field.Name, type));
             }
+        }
+
+        /// <summary>A blank object of a field's name under a script's own: the object, or the art component it carries.</summary>
+        static object Blank(Component script, string name, Type type)
+        {
+            GameObject blank = new GameObject(name);
+            blank.transform.parent = script.transform;
+            return type == typeof(GameObject) ? (object)blank : blank.AddComponent(type);
         }
 
         static Type FindType(string name)
