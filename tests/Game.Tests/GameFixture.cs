@@ -74,8 +74,6 @@ public static class GameFixture
     }
 }
 
-/// <summary>InterClient as the login joins it (on a GameObject with its AFSocket, Global.mInterClient, its
-/// messages dispatched), connected to a loopback peer that plays the server.</summary>
 /// <summary>The last of the messages of an id that the game sends through MsgDispatch while this listens: a confirm
 /// window's parameter, an alert's text.</summary>
 public sealed class Heard<T> : IDisposable where T : class
@@ -94,6 +92,8 @@ public sealed class Heard<T> : IDisposable where T : class
     public void Dispose() { MsgDispatch.RemoveListener(id, OnMessage); }
 }
 
+/// <summary>InterClient as the login joins it (on a GameObject with its AFSocket, Global.mInterClient, its
+/// messages dispatched), connected to a loopback peer that plays the server.</summary>
 public sealed class LoopbackClient : IDisposable
 {
     readonly TcpListener server;
