@@ -112,12 +112,7 @@ public static class Program
             {
                 // the minimap's red points, one for each of the fifteen activities it registers
                 LittleMap littleMap = ui.GetComponentInChildren<LittleMap>(true);
-                littleMap.RedPoints = new GameObject[15];
-                for (int i = 0; i < littleMap.RedPoints.Length; i++)
-                {
-                    littleMap.RedPoints[i] = new GameObject("RedPoint" + i);
-                    littleMap.RedPoints[i].transform.parent = littleMap.transform;
-                }
+                littleMap.RedPoints = RedPoints(littleMap.transform, 15);
                 // the skill wheel's nine buttons: eight slots and the attack (the last), which the attack button holds
                 RotaryContrillers rotary = ui.GetComponentInChildren<RotaryContrillers>(true);
                 for (int i = 0; i < 9; i++)
@@ -141,15 +136,12 @@ public static class Program
                     Resources.BlankArt(button);
                     down.buttonList.Add(button);
                 }
-                for (int i = 0; i < 8; i++)
-                {
-                    down.RedPoints.Add(new GameObject("RedPoint" + i));
-                    down.RedPoints[i].transform.parent = menu.transform;
-                }
+                down.RedPoints.AddRange(RedPoints(menu.transform, 8));
                 FillSceneFields(down, scene, false);
-                ui.GetComponent<UIMsgReceive>().Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
-                ui.GetComponent<UIMsgReceive>()._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line
-                ui.GetComponent<UIMsgReceive>()._GamePanelController.m_prefab_activityIcon = Resources.Load<GameObject>("UI/ActivityIcon").GetComponent<AfButton>();   // an activity's icon
+                UIMsgReceive hub = ui.GetComponent<UIMsgReceive>();
+                hub.Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
+                hub._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line
+                hub._GamePanelController.m_prefab_activityIcon = Resources.Load<GameObject>("UI/ActivityIcon").GetComponent<AfButton>();   // an activity's icon
             }
             root.SetActive(true);
         }
@@ -167,6 +159,18 @@ public static class Program
             tips.label_stayTime = 1.5f;
             tips.label_fadeOutTime = 0.5f;
         }
+    }
+
+    /// <summary>Red points the scene placed under a part, named by their index, for the part to register.</summary>
+    static GameObject[] RedPoints(Transform parent, int count)
+    {
+        GameObject[] points = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            points[i] = new GameObject("RedPoint" + i);
+            points[i].transform.parent = parent;
+        }
+        return points;
     }
 
     /// <summary>
