@@ -117,11 +117,25 @@ public sealed class LoopbackClient : IDisposable
         Xunit.Assert.True(GameFixture.FramesUntil(() => socket.Connected));
     }
 
+    readonly System.Collections.Generic.Queue<byte[]> arrived = new System.Collections.Generic.Queue<byte[]>();
+
+    /// <summary>Whether the client sent a message other than its keep-alive ping (which the game sends about once a
+    /// second, whatever a test does); the message is kept for Read.</summary>
+    public bool Arrived()
+    {
+        while (arrived.Count == 0 && Peer.Available > 0)
+        {
+            byte[] frame = GameServer.ReadClientFrame(Peer.GetStream());
+            if (new InterMsg.ByteArray(frame).readShort() != InterMsg.MsgID.MSG_PING) arrived.Enqueue(frame);
+        }
+        return arrived.Count > 0;
+    }
+
     /// <summary>The next message the client sent, unmasked: its id and fields (frames run until it comes).</summary>
     public InterMsg.ByteArray Read()
     {
-        Xunit.Assert.True(GameFixture.FramesUntil(() => Peer.Available > 0), "the client sent nothing");
-        return new InterMsg.ByteArray(GameServer.ReadClientFrame(Peer.GetStream()));
+        Xunit.Assert.True(GameFixture.FramesUntil(Arrived), "the client sent nothing");
+        return new InterMsg.ByteArray(arrived.Dequeue());
     }
 
     /// <summary>The client's next message of this id (others pass), read past its id; ten seconds at most.</summary>
@@ -196,11 +210,11 @@ public sealed class LoopbackClient : IDisposable
         Send(reply);
     }
 
-    /// <summary>Whether the client sent nothing more.</summary>
+    /// <summary>Whether the client sent nothing more (but its pings).</summary>
     public bool Silent()
     {
         GameFixture.Frames(1);
-        return Peer.Available == 0;
+        return !Arrived();
     }
 
     public void Dispose()
