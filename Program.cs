@@ -80,8 +80,10 @@ public static class Program
         ui.SetActive(false);
         ui.AddComponent<EquipUtilHelper>();
         ui.AddComponent<AfWindowMgr>();
-        ui.AddComponent<UIMsgReceive>();
-        ui.AddComponent<LoginController>();
+        GameObject login = new GameObject("Login");   // the hub's login part, which holds the login's controller
+        login.transform.parent = ui.transform;
+        ui.AddComponent<UIMsgReceive>().Login = login.transform;
+        login.AddComponent<LoginController>();
         foreach (System.Type window in new[] { typeof(ConfirmWindow), typeof(ItemTipPanel), typeof(PubHelp), typeof(BuffController) })
         {
             GameObject child = new GameObject(window.Name);
@@ -139,6 +141,7 @@ public static class Program
                 down.RedPoints.AddRange(RedPoints(menu.transform, 8));
                 FillSceneFields(down, scene, false);
                 UIMsgReceive hub = ui.GetComponent<UIMsgReceive>();
+                hub.JiaZai.AddComponent<UIPanel>();   // the loading tip is a panel of its own, above the others
                 hub.Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
                 hub._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line
                 hub._GamePanelController.m_prefab_activityIcon = Resources.Load<GameObject>("UI/ActivityIcon").GetComponent<AfButton>();   // an activity's icon

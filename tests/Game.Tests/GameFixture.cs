@@ -98,8 +98,9 @@ public sealed class LoopbackClient : IDisposable
 {
     readonly TcpListener server;
     readonly GameObject go;
-    public readonly InterClient Client;
-    public readonly TcpClient Peer;
+    public InterClient Client { get; private set; }
+    public TcpClient Peer { get; private set; }
+    readonly (string, int, string) address;
 
     public LoopbackClient()
     {
@@ -114,28 +115,76 @@ public sealed class LoopbackClient : IDisposable
         Global.mInterClient = Client;
         socket.OnStartConnect_Click("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
         Peer = server.AcceptTcpClient();
+        Listen();
         Xunit.Assert.True(GameFixture.FramesUntil(() => socket.Connected));
     }
 
-    readonly System.Collections.Generic.Queue<byte[]> arrived = new System.Collections.Generic.Queue<byte[]>();
+    /// <summary>The server that the game's own login connects to next, once the current connection's own connect
+    /// report has passed: the server address (Global.serverIP, serverPort) points at it, and config.TestserverIP, the
+    /// game's test-server setting, passes the account check's web page. Accept takes the connection when the login makes it.</summary>
+    public static LoopbackClient Login(LoopbackClient current)
+    {
+        GameFixture.Frames(2);
+        return new LoopbackClient("127.0.0.1");
+    }
 
-    /// <summary>Whether the client sent a message other than its keep-alive ping (which the game sends about once a
-    /// second, whatever a test does); the message is kept for Read.</summary>
+    LoopbackClient(string host)
+    {
+        server = new TcpListener(IPAddress.Parse(host), 0);
+        server.Start();
+        address = (Global.serverIP, Global.serverPort, config.TestserverIP);
+        Global.serverIP = config.TestserverIP = host;
+        Global.serverPort = ((IPEndPoint)server.LocalEndpoint).Port;
+    }
+
+    /// <summary>Runs frames until the game's login connects, and takes the connection (its InterClient the game's).</summary>
+    public void Accept()
+    {
+        Xunit.Assert.True(GameFixture.FramesUntil(server.Pending, 20), "the game did not connect");
+        Peer = server.AcceptTcpClient();
+        Listen();
+        Client = Global.mInterClient;
+        Xunit.Assert.True(GameFixture.FramesUntil(() => Client.socket.Connected));
+    }
+
+    readonly System.Collections.Concurrent.ConcurrentQueue<byte[]> arrived = new System.Collections.Concurrent.ConcurrentQueue<byte[]>();
+
+    /// <summary>Whether the server answers the client's keep-alive pings (which the game sends about once a second,
+    /// whatever a test does), as a live server does; unanswered, the client reports its connection lost.</summary>
+    public bool AnswersPings = true;
+
+    /// <summary>Reads the client's frames as they come: a ping is answered (17052, no fields) or passed over, any other
+    /// message is kept for Read.</summary>
+    void Listen()
+    {
+        NetworkStream stream = Peer.GetStream();
+        new System.Threading.Thread(() =>
+        {
+            try
+            {
+                byte[] frame;
+                while ((frame = GameServer.ReadClientFrame(stream)) != null)
+                {
+                    if (new InterMsg.ByteArray(frame).readShort() != InterMsg.MsgID.MSG_PING) arrived.Enqueue(frame);
+                    else if (AnswersPings) Send(WorldTests.Message(Cmd_s2c.cResPingEcho));
+                }
+            }
+            catch (Exception) { }   // the connection closed
+        }) { IsBackground = true }.Start();
+    }
+
+    /// <summary>Whether the client sent a message other than its pings; the message is kept for Read.</summary>
     public bool Arrived()
     {
-        while (arrived.Count == 0 && Peer.Available > 0)
-        {
-            byte[] frame = GameServer.ReadClientFrame(Peer.GetStream());
-            if (new InterMsg.ByteArray(frame).readShort() != InterMsg.MsgID.MSG_PING) arrived.Enqueue(frame);
-        }
-        return arrived.Count > 0;
+        return !arrived.IsEmpty;
     }
 
     /// <summary>The next message the client sent, unmasked: its id and fields (frames run until it comes).</summary>
     public InterMsg.ByteArray Read()
     {
-        Xunit.Assert.True(GameFixture.FramesUntil(Arrived), "the client sent nothing");
-        return new InterMsg.ByteArray(arrived.Dequeue());
+        byte[] frame = null;
+        Xunit.Assert.True(GameFixture.FramesUntil(() => arrived.TryDequeue(out frame)), "the client sent nothing");
+        return new InterMsg.ByteArray(frame);
     }
 
     /// <summary>The client's next message of this id (others pass), read past its id; ten seconds at most.</summary>
@@ -193,7 +242,7 @@ public sealed class LoopbackClient : IDisposable
         byte[] frame = new byte[4 + message.wpos];
         BitConverter.GetBytes(message.wpos).CopyTo(frame, 0);
         Array.Copy(message.bytes, 0, frame, 4, message.wpos);
-        Peer.GetStream().Write(frame, 0, frame.Length);
+        lock (Peer) Peer.GetStream().Write(frame, 0, frame.Length);
     }
 
     /// <summary>The server's lua reply (16406) to a window and talk, with its protobuf body.</summary>
@@ -219,9 +268,20 @@ public sealed class LoopbackClient : IDisposable
 
     public void Dispose()
     {
-        Client.fdispatchmsg -= MsgDispatch.SendMsg;
-        Global.mInterClient = null;
-        Peer.Dispose();
+        if (go == null)
+        {
+            (Global.serverIP, Global.serverPort, config.TestserverIP) = address;
+            Client?.DestroyTheEnd();
+        }
+        if (Client != null)
+        {
+            Client.fdispatchmsg -= MsgDispatch.SendMsg;
+        }
+        if (Global.mInterClient == Client)
+        {
+            Global.mInterClient = null;
+        }
+        Peer?.Dispose();
         UnityEngine.Object.Destroy(go);
         server.Stop();
         GameFixture.Frames(1);

@@ -54,8 +54,10 @@ public class GuildTests
             try
             {
                 loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                loopback.Client.mGuildList["S1-Gone"] = new InterMsg.InterGuild { mName = "S1-Gone" };
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会列表"));
                 loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD);
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2SizeInit));   // the list starts again: a message of no fields
                 foreach (var g in new[] { ("S1-Wolf", 5), ("S1-Full", 50) })   // name, members, of 50
                 {
                     loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2Page, g.Item1, g.Item2, 40, "M", 100, 2, 0, 50, 0u));

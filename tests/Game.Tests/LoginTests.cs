@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -19,7 +20,7 @@ public class LoginTests : IDisposable
     public LoginTests()
     {
         GameFixture.Scene();
-        login = GameObject.Find("UI").GetComponent<LoginController>();
+        login = Global.uiMsgReceive.Login.GetComponent<LoginController>();
         onFailed = p => failed.Add((UnusualTipParam)p);
         onTimeout = p => heard.Add(LoginMessage.CONNECT_TIMEOUT);
         MsgDispatch.AddListener(LoginMessage.CONNECT_FAILED, onFailed);
@@ -178,33 +179,54 @@ public class LoginTests : IDisposable
     }
 
     [Fact]
-    public void The_server_list_choice_sets_the_address_and_the_login_panel_takes_it_from_the_next_list()
+    public void A_full_server_s_tip_offers_the_server_list_whose_choice_sets_the_address_and_the_login_takes_it_next_time()
     {
         string json = "{\"nav\":[\"All\"],\"list\":{\"sublist0\":[" +
             "{\"zoneid\":\"1\",\"name\":\"One\",\"tj\":\"1\",\"ip\":\"127.0.0.1\",\"port\":\"7001\",\"area\":\"1\",\"server\":\"s1\"}," +
             "{\"zoneid\":\"2\",\"name\":\"Two\",\"tj\":\"0\",\"ip\":\"127.0.0.2\",\"port\":\"7002\",\"area\":\"2\",\"server\":\"s2\"}]}}";
         var packed = new MemoryStream();
         using (var z = new ZLibStream(packed, CompressionLevel.Optimal, true)) z.Write(System.Text.Encoding.UTF8.GetBytes(json));
-        List<ServerArea> areas = LoginController.ParseServerArea(packed.ToArray());
-        Assert.Equal(2, areas[0].servers.Length);
 
         var web = new HttpListener();
         int port;
         using (var probe = new TcpListener(IPAddress.Loopback, 0)) { probe.Start(); port = ((IPEndPoint)probe.LocalEndpoint).Port; probe.Stop(); }
         web.Prefixes.Add("http://127.0.0.1:" + port + "/");
         web.Start();
-        web.GetContextAsync().ContinueWith(t => { t.Result.Response.OutputStream.Write(packed.ToArray()); t.Result.Response.Close(); });
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            while (web.IsListening)
+            {
+                HttpListenerContext context = web.GetContext();
+                context.Response.OutputStream.Write(packed.ToArray());
+                context.Response.Close();
+            }
+        });
         string webHost = config.defaultIP;
         config.defaultIP = "127.0.0.1:" + port;
-        var select = new GameObject("SelectServer").AddComponent<SelectListPanel>();
         try
         {
-            select.ChangeServer(areas[0].servers[1]);
-            Assert.Equal("127.0.0.2", Global.serverIP);
-            Assert.Equal(7002, Global.serverPort);
-            Global.serverIP = string.Empty;
+            using (var loopback = new LoopbackClient())
+            {
+                // the server is full: the tip under the login offers the list
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyConnect, LoginMessage.SERVER_FULL));
+                LoginUnusualTips tip = null;
+                Assert.True(GameFixture.FramesUntil(() => (tip = UnityEngine.Object.FindObjectsOfType<LoginUnusualTips>()
+                    .FirstOrDefault(t => t.TipLabel.text == "服务器人数已满\n正在排队中...")) != null));
+                tip.mButton.OnClick();
+                SelectListPanel select = null;
+                Assert.True(GameFixture.FramesUntil(() => (select = UnityEngine.Object.FindObjectOfType<SelectListPanel>()) != null && select.rightNames[1].text == "Two"));
+                Assert.True(tip == null);
+                Assert.False(select.rightItems[2].activeSelf);
+
+                AFUIManager.GetInstance().OpenCommon("login");
+                UIEventListener.Get(select.rightItems[1]).onClick(select.rightItems[1]);
+                GameFixture.Frames(1);
+                Assert.Equal(("127.0.0.2", 7002), (Global.serverIP, Global.serverPort));
+                Assert.Null(UnityEngine.Object.FindObjectOfType<SelectListPanel>());
+            }
 
             // the login panel opens again: the list's recommended server loses to the one chosen last
+            Global.serverIP = string.Empty;
             AFUIManager.GetInstance().Close("login");
             GameFixture.Frames(1);
             AFUIManager.GetInstance().OpenCommon("login");
@@ -217,8 +239,33 @@ public class LoginTests : IDisposable
         {
             config.defaultIP = webHost;
             web.Close();
-            UnityEngine.Object.Destroy(select.gameObject);
             PlayerPrefs.DeleteKey("server_id");
+        }
+    }
+
+    [Fact]
+    public void A_connection_dropped_in_the_game_puts_up_the_reconnect_screen_which_connects_again()
+    {
+        using (var loopback = new LoopbackClient())
+        using (var login = LoopbackClient.Login(loopback))
+        {
+            try
+            {
+                WorldTests.EnterMap(loopback);
+                Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
+                loopback.Peer.Close();   // the server is gone: the next pings fail
+                login.Accept();
+                Assert.Equal(LoadingPanel.MyType.ConnectAgainTips, LoadingPanel.Instance.mType);
+                Assert.Equal("连接已断开,正在重新连接 ...", LoadingPanel.Instance.LoadingType.text);
+                Assert.True(DisplayMap.mTarget == null);
+                Assert.True(DisplayMap.mIsAutoLogin);
+                login.Next(12288);   // it signs in again, to enter with the same character
+            }
+            finally
+            {
+                DisplayMap.mIsAutoLogin = false;
+                AFUIManager.GetInstance().Close("loading");
+            }
         }
     }
 
@@ -289,8 +336,7 @@ public class LoginTests : IDisposable
             created.writeUnsignedInt(0);
             loopback.Send(created);
             InterMsg.ByteArray enter = loopback.Next(12352);
-            enter.rpos += 8;   // past the role id
-            Assert.Equal("Tester", LoopbackClient.Text(enter));
+            Assert.Equal((1003L, "Tester"), (enter.readInt64(), LoopbackClient.Text(enter)));
             Assert.Null(UnityEngine.Object.FindObjectOfType<CharacterPanel>());
             Assert.True(DisplayMap.mIsFirstInGame);
             DisplayMap.mIsFirstInGame = false;

@@ -13,12 +13,10 @@ public class NetTests : IDisposable
 {
     readonly LoopbackClient loopback = new LoopbackClient();
     readonly InterClient client;
-    readonly TcpClient peer;
 
     public NetTests()
     {
         client = loopback.Client;
-        peer = loopback.Peer;
     }
 
     public void Dispose()
@@ -41,8 +39,7 @@ public class NetTests : IDisposable
     public void A_request_goes_out_as_a_masked_frame_holding_its_id_and_fields()
     {
         client.TagsTalkOpen(5);
-        byte[] message = GameServer.ReadClientFrame(peer.GetStream());
-        var ba = new InterMsg.ByteArray(message);
+        InterMsg.ByteArray ba = loopback.Read();
         Assert.Equal(13488, ba.readShort());
         Assert.Equal(5, ba.readInt());
     }
@@ -77,7 +74,7 @@ public class NetTests : IDisposable
     public void A_lua_request_carries_its_system_id_and_protobuf_body()
     {
         Global.SendLuaMsg("TongTianTa", 3, new TongTianTa.Msg_S_C_TongTianTa_View { nTongTianTaCengShu = 12 });
-        var ba = new InterMsg.ByteArray(GameServer.ReadClientFrame(peer.GetStream()));
+        InterMsg.ByteArray ba = loopback.Read();
         Assert.Equal((int)MsgDefine1.CMSG_BYTELUAMSG, ba.readShort());
         Assert.Equal("TongTianTa", ba.readMultiByte(10, "utf-8"));  // and its NUL
         Assert.Equal(3, ba.readInt());
@@ -106,6 +103,7 @@ public class NetTests : IDisposable
         Action<object> onDisconnect = p => disconnected = true;
         MsgDispatch.AddListener((int)DISPATCHMSG_TYPE.DISPATCHMSG_TYPE_SOCKETIO_ERROR, onError);
         MsgDispatch.AddListener(NetMsg.MSG_DISCONNECT, onDisconnect);
+        loopback.AnswersPings = false;
         try
         {
             for (int i = 0; i < 30; i++)

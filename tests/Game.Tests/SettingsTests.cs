@@ -37,49 +37,97 @@ public class SettingsTests
     }
 
     [Fact]
-    public void Change_role_and_change_account_ask_first_then_go_back_to_the_character_panel_or_the_login()
+    public void The_bottom_menu_s_settings_keep_the_sound_and_hook_choices_restore_them_and_change_role_enters_the_map_again()
     {
         GameFixture.Scene();
-        var heard = new List<string>();
-        Action<object> loading = p => heard.Add("loading");
-        Action<object> reset = p => heard.Add("reset " + (p ?? "login"));
-        MsgDispatch.AddListener(LocalMsgType.LOADINGPANEL, loading);
-        MsgDispatch.AddListener(32922, reset);
-        Action<object> connect = p => heard.Add("connect");
-        MsgDispatch.AddListener(LoginMessage.CONNECT_TO_SERVER, connect);
-        var settings = new GameObject("SettingPanel").AddComponent<SettingPanelController>();
-        try
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        using (var login = LoopbackClient.Login(loopback))
         {
-            DisplayMap.mIsAutoLogin = true;
-            settings.ChangeRoleButton_Click();
-            GameFixture.Frames(1);
-            ConfirmWindow.Instance.OnCloseClick();
-            GameFixture.Frames(1);
-            Assert.Empty(heard);
-            Assert.True(DisplayMap.mIsAutoLogin);
+            try
+            {
+                WorldTests.EnterMap(loopback);
+                Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
+                DownController.Instance.OpenSetting();
+                GameFixture.Frames(1);
+                SettingPanelController settings = AfWindowMgr.Instance.curWindow.GetComponentInChildren<SettingPanelController>();
+                EffectSettingPanel sound = settings.mPerformanceSettingPanel.GetComponent<EffectSettingPanel>();
+                settings.Click_Performance();
+                GameFixture.Frames(1);
+                Assert.True(sound.gameObject.activeSelf);
+                sound.m_ToggleList[3].OnClick();   // music off
+                Assert.False(AfSettings.IsMusicOn);
+                settings.Click_Hook();
+                Assert.True(settings.mHookSettingPanel.activeSelf && !sound.gameObject.activeSelf);
+                AfSettings.AutoUse_HpMdc_persents = 30;
 
-            settings.ChangeRoleButton_Click();
-            GameFixture.Frames(1);
-            ConfirmWindow.Instance.OnEnterClick();
-            GameFixture.Frames(2);
-            // the character list comes again: the loading screen reconnects
-            Assert.Equal(new[] { "reset False", "loading", "connect" }, heard);
-            Assert.False(DisplayMap.mIsAutoLogin);
+                // restoring asks first, then each page's defaults come back
+                settings.comeback_Click();
+                GameFixture.Frames(1);
+                ConfirmWindow.Instance.OnEnterClick();
+                Assert.True(AfSettings.IsMusicOn);
+                Assert.False(sound.m_ToggleList[3].value);
+                Assert.Equal(60, AfSettings.AutoUse_HpMdc_persents);
 
-            heard.Clear();
-            settings.ChangeAccoutButton_Click();
-            GameFixture.Frames(1);
-            ConfirmWindow.Instance.OnEnterClick();
-            GameFixture.Frames(2);
-            Assert.Equal(new[] { "reset login" }, heard);
+                // change role, refused then confirmed: the login connects again and lists the characters; twice, as
+                // the second connection's parts replace the first's
+                settings.ChangeRoleButton_Click();
+                GameFixture.Frames(1);
+                ConfirmWindow.Instance.OnCloseClick();
+                GameFixture.Frames(1);
+                Assert.NotNull(AfWindowMgr.Instance.curWindow);
+                ChangeRoleAndEnter(settings, login);
+                using (var again = LoopbackClient.Login(login))
+                {
+                    DownController.Instance.OpenSetting();
+                    GameFixture.Frames(1);
+                    ChangeRoleAndEnter(AfWindowMgr.Instance.curWindow.GetComponentInChildren<SettingPanelController>(), again);
+                    Assert.NotSame(loopback.Client, Global.mInterClient);
+
+                    // change account, confirmed: back to the login
+                    var heard = new List<object>();
+                    Action<object> reset = p => heard.Add(p);
+                    MsgDispatch.AddListener(LocalMsgType.SHOWBG, reset);
+                    DownController.Instance.OpenSetting();
+                    GameFixture.Frames(1);
+                    settings = AfWindowMgr.Instance.curWindow.GetComponentInChildren<SettingPanelController>();
+                    settings.ChangeAccoutButton_Click();
+                    GameFixture.Frames(1);
+                    ConfirmWindow.Instance.OnEnterClick();
+                    GameFixture.Frames(2);
+                    MsgDispatch.RemoveListener(LocalMsgType.SHOWBG, reset);
+                    Assert.Contains(null, heard);
+                    Assert.True(DisplayMap.mTarget == null);
+                }
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+                AFUIManager.GetInstance().Close("characterpanel");
+                AFUIManager.GetInstance().Close("loading");
+                DisplayMap.mIsFirstInGame = false;
+            }
         }
-        finally
-        {
-            MsgDispatch.RemoveListener(LocalMsgType.LOADINGPANEL, loading);
-            MsgDispatch.RemoveListener(32922, reset);
-            MsgDispatch.RemoveListener(LoginMessage.CONNECT_TO_SERVER, connect);
-            UnityEngine.Object.Destroy(settings.gameObject);
-        }
+    }
+
+    static void ChangeRoleAndEnter(SettingPanelController settings, LoopbackClient login)
+    {
+        settings.ChangeRoleButton_Click();
+        GameFixture.Frames(1);
+        ConfirmWindow.Instance.OnEnterClick();
+        login.Accept();
+        login.Next(12288);
+        login.Send(WorldTests.Message(Cmd_s2c.cNotifyConnect, LoginMessage.SUCCESS));
+        login.Next(12304);
+        login.Send(WorldTests.Message(Cmd_s2c.cResCharacterList, 0, 1, 1001L, 20, 100, 200, 0, "Hero"));
+        CharacterPanel panel = null;
+        Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<CharacterPanel>()) != null));
+        panel.Btn_EnterORCreateClick();
+        Assert.Equal(1001L, login.Next(12352).readInt64());
+        login.Send(WorldTests.Message(Cmd_s2c.cResEnterMap, LoginMessage.SUCCESS));
+        WorldTests.EnterMap(login);
+        Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mMapName == "xsc", 20));
+        Assert.Same(login.Client, Global.mInterClient);
     }
 
     [Fact]

@@ -87,6 +87,7 @@ public class StartTests
             Assert.True(next >= 0, "no '" + step + "' after the earlier steps in:\n" + log + "\ngame:\n" + gameLog);
             at = next;
         }
+        Assert.Contains("http POST /client/notice/getList", log);   // the login's bulletin
         // the device's daily notices were asked for
         Assert.Contains("android com.af.sdk.AFLibrary.addNotifyAt(21, 55, ", gameLog.ToString());
     }

@@ -374,7 +374,7 @@ public partial class InterClient : MonoBehaviour
         {
             ByteArray ba = socket.msgBuffer.Dequeue();
 
-            while ((ba.wpos - ba.rpos) > 2)
+            while ((ba.wpos - ba.rpos) >= 2)
             {
                 ParseMsg(ba);
                 if(ba != null)

@@ -125,8 +125,8 @@ namespace InterMsg
         public const int MSG_GET_CHART_PLAYER_FACADE = 16396;
         public const int MSG_CHANGE_GUILD_SET = 16399;
         public const int MSG_TRADE_SUBMIT_JY = 16424;
-        public const int AUTO_CONNECT_SERVER = 18001;
-        public const int CLOSE_NONETWORKTIPS = 18002;
+        public const int AUTO_CONNECT_SERVER = LocalMsgType.CONNECTAGAINTIPS;
+        public const int CLOSE_NONETWORKTIPS = LocalMsgType.QUITNONETWORKTIPS;
         public const int CLOSE_SELECTSERVER = 18003;
         public const int CONNECT_RESPONSE = 18004;
         public const int CW_CREATE_ROLE_CHARACTER_S = Cmd_s2c.cResEnterGame;
@@ -142,7 +142,7 @@ namespace InterMsg
         public const int ItemChangePanelPackClick = 18015;
         public const int ItemChangePanelPackDoubleClick = 18016;
         public const int ItemChangerPanelClose = 18017;
-        public const int LOGINUI_SHOW = 18018;
+        public const int LOGINUI_SHOW = LocalMsgType.LOGINPANEL;
         public const int LoginOut = 18019;
         public const int LoginOut_Quick = 18020;
         public const int MOVE = LocalMsgType.WALK;
@@ -203,7 +203,7 @@ namespace InterMsg
         public const int UI_LOGIN_PANEL_ACTIVE = 18076;
         public const int UI_LOGIN_PANEL_DESTROY = 18077;
         public const int UI_LOGIN_PANEL_EXECUTE = LoginMessage.LOGIN_ENTER;
-        public const int UI_NEW_BULLENTIN_OPEN = 18079;
+        public const int UI_NEW_BULLENTIN_OPEN = LoginMessage.OPENBULLENTIN;
         public const int UNUSUALTIP_SHOW = LocalMsgType.UNUSUALTIPS;
         public const int VCoinShopListResult = Cmd_s2c.cResNpcGoodInfo;
         public const int WINDOW_TAN_REPUSH = 18082;

@@ -16,10 +16,11 @@ public class UISettingPanel : MonoBehaviour
         return Mathf.Lerp(mUICameraMinSize, mUICameraMaxSize, scale);
     }
 
-    /// <summary>The back button: the panel closes.</summary>
+    /// <summary>The settings' restore (SettingPanelController's "恢复默认设置"): the display's defaults, applied.</summary>
     public void comeback_Click()
     {
-        gameObject.SetActive(false);
+        AfSettings.SetDefault_Normal();
+        InitSetting();
     }
 
     /// <summary>Applies the saved UI scale.</summary>

@@ -257,11 +257,9 @@ public class LoginController : MonoBehaviour
 			Global.mInterClient = null;
 		}
 		
-		NetworkObj.AddComponent<AFSocket>();
-		AFSocket socket = NetworkObj.GetComponent<AFSocket>();
+		AFSocket socket = NetworkObj.AddComponent<AFSocket>();
 		
-		NetworkObj.AddComponent<InterClient>();
-		InterClient mIC = NetworkObj.GetComponent<InterClient>();
+		InterClient mIC = NetworkObj.AddComponent<InterClient>();
 		if(mIC != null)
 		{
 			mIC.socket = socket;
@@ -436,6 +434,7 @@ public class LoginController : MonoBehaviour
 		DisplayMap.mMapconnVDD	= DisplayMap.netloaderM.mMapconnVDD;	
 		
 		// 记录userID
+		mRollID = Global.CurrentRoleID;
 		foreach (InterMsg.InterChar IC in Global.mInterClient.mCharList) 
 		{
 			if(IC.mName == mCharacterName)

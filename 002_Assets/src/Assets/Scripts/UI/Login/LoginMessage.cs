@@ -33,5 +33,5 @@ public class LoginMessage
     public const int CLOSEBULLENTIN = 19011;
     public const int SHOWSTATICBG = LocalMsgType.SHOWBG;
     public const int HIDESTATICBG = LocalMsgType.HIDEBG;
-    public const int SDK_BULLENTIN_DATA = 19014;
+    public const int SDK_BULLENTIN_DATA = LocalMsgType.GETUSEID_BULL;
 }

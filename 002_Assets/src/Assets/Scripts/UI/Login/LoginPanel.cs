@@ -78,8 +78,10 @@ public class LoginPanel : AFUI
         MsgDispatch.RemoveListener(InterMsg.MsgID.CLOSE_SELECTSERVER, OnServerSelected);
     }
 
+    /// <summary>The server list panel chose a server (or the list answered): the list closes, the name shows.</summary>
     void OnServerSelected(object param)
     {
+        UIManager.GetInstance().Close("selectserver");
         if (mServerName != null)
         {
             mServerName.text = Global.server;

@@ -41,9 +41,13 @@ public class Recieve : MonoBehaviour
         SwitchAccount();
     }
 
+    /// <summary>Asks the platform whether the signed session still holds; the answer goes to the UI hub's
+    /// IsBackToLogin, as the SDK's callback did (valid: connect again, else back to the login).</summary>
     public bool isSessionValid()
     {
-        return !string.IsNullOrEmpty(uid);
+        bool valid = !string.IsNullOrEmpty(uid);
+        Global.uiMsgReceive.IsBackToLogin(valid);
+        return valid;
     }
 
     /// <summary>Signs out and in again.</summary>
