@@ -84,19 +84,15 @@ public class SettingsTests
                     ChangeRoleAndEnter(AfWindowMgr.Instance.curWindow.GetComponentInChildren<SettingPanelController>(), again);
                     Assert.NotSame(loopback.Client, Global.mInterClient);
 
-                    // change account, confirmed: back to the login
-                    var heard = new List<object>();
-                    Action<object> reset = p => heard.Add(p);
-                    MsgDispatch.AddListener(LocalMsgType.SHOWBG, reset);
+                    // change account, confirmed: back to the login, on its background
+                    AFUIManager.GetInstance().Close("login");
                     DownController.Instance.OpenSetting();
                     GameFixture.Frames(1);
                     settings = AfWindowMgr.Instance.curWindow.GetComponentInChildren<SettingPanelController>();
                     settings.ChangeAccoutButton_Click();
                     GameFixture.Frames(1);
                     ConfirmWindow.Instance.OnEnterClick();
-                    GameFixture.Frames(2);
-                    MsgDispatch.RemoveListener(LocalMsgType.SHOWBG, reset);
-                    Assert.Contains(null, heard);
+                    Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<LoginPanel>() != null));
                     Assert.True(DisplayMap.mTarget == null);
                 }
             }
