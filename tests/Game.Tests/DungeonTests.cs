@@ -205,11 +205,14 @@ public class DungeonTests
                 var list = new DailyCopy.Msg_S_C_CopyInfoList();
                 list.copyInfoList.Add(new DailyCopy.sCopyInfo { strCopyId = "fb1", strAwardName = "经验", nLevel = 20, nLeftTimes = 2, strCopyName = "经验副本" });
                 list.copyInfoList.Add(new DailyCopy.sCopyInfo { strCopyId = "fb2", strAwardName = "金币", nLevel = 40, nLeftTimes = 0, strCopyName = "金币副本" });
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));   // the list comes over the bag, which it hides
+                AfWindow bag = AfWindowMgr.Instance.curWindow;
                 loopback.SendLua(10010, 1, list);
                 DungeonsPanel panel = null;
                 FBList[] rows = null;
                 Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<DungeonsPanel>()) != null
                     && (rows = panel.mGrid.GetComponentsInChildren<FBList>()).Length == 2));
+                Assert.False(bag.gameObject.activeSelf);
                 Assert.Equal(new[] { "20级", "[ff0000]40[-]级" }, rows.Select(r => r.mLevelLimitLab.text));   // too high for level 30 in red
                 Assert.Equal("剩余次数：[ff0000]0[-]次", rows[1].mLeftTimesLab.text);
 
@@ -226,10 +229,13 @@ public class DungeonTests
                 panel.OnEnterFBButtonClick();
                 Assert.Equal("fb1", Global.ProtoDeserialize<Copy.Msg_C_S_EnterCopy>(loopback.ReadLua("CopySystem", out id)).strCopyId);
                 Assert.Equal(ClientSide.MSG_ENTER_COPY, id);
+                AFUIManager.GetInstance().Close("dungeonspanel");
+                Assert.True(bag.gameObject.activeSelf && bag.curMainMenu == "背包");   // the bag comes back
             }
             finally
             {
                 AFUIManager.GetInstance().Close("dungeonspanel");
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }

@@ -257,9 +257,7 @@ public class GrowthTests
         {
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("技能"));   // the window's menu list starts on its first frame
-                GameFixture.Frames(1);
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("神器", null, "神符", "menu_shenqisystem"));
+                DownController.Instance.OnShenLu();   // the bottom menu's 神炉, the window's first open
                 int id;
                 Assert.Equal(1, Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("ShenQi", out id)).strType);   // the talisman's view
                 Assert.Equal(100, id);
@@ -273,6 +271,11 @@ public class GrowthTests
                 Assert.Equal(101, id);
                 loopback.SendLua(10012, 4, new ShenQi.Msg_S_C_ShenQi_Exp { nShenQiType = 1, nNowExp = 30 });
                 Assert.True(GameFixture.FramesUntil(() => page.EquipLevelExDesLabel.text == "30/100"));
+
+                // the shield's button of the window's list: its view is asked
+                while (!loopback.Silent()) loopback.Read();
+                AfWindowMgr.Instance.curWindow.ClickMenuItem("神盾");
+                Assert.Equal(2, Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("ShenQi", out id)).strType);
             }
             finally
             {

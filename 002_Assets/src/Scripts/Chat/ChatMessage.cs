@@ -130,6 +130,7 @@ public class ChatMessage : MonoBehaviour,ChatEventHandler {
 
         MsgDispatch.AddListener((uint)Command.UIEvent_NewActivityClose, CloseActivityTips);
         MsgDispatch.AddListener((uint)Command.UIEvent_GetGPSLabel, ProcessGPSLabel);
+        MsgDispatch.AddListener(LocalMsgType.SHOWALERT, OnNotceTip);
     }
 
     void OnDisable() {
@@ -149,6 +150,7 @@ public class ChatMessage : MonoBehaviour,ChatEventHandler {
 
         MsgDispatch.RemoveListener((uint)Command.UIEvent_NewActivityClose, CloseActivityTips);
         MsgDispatch.RemoveListener((uint)Command.UIEvent_GetGPSLabel, ProcessGPSLabel);
+        MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, OnNotceTip);
     }
     #region handle MsgDispatch Param
     void CloseActivityTips(object param) {
@@ -1555,7 +1557,7 @@ public class ChatMessage : MonoBehaviour,ChatEventHandler {
     }
 
     private void OnNotceTip(object param) {
-
+        ShowFloatingTips((string)param);
     }
 
     private void ShowFloatingTips(string message, MessageTip.MessageType type = MessageTip.MessageType.System) {

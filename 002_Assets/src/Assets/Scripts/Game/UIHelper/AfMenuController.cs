@@ -296,7 +296,7 @@ public class AfMenuController : MonoBehaviour
 
         return false;
     }
-    private void Start()
+    private void Awake()
     {
         Instance =this;
     }

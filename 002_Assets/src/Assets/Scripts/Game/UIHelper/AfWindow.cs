@@ -247,10 +247,10 @@ public class AfWindow : MonoBehaviour
     private void SwitchMenu(string menuName)
     {
         FullShieldWindowMsg msg = new FullShieldWindowMsg(menuName, null, null);
-        if (curShowMsg.option.jsonFileName == "menu_others")
+        if (curShowMsg.option.jsonFileName != msg.option.jsonFileName)
         {
             msg.option = new FullShieldOption();
-            msg.option.jsonFileName = "menu_others";
+            msg.option.jsonFileName = curShowMsg.option.jsonFileName;
         }
         Show(msg);
     }
@@ -258,10 +258,10 @@ public class AfWindow : MonoBehaviour
     public void ClickSub(string menu, string submenu)
     {
         FullShieldWindowMsg msg = new FullShieldWindowMsg(menu, submenu, null);
-        if (curShowMsg.option.jsonFileName == "menu_others")
+        if (curShowMsg.option.jsonFileName != msg.option.jsonFileName)
         {
             msg.option = new FullShieldOption();
-            msg.option.jsonFileName = "menu_others";
+            msg.option.jsonFileName = curShowMsg.option.jsonFileName;
         }
         Show(msg);
     }

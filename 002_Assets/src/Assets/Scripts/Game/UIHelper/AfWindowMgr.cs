@@ -4,7 +4,9 @@ using UnityEngine;
 /// <summary>
 /// The afmenu (full-shield) windows: UIManager hands it "afmenu" opens and closes. Each open reads the menu
 /// file of the message (Resources/AfMenu/&lt;file&gt;), makes a window from its prefab when none is up, and shows
-/// the menu item in it; the windows above the game keep their order, the newest being curWindow.
+/// the menu item in it; the windows above the game keep their order, the newest being curWindow. A panel whose
+/// parent is the afmenu hides it (UIManager's "AFUIManager_HideAFMenu") until it closes: then the window comes
+/// back (an open without a message), as it was, or with its last message if it was closed meanwhile.
 /// </summary>
 public class AfWindowMgr : MonoBehaviour
 {
@@ -21,10 +23,20 @@ public class AfWindowMgr : MonoBehaviour
     private List<AfWindow> mWindows = new List<AfWindow>();
     private static Dictionary<string, Menu> mMenus = new Dictionary<string, Menu>();
     private float mScaleSize = 1f;
+    private FullShieldWindowMsg mLastMsg;
 
     void Awake()
     {
         Instance = this;
+        ZalvaNo.MsgDispatch.AddListener("AFUIManager_HideAFMenu", Hide);
+    }
+
+    void Hide(object param)
+    {
+        if (curWindow != null)
+        {
+            curWindow.gameObject.SetActive(false);
+        }
     }
 
     public static Menu GetMenu(string fileName)
@@ -53,10 +65,17 @@ public class AfWindowMgr : MonoBehaviour
 
     public void Show(FullShieldWindowMsg msg)
     {
+        if (msg == null && curWindow != null)
+        {
+            curWindow.gameObject.SetActive(true);
+            return;
+        }
+        msg = msg ?? mLastMsg;
         if (msg == null)
         {
             return;
         }
+        mLastMsg = msg;
         Menu menu = GetMenu(msg.option.jsonFileName);
         if (menu == null || menu.Get(msg.menu) == null)
         {
