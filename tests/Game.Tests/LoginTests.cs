@@ -338,8 +338,17 @@ public class LoginTests : IDisposable
             InterMsg.ByteArray enter = loopback.Next(12352);
             Assert.Equal((1003L, "Tester"), (enter.readInt64(), LoopbackClient.Text(enter)));
             Assert.Null(UnityEngine.Object.FindObjectOfType<CharacterPanel>());
-            Assert.True(DisplayMap.mIsFirstInGame);
-            DisplayMap.mIsFirstInGame = false;
+
+            // the new character's first map: the new player's tips stand over a hidden main screen until started
+            DisplayMap.initflag = false;   // as in a new session: the earlier tests' maps are not this one's
+            WorldTests.EnterMap(loopback);
+            NewPlayerTips tips = null;
+            Assert.True(GameFixture.FramesUntil(() => (tips = UnityEngine.Object.FindObjectOfType<NewPlayerTips>()) != null, 20));
+            LittleMap littleMap = Global.uiMsgReceive.littleMap;
+            Assert.False(littleMap.gameObject.activeSelf);
+            tips.StartGame();
+            Assert.True(GameFixture.FramesUntil(() => tips == null && littleMap.gameObject.activeSelf));
+            WorldTests.LeaveMap();
         }
     }
 

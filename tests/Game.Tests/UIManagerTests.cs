@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -194,12 +195,12 @@ public class UIManagerTests
         {
             WorldTests.EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mGround != null && DisplayMap.mGround.initflag == 2));
+            FloatingTip tips = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage.m_normalFloatingTips;
+            tips.Clear();   // the earlier tests' notices
             // the money after the change, then the change: 100 gold
             loopback.Send(WorldTests.Message(Cmd_s2c.cBasicCurrencyChange, 1100L, 0L, 0, 0, 0, 0, 100L, 0, 0, 0, 0, 0));
-            FloatingTip tips = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage.m_normalFloatingTips;
             TipsLabel label = null;
-            Assert.True(GameFixture.FramesUntil(() => (label = tips.GetComponentInChildren<TipsLabel>()) != null));
-            Assert.Contains("获得金币x100", label.m_label.text);
+            Assert.True(GameFixture.FramesUntil(() => (label = tips.GetComponentsInChildren<TipsLabel>().FirstOrDefault(l => l.m_label.text.Contains("获得金币x100"))) != null));
             Assert.True(GameFixture.FramesUntil(() => !label.gameObject.activeSelf));
             Assert.Equal(GameObject.Find("Pool").transform, label.transform.parent.parent);
             WorldTests.LeaveMap();

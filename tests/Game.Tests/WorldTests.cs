@@ -367,7 +367,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void Leaving_a_map_puts_up_the_map_loading_screen()
+    public void Leaving_a_map_puts_up_the_map_loading_screen_until_the_next_map_is_in()
     {
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
@@ -383,7 +383,12 @@ public class WorldTests
             MapLoading loading = Object.FindObjectOfType<MapLoading>();
             Assert.Same(camera, loading.mCameraEffect);
             Assert.True(loading.gameObject.activeInHierarchy);
-            camera.DestroyMapLoading();
+            Assert.True(DisplayMap.mIsStopDoingSth);
+
+            // the next map is in: the loading screen goes and the player may act again
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => !camera.showLoading && loading == null, 20));
+            Assert.False(DisplayMap.mIsStopDoingSth || DisplayMap.ChangeMapLoading);
             LeaveMap();
         }
     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 
-/// <summary>The map change's loading screen, shown while the camera effect runs.</summary>
+/// <summary>The map change's loading screen, shown while the camera effect runs; when it stops, the camera effect
+/// takes it down and the game goes on (CameraEffect.DestroyMapLoading).</summary>
 public class MapLoading : MonoBehaviour
 {
     public CameraEffect mCameraEffect;
@@ -12,6 +13,6 @@ public class MapLoading : MonoBehaviour
 
     public void StopLoading()
     {
-        gameObject.SetActive(false);
+        mCameraEffect.DestroyMapLoading();
     }
 }

@@ -6,7 +6,8 @@ namespace ZalvaNo
     public class Notifi
     {
         public const int BackToLogin = 20060;
-        public const int ChangeMapOKFocus = 20061;
+        /// <summary>The new map of a map change is in: the camera effect ends its loading screen (MainCommand.CG_MAPLOADED).</summary>
+        public const int ChangeMapOKFocus = MainCommand.CG_MAPLOADED;
         public const int GroupIdExist = 20062;
         public const int Ping = 20063;
         public const int ShowMiddleMessageBox = 20064;

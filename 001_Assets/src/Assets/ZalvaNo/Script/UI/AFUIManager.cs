@@ -365,11 +365,21 @@ public class AFUIManager
     }
 
     /// <summary>Opens a panel under the UI root, or under the parent given in place of the open callback
-    /// (the login panels go under the login root).</summary>
+    /// (the login panels go under the login root); a panel of the older kind (CustomBehavior) takes the parameter
+    /// (Init) unless the caller initialises it.</summary>
     public void OpenCommon(string name, object param = null, object callBackOrParent = null, InitCallBack initCallBack = null, bool save = false)
     {
         Transform parent = callBackOrParent as Transform;
-        Open(name, param, parent ?? UIRoot, callBackOrParent as OpenCallBack, save, false, initCallBack);
+        Open(name, param, parent ?? UIRoot, callBackOrParent as OpenCallBack, save, false, initCallBack ?? InitCustom);
+    }
+
+    static void InitCustom(GameObject go, object param)
+    {
+        CustomBehavior panel = go.GetComponent<CustomBehavior>();
+        if (panel != null)
+        {
+            panel.Init(param);
+        }
     }
 
     public void Close(string name)
