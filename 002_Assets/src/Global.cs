@@ -364,15 +364,15 @@ public class Global
 
     public static bool checkBagFull()
     {
-        return GetBeiBaoNumHave() == 1;
+        return GetBeiBaoNumHave() == 0;
     }
 
-    /// <summary>The bag's red point: 1 when the bag is full.</summary>
+    /// <summary>The bag's red point: the free slots left (0: full; the bottom menu shows eight or fewer).</summary>
     public static int GetBeiBaoNumHave()
     {
         if (mInterClient == null)
         {
-            return 0;
+            return (int)BagType.DEPOT_SIZE;
         }
         int used = 0;
         foreach (object key in mInterClient.mMainCharacter.mItems.Keys)
@@ -382,7 +382,7 @@ public class Global
                 used++;
             }
         }
-        return used >= (int)BagType.DEPOT_SIZE ? 1 : 0;
+        return Math.Max(0, (int)BagType.DEPOT_SIZE - used);
     }
 
     public static void AFDebug(string msg)

@@ -283,6 +283,8 @@ public sealed class LoopbackClient : IDisposable
         }
         Peer?.Dispose();
         UnityEngine.Object.Destroy(go);
+        LoginController login = UnityEngine.Object.FindObjectOfType<LoginController>();
+        if (login != null) login.CancelInvoke();   // what the login timed for this connection (its time-outs, the offline check)
         server.Stop();
         GameFixture.Frames(1);
     }

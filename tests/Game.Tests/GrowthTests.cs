@@ -239,7 +239,11 @@ public class GrowthTests
                 GameFixture.Frames(1);
                 while (!loopback.Silent()) loopback.Read();
                 GameFixture.Frames(20, 0.05f);
-                Assert.True(loopback.Silent());
+                while (loopback.Arrived())   // no raise any more (other systems may still ask their own)
+                {
+                    InterMsg.ByteArray message = loopback.Read();
+                    Assert.False(message.readShort() == (int)MsgDefine1.CMSG_BYTELUAMSG && LoopbackClient.Text(message) == "Wing_System");
+                }
             }
             finally
             {

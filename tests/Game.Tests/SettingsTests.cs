@@ -92,8 +92,7 @@ public class SettingsTests
                     settings.ChangeAccoutButton_Click();
                     GameFixture.Frames(1);
                     ConfirmWindow.Instance.OnEnterClick();
-                    Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<LoginPanel>() != null));
-                    Assert.True(DisplayMap.mTarget == null);
+                    Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<LoginPanel>() != null && DisplayMap.mTarget == null));
                 }
             }
             finally

@@ -88,6 +88,7 @@ public class StartTests
             at = next;
         }
         Assert.Contains("http POST /client/notice/getList", log);   // the login's bulletin
+        Assert.DoesNotContain("Exception", gameLog.ToString());   // no part of the scene fails, at the start or in the game
         // the device's daily notices were asked for
         Assert.Contains("android com.af.sdk.AFLibrary.addNotifyAt(21, 55, ", gameLog.ToString());
     }

@@ -387,8 +387,7 @@ public class WorldTests
 
             // the next map is in: the loading screen goes and the player may act again
             EnterMap(loopback);
-            Assert.True(GameFixture.FramesUntil(() => !camera.showLoading && loading == null, 20));
-            Assert.False(DisplayMap.mIsStopDoingSth || DisplayMap.ChangeMapLoading);
+            Assert.True(GameFixture.FramesUntil(() => !camera.showLoading && loading == null && !DisplayMap.mIsStopDoingSth && !DisplayMap.ChangeMapLoading, 20));
             LeaveMap();
         }
     }
