@@ -367,6 +367,21 @@ public class WorldTests
     }
 
     [Fact]
+    public void A_map_that_finishes_loading_with_the_connection_gone_sends_the_player_back_to_the_login()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("login");
+        using (var loopback = new LoopbackClient())
+        {
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
+            Global.mInterClient = null;   // the connection was given up meanwhile
+            Object.FindObjectOfType<DisplayGround>().CloseLoading();   // as the map's load ends it
+            Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<LoginPanel>() != null && DisplayMap.mTarget == null));
+        }
+    }
+
+    [Fact]
     public void Leaving_a_map_puts_up_the_map_loading_screen_until_the_next_map_is_in()
     {
         GameFixture.Scene();

@@ -5,7 +5,8 @@ namespace ZalvaNo
     /// </summary>
     public class Notifi
     {
-        public const int BackToLogin = 20060;
+        /// <summary>Back to the login (the UI hub's LocalMsgType.BACKLOGIN; the value: whether to sign in again).</summary>
+        public const int BackToLogin = LocalMsgType.BACKLOGIN;
         /// <summary>The new map of a map change is in: the camera effect ends its loading screen (MainCommand.CG_MAPLOADED).</summary>
         public const int ChangeMapOKFocus = MainCommand.CG_MAPLOADED;
         public const int GroupIdExist = 20062;
