@@ -174,6 +174,48 @@ public class WorldTests
     }
 
     [Fact]
+    public void The_map_s_connections_stand_as_doors_and_a_life_change_moves_the_player_s_and_the_head_s_bars()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mID = 7;
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
+            loopback.Send(Message(Cmd_s2c.cResMapConnInfo, "xsc", "bqjw", "比奇郊外", 24, 21, 5, 5, 1));
+            DisplayObjectConn door = null;
+            Assert.True(GameFixture.FramesUntil(() => (door = DisplayMap.mGround.mMapItem.GetComponentInChildren<DisplayObjectConn>()) != null));
+            Assert.Equal(("比奇郊外", 24, 21), (door.mMapconnName.text, door.mMapconnX, door.mMapconnY));
+
+            // the character (id 7, life 100 of 200), then a blow: 50 left
+            loopback.Send(Message(Cmd_s2c.cBasicInfoChange, "Hero", 7u, 20, 21, 4, 0, 0, 0, 0, 0L, 1, 100, 200, 50, 50, 0, 100, 200,
+                0, 0, 0, 0, 0, 0, 0, 0, 0, 0u, 0, 0));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyNpcHp, 7u, 50, 40, 0));
+            LeftTopController head = Object.FindObjectOfType<LeftTopController>();
+            Assert.True(GameFixture.FramesUntil(() => head.mHpBar.value == 0.25f));
+            Assert.Equal(50, DisplayMap.mTarget.mCurHp);
+            LeaveMap();
+        }
+    }
+
+    [Fact]
+    public void A_goto_link_to_an_npc_of_this_map_walks_there_and_on_arriving_talks_to_it()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && Global.mInterClient.mMap.mMap_ID == "xsc", 20));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 9u, InterMsg.InterGhost.GHOST_TYPE_NPC, "铁匠", 1, 1, 1, 0, 24, 21, 4, 100, 100, 0, 0, 0, 0));
+            Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMap.mGhosts.ContainsKey("9")));
+            XmlDataParse.mInstance.ParseLinkText("event:goto:xsc:24:21:铁匠", string.Empty);
+            Assert.Equal(9u, loopback.Next(InterMsg.MsgID.MSG_NPC_TALK).readUnsignedInt());   // walked there, then talks
+            Assert.False(DisplayMap.mIsCrossAuto);
+            LeaveMap();
+        }
+    }
+
+    [Fact]
     public void A_goto_link_to_another_map_walks_to_the_connection_leading_there_offers_the_fly_shoe_and_flies_or_says_no_road()
     {
         GameFixture.Scene();

@@ -169,11 +169,11 @@ namespace InterMsg
         public const int MSG_SVR_CHATTITLE_CHANGE = 18042;
         public const int MSG_SVR_DIE = MSG_NOTIFYCOUNTDEATH;
         public const int MSG_SVR_FORCE_MOVE = Cmd_s2c.cVisNotifyMove;
-        public const int MSG_SVR_HPMP_CHANGE = 18045;
+        public const int MSG_SVR_HPMP_CHANGE = Cmd_s2c.cVisNotifyNpcHp;
         public const int MSG_SVR_ITEM_TALK = 18046;
         public const int MSG_SVR_LEVEL_CHANGE = Cmd_s2c.cNotifyLevel;
         public const int MSG_SVR_MAP_BYE = Cmd_s2c.cVisNotifyDisappear;
-        public const int MSG_SVR_MAP_CONN = 18049;
+        public const int MSG_SVR_MAP_CONN = Cmd_s2c.cResMapConnInfo;
         public const int MSG_SVR_MAP_ENTER = Cmd_s2c.cNotifyEnterMap;
         public const int MSG_SVR_MAP_LEAVE = Cmd_s2c.cNotifyLeaveMap;
         public const int MSG_SVR_MAP_MEET = ClientMsgID.MSG_MAPMEET;

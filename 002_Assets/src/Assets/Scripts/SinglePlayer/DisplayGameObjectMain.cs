@@ -163,6 +163,7 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
         {
             StopMove();
             mShowAutoFind = false;
+            MsgDispatch.SendMsg(InterMsg.MsgID.GameMsg_GotoEnd);   // arrived: the game goes on (talks, fights, the next map)
             return;
         }
         Vector2 next = mRoad[mRoadIndex++];
