@@ -224,7 +224,7 @@ public class GrowthTests
                 wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20002, bOpenState = false, nLevel = 2 });
                 loopback.SendLua(10015, 1, new Wing.Msg_S_C_Send_Wing_View { nNowLuck = 30, nNeedLuck = 100, nNowFeather = 5, nNeedFeather = 10, nNowItemId = 20001, nNextItemId = 20002, nNowLevel = 1 });
                 loopback.SendLua(10015, 2, wings);
-                MountAndWing page = Object.FindObjectOfType<MountAndWing>();
+                MountAndWing page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<MountAndWing>();
                 Assert.True(GameFixture.FramesUntil(() => page.levelUpLable.text == "30/100"));   // the blessing
                 Assert.Equal("[ff0000]5[-]/[ffffff]10[-]", page.featherCount.text);
                 Assert.Equal(("天使之翼", "5-10", "8-16"), (page.title.text, page.attrLabels.attack.text, page.attrLabels.next_attack.text));
