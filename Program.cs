@@ -56,7 +56,7 @@ public static class Program
         sdk.AddComponent<Recieve>();
         sdk.AddComponent<AndroidNotification>();
         new GameObject("Pool");
-        new GameObject("ShadowPool");
+        new GameObject("ShadowPool").AddComponent<ObjectPool>().mPrefab = Resources.Load<GameObject>("GameController/Player/Shadow").transform;   // the ground items' shadows
         SoundMgr soundMgr = new GameObject("SoundMgr").AddComponent<SoundMgr>();
         foreach (SoundLayer layer in Enum.GetValues(typeof(SoundLayer)))
         {
@@ -73,7 +73,9 @@ public static class Program
         game.AddComponent<XmlDataParse>();
         game.AddComponent<HookController>();   // beside the XmlDataParse it picks up items through
         game.AddComponent<DisplayGround>();
-        game.AddComponent<GameMsgReceive>().otherPlayerPrefab = Resources.Load<GameObject>("GameController/Player/OtherPlayer");
+        GameMsgReceive world = game.AddComponent<GameMsgReceive>();
+        world.otherPlayerPrefab = Resources.Load<GameObject>("GameController/Player/OtherPlayer");
+        world.MapItemTK2D = Resources.Load<GameObject>("GameController/Player/MapItemTK2D");   // an item on the ground
         game.AddComponent<TaskManager>();
 
         GameObject ui = new GameObject("UI");

@@ -1,4 +1,5 @@
-// Stand-in for the 2D Toolkit plug-in (tk2d): sprites keep their collection, sprite and colour; nothing is drawn.
+// Stand-in for the 2D Toolkit plug-in (tk2d): sprites keep their collection (a blank one where the art set none),
+// sprite and colour; nothing is drawn.
 using UnityEngine;
 
 public class tk2dSpriteCollectionData : MonoBehaviour
@@ -14,6 +15,14 @@ public class tk2dSprite : MonoBehaviour
     public tk2dSpriteCollectionData Collection;
     public Color color = Color.white;
     public string spriteName { get; private set; }
+
+    void Awake()
+    {
+        if (Collection == null)
+        {
+            Collection = gameObject.AddComponent<tk2dSpriteCollectionData>();
+        }
+    }
 
     public void SetSprite(tk2dSpriteCollectionData collection, string name)
     {

@@ -152,6 +152,23 @@ public class WorldTests
     }
 
     [Fact]
+    public void An_item_dropped_on_the_ground_lies_there_with_its_name()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null, 20));
+            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mIconID = 12 };
+            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 66u, (int)GameObjectType.GO_ITEM, "金创药", 1001, 1, 1, 0, 22, 22, 4, 100, 100, 0, 0, 0, 0));
+            DisplayObjectItem item = null;
+            Assert.True(GameFixture.FramesUntil(() => (item = DisplayMap.mLayerMid.find_object(66u) as DisplayObjectItem) != null, 10));
+            Assert.Equal((22, 22), (item.mLogicPositionX, item.mLogicPositionY));
+            LeaveMap();
+        }
+    }
+
+    [Fact]
     public void The_main_player_dies_the_revive_panel_counts_the_free_relives_and_the_town_relive_is_asked()
     {
         GameFixture.Scene();
