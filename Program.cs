@@ -147,11 +147,11 @@ public static class Program
                 down.RedPoints[5].AddComponent<UILabel>();
                 FillSceneFields(down, scene, false);
                 UIMsgReceive hub = ui.GetComponent<UIMsgReceive>();
-                // the main screen shows with the character (UIMsgReceive.InGame): its controller, which carries the task tracker,
-                // the chat feed and the minimap are hidden at the login; the defence dungeon's panel shows in that dungeon only
+                // the main screen's controller, which carries the task tracker, shows with the game (UIMsgReceive.InGame, the map's
+                // load); the defence dungeon's panel shows in that dungeon only
                 hub._MiniTaskController.transform.parent = hub._GamePanelController.transform;
                 Resources.BlankArt(hub._MiniTaskController.mTeamItemprefab.AddComponent<TeamSystem_Item_MainUI>());   // the team row it copies
-                foreach (Component hidden in new Component[] { hub._GamePanelController, hub._ChatMessage, hub.littleMap, hub._SWLCPanel }) hidden.gameObject.SetActive(false);
+                foreach (Component hidden in new Component[] { hub._GamePanelController, hub._SWLCPanel }) hidden.gameObject.SetActive(false);
                 hub.JiaZai.AddComponent<UIPanel>();   // the loading tip is a panel of its own, above the others
                 hub.Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
                 hub._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line

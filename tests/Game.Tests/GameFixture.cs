@@ -285,6 +285,8 @@ public sealed class LoopbackClient : IDisposable
         UnityEngine.Object.Destroy(go);
         LoginController login = UnityEngine.Object.FindObjectOfType<LoginController>();
         if (login != null) login.CancelInvoke();   // what the login timed for this connection (its time-outs, the offline check)
+        DisplayGround ground = UnityEngine.Object.FindObjectOfType<DisplayGround>();
+        if (ground != null) ground.CancelInvoke("CloseLoading");   // and the end of a map's load it started
         server.Stop();
         GameFixture.Frames(1);
     }
