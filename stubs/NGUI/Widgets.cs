@@ -90,8 +90,13 @@ public class UILabel : UIWidget
 
     public void UpdateNGUIText() { }
 
-    /// <summary>The url of the [url=...] link under a world position: none can be hit without a renderer.</summary>
-    public string GetUrlAtPosition(Vector3 worldPos) { return null; }
+    /// <summary>The url of the [url=...] link under a world position: with no font metrics here, the label's first
+    /// link (a line's link is hit wherever the line is touched).</summary>
+    public string GetUrlAtPosition(Vector3 worldPos)
+    {
+        System.Text.RegularExpressions.Match link = System.Text.RegularExpressions.Regex.Match(text ?? string.Empty, @"\[url=([^\]]*)\]");
+        return link.Success ? link.Groups[1].Value : null;
+    }
     /// <summary>No font metrics here: the text is taken as it is and as fitting.</summary>
     public bool Wrap(string text, out string final, int height) { final = text; return true; }
 }

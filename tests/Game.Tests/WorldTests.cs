@@ -338,7 +338,7 @@ public class WorldTests
             TaskManager.Instance.Clear();
             // the main task (150) second in the list, a training task (154) first
             loopback.Send(Task(TaskType.MainLine, 1, 2, "去找<a href='event:goto:xsc:25:21:铁匠'>铁匠</a>"));
-            loopback.Send(Task(TaskType.Lilian, 1, 1, "历练"));
+            loopback.Send(Task(TaskType.Lilian, 1, 1, "历练:<a href='event:goto:xsc:28:21:老兵'>老兵</a>"));
             Assert.True(GameFixture.FramesUntil(() => TaskManager.Instance.mTaskMap.Count == 2));
             Assert.Equal(new[] { TaskType.Lilian, TaskType.MainLine }, new List<int>(TaskManager.Instance.mTaskMap.Keys));
             Assert.Contains("铁匠", TaskManager.Instance.mTaskMap[TaskType.MainLine].mDesp);
@@ -351,6 +351,13 @@ public class WorldTests
             Assert.Equal("铁匠", TaskManager.Instance.GetCurrentTaskTarget());
             DisplayMap.mTarget.StopGoto();
             DisplayMap.mIsDoingTask = false;
+
+            // the training task's link in the trace beside the map, touched: the player goes to its npc
+            UILabel training = Global.uiMsgReceive._MiniTaskController._TaskLabelData.FindLabelById(TaskType.Lilian);
+            UIEventListener.Get(training.gameObject).onClick(training.gameObject);
+            loopback.Next(InterMsg.MsgID.MSG_WALK);
+            Assert.Equal("老兵", DisplayMap.mLastFindTargetName);
+            DisplayMap.mTarget.StopGoto();
             TaskManager.Instance.Clear();
             LeaveMap();
         }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The task trace beside the map: one label a task of TaskManager (its name and progress), in order; a
-/// label's click, or the do-task notice (36865), does the task.
+/// The task trace beside the map: one label a task of TaskManager (its name and progress), in order; a click on
+/// a label's link (go to, talk to) runs it as the dialogs' links do; the do-task notice (36865) brings a task up.
 /// </summary>
 public class TaskLabelData : MonoBehaviour
 {
@@ -35,10 +35,21 @@ public class TaskLabelData : MonoBehaviour
             label.transform.localScale = Vector3.one;
             label.transform.localPosition = new Vector3(0, -LABEL_HEIGHT * tasklabels.Count, 0);
             label.gameObject.SetActive(true);
+            label.gameObject.AddComponent<BoxCollider>();
+            UIEventListener.Get(label.gameObject).onClick = OnLabelClick;
             tasklabels.Add(label);
             mTaskIDs.Add(id);
         }
         label.text = DialogController.ToLabelText(desp ?? string.Empty);
+    }
+
+    void OnLabelClick(GameObject go)
+    {
+        string link = go.GetComponent<UILabel>().GetUrlAtPosition(UICamera.lastWorldPosition);
+        if (!string.IsNullOrEmpty(link))
+        {
+            XmlDataParse.mInstance.ParseLinkText(link, string.Empty);
+        }
     }
 
     public UILabel FindLabelById(int id)
