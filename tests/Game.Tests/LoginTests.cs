@@ -340,7 +340,7 @@ public class LoginTests : IDisposable
             Assert.Null(UnityEngine.Object.FindObjectOfType<CharacterPanel>());
 
             // the new character's first map: the new player's tips stand over a hidden main screen until started
-            DisplayMap.initflag = false;   // as in a new session: the earlier tests' maps are not this one's
+            DisplayMap.initflag = DisplayMap.ChangeMapLoading = false;   // as in a new session: the earlier tests' maps are not this one's
             WorldTests.EnterMap(loopback);
             NewPlayerTips tips = null;
             Assert.True(GameFixture.FramesUntil(() => (tips = UnityEngine.Object.FindObjectOfType<NewPlayerTips>()) != null, 20));

@@ -169,6 +169,68 @@ public class WorldTests
     }
 
     [Fact]
+    public void Npc_windows_open_their_views_the_exp_exchange_the_timed_activity_the_activity_dungeons_and_the_limited_recharge()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药" };
+            EnterMap(loopback);   // the activity dungeons are offered in a map
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
+            try
+            {
+                // the exp exchange (165): npc#text#times left#buttons#rewards; a button talks to the npc
+                loopback.Send(Message(Cmd_s2c.cResNpcTalk, 9u, 165, 0, "经验使者#兑换经验#3#兑换_dh1_#1001_2?"));
+                ExperienceUIPanel exp = null;
+                Assert.True(GameFixture.FramesUntil(() => (exp = Object.FindObjectOfType<ExperienceUIPanel>()) != null && exp.m_lbl_npcName.text == "经验使者"));
+                Assert.Equal("[D5AB7D]剩余兑换次数：[-][00FF00]3[-]", exp.m_lbl_residue.text);
+                AfButton exchange = exp.m_buttonsRoot.GetComponentInChildren<AfButton>();
+                exchange.onClick(0, exchange.Msg);
+                InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
+                Assert.Equal((9u, "dh1"), (talk.readUnsignedInt(), LoopbackClient.Text(talk)));
+
+                // the timed activity (1, talk 0): title, text, rewards, notes, button
+                loopback.Send(Message(Cmd_s2c.cResNpcTalk, 9u, 1, 0, "[panel]夺宝奇兵_x[/panel][text]每晚开启[/text][item]1001[/item][text]注意[/text][text]时间_20:00[/text][button]进入_jr[/button]?"));
+                TimedActivityPanel timed = null;
+                Assert.True(GameFixture.FramesUntil(() => (timed = Object.FindObjectOfType<TimedActivityPanel>()) != null && timed.title.text == "夺宝奇兵"));
+                Assert.Equal(("每晚开启", "进入"), (timed.content.text, timed.buttonLable.text));
+                timed.OnEnterButtonClick();
+                Assert.Equal("jr", LoopbackClient.Text(Skip(loopback.Next(InterMsg.MsgID.MSG_NPC_TALK), 4)));
+
+                // the activity dungeons (12): a row a dungeon (name_item_total_used_num_text_button_event#...)
+                loopback.Send(Message(Cmd_s2c.cResNpcTalk, 9u, 12, 0, "地牢_1001_2_1_1_说明_挑战_tz#?x"));
+                ActivityFBPlane plane = null;
+                Assert.True(GameFixture.FramesUntil(() => (plane = Object.FindObjectOfType<ActivityFBPlane>()) != null));
+                ActivityFBItem row = plane.u_grid.GetComponentInChildren<ActivityFBItem>();
+                Assert.Equal("地牢", row.itemUI.u_itmeName.text);
+                Assert.Equal("剩余次数:    [00FF00]1[-]  次", row.itemUI.u_surplusNum.text);
+
+                // the limited recharge activity (40): its tabs (talk 0), the first asked for; its rows (talk 1)
+                loopback.Send(Message(Cmd_s2c.cResNpcTalk, 9u, 40, 0, "x$首充|5#累充|6?"));
+                RechargeActivity recharge = null;
+                Assert.True(GameFixture.FramesUntil(() => (recharge = Object.FindObjectOfType<RechargeActivity>()) != null));
+                InterMsg.ByteArray ask = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("czhd", "", "5"), (LoopbackClient.Text(ask), LoopbackClient.Text(ask), LoopbackClient.Text(ask)));
+                loopback.Send(Message(Cmd_s2c.cResNpcTalk, 9u, 40, 1, "充值送礼$充100*1001&2|1001&1#充500*1001&5?"));
+                Assert.True(GameFixture.FramesUntil(() => recharge.rechargeRowTran.GetComponentsInChildren<RechargeRow>().Length == 2));
+                Assert.Equal("充值送礼", recharge.labelText.text);
+            }
+            finally
+            {
+                foreach (string name in new[] { "experienceuipanel", "timedactivitypanel", "activityfbplane", "afmenu" }) AFUIManager.GetInstance().Close(name);
+                LeaveMap();
+            }
+        }
+    }
+
+    static InterMsg.ByteArray Skip(InterMsg.ByteArray message, int bytes)
+    {
+        message.rpos += bytes;
+        return message;
+    }
+
+    [Fact]
     public void The_main_player_dies_the_revive_panel_counts_the_free_relives_and_the_town_relive_is_asked()
     {
         GameFixture.Scene();
