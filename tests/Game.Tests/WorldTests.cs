@@ -231,7 +231,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void The_main_player_dies_the_revive_panel_counts_the_free_relives_and_the_town_relive_is_asked()
+    public void The_main_player_dies_the_revive_panel_counts_the_free_relives_and_down_and_the_server_s_relive_closes_it()
     {
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
@@ -243,11 +243,14 @@ public class WorldTests
             RevivalController revive = null;
             Assert.True(GameFixture.FramesUntil(() => (revive = GameObject.Find("UI").GetComponentInChildren<RevivalController>(true)) != null, 10));
             Assert.Equal("免费[00ff00]2[-]次", revive.freeRevival.text);
+            GameFixture.Frames(40);   // two seconds of the thirty
+            Assert.Equal("28[00ff00]秒[-]", revive.Label_Sce.text);
+            Assert.True(Global.uiMsgReceive.IsDie);
 
-            InterMsg.ByteArray relive = loopback.Next(12912);   // the countdown ends: back to town
-            Assert.Equal(100, relive.readInt());
-            MsgDispatch.SendMsg(LocalMsgType.QUITRELIVEPANEL, null);
-            GameFixture.Frames(1);
+            revive.NowRevival();   // where he fell
+            Assert.Equal(101, loopback.Next(12912).readInt());
+            loopback.Send(Message(Cmd_s2c.cNotifyRelive, 7u, 1));
+            Assert.True(GameFixture.FramesUntil(() => revive == null && !Global.uiMsgReceive.IsDie, 10));
             LeaveMap();
         }
     }

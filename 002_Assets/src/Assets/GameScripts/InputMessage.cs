@@ -16,7 +16,8 @@ public class InputMessage
     public const int MAIN_PLAYER_DIE = LocalMsgType.SHOWRELIVEPANEL;
     public const int MAP_MEET_NPC = 20053;
     public const int MENU_FRIEND = 20054;
-    public const int MSG_RELIVE_OVER = 20055;
+    /// <summary>The main player is alive again: the UI hub closes the revive panel (LocalMsgType.QUITRELIVEPANEL).</summary>
+    public const int MSG_RELIVE_OVER = LocalMsgType.QUITRELIVEPANEL;
     public const int MSG_REQUEST_OPTION = 20056;
     public const int MSG_ROLE_LEVEL = 20057;
     public const int MSG_SCENE_CHANGE_STATR = 20058;
