@@ -54,7 +54,7 @@ public class Cmd_s2c
     public const int cVisNotifyNpcHp = 17035;
     public const int cVisNotifyNGValue = 17036;
     public const int cNotifyTaskInfo = 16146;
-    public const int cNotifyExperience = 17037;
+    public const int cNotifyExperience = 16147;
     public const int cNotifyLevel = 17038;
     public const int cNotifyItemDesp = 13969;
     public const int cResSkillDesp = 17153;

@@ -4,15 +4,15 @@ using UnityEngine;
 
 /// <summary>
 /// Fills a list of UI items under a root from a prefab, one a datum: items are made as needed, the ones
-/// beyond the data are hidden (unless hideRest is false), each shown item is set up by the callback, and
-/// done runs when all are.
+/// beyond the data are hidden, each shown item is set up by the callback, the root's grid is laid out again
+/// (unless the caller does it itself: reposition false), and done runs when all are.
 /// </summary>
 public class UIUtils
 {
     public static void SetUIItemList<TData, TItem>(Transform root, TItem prefab, List<TData> datas, ref List<TItem> items,
-        Action<TData, TItem, int> setup, Action done = null, bool hideRest = true) where TItem : Component
+        Action<TData, TItem, int> setup, Action done = null, bool reposition = true) where TItem : Component
     {
-        Fill(root, () => UnityEngine.Object.Instantiate(prefab, root), item => item.gameObject, datas, ref items, setup, hideRest);
+        Fill(root, () => UnityEngine.Object.Instantiate(prefab, root), item => item.gameObject, datas, ref items, setup, reposition);
         if (done != null)
         {
             done();
@@ -26,7 +26,7 @@ public class UIUtils
     }
 
     private static void Fill<TData, TItem>(Transform root, Func<TItem> create, Func<TItem, GameObject> objectOf,
-        List<TData> datas, ref List<TItem> items, Action<TData, TItem, int> setup, bool hideRest)
+        List<TData> datas, ref List<TItem> items, Action<TData, TItem, int> setup, bool reposition)
     {
         if (items == null)
         {
@@ -41,17 +41,14 @@ public class UIUtils
         }
         for (int i = 0; i < items.Count; i++)
         {
-            if (i < count || hideRest)
-            {
-                objectOf(items[i]).SetActive(i < count);
-            }
+            objectOf(items[i]).SetActive(i < count);
             if (i < count && setup != null)
             {
                 setup(datas[i], items[i], i);
             }
         }
         UIGrid grid = root != null ? root.GetComponent<UIGrid>() : null;
-        if (grid != null)
+        if (grid != null && reposition)
         {
             grid.Reposition();
         }
