@@ -151,6 +151,9 @@ public static class Program
                 // load); the defence dungeon's panel shows in that dungeon only
                 hub._MiniTaskController.transform.parent = hub._GamePanelController.transform;
                 Resources.BlankArt(hub._MiniTaskController.mTeamItemprefab.AddComponent<TeamSystem_Item_MainUI>());   // the team row it copies
+                Resources.BlankArt(hub._GamePanelController.mChangeEquipPanel.mGoods.AddComponent<RewardItem>());   // the new item's slot it copies
+                hub._GamePanelController.mChangeEquipPanel.gameObject.SetActive(false);   // the new item's tip shows with a new item
+                hub._ChatMessage.CheckObj.TipsObj.SetActive(false);   // as the bag check's tip does when it has something to say
                 foreach (Component hidden in new Component[] { hub._GamePanelController, hub._SWLCPanel }) hidden.gameObject.SetActive(false);
                 hub.JiaZai.AddComponent<UIPanel>();   // the loading tip is a panel of its own, above the others
                 hub.Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it

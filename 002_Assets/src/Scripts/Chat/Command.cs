@@ -21,7 +21,7 @@ public class Command
     public const int S_C_VOICE_STATE = 20001;
     public const int UIEvent_1 = 20002;
     public const int UIEvent_3 = 20003;
-    public const int UIEvent_12 = 20004;
+    public const int UIEvent_12 = LocalMsgType.ADDCHANGITEMTIPS;
     public const int UIEvent_013 = 20005;
     public const int UIEvent_CheckActivity = 20006;
     public const int UIEvent_ConfirmWindowShow = 32879;
