@@ -229,11 +229,44 @@ public class SocialTests
                 Assert.Contains("Cid", confirm.Last.text);
                 confirm.Last.clickbutton(true);
                 Assert.Equal(7, Named(loopback.Next(InterMsg.MsgID.MSG_AGREE_INVITE_GROUP), "Cid").readInt());
+
+                // as the leader, a player asks to join: the same setting takes him in
+                PlayerPrefs.SetInt("group_Hero", 2);
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyJoinGroupToLeader, "Dan"));
+                Named(loopback.Next(InterMsg.MsgID.MSG_AGREE_JOIN_GROUP), "Dan");
             }
             finally
             {
                 confirm.Dispose();
                 PlayerPrefs.DeleteKey("group_Hero");
+            }
+        }
+    }
+
+    [Fact]
+    public void A_trade_invitation_puts_up_the_trade_icon_whose_click_asks_and_agrees()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            try
+            {
+                loopback.Send(WorldTests.Character("Trader"));
+                AfSettings.IsRefuseTransaction = false;
+                GamePanelController hud = Global.uiMsgReceive._GamePanelController;
+                hud.mTransactionIcon.SetActive(false);
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyTradeInvite, "Orc"));
+                Assert.True(GameFixture.FramesUntil(() => hud.mTransactionIcon.activeSelf));
+                hud.OnTransactionClick();
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                Assert.Equal("Orc[d4c400]向你申请交易[-]", confirm.Last.text);
+                confirm.Last.clickbutton(true);
+                Named(loopback.Next(InterMsg.MsgID.MSG_TRADE_AGREE), "Orc");
+            }
+            finally
+            {
+                confirm.Dispose();
             }
         }
     }

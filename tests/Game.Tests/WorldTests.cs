@@ -73,7 +73,14 @@ public class WorldTests
         loopback.Send(Message(Cmd_s2c.cNotifyEnterMap, "xsc", 20, 21, 4, 1, "xsc", "新手村", 3, 0, 0));
     }
 
-    internal static InterMsg.ByteArray Message(int id, params object[] fields)
+    /// <summary>The server's character load (id 7 at 20,21; life 100 of the given most, mana 50): the main screen shows.</summary>
+    internal static InterMsg.ByteArray Character(string name, int level = 1, int job = Global.JOB_WARRIOR, int maxHp = 100)
+    {
+        return Message(Cmd_s2c.cBasicInfoChange, name, 7u, 20, 21, 4, 0, 0, 0, 0, 0L, level, 100, maxHp, 50, 50, 0, job, 200,
+            0, 0, 0, 0, 0, 0, 0, 0, 0, 0u, 0, 0);
+    }
+
+        internal static InterMsg.ByteArray Message(int id, params object[] fields)
     {
         var message = new InterMsg.ByteArray();
         message.writeShort(id);
@@ -270,8 +277,7 @@ public class WorldTests
             Assert.Equal(("比奇郊外", 24, 21), (door.mMapconnName.text, door.mMapconnX, door.mMapconnY));
 
             // the character (id 7, life 100 of 200), then a blow: 50 left
-            loopback.Send(Message(Cmd_s2c.cBasicInfoChange, "Hero", 7u, 20, 21, 4, 0, 0, 0, 0, 0L, 1, 100, 200, 50, 50, 0, 100, 200,
-                0, 0, 0, 0, 0, 0, 0, 0, 0, 0u, 0, 0));
+            loopback.Send(Character("Hero", maxHp: 200));
             loopback.Send(Message(Cmd_s2c.cVisNotifyNpcHp, 7u, 50, 40, 0));
             LeftTopController head = Object.FindObjectOfType<LeftTopController>();
             Assert.True(GameFixture.FramesUntil(() => head.mHpBar.value == 0.25f));

@@ -96,7 +96,9 @@ public class Cmd_s2c
     public const int cInfoPlayerMax = 12945;
     public const int cResNotifyCenterNotice = 17074;
     public const int cInfoTeammatePosition = 17075;
+    public const int cNotifyJoinGroupToLeader = 16177;
     public const int cResTeamInfo = 16178;
+    public const int cNotifyTradeInvite = 16182;
     public const int cNotifyAllMailList = 17077;
     public const int cResAnimal = 17078;
     public const int cResPKCheck = 17079;

@@ -1487,6 +1487,10 @@ public partial class InterClient : MonoBehaviour
                     this.dispatchMsg(hdr, temp);
                 }
                 break;
+            case Cmd_s2c.cNotifyJoinGroupToLeader:
+            case Cmd_s2c.cNotifyTradeInvite:
+                this.dispatchMsg(hdr, readString(mMsg));
+                break;
             case Cmd_s2c.cResTeamInfo:
                 {
                     Dictionary<object, object> temp = new Dictionary<object, object>();
