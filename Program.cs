@@ -82,6 +82,7 @@ public static class Program
         ui.SetActive(false);
         ui.AddComponent<EquipUtilHelper>();
         ui.AddComponent<AfWindowMgr>();
+        ui.AddComponent<VMHotkey>();   // the keyboard's hotkeys, on a device that has one
         GameObject login = new GameObject("Login");   // the hub's login part, which holds the login's controller
         login.transform.parent = ui.transform;
         ui.AddComponent<UIMsgReceive>().Login = login.transform;
