@@ -4,7 +4,8 @@
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
-// a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array: one a word; an enum: its name; "@field": what another field holds).
+// a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array: one a word; an enum: its name; "@field": what another field holds);
+// "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -73,15 +74,16 @@ namespace UnityEngine
                 foreach (string line in parts)
                 {
                     string scripts = line.Substring(line.IndexOf(':') + 1);
-                    if (line.StartsWith("/"))
+                    GameObject scope = Scope(prefab, line.Substring(0, line.IndexOf(':')).Trim(), out string ownerText);
+                    if (scope == prefab && line.StartsWith("/"))
                     {
                         // "/child/path: Scripts": a named child of the prefab, which its script finds by name
                         AddScripts(ChildAt(prefab, line.Substring(1, line.IndexOf(':') - 1).Trim().Split('/')), scripts);
                         continue;
                     }
-                    string[] owner = line.Substring(0, line.IndexOf(':')).Trim().Split('.');
+                    string[] owner = ownerText.Split('.');
                     string[] path = owner[1].Split('/');   // "field/child/path": a named child of the part
-                    Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too
+                    Component holder = scope.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too
                     System.Reflection.FieldInfo field = holder.GetType().GetField(path[0]);
                     GameObject part = ObjectOf(field.GetValue(holder));   // a held part (or its child) gets the scripts
                     if (part == null)
@@ -112,8 +114,9 @@ namespace UnityEngine
                 }
                 foreach (string line in values)
                 {
-                    string[] owner = line.Substring(0, line.IndexOf(" = ")).Trim().Split('.');
-                    Component holder = prefab.GetComponentInChildren(FindType(owner[0]), true);
+                    GameObject scope = Scope(prefab, line.Substring(0, line.IndexOf(" = ")).Trim(), out string ownerText);
+                    string[] owner = ownerText.Split('.');
+                    Component holder = scope.GetComponentInChildren(FindType(owner[0]), true);
                     System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
                     string value = line.Substring(line.IndexOf(" = ") + 3).Trim();
                     if (value.StartsWith("@"))
@@ -139,7 +142,15 @@ namespace UnityEngine
             return asset;
         }
 
-        /// <summary>The object a field holds: itself, or the one its component is on.</summary>
+        /// <summary>Where a line's script is looked for: the prefab, or a named child of it ("/child/path Script.field").</summary>
+        static GameObject Scope(GameObject prefab, string owner, out string rest)
+        {
+            int space = owner.IndexOf(' ');
+            rest = space < 0 ? owner : owner.Substring(space + 1).Trim();
+            return space < 0 || !owner.StartsWith("/") ? prefab : ChildAt(prefab, owner.Substring(1, space - 1).Split('/'));
+        }
+
+                /// <summary>The object a field holds: itself, or the one its component is on.</summary>
         static GameObject ObjectOf(object held)
         {
             return held is Component ? ((Component)held).gameObject : held as GameObject;

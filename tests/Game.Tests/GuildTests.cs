@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -160,6 +161,17 @@ public class GuildTests
                 Assert.True(GameFixture.FramesUntil(() => (page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<MyGuild>()) != null && page.mGuildLevel.text == "2"));
                 Assert.Equal(("Wolves", "会长", "120", "hunt together"), (page.mGuildName.text, page.mGuildJob.text, page.mGuildProsperity.text, page.mGuildNoticeInput.text));
                 Assert.Equal("[ffffff]3[-]/[ffffff]50[-]", page.mGuildNumb.text);
+                Assert.Equal("Hero", page.mGuildCommander.text);
+
+                // the president types a new notice and saves it: it goes out and stays
+                page.mGuildNoticeInput.text = "meet at dusk";
+                page.NoticeInputChange();
+                page.SaveNote();
+                InterMsg.ByteArray saved = SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_SET_GUILD_INFO), "S1-Wolves");
+                saved.readByte();   // no description
+                Assert.Equal("meet at dusk", LoopbackClient.Text(saved));
+                page.NoticeInputChange();
+                Assert.Equal("button_3", page.GuildNoteButtonSprite.spriteName);   // nothing left to save
             }
             finally
             {
@@ -263,7 +275,7 @@ public class GuildTests
     }
 
     [Fact]
-    public void The_depot_asks_for_the_contribution_shows_the_server_s_and_donates_the_money_typed_but_not_a_word()
+    public void The_depot_shows_its_items_and_the_contribution_donates_the_money_typed_but_not_a_word_and_a_bag_item_from_beside_it()
     {
         GameFixture.Scene();
         AFUIManager.GetInstance().Close("afmenu");
@@ -272,6 +284,10 @@ public class GuildTests
             try
             {
                 Preside(loopback);
+                // a sword in the bag that the guild takes (worth contribution), a helmet in the depot (its sys_type 1)
+                loopback.Client.mItemDesp2[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "铁剑", mAddCon = 30 };
+                loopback.Client.mItemDesp2[40001] = new InterMsg.InterItemDef { mTypeID = 40001, mName = "头盔" };
+                loopback.Client.mMainCharacter.mItems[2] = new InterMsg.InterItem { mTypeID = 20003, mPosition = 2 };
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会仓库"));
                 string system;
                 int id;
@@ -290,10 +306,25 @@ public class GuildTests
                 depot.DonateCoin();
                 var donate = Global.ProtoDeserialize<GuildMsg.Msg_C_S_Guild_Notify_Donate>(loopback.ReadLua(out system, out id));
                 Assert.Equal(((int)GuildMsg.Progress.Msg_C2S_Guild_Donate_Money, 1000), (id, donate.nMoney));
+
+                // the server's depot item (kind 1, at 20001: a helmet) shows in the depot; the bag beside it shows the sword,
+                // which its tip gives to the guild
+                var fields = new List<object> { 1, 20001, 40001 };
+                for (int i = 0; i < 28; i++) fields.Add(0);
+                fields.AddRange(new object[] { 1L, 0, 0, 0L });
+                loopback.Send(WorldTests.Message(Cmd_s2c.cGoodsInfoChange, fields.ToArray()));
+                Assert.True(GameFixture.FramesUntil(() => depot.GuildDeport.ItemParent.GetComponentsInChildren<EquipSpr>().Any(spr => spr.it.mTypeID == 40001)));
+                Equip bag = depot.transform.Find("GuildBag").GetComponent<Equip>();
+                bag.showPanel(bag.ItemParent.GetComponentInChildren<EquipSpr>().gameObject);
+                GameFixture.Frames(1);
+                ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_DonateGoodsButton")).SendMessage("OnClick");
+                var given = Global.ProtoDeserialize<GuildMsg.Msg_C_S_Guild_Add_Depot_Item>(loopback.ReadLua("GuildMsg", out id));
+                Assert.Equal(((int)GuildMsg.Progress.Msg_C2S_Guild_Add_Depot_Item, 2), (id, given.nPos));
             }
             finally
             {
                 loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                loopback.Client.mMainCharacter.mItems.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

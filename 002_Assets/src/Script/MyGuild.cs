@@ -164,6 +164,7 @@ public class MyGuild : MonoBehaviour
         mGuildName.text = Global.RemoveAreaNumber(interGuild.mName);
         mGuildLevel.text = interGuild.mLevel.ToString();
         mGuildNumb.text = NumDecate(interGuild) + "/" + NumMaxDecate(interGuild);
+        mGuildCommander.text = Global.ChangeAreaNumber(interGuild.mMasterName);
         mGuildProsperity.text = interGuild.mDonation.ToString();
 
         if (Global.mInterClient.mMainCharacter.mGuildTitle == 1000)//会长
