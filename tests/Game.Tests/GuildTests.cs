@@ -94,9 +94,12 @@ public class GuildTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            GuildRecord record = GameFixture.Panel<GuildRecord>(r => r.GuildRecordPref = GameFixture.Panel<GuildRecordItem>());
             try
             {
+                Preside(loopback);
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会日志"));
+                loopback.Next(InterMsg.MsgID.MSG_REQ_GUILD_RECORD);
+                GuildRecord record = AfWindowMgr.Instance.curWindow.GetComponentInChildren<GuildRecord>();
                 var log = new InterMsg.ByteArray();
                 log.writeShort(Cmd_s2c.cResGuildLog);
                 log.writeInt(3);
@@ -119,7 +122,8 @@ public class GuildTests
             }
             finally
             {
-                Object.Destroy(record.gameObject);
+                loopback.Client.mMainCharacter.mGuildName = string.Empty;
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
