@@ -93,6 +93,7 @@ public static class Program
             child.transform.parent = ui.transform;
             child.AddComponent(window);
         }
+        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/QuickBuy"), ui.transform);   // the quick buy, with its panel of goods
         // the item tip's action buttons, by the names its callers give them
         foreach (string name in new[] { "UseButton", "EquipButton", "ShowButton", "DivideButton", "ItensifyButton", "RefineButton", "PrayButton", "SetButton",
             "DestroyButton", "DiscardButton", "PutToAuctionHouseButton", "PutToDepotButton", "PutToEquipButton", "DonateGoodsButton", "ExchangeGoodsButton",

@@ -5,7 +5,7 @@
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
 // a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array: one a word; an enum: its name; "@field": what another field holds);
-// "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
+// "Script.field = hidden": a part that starts hidden; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -119,6 +119,7 @@ namespace UnityEngine
                     Component holder = scope.GetComponentInChildren(FindType(owner[0]), true);
                     System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
                     string value = line.Substring(line.IndexOf(" = ") + 3).Trim();
+                    if (value == "hidden" && ObjectOf(field.GetValue(holder)) != null) { ObjectOf(field.GetValue(holder)).SetActive(false); continue; }   // a part that starts hidden
                     if (value.StartsWith("@"))
                     {
                         // "= @otherField": the object another field of the script holds (a list that is also its rows' parent)
@@ -145,9 +146,9 @@ namespace UnityEngine
         /// <summary>Where a line's script is looked for: the prefab, or a named child of it ("/child/path Script.field").</summary>
         static GameObject Scope(GameObject prefab, string owner, out string rest)
         {
-            int space = owner.IndexOf(' ');
+            int space = owner.StartsWith("/") ? owner.IndexOf(' ') : -1;
             rest = space < 0 ? owner : owner.Substring(space + 1).Trim();
-            return space < 0 || !owner.StartsWith("/") ? prefab : ChildAt(prefab, owner.Substring(1, space - 1).Split('/'));
+            return space < 0 ? prefab : ChildAt(prefab, owner.Substring(1, space - 1).Split('/'));
         }
 
                 /// <summary>The object a field holds: itself, or the one its component is on.</summary>

@@ -50,19 +50,25 @@ public class ShopTests
     }
 
     [Fact]
-    public void The_portable_shop_asks_for_its_goods_lists_the_reply_and_buys_one_of_a_good()
+    public void The_bag_s_portable_shop_asks_for_its_goods_lists_the_reply_and_buys_one_of_a_good()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mItemDesp2[5002] = new InterMsg.InterItemDef { mTypeID = 5002, mName = "Scroll" };
-            BagPortableShop shop = GameFixture.Panel<BagPortableShop>(s => s.Res_BuyItem = GameFixture.Panel<BagPortableShopItem>().gameObject);
             try
             {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                Equip bag = null;
+                Assert.True(GameFixture.FramesUntil(() => (bag = UnityEngine.Object.FindObjectOfType<Equip>()) != null));
+                Assert.False(bag.BagPortableShopPanel.activeSelf);
+                bag.OpenPortableShop();
+                BagPortableShop shop = bag.BagPortableShopPanel.GetComponent<BagPortableShop>();
                 string system;
                 int id;
-                var ask = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Notify_Item>(loopback.ReadLua(out system, out id));
-                Assert.Equal(("Shop", (int)ShopProtocol.C2S_NOTIFY_ITEM, 1), (system, id, ask.nType));
+                var ask = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Notify_Item>(loopback.ReadLua("Shop", out id));
+                Assert.Equal(((int)ShopProtocol.C2S_NOTIFY_ITEM, 1), (id, ask.nType));
 
                 var goods = new Shop.Msg_S_C_Shop_Send_Item();
                 goods.itemList.Add(new Shop.sShopItemInfo { nID = 31, nItemID = 5002, nNum = 5, nPrice = 20, nCostID = 19007 });
@@ -74,10 +80,12 @@ public class ShopTests
                 rows[0].Buy();
                 var buy = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Buy>(loopback.ReadLua(out system, out id));
                 Assert.Equal(((int)ShopProtocol.C2S_BUY_ITEM, 31, 1), (id, buy.nID, buy.nCount));
+                bag.ClosePortableShop();
+                Assert.False(shop.gameObject.activeSelf);
             }
             finally
             {
-                UnityEngine.Object.Destroy(shop.gameObject);
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
@@ -137,6 +145,7 @@ public class ShopTests
                 loopback.SendLua((int)LuaWin.eLuaWindow_WNDShop, (int)SHOP_SYSTEM_STATE.FREEALL_SHOP_SYSTEM_BOOKSTORE_INFO, info);
                 BookStoreItem row = null;
                 Assert.True(GameFixture.FramesUntil(() => (row = AfWindowMgr.Instance.curWindow.GetComponentInChildren<BookStoreItem>()) != null && row.requireNum.text == "2"));
+                Assert.Single(AfWindowMgr.Instance.curWindow.GetComponentsInChildren<BookStoreItem>());   // the row's template stays out of the list
                 Assert.Contains("[FF0000]1", row.currentNum.text);   // one of the two pages it takes
                 Assert.Equal((5001, 6001), (row.requireItem.TypeId, row.targetItem.TypeId));
 
