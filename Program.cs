@@ -6,7 +6,7 @@ using ZalvaNo;
 
 /// <summary>
 /// The start: what the game's first scene does. Boots the engine stand-in, starts the game's core, applies
-/// the settings (--server HOST, --port N, --web HOST[:PORT] (the server list and notices; the --server host
+/// the settings (--server HOST, --port N, --web HOST[:PORT] (the server list, notices and chat posts; the --server host
 /// unless told), --account NAME, --save DIR, --enter: press the login panel's enter button, then the character
 /// panel's), makes the scene's root objects that the
 /// code finds by name, and runs the frame loop until the game quits or --frames N have run.
@@ -31,6 +31,7 @@ public static class Program
         Engine.Instance.Init();
         Loader.Instance.Init(Application.persistentDataPath);
         config.defaultIP = web ?? config.defaultIP;
+        config.chatServer = web ?? config.chatServer;   // the chat lines' posts go to the web host too
         CreateScene();
         if (LoginPanel.AutoEnter)
         {
@@ -83,6 +84,7 @@ public static class Program
         ui.AddComponent<EquipUtilHelper>();
         ui.AddComponent<AfWindowMgr>();
         ui.AddComponent<VMHotkey>();   // the keyboard's hotkeys, on a device that has one
+        ui.AddComponent<ChatVoiceSystem>();   // the chat's voice messages (the GCloud voice SDK)
         GameObject login = new GameObject("Login");   // the hub's login part, which holds the login's controller
         login.transform.parent = ui.transform;
         ui.AddComponent<UIMsgReceive>().Login = login.transform;
@@ -161,6 +163,7 @@ public static class Program
                 hub.Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
                 hub._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line
                 hub._GamePanelController.m_prefab_activityIcon = Resources.Load<GameObject>("UI/ActivityIcon").GetComponent<AfButton>();   // an activity's icon
+                hub.activityTipPrefab = Resources.Load<GameObject>("UI/ActivityTips");   // an activity's tip
             }
             root.SetActive(true);
         }

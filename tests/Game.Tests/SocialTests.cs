@@ -45,6 +45,44 @@ public class SocialTests
     }
 
     [Fact]
+    public void A_friend_request_is_asked_and_befriended_once_agreed_or_at_once_when_the_friends_window_s_toggle_says_so()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            try
+            {
+                loopback.Send(WorldTests.Message(Cmd_s2c.cSendFriendInvitation, "Ann"));
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                Assert.StartsWith("Ann", confirm.Last.text);
+                confirm.Last.clickbutton(true);
+                InterMsg.ByteArray friend = loopback.Next(InterMsg.MsgID.MSG_FRIEND_CHANGE);
+                Assert.Equal(("Ann", 100), (LoopbackClient.Text(friend), friend.readInt()));
+
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("好友"));
+                GameFixture.Frames(1);
+                Friends panel = AfWindowMgr.Instance.curWindow.afContent.curContent.GetComponent<Friends>();
+                UIToggle.current = panel.toggle;
+                panel.toggle.value = true;
+                panel.ChangeToggle();   // agree to all
+                confirm.Last = null;
+                loopback.Send(WorldTests.Message(Cmd_s2c.cSendFriendInvitation, "Bob"));
+                friend = loopback.Next(InterMsg.MsgID.MSG_FRIEND_CHANGE);
+                Assert.Equal(("Bob", 100), (LoopbackClient.Text(friend), friend.readInt()));
+                Assert.Null(confirm.Last);
+            }
+            finally
+            {
+                Global.isAutoAgreeFriendRequest = false;
+                confirm.Dispose();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_blacklist_follows_the_server_s_friend_states_a_picked_name_goes_back_to_friends_and_one_key_add_befriends_the_checked()
     {
         GameFixture.Scene();
@@ -185,6 +223,173 @@ public class SocialTests
             }
             finally
             {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void A_name_in_the_feed_opens_the_name_menu_whose_add_friend_and_invite_ask_the_server_and_a_system_line_s_item_link_asks_nothing()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            ChatMessage chat = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage;
+            WorldTests.EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && chat.isActiveAndEnabled, 20));
+            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamChatNormalChat, 0, "Ann", "hi"));
+            ChatText line = null;
+            Assert.True(GameFixture.FramesUntil(() => (line = chat.MessPanel.GetComponentsInChildren<ChatText>().FirstOrDefault(t => t.label.text.Contains("local_name_Ann"))) != null));
+            line.SendMessage("OnClick");   // the line's name
+            UIButtonMessage add = null;
+            Assert.True(GameFixture.FramesUntil(() => (add = chat.GetComponentsInChildren<UIButtonMessage>().FirstOrDefault(b => b.name == "jwhy")) != null));
+            Assert.Equal(chat.gameObject, add.target);
+            add.SendMessage("OnClick");
+            InterMsg.ByteArray friend = loopback.Next(InterMsg.MsgID.MSG_FRIEND_CHANGE);
+            Assert.Equal(("Ann", 100), (LoopbackClient.Text(friend), friend.readInt()));
+
+            line.SendMessage("OnClick");
+            Assert.True(GameFixture.FramesUntil(() => (add = chat.GetComponentsInChildren<UIButtonMessage>().FirstOrDefault(b => b.name == "yqzd")) != null));
+            add.SendMessage("OnClick");
+            Assert.Equal("Ann", LoopbackClient.Text(loopback.Next(InterMsg.MsgID.MSG_GROUP_FAST_REQUEST)));
+
+            // the server's system line (17059: shown in the feed) names an item, whose link is the client's own
+            loopback.Send(WorldTests.Message(Cmd_s2c.CResNotifyLevelUpParam, 1, 0, "Bob got ##金创药:1##"));
+            Assert.True(GameFixture.FramesUntil(() => (line = chat.MessPanel.GetComponentsInChildren<ChatText>().FirstOrDefault(t => t.label.text.Contains("local_tipitm_金创药"))) != null));
+            line.SendMessage("OnClick");
+            GameFixture.Frames(2);
+            Assert.True(loopback.Silent());   // not said to an NPC
+            WorldTests.LeaveMap();
+        }
+    }
+
+    [Fact]
+    public void The_chat_window_opens_with_the_lines_had_takes_a_quick_phrase_and_on_closing_keeps_the_draft_and_turns_the_music_back_on()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            ChatMessage feed = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage;
+            bool music = AfSettings.IsMusicOn;
+            try
+            {
+                AfSettings.IsMusicOn = true;
+                feed.AllRecieveMessage.Clear();
+                feed.AllMessageType.Clear();
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamChatNormalChat, 0, "Ann", "hello"));
+                Assert.True(GameFixture.FramesUntil(() => feed.AllRecieveMessage.Count == 1));
+                feed.ChatClick();   // the feed's chat button
+                Chat chat = null;
+                Assert.True(GameFixture.FramesUntil(() => (chat = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Chat>()) != null && chat.chatScrollPanel.mLines.Count == 1));
+                Assert.EndsWith("hello[-]", chat.chatScrollPanel.mLines[0]);
+                Assert.False(SoundMgr.Instance.m_sounds[0].active);   // the music is off while it shows
+
+                chat.input.value = string.Empty;
+                chat.HighSpeedButton_click();
+                HighSpeed phrases = chat.HighSpeedPanel.GetComponent<HighSpeed>();
+                phrases.Label1_Click();
+                Assert.Equal("跟我来！", chat.input.value);
+                Assert.False(chat.HighSpeedPanel.activeSelf);
+
+                AFUIManager.GetInstance().Close("afmenu");
+                GameFixture.Frames(1);
+                Assert.Equal("跟我来！", Global.saveLastChatMsg);
+                Assert.True(SoundMgr.Instance.m_sounds[0].active);
+            }
+            finally
+            {
+                Global.saveLastChatMsg = string.Empty;
+                AfSettings.IsMusicOn = music;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_server_s_activity_notice_shows_the_activity_tip_which_goes_after_its_time()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            ChatMessage chat = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage;
+            WorldTests.EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && chat.isActiveAndEnabled, 20));
+            // shown as 10000: an activity's notice
+            loopback.Send(WorldTests.Message(Cmd_s2c.CResNotifyLevelUpParam, 10000, 0, "BOSS已刷新"));
+            ActivityTips tip = null;
+            Assert.True(GameFixture.FramesUntil(() => (tip = Object.FindObjectOfType<ActivityTips>()) != null && tip.gameObject.activeSelf));
+            Assert.Contains("BOSS已刷新", tip.label.text);
+            Assert.True(GameFixture.FramesUntil(() => !tip.gameObject.activeSelf, 200));   // its three seconds and the fade
+            WorldTests.LeaveMap();
+        }
+    }
+
+    [Fact]
+    public void A_war_result_is_kept_as_a_local_mail_the_mailbox_lists_and_reading_it_marks_it_read()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                UIMsgReceive.mLocalEmail.Clear();
+                loopback.Client.mMainCharacter.mName = "Warrior";
+                // shown as 20, flag 2: the enemy won; the text is time#title#content
+                loopback.Send(WorldTests.Message(Cmd_s2c.CResNotifyLevelUpParam, 20, 2, "1700000000#沙城战报#敌方获胜"));
+                Assert.True(GameFixture.FramesUntil(() => UIMsgReceive.mLocalEmail.Count == 1));
+
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("Email"));
+                loopback.Next(InterMsg.MsgID.MSG_OPEN_MAILBOX);
+                loopback.Send(WorldTests.Message(16364, 0));   // no mail on the server
+                EmailController box = AfWindowMgr.Instance.curWindow.GetComponentInChildren<EmailController>();
+                EmailItem row = null;
+                Assert.True(GameFixture.FramesUntil(() => (row = box.mEmailListTran.GetComponentInChildren<EmailItem>()) != null));
+                Assert.Equal((10001, "沙城战报"), (row.mIndex, row.mTitle));
+
+                box.SendMessage("ClickEmail", row.gameObject);
+                Assert.Contains("敌方获胜", box.mEmailContentLab.text);
+                Assert.StartsWith("1#", UIMsgReceive.mLocalEmail[0]);   // read, and so kept
+                Assert.True(loopback.Silent());   // a local mail is not asked of the server
+            }
+            finally
+            {
+                UIMsgReceive.mLocalEmail.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void A_chat_line_the_server_took_is_posted_to_the_chat_server_the_setting_names_with_its_port()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        string chatServer = config.chatServer;
+        var http = new System.Net.HttpListener();
+        int port = StartTests.FreePort();
+        http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        http.Start();
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                config.chatServer = "127.0.0.1:" + port;
+                var post = http.GetContextAsync();
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("聊天"));
+                GameFixture.Frames(1);
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNormalChat, "hello"));   // the server took a line said nearby
+                Assert.True(GameFixture.FramesUntil(() => post.IsCompleted));
+                Assert.Equal("/chat/chat.php", post.Result.Request.Url.AbsolutePath);
+                Assert.Contains("content=hello", new System.IO.StreamReader(post.Result.Request.InputStream).ReadToEnd());
+                post.Result.Response.Close();
+            }
+            finally
+            {
+                config.chatServer = chatServer;
+                http.Stop();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

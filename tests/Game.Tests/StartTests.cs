@@ -10,7 +10,7 @@ using Xunit;
 /// program's start against it.</summary>
 public class StartTests
 {
-    static int FreePort()
+    internal static int FreePort()
     {
         var l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();

@@ -3,5 +3,5 @@
 /// </summary>
 public class AFGroupEventID
 {
-    public const int HEROLIST_INVITE_GROUP = 20024;
+    public const int HEROLIST_INVITE_GROUP = LocalMsgType.INVITEJOINTEAM;
 }

@@ -8,5 +8,5 @@ public class ClientListener
     public const int UI_CHAT_ADD_MESSAGE = 20027;
     public const int UI_CHAT_SHOW_ITEMTIP_NOTICE = 20028;
     public const int UI_CHAT_SHOW_NAME_POP_MENU = 20029;
-    public const int UI_CLICK_MOUSE = 20030;
+    public const int UI_CLICK_MOUSE = LocalMsgType.Mouse_Click;
 }

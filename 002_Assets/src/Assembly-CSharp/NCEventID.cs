@@ -3,5 +3,5 @@
 /// </summary>
 public class NCEventID
 {
-    public const int FRIENDLIST_OPERATE_FRIENDITORE = 20023;
+    public const int FRIENDLIST_OPERATE_FRIENDITORE = LocalMsgType.ADDFRIEND;
 }

@@ -87,6 +87,18 @@ public class XmlDataParse : MonoBehaviour
         {
             DisplayMap.DoGotoCommand(parts);
         }
+        else if (link.StartsWith("event:local_name_"))
+        {
+            // a player's name in a chat line: the chat shows its name menu
+            NameStr = link.Substring("event:local_name_".Length);
+            isShowName = true;
+        }
+        else if (link.StartsWith("event:local_tipitm_"))
+        {
+            // an item in a chat line: the chat shows its tip
+            ItemAttr = link.Substring("event:local_tipitm_".Length);
+            isShowItem = true;
+        }
         else if (parts[0] == "event" && parts.Length > 1 && Global.mInterClient != null)
         {
             string evt = link.Substring("event:".Length);

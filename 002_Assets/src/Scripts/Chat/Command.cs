@@ -19,15 +19,15 @@ public class Command
     public const int S_C_SAY_HORN = Cmd_s2c.cResBuglet;
     public const int S_C_SAY_WORLD = 16208;
     public const int S_C_VOICE_STATE = 20001;
-    public const int UIEvent_1 = 20002;
-    public const int UIEvent_3 = 20003;
+    public const int UIEvent_1 = LocalMsgType.INVITEJOINTEAM;
+    public const int UIEvent_3 = LocalMsgType.ADDFRIEND;
     public const int UIEvent_12 = LocalMsgType.ADDCHANGITEMTIPS;
-    public const int UIEvent_013 = 20005;
-    public const int UIEvent_CheckActivity = 20006;
+    public const int UIEvent_013 = LocalMsgType.Mouse_Click;
+    public const int UIEvent_CheckActivity = LocalMsgType.ADDACTIVITYTIPS;
     public const int UIEvent_ConfirmWindowShow = 32879;
     public const int UIEvent_GetGPSLabel = 20007;
     public const int UIEvent_GetTipsMsg = 20008;
     public const int UIEvent_InfoBate = 20009;
-    public const int UIEvent_NewActivityClose = 20010;
+    public const int UIEvent_NewActivityClose = LocalMsgType.CLOSEACTIVITYTIPS;
     public const int UIEvent_NewSkillOpen = 20011;
 }

@@ -1781,7 +1781,7 @@ public partial class InterClient : MonoBehaviour
                 dispatchMsg(hdr);
                 break;
             case Cmd_s2c.cSendFriendInvitation:
-                dispatchMsg(hdr);
+                dispatchMsg(hdr, readString(mMsg));
                 break;
             case Cmd_s2c.cResNotifyBlackBoard:
                 netNotifyBlackBoard(mMsg);

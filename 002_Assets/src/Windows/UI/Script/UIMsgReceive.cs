@@ -182,7 +182,7 @@ public class UIMsgReceive : MonoBehaviour
         ZalvaNo.MsgDispatch.AddListener(13329, Process_NPCShop);
         ZalvaNo.MsgDispatch.AddListener(16144, Process_GameMoneyChange);
         ZalvaNo.MsgDispatch.AddListener(16146, InsertTask);
-        ZalvaNo.MsgDispatch.AddListener(16161, Process_ALERT_NOTIFY);
+        ZalvaNo.MsgDispatch.AddListener(Cmd_s2c.CResNotifyLevelUpParam, Process_ALERT_NOTIFY);
         ZalvaNo.MsgDispatch.AddListener(16339, Process_REFRESH_GUILD_SHOP);
         ZalvaNo.MsgDispatch.AddListener(12945, Info_Player);
         ZalvaNo.MsgDispatch.AddListener(16177, Process_JOIN_GROUP_TO_LEADER);
@@ -227,6 +227,7 @@ public class UIMsgReceive : MonoBehaviour
         ZalvaNo.MsgDispatch.AddListener(32870, OpenRevivalPanel);
         ZalvaNo.MsgDispatch.AddListener(32871, CloseRevivalPanel);
         ZalvaNo.MsgDispatch.AddListener(32804, AddFriend);
+        ZalvaNo.MsgDispatch.AddListener(Cmd_s2c.cSendFriendInvitation, Process_FRIEND_INVITATION);
         ZalvaNo.MsgDispatch.AddListener(32800, InviteTeam);
         ZalvaNo.MsgDispatch.AddListener(32817, RefreshSpirit);
         ZalvaNo.MsgDispatch.AddListener(32828, AddActivityTips);
@@ -1733,6 +1734,19 @@ public class UIMsgReceive : MonoBehaviour
     void AddFriend(object param)
     {
         Global.mInterClient.FriendChange((string)param, 100);
+    }
+    // a player asks to be friends: taken at once when the friends window's toggle says so, else asked
+    void Process_FRIEND_INVITATION(object param)
+    {
+        if (Global.isAutoAgreeFriendRequest)
+        {
+            AddFriend(param);
+            return;
+        }
+        ConfirmWindowParam confirm = new ConfirmWindowParam();
+        confirm.text = (string)param + " 请求加你为好友";
+        confirm.clickbutton = (ok) => { if (ok) AddFriend(param); };
+        ZalvaNo.MsgDispatch.SendMsg(32879, confirm);
     }
     void InviteTeam(object param)
     {

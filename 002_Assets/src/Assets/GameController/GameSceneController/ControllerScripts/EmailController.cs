@@ -224,6 +224,7 @@ public class EmailController : MonoBehaviour
         {
             lastindex = mEmailDataList[mEmailDataList.Count - 1].Index;
         }
+        GetLocalEmailList();
 
         if (mEmailDataList.Count == 0 || mEmailDataList.Count <= UIMsgReceive.mLocalEmail.Count)
         {
