@@ -511,6 +511,12 @@ public class SocialTests
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
                 confirm.Last.clickbutton(true);
                 loopback.Next(14465);   // disband
+
+                TeamSystemPanel window = AfWindowMgr.Instance.curWindow.GetComponentInChildren<TeamSystemPanel>();
+                window.Btn_NerabyTeamClick();   // the nearby teams' tab asks, its loading tip up
+                int id;
+                loopback.ReadLua("GroupMsg", out id);
+                Assert.Equal((100, 1), (id, window.CurBtnSelectIndex));
             }
             finally
             {
