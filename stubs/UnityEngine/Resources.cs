@@ -4,7 +4,7 @@
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
-// a named child of the part; "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array: one a word; an enum: its name; "@field": what another field holds);
+// a named child of the part (of a list's last); "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array: one a word; an enum: its name; "@field": what another field holds);
 // "Script.field = hidden": a part that starts hidden; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
 using System;
 using System.Collections.Generic;
@@ -85,7 +85,9 @@ namespace UnityEngine
                     string[] path = owner[1].Split('/');   // "field/child/path": a named child of the part
                     Component holder = scope.GetComponentInChildren(FindType(owner[0]), true);   // a part's script may own parts too
                     System.Reflection.FieldInfo field = holder.GetType().GetField(path[0]);
-                    GameObject part = ObjectOf(field.GetValue(holder));   // a held part (or its child) gets the scripts
+                    object held = field.GetValue(holder);
+                    if (path.Length > 1 && held is System.Collections.IList list && list.Count > 0) held = list[list.Count - 1];   // a list's last part
+                    GameObject part = ObjectOf(held);   // a held part (or its child) gets the scripts
                     if (part == null)
                     {
                         // a part held as one of its scripts: a blank object carrying them

@@ -15,29 +15,52 @@ public class ForgeTests
     }
 
     [Fact]
-    public void Smart_refining_refines_again_until_the_properties_are_better_and_stops_without_material()
+    public void Washing_from_the_bag_tip_asks_the_item_s_best_properties_washes_with_the_chosen_material_and_smart_washing_repeats_until_better()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mItems[1] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 0, mZipNum = 3 };
-            var go = new GameObject("SmartDialog");
-            var dialog = go.AddComponent<ForgeXiLianSmartDialog>();
-            dialog.m_equip = go.AddComponent<CommonItem>();
-            Resources.BlankArt(dialog);
-            Resources.BlankArt(dialog.m_equip);
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxPrayCount = 5 };
+            items[1] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 0, mZipNum = 3 };
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             try
             {
-                dialog.SetItem(new InterMsg.InterItem { mTypeID = 7001, mPosition = -3 });
-                dialog.SetMate(new[] { 6001, 2, 6002, 1 });
-                dialog.SetBestProps(Hp(90));
+                BagTipButton(2, "PrayButton");
+                ForgeXiLianUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<ForgeXiLianUIPanel>()) != null));
+                Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
                 string system;
                 int id;
+                var best = Global.ProtoDeserialize<Msg_C_S_Pray_Equipt_Arrt_Max>(loopback.ReadLua("PrayEquipt", out id));
+                Assert.Equal((108, 2), (id, best.nPos));   // the picked item's best
+                foreach (int opening in new[] { 100, 106, 107 })   // the materials and the two helps
+                {
+                    loopback.ReadLua("PrayEquipt", out id);
+                    Assert.Equal(opening, id);
+                }
+                var highest = new Msg_S_C_Pray_Equipt_Arrt_Info();
+                highest.sArrtInfo.Add(new sForgeItemInfo { strAttrName = "3", nAttrMinValue = 5, nAttrMaxValue = 9 });
+                loopback.SendLua(10052, 108, highest);
+                loopback.SendLua(10052, 100, new Msg_S_C_Pray_Equipt { nOrdinaryMaterialsID = 6001, nOrdinaryMaterialsNun = 2, nAdvancedMaterialsID = 6002, nAdvancedMaterialsIDNun = 1 });
+                Assert.True(GameFixture.FramesUntil(() => Child("MaterialItem0").GetComponent<CommonItemWithNum>().IsEnough));
+                loopback.ReadLua("PrayEquipt", out id);
+                Assert.Equal(109, id);   // then its washed properties not saved yet
+                Child("MaterialSelect0").GetComponent<UIToggle>().value = true;
+                EventDelegate.Execute(Child("XilianButton").GetComponent<UIButton>().onClick);
+                var wash = Global.ProtoDeserialize<Msg_C_S_Pray_Equipt>(loopback.ReadLua("PrayEquipt", out id));
+                Assert.Equal((101, 2, 1, false), (id, wash.nPos, wash.nType, wash.bBuy));
 
+                // the smart wash's rules: again while not better, saved when better, stopped without material
+                ForgeXiLianSmartDialog dialog = Child("SmartDialog").GetComponent<ForgeXiLianSmartDialog>();
+                dialog.SetItem(items[2] as InterMsg.InterItem);
+                dialog.SetMate(new[] { 6001, 2, 6002, 1 });
+                dialog.SetBestProps(Hp(90));
                 dialog.StartAutoPray();
                 var pray = Global.ProtoDeserialize<Msg_C_S_Pray_Equipt>(loopback.ReadLua(out system, out id));
-                Assert.Equal(("PrayEquipt", 101, -3, 1), (system, id, pray.nPos, pray.nType));
+                Assert.Equal(("PrayEquipt", 101, 2, 1), (system, id, pray.nPos, pray.nType));
 
                 dialog.SetProps(Hp(10), Hp(5));    // worse: again
                 Global.ProtoDeserialize<Msg_C_S_Pray_Equipt>(loopback.ReadLua(out system, out id));
@@ -50,7 +73,7 @@ public class ForgeTests
                 Assert.Equal(102, id);
 
                 // saved but not the best: on, now with one ordinary material short of two, stopped with the alert
-                ((InterMsg.InterItem)loopback.Client.mMainCharacter.mItems[1]).mZipNum = 1;
+                ((InterMsg.InterItem)items[1]).mZipNum = 1;
                 dialog.SetCurrentProps(Hp(20));
                 dialog.OnSaveResp();
                 GameFixture.Frames(1);
@@ -60,8 +83,8 @@ public class ForgeTests
             finally
             {
                 alert.Dispose();
-                loopback.Client.mMainCharacter.mItems.Remove(1);
-                UnityEngine.Object.Destroy(go);
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
@@ -114,6 +137,244 @@ public class ForgeTests
             finally
             {
                 confirm.Dispose();
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void Strengthening_from_the_bottom_menu_lists_the_worn_equipment_shows_the_picked_one_s_next_level_strengthens_it_and_quick_buys_gold()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mMaxUpgradeCount = 5 };   // worn
+            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            try
+            {
+                DownController.Instance.OnDuanZao();   // 锻造
+                StrengthenUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<StrengthenUIPanel>()) != null));
+                Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
+                ForgeItem worn = Child("ItemRoot").GetComponentsInChildren<ForgeItem>().Single();
+                worn.SendMessage("OnClick");
+                int id;
+                var ask = Global.ProtoDeserialize<EquipForge.Msg_C_S_Forge_Notify_Streng_Info>(loopback.ReadLua("EquipForge", out id));
+                Assert.Equal((100, -1), (id, ask.nPos));
+
+                var info = new EquipForge.Msg_S_C_Forge_Update_Streng_Info { nPos = -1, nCurLevel = 1, nMaxUpCount = 5, nSuccessRate = 8000, nCostItem = 19000, nCostCount = 100 };
+                info.curAttrList.Add(new EquipForge.sForgeItemInfo { strAttrName = "3", nAttrMinValue = 10, nAttrMaxValue = 20 });
+                info.nextAttrList.Add(new EquipForge.sForgeItemInfo { strAttrName = "3", nAttrMinValue = 12, nAttrMaxValue = 24 });
+                loopback.SendLua(10009, 100, info);
+                Assert.True(GameFixture.FramesUntil(() => Child("SuccessRate").GetComponent<UILabel>().text == "80%"));
+                EquipPropsBox props = Child("PropertiesBox").GetComponent<EquipPropsBox>();
+                Assert.Equal(("物理攻击", "12-24"), (props.nextPropObjs[0].GetComponent<UILabel>().text, props.nextPropObjs[0].transform.Find("Value").GetComponent<UILabel>().text));
+
+                EventDelegate.Execute(Child("StrengthenButton").GetComponent<UIEventTrigger>().onClick);
+                var strengthen = Global.ProtoDeserialize<EquipForge.Msg_C_S_Forge_Notify_Do_Streng>(loopback.ReadLua("EquipForge", out id));
+                Assert.Equal((101, -1, false), (id, strengthen.nPos, strengthen.bCostBySure));
+
+                // gold short: the quick buy asks the shop's gold goods and shows them
+                EventDelegate.Execute(Child("BuyGameMoneyButton").GetComponent<UIEventTrigger>().onClick);
+                var goods = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Notify_Item>(loopback.ReadLua("Shop", out id));
+                Assert.Equal(((int)ShopProtocol.C2S_NOTIFY_ITEM, (int)StoreInfo.MONEY_TYPE.MT_GOLD), (id, goods.nType));
+                var reply = new Shop.Msg_S_C_Shop_Send_Item();
+                reply.itemList.Add(new Shop.sShopItemInfo { nID = 8, nItemID = 20002, nPrice = 50, nCostID = 19008 });
+                loopback.SendLua((int)LuaModuleID.LUA_MODULE_SHOP_ID, (int)ShopProtocol.S2C_SEND_ITEM, reply);
+                QuickBuyUIPanel quick = QuickBuyMgr.Instance.m_panel;
+                Assert.True(GameFixture.FramesUntil(() => quick.gameObject.activeInHierarchy && quick.m_root.GetComponentsInChildren<QuickBuyItem>().Length == 1));
+                Assert.Equal("50", quick.m_root.GetComponentInChildren<QuickBuyItem>().m_lbl_price.text);
+            }
+            finally
+            {
+                items.Clear();
+                QuickBuyMgr.Instance.m_panel.gameObject.SetActive(false);
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    /// <summary>The bag's window with its tip on a bag item, and the tip's button of this name pressed.</summary>
+    static void BagTipButton(int position, string button)
+    {
+        AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+        Equip bag = null;
+        EquipSpr slot = null;
+        Assert.True(GameFixture.FramesUntil(() => (bag = UnityEngine.Object.FindObjectOfType<Equip>()) != null
+            && (slot = bag.ItemParent.GetComponentsInChildren<EquipSpr>().FirstOrDefault(s => s.it.mPosition == position)) != null));
+        bag.showPanel(slot.gameObject);
+        GameFixture.Frames(1);
+        ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_" + button) && b.gameObject.activeSelf).SendMessage("OnClick");
+    }
+
+    [Fact]
+    public void Refining_from_the_bag_tip_asks_the_item_s_next_level_and_pours_spirit_into_it()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxSpiritLevel = 5 };
+            try
+            {
+                BagTipButton(2, "RefineButton");
+                int id;
+                ForgeSpiritUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<ForgeSpiritUIPanel>()) != null));
+                var ask = Global.ProtoDeserialize<EquipForge.Msg_C_S_Mana_Notify_Info>(loopback.ReadLua("EquipForge", out id));
+                Assert.Equal((301, 2), (id, ask.nPos));   // the picked item, its page the bag's
+                loopback.ReadLua("EquipForge", out id);
+                Assert.Equal(300, id);   // the spirit had
+                var info = new EquipForge.Msg_S_C_Mana_Update_Info { nCurLevel = 0, nMaxLevel = 5, nCost = 10 };
+                info.curAttrList.Add(new EquipForge.sForgeItemInfo { strAttrName = "1", nAttrMinValue = 1, nAttrMaxValue = 2 });
+                info.nextAttrList.Add(new EquipForge.sForgeItemInfo { strAttrName = "1", nAttrMinValue = 2, nAttrMaxValue = 3 });
+                loopback.SendLua(10009, 301, info);
+                Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
+                Assert.True(GameFixture.FramesUntil(() => Child("LevelLabel").gameObject.activeSelf));
+                Assert.Equal("物理防御", Child("PropertiesBox").GetComponent<EquipPropsBox>().nextPropObjs[0].GetComponent<UILabel>().text);
+
+                EventDelegate.Execute(Child("SpiritButton").GetComponent<UIEventTrigger>().onClick);
+                var pour = Global.ProtoDeserialize<EquipForge.Msg_C_S_Mana_Recover_Notify_Info>(loopback.ReadLua("EquipForge", out id));
+                Assert.Equal((302, 2), (id, pour.nPos));
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_forge_menu_s_strengthening_transfer_moves_a_worn_item_s_levels_to_a_bag_item_at_the_server_s_price()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mUpgradeCount = 3, mMaxUpgradeCount = 5 };   // worn, strengthened
+            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxUpgradeCount = 5 };
+            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            try
+            {
+                DownController.Instance.OnDuanZao();
+                Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<StrengthenUIPanel>() != null));
+                AfWindowMgr.Instance.curWindow.ClickMenuItem("强化转移");
+                StrengthenChangeUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<StrengthenChangeUIPanel>()) != null));
+                Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
+                Child("ItemRoot").GetComponentsInChildren<ForgeItem>().Single().SendMessage("OnClick");   // the source
+                EventDelegate.Execute(Child("PackageButton").GetComponent<UIEventTrigger>().onClick);
+                Child("ItemRoot").GetComponentsInChildren<ForgeItem>().Single().SendMessage("OnClick");   // the target
+                int id;
+                var ask = Global.ProtoDeserialize<EquipForge.Msg_C_S_Forge_Notify_Trans_Info>(loopback.ReadLua("EquipForge", out id));
+                Assert.Equal((200, -1, 2), (id, ask.nFromPos, ask.nToPos));
+                loopback.SendLua(10009, 200, new EquipForge.Msg_S_C_Forge_Answer_Trans_Info { nCostItem = 19000, nCostCount = 300 });
+                Assert.True(GameFixture.FramesUntil(() => Child("RequireGameMoneyBind").GetComponent<UILabel>().text.EndsWith("300")));
+
+                EventDelegate.Execute(Child("ChangeButton").GetComponent<UIEventTrigger>().onClick);
+                var change = Global.ProtoDeserialize<EquipForge.Msg_C_S_Forge_Notify_Do_Trans>(loopback.ReadLua("EquipForge", out id));
+                Assert.Equal((201, -1, 2), (id, change.nFromPos, change.nToPos));
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_forge_menu_s_spirit_retrieval_lists_the_refined_equipment_tells_the_spirit_it_gives_back_and_retrieves_it()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mSpiritLevel = 2 };   // worn, refined
+            items[-2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -2 };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("精炼"));
+                Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<ForgeSpiritUIPanel>() != null));
+                AfWindowMgr.Instance.curWindow.ClickMenuItem("精炼回收");
+                ForgeSpiritRetrieveUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<ForgeSpiritRetrieveUIPanel>()) != null));
+                Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
+                ForgeItem refined = Child("ItemRoot").GetComponentsInChildren<ForgeItem>().Single();
+                Assert.Equal(-1, refined.Item.mPosition);
+                refined.SendMessage("OnClick");
+                int id;
+                EquipForge.Msg_C_S_Mana_Recover_Notify_Info ask;
+                do ask = Global.ProtoDeserialize<EquipForge.Msg_C_S_Mana_Recover_Notify_Info>(loopback.ReadLua("EquipForge", out id));
+                while (id != 400);
+                Assert.Equal(-1, ask.nPos);
+                loopback.SendLua(10009, 400, new EquipForge.Msg_S_C_Mana_Recover_Answer_Info { nRecoverValue = 50 });
+                Assert.True(GameFixture.FramesUntil(() => Child("SpiritGain").GetComponent<UILabel>().text == "50"));
+
+                EventDelegate.Execute(Child("RetrieveButton").GetComponent<UIEventTrigger>().onClick);
+                var retrieve = Global.ProtoDeserialize<EquipForge.Msg_C_S_Mana_Recover_Notify_Do>(loopback.ReadLua("EquipForge", out id));
+                Assert.Equal((401, -1), (id, retrieve.nPos));
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_forge_menu_s_wash_transfer_prices_a_washed_item_s_transfer_to_a_like_unwashed_one_and_transfers()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mPrayDc = 3, mPrayDcMax = 6, mPrayLevel = 1 };   // worn, washed
+            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxPrayCount = 5 };
+            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("洗炼"));
+                Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<ForgeXiLianUIPanel>() != null));
+                AfWindowMgr.Instance.curWindow.ClickMenuItem("洗炼转移");
+                ForgeXilianChangeUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<ForgeXilianChangeUIPanel>()) != null));
+                Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
+                Child("ItemRoot").GetComponentsInChildren<ForgeItem>().Single().SendMessage("OnClick");   // the washed source
+                int id;
+                Msg_C_S_Pray_Equipt_Arrt_Shift_Info price;
+                do price = Global.ProtoDeserialize<Msg_C_S_Pray_Equipt_Arrt_Shift_Info>(loopback.ReadLua("PrayEquipt", out id));
+                while (id != 110);
+                Assert.Equal(-1, price.nPos);
+                var cost = new Msg_S_C_Pray_Equipt_Arrt_Shift_Info();
+                cost.sNeedInfo.Add(new sNeedItemInfo { nItemId = 19000, nItemNum = 200 });
+                loopback.SendLua(10052, 110, cost);
+                Assert.True(GameFixture.FramesUntil(() => Child("RequireMoney").GetComponent<UILabel>().text == "200"));
+
+                EventDelegate.Execute(Child("PackageButton").GetComponent<UIEventTrigger>().onClick);
+                Child("ItemRoot").GetComponentsInChildren<ForgeItem>().Single().SendMessage("OnClick");   // the target
+                Assert.Equal(2, Global.ProtoDeserialize<Msg_C_S_Pray_Equipt_Arrt_Max>(loopback.ReadLua("PrayEquipt", out id)).nPos);
+                Assert.Equal(108, id);
+                EventDelegate.Execute(Child("TransferButton").GetComponent<UIButton>().onClick);
+                var transfer = Global.ProtoDeserialize<Msg_C_S_Pray_Equipt_Arrt_Shift>(loopback.ReadLua("PrayEquipt", out id));
+                Assert.Equal((103, -1, 2), (id, transfer.nPos, transfer.nShiftPos));
+            }
+            finally
+            {
                 items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
