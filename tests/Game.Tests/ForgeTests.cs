@@ -382,6 +382,57 @@ public class ForgeTests
     }
 
     [Fact]
+    public void The_depot_keeper_s_window_puts_a_bag_item_in_takes_a_depot_item_out_and_unlocks_slots_up_to_the_picked_lock()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.Client.mItemDesp2[19003] = new InterMsg.InterItemDef { mTypeID = 19003, mName = "仓库锁", mPrice = 10 };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1 };
+            items[1000] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1000 };
+            items[1003] = new InterMsg.InterItem { mTypeID = 19003, mPosition = 1003 };   // the first lock
+            items[1005] = new InterMsg.InterItem { mTypeID = 19003, mPosition = 1005 };
+            try
+            {
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResShowNpcTalk, 5u, 0, "仓库", "你要存放物品吗?"));   // the depot keeper
+                WarehousePanel window = null;
+                Assert.True(GameFixture.FramesUntil(() => (window = UnityEngine.Object.FindObjectOfType<WarehousePanel>()) != null));
+                Equip depot = window.transform.Find("Depot").GetComponent<Equip>(), bag = window.transform.Find("DepotBag").GetComponent<Equip>();
+                EquipSpr Slot(Equip of, int position) => of.ItemParent.GetComponentsInChildren<EquipSpr>().First(e => e.it.mPosition == position);
+                Assert.True(GameFixture.FramesUntil(() => depot.ItemParent.GetComponentsInChildren<EquipSpr>().Length == 3 && bag.ItemParent.GetComponentsInChildren<EquipSpr>().Length == 1));
+                ItemTipPanel tip = ItemTipPanel.Instance;
+
+                bag.showPanel(Slot(bag, 1).gameObject);
+                GameFixture.Frames(1);
+                tip.ButtonArr.Find(b => b.name.EndsWith("_PutToDepotButton") && b.gameObject.activeSelf).SendMessage("OnClick");
+                InterMsg.ByteArray move = loopback.Next(InterMsg.MsgID.MSG_BAG_POSITION_EXCHANGE);
+                Assert.Equal((1, 1001), (move.readInt(), move.readInt()));   // the first free depot slot
+
+                depot.showPanel(Slot(depot, 1000).gameObject);
+                GameFixture.Frames(1);
+                tip.ButtonArr.Find(b => b.name.EndsWith("_PutToEquipButton") && b.gameObject.activeSelf).SendMessage("OnClick");
+                move = loopback.Next(InterMsg.MsgID.MSG_BAG_POSITION_EXCHANGE);
+                Assert.Equal((1000, 0), (move.readInt(), move.readInt()));
+
+                depot.showPanel(Slot(depot, 1005).gameObject);   // a lock: the unlock dialog, up to it from the first lock
+                DepotBuyPanel unlock = depot.DepotBuyTipPanel.GetComponent<DepotBuyPanel>();
+                Assert.True(unlock.gameObject.activeSelf);
+                Assert.Equal(("3", "30"), (unlock.OpenLockNumLable.text, unlock.ConsumeMoneyLable.text));
+                unlock.SureClick();
+                Assert.Equal(3, loopback.Next(InterMsg.MsgID.MSG_ADD_DEPOT_SLOT).readInt());
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void Decomposing_sends_the_picked_bag_equipment_shows_what_it_gives_and_empties_the_slots_on_success()
     {
         GameFixture.Scene();
