@@ -433,6 +433,44 @@ public class ForgeTests
     }
 
     [Fact]
+    public void The_small_assistant_s_equipment_button_opens_the_ways_to_get_equipment_the_server_lists_and_a_way_is_followed()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "屠龙" };
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 65, 0, "1?"));   // the functions' levels: the version shipped
+                Assert.True(GameFixture.FramesUntil(() => DisplayGround.FunctionLevel.ContainsKey("神珠")));
+                AFUIManager.GetInstance().OpenCommon("smallassistant", null);
+                SmallAssistantPanel assistant = null;
+                Assert.True(GameFixture.FramesUntil(() => (assistant = UnityEngine.Object.FindObjectOfType<SmallAssistantPanel>()) != null));
+                assistant.OnButtonClick(new GameObject("btn_0_zhuangbei"));
+                InterMsg.ByteArray ask = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("getweapon", "", "100"), (LoopbackClient.Text(ask), LoopbackClient.Text(ask), LoopbackClient.Text(ask)));
+
+                // window 68, talk 0: the items (name_type_level_colours R.G.B.) @ the ways (where_what<event>)
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 68, 0, "屠龙_20002_40级_R255G200B0_R255G255B255@比奇城_击杀BOSS_<event:goto_boss>#盟重_副本_<event:goto_fb>?"));
+                EquipObtainWayPanel panel = UnityEngine.Object.FindObjectOfType<EquipObtainWayPanel>();
+                EquipObtainWayRow[] ways = null;
+                Assert.True(GameFixture.FramesUntil(() => (ways = panel.rowGrid.GetComponentsInChildren<EquipObtainWayRow>()).Length == 2));
+                Assert.Equal(("比奇城", "击杀BOSS"), (ways[0].labelLeft.text, ways[0].labelMid.text));
+                Assert.Equal("屠龙", panel.itemPanel.GetComponentInChildren<EquipObtainWayItem>().labelUp.text);
+                ways[1].OnClick();
+                InterMsg.ByteArray said = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
+                Assert.Equal((0u, "goto_fb"), (said.readUnsignedInt(), LoopbackClient.Text(said)));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("smallassistant");
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void Decomposing_sends_the_picked_bag_equipment_shows_what_it_gives_and_empties_the_slots_on_success()
     {
         GameFixture.Scene();
