@@ -471,6 +471,53 @@ public class ForgeTests
     }
 
     [Fact]
+    public void The_bag_s_recycling_at_vip_two_picks_the_other_jobs_unstrengthened_equipment_and_recycles_it_once_confirmed()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            var defs = loopback.Client.mItemDesp2;
+            defs[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mNeedType = Global.JOB_MAGICOR, mRecycle = "19001;500|19007;20" };
+            defs[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "铁剑", mNeedType = Global.JOB_WARRIOR, mRecycle = "19001;800" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1 };
+            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mUpgradeCount = 3 };   // strengthened
+            items[3] = new InterMsg.InterItem { mTypeID = 20003, mPosition = 3 };   // the own job's
+            items[-4] = new InterMsg.InterItem { mTypeID = 20003, mPosition = -4 };   // the worn weapon: none higher is recycled
+            loopback.Client.mMainCharacter.mJob = Global.JOB_WARRIOR;
+            loopback.Client.mMainCharacter.mVip = 2;
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                Equip bag = null;
+                Assert.True(GameFixture.FramesUntil(() => (bag = UnityEngine.Object.FindObjectOfType<Equip>()) != null));
+                bag.GoToGoodsRecycleNpc();
+                EquipmentRecycleUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<EquipmentRecycleUIPanel>()) != null
+                    && panel._packageItemRoot.GetComponentsInChildren<EquipSpr>().Length == 3));
+                panel.OnOneKeyPickClick();
+                Assert.Equal(new[] { 1 }, panel._recycleItemRoot.GetComponentsInChildren<EquipSpr>().Select(e => e.it.mPosition));
+                panel.OnRecycleButtonClick();
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                Assert.Contains("经      验x500", confirm.Last.text);   // what the picked gives
+                Assert.Contains("绑定金币x20", confirm.Last.text);
+                confirm.Last.clickbutton(true);
+                var recycle = Global.ProtoDeserialize<ItemCommonMsg.Msg_C_S_Item_Common_Notify_Recycle>(loopback.ReadLua("ItemCommonMsg", out int id));
+                Assert.Equal((100, "1"), (id, string.Join(",", recycle.posList)));
+            }
+            finally
+            {
+                confirm.Dispose();
+                items.Clear();
+                loopback.Client.mMainCharacter.mVip = 0;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void Decomposing_sends_the_picked_bag_equipment_shows_what_it_gives_and_empties_the_slots_on_success()
     {
         GameFixture.Scene();
