@@ -518,6 +518,116 @@ public class ForgeTests
     }
 
     [Fact]
+    public void The_server_s_compose_view_opens_composing_lists_the_kind_s_targets_prices_the_picked_one_and_composes_it()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.Client.mItemDesp2[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "铁剑" };
+            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            try
+            {
+                var view = new Compose.Msg_S_C_Compose_View();
+                var kind = new Compose.sComposType { strType = "武器" };
+                kind.composLevelList.Add(new Compose.sComposLevel { strLevel = "40级" });
+                view.ComposeTpyeList.Add(kind);
+                loopback.SendLua(10016, 1, view);   // the compose NPC's view
+                HeChengSyatemPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<HeChengSyatemPanel>()) != null));
+                int id;
+                Compose.Msg_C_S_Compose_Equip_List list;
+                do list = Global.ProtoDeserialize<Compose.Msg_C_S_Compose_Equip_List>(loopback.ReadLua("Compose", out id));
+                while (id != 102);
+                Assert.Equal(("武器", "40级"), (list.strType, list.strLevel));   // the first kind and level's targets
+
+                var targets = new Compose.Msg_S_C_Compose_List { bActivate = true };
+                targets.equipIDList.Add(new Compose.sComposEquipId { nId = 20002 });
+                targets.equipIDList.Add(new Compose.sComposEquipId { nId = 20003 });
+                loopback.SendLua(10016, 2, targets);
+                Transform row = null;
+                Assert.True(GameFixture.FramesUntil(() => (row = panel.TargetItemGridPartent.Find("1")) != null && row.gameObject.activeSelf));
+                Assert.EndsWith("铁剑", row.Find("name").GetComponent<UILabel>().text);
+                UIEventListener.Get(row.Find("bg").gameObject).onClick(row.Find("bg").gameObject);   // pick the second
+                Compose.Msg_C_S_Compose_Equip_Info ask;
+                do ask = Global.ProtoDeserialize<Compose.Msg_C_S_Compose_Equip_Info>(loopback.ReadLua("Compose", out id));
+                while (id != 104 || ask.nID != 20003);
+                loopback.SendLua(10016, 5, new Compose.Msg_S_C_Compos_Equip_Info { nID = 20003, nNeedID = 20002, nNeedNum = 2, nNeedMoneyTpye = 1, nNeedMoney = 100 });
+                Assert.True(GameFixture.FramesUntil(() => panel.MoneyNeedLabel.text.Contains("100")));
+
+                panel.Btn_ComposeClick();
+                Compose.Msg_C_S_Compose_Equip compose;
+                do compose = Global.ProtoDeserialize<Compose.Msg_C_S_Compose_Equip>(loopback.ReadLua("Compose", out id));
+                while (id != 103);
+                Assert.Equal(("40级", 20003), (compose.strLevel, compose.nID));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_bag_tip_splits_a_pile_and_uses_all_at_once_by_the_number_chosen_and_opens_an_equipment_gift_box_to_choose_from()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            var defs = loopback.Client.mItemDesp2;
+            defs[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mOverLay = 20, mDoAction = 2, mDesp = "恢复生命" };
+            defs[1501] = new InterMsg.InterItemDef { mTypeID = 1501, mName = "装备礼盒", mDesp = "任选一件" };
+            defs[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            defs[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "铁剑" };
+            var items = loopback.Client.mMainCharacter.mItems;
+            items[0] = new InterMsg.InterItem { mTypeID = 1001, mPosition = 0, mZipNum = 5 };
+            items[1] = new InterMsg.InterItem { mTypeID = 1501, mPosition = 1, mSubType = 16 };   // choose one of
+            try
+            {
+                BagTipButton(0, "DivideButton");
+                SelectNumberPanel number = null;
+                Assert.True(GameFixture.FramesUntil(() => (number = UnityEngine.Object.FindObjectOfType<SelectNumberPanel>()) != null));
+                number.OnAdd();
+                number.OnEnter();
+                InterMsg.ByteArray divide = loopback.Next(InterMsg.MsgID.MSG_DIV_PART_ITEM);
+                Assert.Equal((0, 2), (divide.readInt(), divide.readInt()));
+
+                AFUIManager.GetInstance().Close("afmenu");
+                BagTipButton(0, "UseButton");   // a pile used at once: all five unless fewer are chosen
+                Assert.True(GameFixture.FramesUntil(() => (number = UnityEngine.Object.FindObjectOfType<SelectNumberPanel>()) != null && number.title.text == "一键使用"));
+                number.OnCut();
+                number.OnEnter();
+                InterMsg.ByteArray use = loopback.Next(InterMsg.MsgID.MSG_BAG_USE_ITEM);
+                Assert.Equal((0, 1001, 4), (use.readInt(), use.readInt(), use.readInt()));
+
+                AFUIManager.GetInstance().Close("afmenu");
+                BagTipButton(1, "UseButton");
+                use = loopback.Next(InterMsg.MsgID.MSG_BAG_USE_ITEM);
+                Assert.Equal((1, 1501), (use.readInt(), use.readInt()));
+                var choice = new ItemCommonMsg.Msg_S_C_Optional_Info { nMaxCount = 1 };
+                choice.itemlist.Add(new ItemCommonMsg.sItemCommonInfo { nItemID = 20002 });
+                choice.itemlist.Add(new ItemCommonMsg.sItemCommonInfo { nItemID = 20003 });
+                loopback.SendLua(10022, 2, choice);
+                EquipCanSelectLibaoPanel box = null;
+                Assert.True(GameFixture.FramesUntil(() => (box = UnityEngine.Object.FindObjectOfType<EquipCanSelectLibaoPanel>()) != null
+                    && box.ItemPartent.GetComponentsInChildren<EquipCanSelectLibaoPanel_Item>().Length == 2));
+                box.Btn_SelectClick(1, false);
+                Assert.Contains("1/1", box.SelectStateLabel.text);
+                box.Btn_ExchangeClick();
+                var chosen = Global.ProtoDeserialize<ItemCommonMsg.Msg_C_S_Get_Choise>(loopback.ReadLua("ItemCommonMsg", out int id));
+                Assert.Equal((101, 20003), (id, chosen.itemlist.Single().nItemID));
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void Decomposing_sends_the_picked_bag_equipment_shows_what_it_gives_and_empties_the_slots_on_success()
     {
         GameFixture.Scene();
