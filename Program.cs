@@ -152,13 +152,13 @@ public static class Program
                 FillSceneFields(down, scene, false);
                 UIMsgReceive hub = ui.GetComponent<UIMsgReceive>();
                 // the main screen's controller, which carries the task tracker, shows with the game (UIMsgReceive.InGame, the map's
-                // load); the defence dungeon's panel shows in that dungeon only
+                // load); the defence dungeon's panel shows in that dungeon only, the quick use with a new item
                 hub._MiniTaskController.transform.parent = hub._GamePanelController.transform;
                 Resources.BlankArt(hub._MiniTaskController.mTeamItemprefab.AddComponent<TeamSystem_Item_MainUI>());   // the team row it copies
                 Resources.BlankArt(hub._GamePanelController.mChangeEquipPanel.mGoods.AddComponent<RewardItem>());   // the new item's slot it copies
                 hub._GamePanelController.mChangeEquipPanel.gameObject.SetActive(false);   // the new item's tip shows with a new item
                 hub._ChatMessage.CheckObj.TipsObj.SetActive(false);   // as the bag check's tip does when it has something to say
-                foreach (Component hidden in new Component[] { hub._GamePanelController, hub._SWLCPanel }) hidden.gameObject.SetActive(false);
+                foreach (Component hidden in new Component[] { hub._GamePanelController, hub._SWLCPanel, hub.quick }) hidden.gameObject.SetActive(false);
                 hub.JiaZai.AddComponent<UIPanel>();   // the loading tip is a panel of its own, above the others
                 hub.Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
                 hub._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line
@@ -168,6 +168,7 @@ public static class Program
             root.SetActive(true);
         }
         ui.GetComponentInChildren<PropTipPanel>(true).mBG.gameObject.AddComponent<BoxCollider>();   // the prop tip's background takes touches
+        ui.GetComponent<UIMsgReceive>().quick.gameObject.AddComponent<BoxCollider>();   // so does the quick use
         // the floating tips (gains and losses) take their labels from a pool of their name, as the scene's did
         foreach (FloatingTip tips in ui.GetComponentsInChildren<FloatingTip>(true))
         {

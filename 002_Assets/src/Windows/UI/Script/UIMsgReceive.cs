@@ -1360,6 +1360,15 @@ public class UIMsgReceive : MonoBehaviour
                 if (Global.mInterClient.mMainCharacter.mItems.ContainsKey(msgObj["position"]))
                 {
                     InterMsg.InterItem item = (InterMsg.InterItem)Global.mInterClient.mMainCharacter.mItems[msgObj["position"]];
+                    if (msgObj["show_flags"] >= 1)
+                    {
+                        item.mIsNewGet = true;   // a new item: the bag marks it
+                        if (ItemUtil.CanOneKeyUse(item.mTypeID))
+                        {
+                            quick.mItem = item;   // and the main screen offers to use it
+                            quick.gameObject.SetActive(true);
+                        }
+                    }
                 }
             }
         }
