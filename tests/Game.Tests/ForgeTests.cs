@@ -464,6 +464,7 @@ public class ForgeTests
             }
             finally
             {
+                DisplayGround.FunctionLevel.Clear();   // the levels the server gives other tests
                 AFUIManager.GetInstance().Close("smallassistant");
                 AFUIManager.GetInstance().Close("afmenu");
             }
