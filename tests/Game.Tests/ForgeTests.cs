@@ -730,6 +730,35 @@ public class ForgeTests
     }
 
     [Fact]
+    public void The_server_s_suit_marks_show_on_the_paper_doll_and_a_pressed_mark_describes_its_set()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mMainCharacter.mName = "Hero";
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                PlayEquipmentPanel doll = null;
+                Assert.True(GameFixture.FramesUntil(() => (doll = UnityEngine.Object.FindObjectOfType<PlayEquipmentPanel>()) != null));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifySuitSetSign, 20300));   // the saint set, god level 3
+                Assert.True(GameFixture.FramesUntil(() => doll.suitMark1.name == "200" && doll.suitMark2.name == "3"));
+                ShowSuitAttribute mark = doll.suitMark1.GetComponent<ShowSuitAttribute>();
+                mark.SendMessage("OnPress", true);
+                Assert.True(mark.mDesp.activeSelf);
+                Assert.StartsWith("圣者套装  [00ff00][已激活]\n", mark.mDespContent.text);
+                doll.suitMark2.SendMessage("OnPress", true);
+                Assert.StartsWith("神装三阶", doll.suitMark2.GetComponent<ShowSuitAttribute>().mDespContent.text);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_bag_s_paper_doll_shows_the_worn_equipment_in_their_slots_and_a_slot_s_tip_takes_it_off()
     {
         GameFixture.Scene();

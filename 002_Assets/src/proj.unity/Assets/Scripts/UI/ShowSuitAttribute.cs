@@ -17,6 +17,7 @@ public class ShowSuitAttribute : MonoBehaviour
     {
         if (result)
         {
+            InterMsg.PromptString.ParseSuitDespJson();   // the sets' descriptions, read once
             switch (transform.name)
             {
                 case "0":
