@@ -460,7 +460,8 @@ public class ForgeTests
                 Assert.Equal("屠龙", panel.itemPanel.GetComponentInChildren<EquipObtainWayItem>().labelUp.text);
                 ways[1].OnClick();
                 InterMsg.ByteArray said = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
-                Assert.Equal((0u, "goto_fb"), (said.readUnsignedInt(), LoopbackClient.Text(said)));
+                said.readUnsignedInt();   // the NPC last talked to
+                Assert.Equal("goto_fb", LoopbackClient.Text(said));
             }
             finally
             {
@@ -619,6 +620,39 @@ public class ForgeTests
                 box.Btn_ExchangeClick();
                 var chosen = Global.ProtoDeserialize<ItemCommonMsg.Msg_C_S_Get_Choise>(loopback.ReadLua("ItemCommonMsg", out int id));
                 Assert.Equal((101, 20003), (id, chosen.itemlist.Single().nItemID));
+            }
+            finally
+            {
+                items.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void Advancing_from_the_forge_menu_takes_the_picked_main_equipment_fills_four_like_ones_and_fuses_them()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mCanFusion = 1 };
+            var items = loopback.Client.mMainCharacter.mItems;
+            for (int position = 0; position < 5; position++) items[position] = new InterMsg.InterItem { mTypeID = 20002, mPosition = position };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("炼器"));
+                JinJie panel = null;
+                SevenDayItem[] listed = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<JinJie>()) != null
+                    && (listed = panel.RightItemsTran.GetComponentsInChildren<SevenDayItem>()).Length == 5));
+                UIEventListener.Get(listed[0].gameObject).onClick(listed[0].gameObject);   // the main equipment
+                panel.OneKey_Click();   // four like ones
+                panel.JinJie_Click();
+                InterMsg.ByteArray fuse = loopback.Next(InterMsg.MsgID.MSG_SUPER_EQUIP_COMPOSITE);
+                int[] positions = { fuse.readInt(), fuse.readInt(), fuse.readInt(), fuse.readInt(), fuse.readInt() };
+                Assert.Equal(new[] { 0, 1, 2, 3, 4 }, positions.OrderBy(p => p));
+                Assert.Equal(listed[0].Pos, positions[0]);
             }
             finally
             {

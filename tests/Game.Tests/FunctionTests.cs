@@ -37,6 +37,7 @@ public class FunctionTests
         {
             MsgDispatch.RemoveListener(FunctionManager.MSG_FUNCTION_OPEN, onOpen);
             FunctionManager.Instance.Clear();
+            DisplayGround.FunctionLevel.Clear();   // the levels it gave
             Global.mInterClient = null;
             Object.Destroy(net);
             GameFixture.Frames(1);

@@ -1,7 +1,7 @@
 /// <summary>
-/// The ground's loading state: the map's data has arrived.
+/// The ground's loading state: the map's data has arrived and its loading closed (DisplayGround.CloseLoading).
 /// </summary>
 public class InitDataFlag
 {
-    public const int eInitData_Data_Arive = 1;
+    public const int eInitData_Data_Arive = 2;
 }
