@@ -69,7 +69,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] m_Materials = new Material[1];
-        public Material material { get { return m_Materials[0]; } set { m_Materials[0] = value; } }
+        public Material material { get { return m_Materials[0] ?? (m_Materials[0] = new Material((Shader)null)); } set { m_Materials[0] = value; } }   // its own, blank where the art gave none
         public Material sharedMaterial { get { return m_Materials[0]; } set { m_Materials[0] = value; } }
         public Material[] materials { get { return m_Materials; } set { m_Materials = value; } }
         public Material[] sharedMaterials { get { return m_Materials; } set { m_Materials = value; } }
