@@ -89,7 +89,8 @@ public static class Program
         login.transform.parent = ui.transform;
         ui.AddComponent<UIMsgReceive>().Login = login.transform;
         login.AddComponent<LoginController>();
-        foreach (System.Type window in new[] { typeof(ConfirmWindow), typeof(ItemTipPanel), typeof(PubHelp), typeof(BuffController) })
+        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/ConfirmWindow"), ui.transform);   // the confirm window, with its buttons
+        foreach (System.Type window in new[] { typeof(ItemTipPanel), typeof(PubHelp), typeof(BuffController) })
         {
             GameObject child = new GameObject(window.Name);
             child.transform.parent = ui.transform;

@@ -172,6 +172,8 @@ public class GrowthTests
             items[4] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 4, mZipNum = 2 };
             try
             {
+                WorldTests.EnterMap(loopback);   // the ride button follows the character
+                Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("坐骑"));
                 int id;
                 loopback.ReadLua("MonthMsg", out id);
@@ -192,12 +194,22 @@ public class GrowthTests
                 EventDelegate.Execute(page.m_btn_grow.onClick);
                 Assert.False(Global.ProtoDeserialize<MonthMsg.Msg_C_S_Month_Upgrade>(loopback.ReadLua("MonthMsg", out id)).bBuy);
                 Assert.Equal(102, id);
+
+                // the skills (the second mount's skill still grey, its condition said), the experience the server gives
+                var skills = new MonthMsg.Msg_S_C_Month_Buff();
+                skills.monthSkilllist.Add(new MonthMsg.sMonthSkillInfo { nBuffID = 7, nSkillActLevel = 2 });
+                loopback.SendLua(10050, 101, skills);
+                Assert.True(GameFixture.FramesUntil(() => page.m_skills[0].GetComponent<UISprite>().spriteName == "skill_7_gray"));
+                Assert.Equal(MountSkillDialog.GetCondition(2), page.m_skills[0].GetComponentInChildren<UILabel>().text);
+                loopback.Send(WorldTests.Message(Req.REQ_NOTIFY_MOUNT_UPLATE, 1, 30, 100));
+                Assert.True(GameFixture.FramesUntil(() => page.m_lbl_progress.text == "30/100" && page.tipsRoot.GetComponentInChildren<WingTips>() != null));
             }
             finally
             {
                 alert.Dispose();
                 items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
+                WorldTests.LeaveMap();
             }
         }
     }
@@ -247,6 +259,47 @@ public class GrowthTests
             }
             finally
             {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void A_single_wing_raise_asks_once_floats_the_blessing_gained_and_the_top_wing_says_it_is_full()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20001] = new InterMsg.InterItemDef { mTypeID = 20001, mName = "天使之翼" };
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "天使之翼二阶" };
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            var wings = new Wing.Msg_S_C_Send_Wing_List();
+            wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20001, bOpenState = true, nLevel = 1 });
+            wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20002, bOpenState = false, nLevel = 2 });
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("翅膀升阶"));
+                loopback.SendLua(10015, 1, new Wing.Msg_S_C_Send_Wing_View { nNowLuck = 30, nNeedLuck = 100, nNowItemId = 20001, nNextItemId = 20002, nNowLevel = 1 });
+                loopback.SendLua(10015, 2, wings);
+                MountAndWing page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<MountAndWing>()) != null && page.levelUpLable.text == "30/100"));
+                while (!loopback.Silent()) loopback.Read();
+
+                page.StartDevelopWing();
+                Assert.Equal(1, Global.ProtoDeserialize<Wing.Msg_C_S_Raise_Wing>(loopback.ReadLua("Wing_System", out int id)).nUseVcoin);
+                Assert.Equal(101, id);
+                loopback.SendLua(10015, 1, new Wing.Msg_S_C_Send_Wing_View { nNowLuck = 40, nNeedLuck = 100, nNowItemId = 20001, nNextItemId = 20002, nNowLevel = 2 });
+                Assert.True(GameFixture.FramesUntil(() => page.wingTips.GetComponentInChildren<WingTips>() != null));
+                Assert.Equal("祝福值+10", page.wingTips.GetComponentInChildren<WingTips>().transform.Find("TipsLabel").GetComponent<UILabel>().text);
+
+                loopback.SendLua(10015, 2, wings);   // the second, the last, reached
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                Assert.Equal("恭喜，翅膀已进阶到满级", confirm.Last.text);
+            }
+            finally
+            {
+                confirm.Dispose();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

@@ -7,7 +7,7 @@ public class CoreMsg
     public class InterClient
     {
         public const int UpdateGhost = 16215;
-        public const int MountShopShow = 16347;
+        public const int MountShopShow = 16379;
         public const int ChangeNPCName = 17701;
         public const int MountLevelChange = 17702;
         public const int MountShift = 17703;
