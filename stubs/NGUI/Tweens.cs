@@ -158,3 +158,27 @@ public class TweenHeight : UITweener
     }
     protected override void OnUpdate(float factor) { value = Mathf.RoundToInt(Mathf.LerpUnclamped(from, to, factor)); }
 }
+
+/// <summary>A click plays the target's tweens forward (showing it first); when one ends, the receiver hears callWhenFinished.</summary>
+public class UIPlayTween : MonoBehaviour
+{
+    public GameObject tweenTarget;
+    public GameObject eventReceiver;
+    public string callWhenFinished;
+
+    void OnClick()
+    {
+        GameObject target = tweenTarget != null ? tweenTarget : gameObject;
+        target.SetActive(true);
+        foreach (UITweener tween in target.GetComponentsInChildren<UITweener>(true))
+        {
+            EventDelegate.Add(tween.onFinished, new EventDelegate(Finished) { oneShot = true });
+            tween.Play(true);
+        }
+    }
+
+    void Finished()
+    {
+        if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, SendMessageOptions.DontRequireReceiver);
+    }
+}

@@ -5,7 +5,7 @@
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
 // a named child of the part (of a list's last); "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array: one a word; an enum: its name; "@field": what another field holds);
-// "Script.field = hidden": a part that starts hidden; "= /child/path": a named child of the prefab; "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
+// "Script.field = hidden": a part that starts hidden; "= /child/path": a named child of the prefab ("= /": the prefab); "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -132,7 +132,7 @@ namespace UnityEngine
                     if (value.StartsWith("/"))
                     {
                         // "= /child/path": a named child of the prefab (a part the script finds under another)
-                        GameObject at = ChildAt(prefab, value.Substring(1).Split('/'));
+                        GameObject at = value == "/" ? prefab : ChildAt(prefab, value.Substring(1).Split('/'));   // "/": the prefab itself
                         field.SetValue(holder, field.FieldType == typeof(GameObject) ? (object)at : at.GetComponent(field.FieldType) ?? at.AddComponent(field.FieldType));
                         continue;
                     }

@@ -158,6 +158,65 @@ public class GrowthTests
     }
 
     [Fact]
+    public void The_blood_talisman_not_had_shows_its_lock_whose_unlock_animation_ends_in_the_unlock_request()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[720001] = new InterMsg.InterItemDef { mTypeID = 720001, mName = "血符一阶" };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("血符"));
+                InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("xuefu", "", "100"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 82, 2, "0#720001_0_0_3?"));   // not worn
+                NewMedal page = Object.FindObjectOfType<NewMedal>();
+                Assert.True(GameFixture.FramesUntil(() => page.suo.activeSelf));
+                page.suo.transform.Find("JieSuoButton").SendMessage("OnClick");
+                talk = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("xuefu", "", "1000"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_medal_page_shows_the_server_s_rank_and_points_with_its_effect_and_ranking_up_asks_the_server()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[730001] = new InterMsg.InterItemDef { mTypeID = 730001, mName = "一级荣誉勋章", mDC = 2, mDCMax = 4 };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("勋章"));
+                loopback.ReadLua("Achieve_Syetem", out int id);
+                Assert.Equal(103, id);   // the rank
+                loopback.SendLua(10028, 4, new Achieve.Msg_S_C_Xunzhang_View { nNowLevel = 1, nNowItemId = 730001, nNowPoint = 50, nNeedPoint = 100, nOpenInfo = 1, nShopId = 3 });
+                Medal page = Object.FindObjectOfType<Medal>();
+                Assert.True(GameFixture.FramesUntil(() => page.jifenLab.text == "50/100"));
+                Assert.Equal(("一级荣誉勋章", "jie_01"), (page.mLabel_CurMedalName.text, page.levelIcon.spriteName));
+                Assert.Equal("Medal_1", page.effectTra.GetChild(0).name);
+                Assert.False(page.redPonit.activeSelf);
+
+                while (!loopback.Silent()) loopback.Read();   // the preview's and shop's asks
+                page.OnLevelupClick();
+                loopback.ReadLua("Achieve_Syetem", out id);
+                Assert.Equal(105, id);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_mount_page_shows_the_server_s_mount_and_its_feed_and_trains_only_with_the_feed_it_needs()
     {
         GameFixture.Scene();
