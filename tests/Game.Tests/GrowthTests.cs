@@ -399,4 +399,61 @@ public class GrowthTests
             }
         }
     }
+
+    [Fact]
+    public void The_sword_artifact_had_shows_its_level_s_effect_previews_the_swords_sells_its_crystals_and_lists_the_ways_to_them()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[740001] = new InterMsg.InterItemDef { mTypeID = 740001, mName = "神剑一阶" };
+            loopback.Client.mItemDesp2[740002] = new InterMsg.InterItemDef { mTypeID = 740002, mName = "神剑二阶" };
+            loopback.Client.mItemDesp2[19100] = new InterMsg.InterItemDef { mTypeID = 19100, mName = "神剑结晶" };
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            try
+            {
+                DownController.Instance.OnShenLu();
+                Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<ShenqiSystemUIPanel>() != null));
+                AfWindowMgr.Instance.curWindow.ClickMenuItem("神剑");
+                int id;
+                while (Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("ShenQi", out id)).strType != 3) { }
+                GameFixture.Frames(1);
+                ShenqiSystemUIPanel page = Object.FindObjectOfType<ShenqiSystemUIPanel>();   // the sword's page
+                loopback.SendLua(10012, 1, new ShenQi.Msg_S_C_View_Info { bOpenState = true, nNowLevel = 1, nNowGrade = 1, nNowItemId = 740001, nNextItemId = 740002, nNowExp = 10, nNeedExp = 100 });
+                Assert.True(GameFixture.FramesUntil(() => page.shenqiicopartent.Find("shenjian1") != null));   // its level's effect
+
+                var preview = new ShenQi.Msg_S_C_Preview();
+                preview.ItemList.Add(new ShenQi.sShenQiPreviewInfo { nItemId = 740001, nLevel = 1 });
+                preview.ItemList.Add(new ShenQi.sShenQiPreviewInfo { nItemId = 740002, nLevel = 2 });
+                page.Window_ShenqiPriview_Click();
+                loopback.SendLua(10012, 2, preview);
+                Transform rows = page.ShenqiViewPanel.ItemtempPartent;
+                Assert.True(GameFixture.FramesUntil(() => rows.Find("2") != null && rows.Find("2").gameObject.activeSelf));
+
+                while (!loopback.Silent()) loopback.Read();
+                page.Window_JiejingBuy_Click();   // the crystals' shop
+                Assert.Equal(6, Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("Shop", out id)).strType);
+                var goods = new Shop.Msg_S_C_Shop_Send_Item();
+                goods.itemList.Add(new Shop.sShopItemInfo { nID = 5, nItemID = 19100, nPrice = 20, nCostID = 19000 });
+                loopback.SendLua(10006, 1, goods);
+                Transform buy = null;
+                Assert.True(GameFixture.FramesUntil(() => (buy = page.EquipJiejingViewPanel.ItemtempPartent.Find("0/initfinish/Btn_Buy")) != null));
+                UIEventListener.Get(buy.gameObject).onClick(buy.gameObject);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                Assert.Contains("神剑结晶", confirm.Last.text);
+                confirm.Last.clickbutton(true);
+                var bought = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Buy>(loopback.ReadLua("Shop", out id));
+                Assert.Equal((101, 5), (id, bought.nID));
+
+                page.Window_ShenqiGetPath_Click();   // the ways to the crystals
+                Assert.True(GameFixture.FramesUntil(() => page.shenqigetpathpanel.GetComponentsInChildren<ShenqiSystem_JiejingGetpathItem>(true).Any(w => w.Title.text == "商城购买")));
+            }
+            finally
+            {
+                confirm.Dispose();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
 }
