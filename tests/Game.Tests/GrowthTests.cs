@@ -104,11 +104,32 @@ public class GrowthTests
                 var rings = new TeJiePackageMsg.Msg_S_C_TeJie_SYS_Info();
                 rings.TeJieSYSInfo.Add(Ring(1, "麻痹戒指L1", 1));
                 rings.TeJieSYSInfo.Add(Ring(2, "护身戒指L3", 3));
+                rings.TeJieSYSInfo[0].bAF = true;   // had: its raise takes three of a material whose name is asked
+                rings.TeJieSYSInfo[0].nMaterials = 6001;
+                rings.TeJieSYSInfo[0].nMaterials_num = 3;
+                loopback.Client.mMainCharacter.mItems[4] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 4, mZipNum = 2 };
                 loopback.SendLua(10047, 1, rings);
                 SpecialRing panel = Object.FindObjectOfType<SpecialRing>();
                 Assert.True(GameFixture.FramesUntil(() => panel.curRingNameLab.text == "麻痹戒指"));
                 Assert.StartsWith("[fff59f]物理攻击：[-]5-10", panel.curRingAttLab.text);
                 Assert.Equal(2, panel.ringListPool.Count);
+                loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "特戒碎片" };   // the answer
+                Assert.True(GameFixture.FramesUntil(() => panel.consumeLab.text == "[ff0000]特戒碎片  2 / 3[-]"));
+
+                // the chapters: each card with its awards and bosses; an open one opens its details when clicked
+                var chapters = new TeJiePackageMsg.Msg_S_C_TeJie_Task_Info { nCurTask = 1 };
+                for (int i = 0; i < 2; i++)
+                {
+                    var chapter = new TeJiePackageMsg.sTaskInfo { strTaskName = "第" + (i + 1) + "章", strDes = "击杀BOSS", nNeedLevel = 0, strButtonState = "D" };
+                    chapter.listAward.Add(new TeJiePackageMsg.sAwardInfo { nId = 6001, nNum = 2 });
+                    chapter.listBossInfo.Add(new TeJiePackageMsg.sBossInfo { strName = "沃玛教主", strImage = "1", bKill = i == 0 });
+                    chapters.listTask.Add(chapter);
+                }
+                loopback.SendLua(10047, 21, chapters);
+                Assert.True(GameFixture.FramesUntil(() => panel.ringTaskPool.Count == 2 && panel.ringTaskPool[1].taskName.text == "第2章"));
+                Assert.Equal("沃玛教主", panel.ringTaskPool[1].bossListPool[0].GetChild(2).GetComponent<UILabel>().text);
+                panel.ringTaskPool[0].RingTaskClick();
+                Assert.True(panel.ringTaskPool[0].mask.activeSelf);   // its details
 
                 panel.ActiveRing();
                 var raise = Global.ProtoDeserialize<TeJiePackageMsg.Msg_C_S_TeJie_UpLevel>(loopback.ReadLua("TeJie", out id));
@@ -116,6 +137,7 @@ public class GrowthTests
             }
             finally
             {
+                loopback.Client.mMainCharacter.mItems.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
