@@ -9,12 +9,15 @@ public class GrowthTests
     public void The_war_gods_come_as_tabs_with_the_summoned_one_chosen_and_a_chosen_tab_asks_for_its_details()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            var panel = GameFixture.Panel<ZhanShenUIPanel>(p => p.m_prefab_tab = GameFixture.Panel<ZhanShenLeftTab>().gameObject);
-            GameObject go = panel.gameObject;
             try
             {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("战神"));
+                ZhanShenUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<ZhanShenUIPanel>()) != null));
+                while (!loopback.Silent()) loopback.Read();   // its asks
                 var info = new Ares.Msg_S_C_Ares_Button_Info();
                 info.buttonList.Add(new Ares.sAresButtonInfo { strKey = "a", strName = "Fire", bActivation = true, strActivation = "" });
                 info.buttonList.Add(new Ares.sAresButtonInfo { strKey = "b", strName = "Ice", bActivation = true, nState = 1, strActivation = "" });
@@ -34,10 +37,18 @@ public class GrowthTests
                 tabs[2].gameObject.SendMessage("OnClick");
                 Assert.Equal(new[] { false, false, true }, tabs.Select(t => t.Selected));
                 Assert.Equal("c", Global.ProtoDeserialize<Ares.Msg_C_S_Ares_Info>(loopback.ReadLua(out system, out id)).strKey);
+
+                // its details: the properties, the four equipment slots and the drawn war god
+                loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+                loopback.Client.mItemDesp2[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "布衣" };
+                loopback.SendLua(10004, 2, new Ares.Msg_S_C_Ares_Info { strName = "Wind", nItem1 = 20002, nItem3 = 20003, nHp = 500, nCe = 900, strdesp = "" });
+                Assert.True(GameFixture.FramesUntil(() => panel.m_lbl_hp.text == "500"));
+                Assert.Equal(("G 900", "召唤神将"), (panel.m_lbl_power.text, panel.m_lbl_freeSummonTip.text));
+                Assert.NotNull(panel.m_showRoot.GetComponentInChildren<AresCharacterShow>());
             }
             finally
             {
-                Object.Destroy(go);
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
