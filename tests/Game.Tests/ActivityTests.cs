@@ -14,16 +14,14 @@ public class ActivityTests
     public void The_carnival_tasks_come_from_the_server_taken_first_and_a_task_to_take_claims_its_award()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            var panel = GameFixture.Panel<QiRiKuangHuang>(p =>
-            {
-                var row = GameFixture.Panel<SevenDayCzObj>(r => r.reward = r.gameObject.AddComponent<EquipSpr>());
-                p.sevendayItem = row.gameObject;
-            });
-            GameObject go = panel.gameObject;
             try
             {
+                Global.uiMsgReceive.littleMap.Click7DayActivityButton();   // the minimap's 七日狂欢
+                QiRiKuangHuang panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<QiRiKuangHuang>()) != null));
                 var info = new Qrkh.Msg_S_C_Class_Info();
                 info.TaskAllList.Add(Task(11, "Kill 3", 0));
                 info.TaskAllList.Add(Task(12, "Level 30", 1));
@@ -48,7 +46,7 @@ public class ActivityTests
             }
             finally
             {
-                Object.Destroy(go);
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
