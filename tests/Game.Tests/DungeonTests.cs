@@ -241,6 +241,40 @@ public class DungeonTests
     }
 
     [Fact]
+    public void The_boss_window_s_points_tab_shows_the_server_s_beasts_holes_and_points_pages_through_them_and_exchanges()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("BOSS", null, 3));   // its BOSS积分 tab
+                int id;
+                while (loopback.ReadLua("Boss", out id) != null && id != 107) { }
+                // the second beast at level 3, 40 points had of 100
+                loopback.SendLua(10021, 7, new Boss.Msg_S_C_Open_Boss_Grade { nClassId = 2, nMinId = 3, nLevel = 1, nHaveGrade = 40, nNeedGrade = 100, nShopType = 9 });
+                BossPointsUIPanel page = Object.FindObjectOfType<BossPointsUIPanel>();
+                Assert.True(GameFixture.FramesUntil(() => page.m_lbl_currentPoints.text == "40"));
+                Assert.Equal(4, page.m_holeTrans.Count(h => h.enabled));   // its level's three holes lit, the next one to light
+                Assert.True(page.m_btn_pre.GetComponent<BoxCollider>().enabled);
+                EventDelegate.Execute(page.m_btn_pre.onClick);   // back to the first, full
+                Assert.False(page.m_btn_pre.GetComponent<BoxCollider>().enabled);
+                Assert.Equal(12, page.m_holeTrans.Count(h => h.enabled));
+
+                while (!loopback.Silent()) loopback.Read();
+                EventDelegate.Execute(page.m_btn_exchangePoints.onClick);
+                loopback.ReadLua("Boss", out id);
+                Assert.Equal(108, id);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_boss_window_lists_the_killable_wild_bosses_shows_the_first_one_s_drops_and_flies_to_its_map()
     {
         GameFixture.Scene();
