@@ -97,6 +97,7 @@ public static class Program
             child.AddComponent(window);
         }
         UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/QuickBuy"), ui.transform);   // the quick buy, with its panel of goods
+        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/FBTaskPanel"), ui.transform);   // the dungeon's task panel, its contents hidden until a dungeon's
         // the item tip's action buttons, by the names its callers give them
         foreach (string name in new[] { "UseButton", "EquipButton", "ShowButton", "DivideButton", "ItensifyButton", "RefineButton", "PrayButton", "SetButton",
             "DestroyButton", "DiscardButton", "PutToAuctionHouseButton", "PutToDepotButton", "PutToEquipButton", "DonateGoodsButton", "ExchangeGoodsButton",

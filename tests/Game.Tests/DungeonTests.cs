@@ -241,6 +241,42 @@ public class DungeonTests
     }
 
     [Fact]
+    public void In_a_dungeon_the_task_panel_shows_the_entry_s_rewards_and_time_follows_the_kills_and_its_exit_leaves_once_confirmed()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            FBTaskPanel panel = FBTaskPanel.Instance;   // the main screen's, as the start makes it
+            try
+            {
+                var enter = new DailyCopy.Msg_S_C_EnterInfo { nLeftTime = 300 };
+                enter.awardItemList.Add(new DailyCopy.sAwardItem { nItemId = 6001, nCount = 2 });
+                loopback.SendLua(10010, 3, enter);
+                Assert.True(GameFixture.FramesUntil(() => panel.mRewardFBContent.activeSelf && panel.timeLabel.text == "05:00"));
+                Assert.Single(panel.widgetGrid.GetComponentsInChildren<RewardItem>());
+                Assert.False(Global.uiMsgReceive._MiniTaskController.gameObject.activeSelf);   // the task trace makes room
+
+                loopback.SendLua(10010, 4, new DailyCopy.Msg_S_C_UpdateProccess { strProcess = "(3/10)" });
+                Assert.True(GameFixture.FramesUntil(() => panel.killMonster.text == "击败小怪(3/10)"));
+
+                panel.transform.Find("ExitButton").SendMessage("OnClick");
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                confirm.Last.clickbutton(true);
+                loopback.ReadLua("CopySystem", out int id);
+                Assert.Equal(300, id);
+            }
+            finally
+            {
+                confirm.Dispose();
+                panel.mRewardFBContent.SetActive(false);
+                Global.uiMsgReceive._MiniTaskController.gameObject.SetActive(true);
+            }
+        }
+    }
+
+    [Fact]
     public void The_boss_window_s_points_tab_shows_the_server_s_beasts_holes_and_points_pages_through_them_and_exchanges()
     {
         GameFixture.Scene();
