@@ -44,17 +44,14 @@ public class DungeonTests
     public void The_tower_shows_its_floors_from_the_server_passed_current_and_locked_and_asks_for_the_ranking()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            var panel = GameFixture.Panel<TowerUIPanel>(p =>
-            {
-                p.m_btn_challenge.gameObject.AddComponent<UISprite>();
-                p.m_prefab_item = GameFixture.Panel<CommonItemPro>();
-                for (int i = 0; i < 4; i++) p.m_layers.Add(GameFixture.Panel<TowerUILayer>());
-            });
-            GameObject go = panel.gameObject;
             try
             {
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 2002, 0, ""));   // the tower keeper's window
+                TowerUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<TowerUIPanel>()) != null));
                 var view = new TongTianTa.Msg_S_C_TongTianTa_View { nTongTianTaCengShu = 6, nFreeSaoDangTimes = 1, nType = -4, nUnlockFloor = 10 };
                 loopback.SendLua((int)UIWindowID.TANGTIAN, MSG.MSG_TONGTIANTA_VIEW, view);
                 Assert.True(GameFixture.FramesUntil(() => panel.m_layers[0].Layer == 5));
@@ -74,7 +71,33 @@ public class DungeonTests
             }
             finally
             {
-                Object.Destroy(go);
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_spirit_hall_keeper_s_window_shows_the_floors_passed_and_the_spirits_and_sends_no_one_from_afar()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            var alert = new Heard<string>(LocalMsgType.SHOWALERT);
+            try
+            {
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 8, 0, "0_0_12_300?"));   // its window: floors passed 12, spirit 300
+                SpriteTower panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<SpriteTower>()) != null));
+                Assert.Equal(("12", "300", 9), (panel.mTongguanLabel.text, panel.mSpriteLabel.text, panel.mSrcid));
+                panel.GotoTheFb();   // no entry NPC near
+                Assert.True(GameFixture.FramesUntil(() => alert.Last != null));
+                Assert.Equal("少侠，您离入口NPC太远了！", alert.Last);
+            }
+            finally
+            {
+                alert.Dispose();
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
