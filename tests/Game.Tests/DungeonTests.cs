@@ -9,13 +9,15 @@ public class DungeonTests
     public void The_offline_hook_places_come_from_the_server_with_its_choice_and_only_open_places_can_be_chosen()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            OfflineHookUIPanel panel = GameFixture.Panel<OfflineHookUIPanel>(p =>
-                p.m_prefab_hookItem = GameFixture.Panel<OfflineHookItem>());
-            GameObject go = panel.gameObject;
             try
             {
+                loopback.SendLua(10051, 104, "");   // the server's: offline rewards wait
+                OfflineHookUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<OfflineHookUIPanel>()) != null));
+                Assert.True(OfflineHookSystem.HasRewards);
                 var view = new LxgjMsg.Msg_S_C_Lxgj_View { nIndex = 2 };
                 view.roomInfoList.Add(new LxgjMsg.sLgfInfo { strName = "Cave", bCanIn = true, strOpenStr = "", strAwardStr = "exp" });
                 view.roomInfoList.Add(new LxgjMsg.sLgfInfo { strName = "Temple", bCanIn = true, strOpenStr = "", strAwardStr = "exp" });
@@ -35,7 +37,8 @@ public class DungeonTests
             }
             finally
             {
-                Object.Destroy(go);
+                OfflineHookSystem.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
@@ -109,13 +112,11 @@ public class DungeonTests
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mMainCharacter.mVCoin = 100;
-            var panel = GameFixture.Panel<DemonSlayerUIPanel>(p =>
-            {
-                p.m_prefab_reward = GameFixture.Panel<CommonRewardItem>();
-                p.m_starList.Add(new GameObject("Star").AddComponent<UISprite>());
-            });
+            DemonSlayerUIPanel panel = null;
             try
             {
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResShowNpcTalk, 9u, 0, "除魔使者", "hi"));   // the demon slayer NPC's talk
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<DemonSlayerUIPanel>()) != null));
                 var view = new XycmPackageMsg.Msg_S_C_Cycm_View { nTaskStar = 3, nSubCount = 2, nVcoin = 50, nMoney = 10, stTastDesp = "Kill demons" };
                 view.listReward.Add(new GoldTask.sRewardList { nItemID = 5001, nNum = 3 });
                 view.listReward.Add(new GoldTask.sRewardList { nItemID = 5002, nNum = 1 });
@@ -134,7 +135,7 @@ public class DungeonTests
             }
             finally
             {
-                Object.Destroy(panel.gameObject);
+                AFUIManager.GetInstance().Close("demonslayerpanel");
             }
         }
     }
@@ -180,9 +181,11 @@ public class DungeonTests
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mMainCharacter.mLevel = 70;
-            RebronPlane panel = GameFixture.Panel<RebronPlane>();
+            RebronPlane panel = null;
             try
             {
+                AFUIManager.GetInstance().OpenCommon(UIPrefabConfig.rebronplane.ToString(), null);   // by the name the panel closes itself by
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<RebronPlane>()) != null));
                 string system;
                 int id;
                 loopback.ReadLua("RebornSystem", out id);
@@ -208,7 +211,7 @@ public class DungeonTests
             }
             finally
             {
-                Object.Destroy(panel.gameObject);
+                AFUIManager.GetInstance().Close(UIPrefabConfig.rebronplane.ToString());
                 AFUIManager.GetInstance().Close("zhuanshengsuccessprefab");
             }
         }

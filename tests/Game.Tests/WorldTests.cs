@@ -109,6 +109,7 @@ public class WorldTests
 
     internal static void LeaveMap()
     {
+        GameFixture.FramesUntil(() => DisplayMap.mGround == null || DisplayMap.mGround.initflag == 2, 20);   // its loading over first
         Object.Destroy(DisplayMap.mTarget.gameObject);   // back out of the map for the tests that follow
         DisplayMap.mTarget = null;
     }
