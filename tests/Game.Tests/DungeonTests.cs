@@ -218,6 +218,38 @@ public class DungeonTests
     }
 
     [Fact]
+    public void The_rebirth_temple_s_entry_marks_the_floor_the_server_allows_and_the_cattle_defence_s_reward_lists_its_multiples()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("dungeonspanel");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                // public dungeon 2, the rebirth temple, entered at floor 3
+                loopback.SendLua(10023, 1, new PublicCopy.Msg_S_C_View_Info { nPublicCopyId = 2, strPubilcCopyName = "转生神殿", strPublicCopyExplain1 = "", strPublicCopyExplain2 = "", strItemdName = "卷轴", nParam1 = 3 });
+                DungeonsPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<DungeonsPanel>()) != null && panel.checkMark[2].spriteName == "select_1"));
+                Assert.StartsWith("[00ff00]", panel.enterLimit[2].text);
+                Assert.Equal("转生神殿", panel.mFBName.text);
+                AFUIManager.GetInstance().Close("dungeonspanel");
+
+                // the cattle defence's reward: a row a multiple, its price kept for the claim
+                var award = new DefenseCattle.Msg_S_C_GetAward { nType = 1, nTotalVal = 900, nLostVal = 100 };
+                award.lstAwardData.Add(new DefenseCattle.sAwardData { nMul = 1, strVal = "900", strGold = "免费", nGold = 0 });
+                award.lstAwardData.Add(new DefenseCattle.sAwardData { nMul = 2, strVal = "1800", strGold = "20元宝", nGold = 20 });
+                loopback.SendLua(10003, 2, award);
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<DungeonsPanel>()) != null && panel.mExperienceLabelList[1].text == "2倍经验:1800  20元宝"));
+                Assert.False(panel.mExperienceLabelPartentList[2].activeSelf);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("dungeonspanel");
+            }
+        }
+    }
+
+    [Fact]
     public void The_daily_dungeons_come_from_the_server_a_picked_one_shows_its_details_and_rewards_and_enters()
     {
         GameFixture.Scene();
