@@ -130,14 +130,56 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_minimap_s_daily_recharge_shows_the_server_s_three_tiers_the_first_s_rewards_and_its_recharge_button()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+                loopback.Client.mItemDesp2[6002] = new InterMsg.InterItemDef { mTypeID = 6002, mName = "魔法药" };
+                Global.uiMsgReceive.littleMap.ClickEveryDayRechargeButton();
+                loopback.ReadLua("EveryDayPay", out int id);
+                Assert.Equal(200, id);
+                var view = new EveryDayPay.Msg_S_C_EveryDayPay_View();
+                foreach (int size in new[] { 6, 30, 98 })
+                {
+                    var tier = new EveryDayPay.sLimitRewardsList { nPaySize = size, strBtn = "D" };
+                    tier.listItem.Add(new EveryDayPay.sItemList { nId = 6001, nNum = size });
+                    view.listLimit.Add(tier);
+                }
+                view.listLimit[0].listItem.Add(new EveryDayPay.sItemList { nId = 6002, nNum = 1 });
+                loopback.SendLua(10037, 11, view);
+                DailyRecharge page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<DailyRecharge>()) != null && page.JiaZhi[2].text == "98"));
+                Assert.Equal(2, page.Item.GetComponentsInChildren<RewardItem>().Length);   // the first tier's
+                Assert.True(page.CZbutton.activeSelf && !page.tipLB.activeSelf);   // not yet recharged
+                page.CZ();
+                Assert.True(GameFixture.FramesUntil(() => AfWindowMgr.Instance.curWindow.curMainMenu == "开服活动"));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void A_daily_recharge_activity_s_countdown_ticks_every_second_and_a_new_view_restarts_it()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            OpenServerAct_PayEveryDay page = GameFixture.Panel<OpenServerAct_PayEveryDay>();
+            OpenServerAct_PayEveryDay page = null;
             try
             {
+                var titles = new OpenServerActPacketMsg.Msg_S_C_Activities_Title();   // the open-server activities: the first opens
+                titles.listTitle.Add(new OpenServerActPacketMsg.sTitleInfo { strTitle = "每日累充" });
+                loopback.SendLua(10034, 100, titles);
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<OpenServerAct_PayEveryDay>()) != null));
                 loopback.SendLua(10034, 1, new OpenServerActPacketMsg.Msg_S_C_Activities_Mrlc_Info { bCountDown = true, strActTime = "3661" });
                 Assert.True(GameFixture.FramesUntil(() => page.lb_ActTime.text == "01时01分01秒"));
                 Assert.True(GameFixture.FramesUntil(() => page.lb_ActTime.text == "01时01分00秒", 3));
@@ -149,7 +191,7 @@ public class ActivityTests
             }
             finally
             {
-                Object.Destroy(page.gameObject);
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
