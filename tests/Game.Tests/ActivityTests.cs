@@ -130,6 +130,42 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_minimap_s_first_recharge_shows_the_first_day_not_taken_and_claims_it_or_offers_the_recharge()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+            try
+            {
+                Global.uiMsgReceive.littleMap.ClickFirstRechargeButton();
+                loopback.ReadLua("FirstPay", out int id);
+                Assert.Equal(200, id);
+                var view = new FirstPay.Msg_S_C_FirstPay_View();
+                foreach (string state in new[] { "O", "E", "D" })   // day one taken, day two to take, day three to recharge for
+                {
+                    var day = new FirstPay.sLimitRewardsList { strBtn = state };
+                    day.listItem.Add(new FirstPay.sItemList { nId = 6001, nNum = 2 });
+                    view.listLimit.Add(day);
+                }
+                loopback.SendLua((int)OPERATION_ACTION.GIFT, 11, view);
+                ShouChong page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<ShouChong>()) != null && page.buttonLable.text == "领取奖励"));
+                Assert.Equal("button_charge_1", page.LQButtonBG[1].spriteName);
+                Assert.Single(page.Item.GetComponentsInChildren<EquipSpr>());
+                page.CZ();
+                var claim = Global.ProtoDeserialize<FirstPay.Msg_C_S_FirstPay_GetRewards>(loopback.ReadLua("FirstPay", out id));
+                Assert.Equal((201, 2), (id, claim.nIndex));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_daily_recharge_shows_the_server_s_three_tiers_the_first_s_rewards_and_its_recharge_button()
     {
         GameFixture.Scene();
