@@ -130,6 +130,46 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_bag_s_recycling_below_vip_two_offers_the_vip_page_which_lists_the_levels_and_claims_the_level_s_gift()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+            loopback.Client.mMainCharacter.mVip = 1;
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                Equip bag = null;
+                Assert.True(GameFixture.FramesUntil(() => (bag = Object.FindObjectOfType<Equip>()) != null));
+                bag.GoToGoodsRecycleNpc();
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                confirm.Last.clickbutton(false);   // 开通VIP2
+                var ask = Global.ProtoDeserialize<VipPackageMsg.Msg_C_S_Vip_Info>(loopback.ReadLua("Vip_System", out int id));
+                Assert.Equal((100, 1), (id, ask.nVipLevel));
+
+                var info = new VipPackageMsg.Msg_S_C_Vip_Info { nMaxLevel = 3, nNowVipLevel = 1, nSumPay = 30, nNextNeedPay = 100, strDepict = "经验加成", nAwardStatus = 1, nParam1 = 1, nReqVipLevel = 1 };
+                info.AwardItemList.Add(new VipPackageMsg.sAwardItemInfo { nItemId = 6001, nItemCount = 2 });
+                loopback.SendLua(10025, 1, info);
+                VIPSystemPanel page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<VIPSystemPanel>()) != null && page.Btn_VIPLVSPartent.childCount == 4));   // levels 0 to 3
+                Assert.Equal("1", page.VIPLevel.text);
+                page.BtnAwardGetClick();
+                var claim = Global.ProtoDeserialize<VipPackageMsg.Msg_C_S_Give_Award>(loopback.ReadLua("Vip_System", out id));
+                Assert.Equal((101, 1), (id, claim.nVipLevel));
+            }
+            finally
+            {
+                confirm.Dispose();
+                loopback.Client.mMainCharacter.mVip = 0;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_first_recharge_shows_the_first_day_not_taken_and_claims_it_or_offers_the_recharge()
     {
         GameFixture.Scene();
