@@ -75,11 +75,14 @@ public class WelfareTests
         string tip = null;
         System.Action<object> onTip = p => tip = (string)p;
         ZalvaNo.MsgDispatch.AddListener(LocalMsgType.SHOWALERT, onTip);
-        Jihuoma key = GameFixture.Panel<Jihuoma>();
+        AFUIManager.GetInstance().Close("afmenu");
+        Jihuoma key = null;
         using (var loopback = new LoopbackClient())
         {
             try
             {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("激活码兑换"));   // the welfare hall's CD-key
+                Assert.True(GameFixture.FramesUntil(() => (key = Object.FindObjectOfType<Jihuoma>()) != null));
                 loopback.Client.mMainCharacter.mName = "Hero";
                 GameFixture.Frames(1);
                 UIEventListener.Get(key.jihuoBtn).onClick(key.jihuoBtn);
@@ -101,7 +104,7 @@ public class WelfareTests
                 ZalvaNo.MsgDispatch.RemoveListener(LocalMsgType.SHOWALERT, onTip);
                 Global.server = server;
                 web.Close();
-                Object.Destroy(key.gameObject);
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
