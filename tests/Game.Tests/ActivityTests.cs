@@ -170,6 +170,31 @@ public class ActivityTests
     }
 
     [Fact]
+    public void A_red_packet_the_server_hands_out_opens_its_window_with_its_owner_and_opening_it_asks_for_it()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.SendLua(10045, 6, new QMRedPacketMsg.Msg_S2C_RedPacket_Owner_Info { nType = 3, strPlayerName = "S1-Ann_恭喜发财", nJob = 101, nGender = 200 });
+                QuanMinHongBaoPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<QuanMinHongBaoPanel>()) != null));
+                Assert.Equal(("Ann", "恭喜发财", "MaleMaster"), (panel.Title_NameLabel.text, panel.TitleLabel.text, panel.Title_Ico.spriteName));
+                while (!loopback.Silent()) loopback.Read();
+                panel.BtnOpenClick();
+                var open = Global.ProtoDeserialize<QMRedPacketMsg.Msg_C2S_QMRedPacket_Type_Info>(loopback.ReadLua("qm_red_packet", out int id));
+                Assert.Equal((104, 3), (id, open.nType));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_first_recharge_shows_the_first_day_not_taken_and_claims_it_or_offers_the_recharge()
     {
         GameFixture.Scene();
