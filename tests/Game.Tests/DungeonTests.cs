@@ -106,6 +106,56 @@ public class DungeonTests
     }
 
     [Fact]
+    public void The_night_battle_s_result_shows_the_own_rank_and_score_the_ranking_and_the_time_to_leave()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                var result = new Copy.Msg_S_C_Copy_Yzbl_Result { nSelfRank = 2, nSelfScore = 80, nOutTime = 30 };
+                result.rankList.Add(new Copy.sCopyMsgYzblRankInfo { nRank = 1, strPlayerName = "Ann", nLevel = 50, nJob = 100, nScore = 120 });
+                result.rankList.Add(new Copy.sCopyMsgYzblRankInfo { nRank = 2, strPlayerName = "Hero", nLevel = 45, nJob = 101, nScore = 80 });
+                loopback.SendLua(10002, 6, result);
+                FightDragonCityOnNight panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<FightDragonCityOnNight>()) != null));
+                Assert.Equal(("2", "80", "30秒"), (panel.mMyRankingLab.text, panel.mMyIntergralLab.text, panel.mLeftTimeLab.text));
+                Assert.Equal(2, panel.mGrid.GetComponentsInChildren<RankList>().Length);
+                Assert.True(GameFixture.FramesUntil(() => panel.mLeftTimeLab.text == "29秒", 3));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_camp_war_s_board_shows_the_camps_points_ranked_and_goes_when_the_board_is_cleared()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                // one point a camp; the camps' scores; each point's holder and score
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNotifyBlackBoard, 0, "阵营战", "1_100_200#Ann_30#Bob_50"));
+                ZYZ board = null;
+                Assert.True(GameFixture.FramesUntil(() => (board = Object.FindObjectOfType<ZYZ>()) != null && board.oCampNum.text == "1"));
+                Assert.Equal(new[] { "1.Bob", "2.Ann" }, board.oCampTran.GetComponentsInChildren<ZYZParam>().Select(p => p.Name.text));   // by score
+
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNotifyBlackBoard, 0, "", ""));
+                Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<ZYZ>() == null));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("zyzpanel");
+            }
+        }
+    }
+
+    [Fact]
     public void The_demon_slayer_task_shows_the_server_s_view_its_price_coloured_by_the_money_and_its_rewards()
     {
         GameFixture.Scene();
