@@ -385,6 +385,38 @@ public class DungeonTests
     }
 
     [Fact]
+    public void A_dungeon_won_shows_its_results_and_rewards_and_claims_them_once_or_double_only_with_the_ingots()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+            loopback.Client.mMainCharacter.mVCoin = 5;
+            try
+            {
+                var win = new DailyCopy.Msg_S_C_Win { nLeftTime = 20, nDoubleCost = 10 };
+                win.awardItemList.Add(new DailyCopy.sAwardItem { nItemId = 6001, nCount = 3 });
+                loopback.SendLua(10010, 5, win);
+                FBStatistics results = null;
+                Assert.True(GameFixture.FramesUntil(() => (results = Object.FindObjectOfType<FBStatistics>()) != null && results.NeedVcoinLab.text == "10"));
+                Assert.Single(results.TopItem.GetComponentsInChildren<RewardItem>());
+
+                results.GetAwardDouble();   // 5 ingots of 10: nothing asked
+                Assert.True(loopback.Silent());
+                results.GetAwardOther();
+                var claim = Global.ProtoDeserialize<DailyCopy.Msg_C_S_GetAward>(loopback.ReadLua("DailyCopy", out int id));
+                Assert.Equal((200, 1), (id, claim.nMul));
+                Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<FBStatistics>() == null));
+            }
+            finally
+            {
+                loopback.Client.mMainCharacter.mVCoin = 0;
+                AFUIManager.GetInstance().Close("fbstatistics");
+            }
+        }
+    }
+
+    [Fact]
     public void The_boss_window_s_points_tab_shows_the_server_s_beasts_holes_and_points_pages_through_them_and_exchanges()
     {
         GameFixture.Scene();
