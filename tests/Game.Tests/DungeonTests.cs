@@ -417,6 +417,52 @@ public class DungeonTests
     }
 
     [Fact]
+    public void The_battle_s_start_countdown_counts_five_seconds_down_and_goes()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.SendLua(10002, 9, "");   // the battle about to start
+                PKCOUNTTIME countdown = null;
+                Assert.True(GameFixture.FramesUntil(() => (countdown = Object.FindObjectOfType<PKCOUNTTIME>()) != null && countdown.mTimeCounter.spriteName == "yezhan_artfont_4"));
+                Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<PKCOUNTTIME>() == null));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("pkcounttime");
+            }
+        }
+    }
+
+    [Fact]
+    public void A_dungeon_s_choice_tip_shows_its_two_answers_and_the_chosen_one_is_said_to_the_server()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                // window 111, talk 1: a choice (its left and right events and labels, no time limit)
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 111, 1, "0#0#stay#留下#fight#迎战#?"));
+                UniversalFBTip tip = null;
+                Assert.True(GameFixture.FramesUntil(() => (tip = Object.FindObjectOfType<UniversalFBTip>()) != null && tip.mCheckRight.text == "迎战"));
+                Assert.Equal("留下", tip.mCheckLeft.text);
+                tip.OnRightBtnClick();
+                InterMsg.ByteArray said = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("client_panel", "", "fight"), (LoopbackClient.Text(said), LoopbackClient.Text(said), LoopbackClient.Text(said)));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("universalfbtip1");
+                DisplayMap.mAutoFightState = 0;
+                DisplayMap.mStartFindTarget = false;
+            }
+        }
+    }
+
+    [Fact]
     public void The_boss_window_s_points_tab_shows_the_server_s_beasts_holes_and_points_pages_through_them_and_exchanges()
     {
         GameFixture.Scene();
