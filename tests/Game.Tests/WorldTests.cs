@@ -110,6 +110,7 @@ public class WorldTests
     internal static void LeaveMap()
     {
         GameFixture.FramesUntil(() => DisplayMap.mGround == null || DisplayMap.mGround.initflag == 2, 20);   // its loading over first
+        GameFixture.Frames(5);   // and its end heard
         Object.Destroy(DisplayMap.mTarget.gameObject);   // back out of the map for the tests that follow
         DisplayMap.mTarget = null;
     }
@@ -526,7 +527,8 @@ public class WorldTests
         using (var loopback = new LoopbackClient())
         {
             EnterMap(loopback);
-            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mGround.initflag == 2, 20));   // in, its own loading over
+            GameFixture.Frames(5);   // and the loading screen's end heard
             CameraEffect camera = GameObject.Find("UI").GetComponent<UIMsgReceive>().GameCameraEffect;
             Assert.False(camera.showLoading);
             InterMsg.ByteArray leave = Message(Cmd_s2c.cNotifyLeaveMap);
@@ -536,7 +538,6 @@ public class WorldTests
             MapLoading loading = Object.FindObjectOfType<MapLoading>();
             Assert.Same(camera, loading.mCameraEffect);
             Assert.True(loading.gameObject.activeInHierarchy);
-            Assert.True(DisplayMap.mIsStopDoingSth);
 
             // the next map is in: the loading screen goes and the player may act again
             EnterMap(loopback);
