@@ -538,7 +538,7 @@ public class DungeonTests
     }
 
     [Fact]
-    public void The_treasure_dig_shows_the_server_s_prices_and_prizes_draws_once_with_the_money_and_offers_a_recharge_without_it()
+    public void The_treasure_dig_shows_the_server_s_prices_and_prizes_draws_once_with_the_money_offers_a_recharge_without_it_and_logs_the_server_s_finds()
     {
         GameFixture.Scene();
         AFUIManager.GetInstance().Close("afmenu");
@@ -565,6 +565,13 @@ public class DungeonTests
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
                 Assert.Equal("充值", confirm.Last.enterTitle);
                 Assert.True(loopback.Silent());
+
+                // the server's log: a line a find
+                loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "屠龙" };
+                var log = new TreasureMsg.Msg_S_C_Treasure_Answer_Log();
+                log.serverLogList.Add(new TreasureMsg.sTreasureLogInfo { strPlayerName = "Ann", nItemID = 6001, strItemName = "屠龙" });
+                loopback.SendLua(10024, (int)TreasureMsg.MsgID.MsgID_GetLogInfo, log);
+                Assert.True(GameFixture.FramesUntil(() => dig.ServerLogPartent.GetComponentsInChildren<UILabel>().Any(l => l.text.Contains("Ann") && l.text.Contains("屠龙"))));
             }
             finally
             {
