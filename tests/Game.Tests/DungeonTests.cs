@@ -463,6 +463,39 @@ public class DungeonTests
     }
 
     [Fact]
+    public void The_treasure_dig_s_points_exchange_lists_the_server_s_goods_and_exchanges_the_picked_one()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "屠龙" };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));
+                Treasure_troveSystemPanel dig = null;
+                Assert.True(GameFixture.FramesUntil(() => (dig = Object.FindObjectOfType<Treasure_troveSystemPanel>()) != null));
+                dig.Btn_EXChange();   // 积分兑换
+                Treasure_troveIntegralExchange exchange = null;
+                Assert.True(GameFixture.FramesUntil(() => (exchange = Object.FindObjectOfType<Treasure_troveIntegralExchange>()) != null));
+                var goods = new TreasureMsg.Msg_S_C_Treasure_Answer_Goods();
+                goods.goodsList.Add(new TreasureMsg.sTreasureGoodsInfo { nIndex = 7, nItemID = 6001, nCostItemID = 0, nCostItemName = "", nCostScore = 100 });
+                loopback.SendLua(10024, 203, goods);
+                Transform button = null;
+                Assert.True(GameFixture.FramesUntil(() => (button = exchange.ItemPartent.Find("0/Btn_Exchange")) != null));
+                while (!loopback.Silent()) loopback.Read();
+                UIEventListener.Get(button.gameObject).onClick(button.gameObject);
+                var ask = Global.ProtoDeserialize<TreasureMsg.Msg_C_S_Treasure_Notify_Exchange>(loopback.ReadLua("TreasureMsg", out int id));
+                Assert.Equal((202, 7), (id, ask.nIndex));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_boss_window_s_points_tab_shows_the_server_s_beasts_holes_and_points_pages_through_them_and_exchanges()
     {
         GameFixture.Scene();
