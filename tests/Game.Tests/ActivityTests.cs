@@ -195,6 +195,37 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_vip_expiry_alert_renews_only_with_the_ingots_and_closes()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            var alert = new Heard<string>(LocalMsgType.SHOWALERT);
+            loopback.Client.mMainCharacter.mVCoin = 30;
+            try
+            {
+                loopback.Send(WorldTests.Message(Req.REQ_NOTIFY_EVERYDAY_WINDOW_ID, 220));   // the server's VIP expiry window
+                VIPAlert window = null;
+                Assert.True(GameFixture.FramesUntil(() => (window = Object.FindObjectOfType<VIPAlert>()) != null));
+                Transform renew = window.transform.Find("xufei");
+                renew.SendMessage("OnClick");   // 30 of the 60 ingots
+                Assert.True(GameFixture.FramesUntil(() => alert.Last != null));
+                Assert.True(loopback.Silent());
+                loopback.Client.mMainCharacter.mVCoin = 60;
+                renew.SendMessage("OnClick");
+                Assert.Equal(0, loopback.Next(InterMsg.MsgID.MSG_VIP_TOPAY).readInt());
+                Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<VIPAlert>() == null));
+            }
+            finally
+            {
+                alert.Dispose();
+                loopback.Client.mMainCharacter.mVCoin = 0;
+                AFUIManager.GetInstance().Close("vipalertpanel");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_first_recharge_shows_the_first_day_not_taken_and_claims_it_or_offers_the_recharge()
     {
         GameFixture.Scene();
