@@ -354,8 +354,10 @@ public class WorldTests
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mMainCharacter.mID = 7;
+            DisplayMap.initflag = DisplayMap.ChangeMapLoading = DisplayMap.mIsStopDoingSth = false;   // as in a new session: earlier tests entered maps the server never had them leave
             EnterMap(loopback);
-            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7
+                && DisplayMap.mGround.initflag == 2 && !DisplayMap.mIsStopDoingSth, 20));   // in, and free to act
             HookController hook = GameObject.Find("Game").GetComponent<GameMsgReceive>()._hookController;
             // a hen three cells away, a deer one cell away
             loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 61u, InterMsg.InterGhost.GHOST_TYPE_MONSTER, "鸡", 1, 1, 1, 0, 23, 21, 4, 100, 100, 0, 0, 0, 0));
