@@ -226,6 +226,38 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_minimap_s_exp_refining_shows_the_server_s_offer_and_buys_it_once_confirmed_with_the_ingots()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
+            loopback.Client.mMainCharacter.mVCoin = 100;
+            try
+            {
+                Global.uiMsgReceive.littleMap.ClickExpRefine();
+                loopback.ReadLua("ExpRef", out int id);
+                Assert.Equal(100, id);
+                loopback.SendLua(10049, 100, new ExpRef.Msg_S_C_Exp_Ref_View { nVcoin = 20, nExp = 5000, nNewLevel = 31, nCount = 2, nLeftTime = 600 });
+                ExpRefineUIPanel panel = null;
+                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<ExpRefineUIPanel>()) != null && panel.m_lbl_todayResidue.text == "2"));
+                Assert.Equal(("20", "31"), (panel.m_lbl_refineRequired.text, panel.m_lbl_refineLevelUp.text));
+                EventDelegate.Execute(panel.m_btn_refine.onClick);
+                Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
+                confirm.Last.clickbutton(true);
+                loopback.ReadLua("ExpRef", out id);
+                Assert.Equal(101, id);
+            }
+            finally
+            {
+                confirm.Dispose();
+                loopback.Client.mMainCharacter.mVCoin = 0;
+                AFUIManager.GetInstance().Close("exprefineuipanel");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_first_recharge_shows_the_first_day_not_taken_and_claims_it_or_offers_the_recharge()
     {
         GameFixture.Scene();
