@@ -133,14 +133,14 @@ namespace UnityEngine
                     {
                         // "= /child/path": a named child of the prefab (a part the script finds under another)
                         GameObject at = value == "/" ? prefab : ChildAt(prefab, value.Substring(1).Split('/'));   // "/": the prefab itself
-                        field.SetValue(holder, field.FieldType == typeof(GameObject) ? (object)at : at.GetComponent(field.FieldType) ?? at.AddComponent(field.FieldType));
+                        field.SetValue(holder, Held(at, field.FieldType));
                         continue;
                     }
                     if (value.StartsWith("@"))
                     {
                         // "= @otherField": the object another field of the script holds (a list that is also its rows' parent)
                         GameObject same = ObjectOf(holder.GetType().GetField(value.Substring(1)).GetValue(holder));
-                        field.SetValue(holder, field.FieldType == typeof(GameObject) ? (object)same : same.GetComponent(field.FieldType) ?? same.AddComponent(field.FieldType));
+                        field.SetValue(holder, Held(same, field.FieldType));
                         continue;
                     }
                     Type valueType = field.FieldType;
@@ -167,10 +167,16 @@ namespace UnityEngine
             return space < 0 ? prefab : ChildAt(prefab, owner.Substring(1, space - 1).Split('/'));
         }
 
-                /// <summary>The object a field holds: itself, or the one its component is on.</summary>
+        /// <summary>The object a field holds: itself, or the one its component is on.</summary>
         static GameObject ObjectOf(object held)
         {
             return held is Component ? ((Component)held).gameObject : held as GameObject;
+        }
+
+        /// <summary>An object as a field of this type holds it: the object, or its component of the type (added where it has none).</summary>
+        static object Held(GameObject at, Type type)
+        {
+            return type == typeof(GameObject) ? (object)at : at.GetComponent(type) ?? at.AddComponent(type);
         }
 
         /// <summary>A part as an element of a field: the object, or its script of the element's type.</summary>
