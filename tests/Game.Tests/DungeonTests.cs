@@ -411,6 +411,7 @@ public class DungeonTests
             finally
             {
                 loopback.Client.mMainCharacter.mVCoin = 0;
+                XmlDataParse.BeginPickUp = false;   // the win's pick-up, which leaving the dungeon ends (the hook waits for it)
                 AFUIManager.GetInstance().Close("fbstatistics");
             }
         }
