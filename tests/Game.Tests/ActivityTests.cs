@@ -294,6 +294,38 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_minimap_s_recharge_shows_the_vip_progress_and_the_price_tiles_and_a_tile_asks_the_platform_which_leaves_it_unpaid()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            var alert = new Heard<string>(LocalMsgType.SHOWALERT);
+            try
+            {
+                Global.uiMsgReceive.littleMap.Activity_CZHL();
+                loopback.ReadLua("Vip_System", out int id);
+                Assert.Equal(100, id);   // the player's VIP progress
+                loopback.SendLua(10025, 1, new VipPackageMsg.Msg_S_C_Vip_Info { nMaxLevel = 10, nNowVipLevel = 1, nSumPay = 500, nNextNeedPay = 1000 });
+                ChongZhi page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<ChongZhi>()) != null && page.DuiHuanLvLabel.text == "500/1000"));
+                Assert.Equal(("1", "2"), (page.leftVIPNum.text, page.rightVIPNum.text));
+                Assert.True(GameFixture.FramesUntil(() => page.RightPanel.GetComponentsInChildren<CZPrefab>().Length == 8));
+                CZPrefab tile = page.RightPanel.GetComponentsInChildren<CZPrefab>()[2];
+                Assert.Equal(("1200", "首充另赠 [00ff00]1200[-] 元宝"), (tile.mYuanBaoLabel.text, tile.mMoreLabel.text));
+                tile.ChongZhi_Click();   // the platform's payment: the stand-in never pays
+                GameFixture.Frames(1);
+                Assert.Equal("支付未完成", alert.Last);
+            }
+            finally
+            {
+                alert.Dispose();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_daily_recharge_shows_the_server_s_three_tiers_the_first_s_rewards_and_its_recharge_button()
     {
         GameFixture.Scene();
