@@ -326,6 +326,46 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_vip_welfare_offers_the_vip_to_a_player_without_it_and_buys_it_only_with_the_ingots()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                WorldTests.EnterMap(loopback);   // in the game: its VIP time counts from there
+                Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
+                loopback.Client.mMainCharacter.mVCoin = 679;
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("VIP福利"));
+                loopback.Next(16262);   // the player's VIP time
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyVipLevel, 0));
+                VIP page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<VIP>()) != null && page.mButtonFont.text == "立即购买"));
+                page.mButtonFun.SendMessage("OnClick");
+                Assert.True(page.TipPanel.activeSelf);
+                Assert.Equal("仅需 [00ff00]68[-] 元即可享有尊贵VIP特权!", page.TipLabel.text);
+                while (!loopback.Silent()) loopback.Read();   // the map's own requests
+                page.SureButton.SendMessage("OnClick");
+                Assert.Equal(("亲!元宝不足啦，赶紧去充值吧!", "Open_BMP"), (page.TipLabel.text, page.SureButton.functionName));
+                Assert.True(loopback.Silent());
+
+                loopback.Client.mMainCharacter.mVCoin = 680;
+                page.mButtonFun.SendMessage("OnClick");
+                page.SureButton.SendMessage("OnClick");
+                Assert.Equal(0, loopback.Next(16269).readInt());   // the VIP bought
+                Assert.False(page.TipPanel.activeSelf);
+                WorldTests.LeaveMap();
+            }
+            finally
+            {
+                loopback.Client.mMainCharacter.mVCoin = 0;
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_daily_recharge_shows_the_server_s_three_tiers_the_first_s_rewards_and_its_recharge_button()
     {
         GameFixture.Scene();
