@@ -366,6 +366,45 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_gift_pack_icon_opens_the_first_offer_the_server_enables_and_the_growth_fund_shows_and_buys_its_plans()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyEnableWindow, 1, 2, 0, 18114, 18116));   // 至尊会员 and 成长基金
+                Assert.True(GameFixture.FramesUntil(() => Global.mInterClient.mEnable_Window.ContainsKey("windownid")));
+                Global.uiMsgReceive.littleMap.Activity_THLB();
+                Assert.Equal("svip", LoopbackClient.Text(loopback.Next(InterMsg.MsgID.MSG_ICON_TALK)));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cShowGiftList, 1, "98#40001x1,40002x2", 0));
+                ZZHY offer = AfWindowMgr.Instance.curWindow.GetComponentInChildren<ZZHY>();
+                Assert.True(GameFixture.FramesUntil(() => offer.Item.GetComponentsInChildren<SevenDayItem>().Length == 2));
+                AFUIManager.GetInstance().Close("afmenu");
+
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyEnableWindow, 0, 1, 0, 18114));   // 至尊会员 no longer
+                GameFixture.Frames(2);
+                Global.uiMsgReceive.littleMap.Activity_THLB();
+                Assert.Equal("foundation", LoopbackClient.Text(loopback.Next(InterMsg.MsgID.MSG_ICON_TALK)));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, (int)NpcBanner.jiJinPingTaiGuanLi, 0, "E_98_980_a#D_198_2970_b#E_298_5960_c?"));
+                JiJin fund = AfWindowMgr.Instance.curWindow.GetComponentInChildren<JiJin>();
+                Assert.True(GameFixture.FramesUntil(() => fund.mLab[8].text == "20倍"));
+                Assert.Equal((true, false, true), (fund.E[0].activeSelf, fund.E[1].activeSelf, fund.D[1].activeSelf));
+                fund.GouMai3();
+                InterMsg.ByteArray buy = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("foundation", "", "c"), (LoopbackClient.Text(buy), LoopbackClient.Text(buy), LoopbackClient.Text(buy)));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, (int)NpcBanner.jiJinPingTaiGuanLi, 1, "c?"));   // bought
+                Assert.True(GameFixture.FramesUntil(() => fund.D[2].activeSelf && !fund.E[2].activeSelf));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_daily_recharge_shows_the_server_s_three_tiers_the_first_s_rewards_and_its_recharge_button()
     {
         GameFixture.Scene();
