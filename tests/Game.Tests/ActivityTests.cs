@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -366,7 +367,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void The_gift_pack_icon_opens_the_first_offer_the_server_enables_and_the_growth_fund_shows_and_buys_its_plans()
+    public void The_gift_pack_icon_opens_the_first_offer_the_server_enables_the_growth_fund_buys_its_plans_and_a_gift_pack_lists_its_items()
     {
         GameFixture.Scene();
         AFUIManager.GetInstance().Close("afmenu");
@@ -384,7 +385,7 @@ public class ActivityTests
                 AFUIManager.GetInstance().Close("afmenu");
 
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyEnableWindow, 0, 1, 0, 18114));   // 至尊会员 no longer
-                GameFixture.Frames(2);
+                Assert.True(GameFixture.FramesUntil(() => !((List<int>)Global.mInterClient.mEnable_Window["windownid"]).Contains(18114)));
                 Global.uiMsgReceive.littleMap.Activity_THLB();
                 Assert.Equal("foundation", LoopbackClient.Text(loopback.Next(InterMsg.MsgID.MSG_ICON_TALK)));
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, (int)NpcBanner.jiJinPingTaiGuanLi, 0, "E_98_980_a#D_198_2970_b#E_298_5960_c?"));
@@ -396,6 +397,15 @@ public class ActivityTests
                 Assert.Equal(("foundation", "", "c"), (LoopbackClient.Text(buy), LoopbackClient.Text(buy), LoopbackClient.Text(buy)));
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, (int)NpcBanner.jiJinPingTaiGuanLi, 1, "c?"));   // bought
                 Assert.True(GameFixture.FramesUntil(() => fund.D[2].activeSelf && !fund.E[2].activeSelf));
+                AFUIManager.GetInstance().Close("afmenu");
+
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyEnableWindow, 1, 1, 0, 18117));   // only 升级必备
+                Assert.True(GameFixture.FramesUntil(() => !((List<int>)Global.mInterClient.mEnable_Window["windownid"]).Contains(18116)));
+                Global.uiMsgReceive.littleMap.Activity_THLB();
+                Assert.Equal("sjbb", LoopbackClient.Text(loopback.Next(InterMsg.MsgID.MSG_ICON_TALK)));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cShowGiftList, 1, "sjbb.jpg#40001x1,40002x2,40003x3", 0));
+                LiBaoController pack = AfWindowMgr.Instance.curWindow.GetComponentInChildren<LiBaoController>();
+                Assert.True(GameFixture.FramesUntil(() => pack.Item.GetComponentsInChildren<SevenDayItem>().Length == 3));
             }
             finally
             {
