@@ -5,7 +5,7 @@
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
 // a named child of the part (of a list's last); "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array or a list: one a word; an enum: its name; "@field": what another field holds);
-// "Script.field = hidden": a part that starts hidden; "= /child/path": a named child of the prefab ("= /": the prefab); "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
+// "Script.field = hidden": a part that starts hidden; "= /child/path": a named child of the prefab ("= /": the prefab; an array: a path each); "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -132,8 +132,12 @@ namespace UnityEngine
                     if (value.StartsWith("/"))
                     {
                         // "= /child/path": a named child of the prefab (a part the script finds under another)
-                        GameObject at = value == "/" ? prefab : ChildAt(prefab, value.Substring(1).Split('/'));   // "/": the prefab itself
-                        field.SetValue(holder, Held(at, field.FieldType));
+                        // an array: a named child a word (parts whose names their script reads)
+                        GameObject[] ats = value.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(at => at == "/" ? prefab : ChildAt(prefab, at.Substring(1).Split('/'))).ToArray();   // "/": the prefab itself
+                        if (!field.FieldType.IsArray) { field.SetValue(holder, Held(ats[0], field.FieldType)); continue; }
+                        Array named = Array.CreateInstance(field.FieldType.GetElementType(), ats.Length);
+                        for (int i = 0; i < ats.Length; i++) named.SetValue(Held(ats[i], field.FieldType.GetElementType()), i);
+                        field.SetValue(holder, named);
                         continue;
                     }
                     if (value.StartsWith("@"))

@@ -5,6 +5,86 @@ using Xunit;
 public class WelfareTests
 {
     [Fact]
+    public void The_minimap_s_sign_in_shows_the_days_from_the_server_claims_the_day_to_take_and_the_total_s_reward()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                Global.uiMsgReceive.littleMap.Activity_FuLi();
+                InterMsg.ByteArray ask = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("meiriqiandao", "", "100"), (LoopbackClient.Text(ask), LoopbackClient.Text(ask), LoopbackClient.Text(ask)));
+                // two days signed: day one taken, day two to take, day three not yet (double for VIP)
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 43, 0, "x_2#1_0_6001_10_q1_y:2_0_6002_5_q2_k:3_0_6003_1_q3_w_1?"));
+                SignIn page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<SignIn>()) != null && page.mItemsTran.GetComponentsInChildren<SevenDayItem>().Length == 3));
+                SevenDayItem[] days = page.mItemsTran.GetComponentsInChildren<SevenDayItem>();
+                Assert.Equal(new[] { "第1天", "第2天", "第3天" }, System.Array.ConvertAll(days, d => d.Day.text));
+                Assert.Equal((true, false, true), (days[0].Gou.activeSelf, days[1].Gou.activeSelf, days[2].Double.activeSelf));
+                UIEventListener.Get(days[1].gameObject).onClick(days[1].gameObject);   // the day to take
+                ask = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("meiriqiandao", "", "q2"), (LoopbackClient.Text(ask), LoopbackClient.Text(ask), LoopbackClient.Text(ask)));
+
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 43, 3, "累计2天#E#total2#6001x1?"));   // the total's reward to take
+                Assert.True(GameFixture.FramesUntil(() => page.LQButtonBG.gameObject.activeSelf && page.PercentLabel.text == "累计2天"));
+                page.LingQu_Click();
+                ask = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("meiriqiandao", "", "total2"), (LoopbackClient.Text(ask), LoopbackClient.Text(ask), LoopbackClient.Text(ask)));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
+    public void The_welfare_hall_opens_the_first_open_welfare_the_activity_points_fill_the_boxes_a_box_to_take_is_claimed_and_a_row_flies_to_its_activity()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            foreach (string closed in new[] { "七日登录", "签到奖励", "在线奖励", "等级礼包", "超值理财" }) DisplayGround.FunctionLevel[closed] = 99;
+            try
+            {
+                Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
+                loopback.ReadLua("FuLi", out int id);
+                Assert.Equal(701, id);   // the activity points
+                var view = new FuLiPackageMsg.Msg_S_C_View_Info { nNowHavePoint = 50 };
+                view.ActivityList.Add(new FuLiPackageMsg.sActivityInfo { strName = "击杀BOSS", nHaveCount = 3, nNeedCount = 3, nGivePoint = 10 });
+                view.ActivityList.Add(new FuLiPackageMsg.sActivityInfo { strName = "强化装备", nHaveCount = 1, nNeedCount = 5, nGivePoint = 20, nJoinType = 2, strMainTitle = "铁匠" });
+                for (int box = 1; box <= 5; box++)
+                    view.AwardList.Add(new FuLiPackageMsg.sAwardSendInfo { nBoxId = box, nNeedPoint = 20 * box, nBoxState = box == 1 ? 2 : box == 2 ? 1 : 0, nItemId = 6000 + box });
+                loopback.SendLua(10027, 71, view);
+                WelfareSystem_ActivityValueSystem page = null;
+                Assert.True(GameFixture.FramesUntil(() => (page = Object.FindObjectOfType<WelfareSystem_ActivityValueSystem>()) != null && page.CurActivityValueLabel.text == "50"));
+                Assert.Equal(0.445f, page.BoxProgress.fillAmount, 3);   // two boxes passed, half way to the third
+                Assert.Equal(("40活跃", "bx_ui_6", true), (page.BoxLabels[1].text, page.Boxs[0].spriteName, page.BoxAwardGetEffect[1].activeSelf));
+                WelfareSystem_ActivityValueSystem_Item[] rows = page.ItemPartent.GetComponentsInChildren<WelfareSystem_ActivityValueSystem_Item>();
+                Assert.Equal(new[] { "强化装备", "击杀BOSS" }, System.Array.ConvertAll(rows, r => r.TitleLabel.text));   // the unfinished first
+
+                UIEventListener.Get(page.Boxs[1].gameObject).onClick(page.Boxs[1].gameObject);
+                var claim = Global.ProtoDeserialize<FuLiPackageMsg.Msg_C_S_Give_Award>(loopback.ReadLua("FuLi", out id));
+                Assert.Equal((702, 2), (id, claim.nBoxId));
+                loopback.SendLua(10027, 72, new FuLiPackageMsg.Msg_S_C_Award_Success { nBoxId = 2 });
+                Assert.True(GameFixture.FramesUntil(() => page.Boxs[1].spriteName == "bx_ui_7"));
+
+                rows[0].Btn_GOClick();   // the way there: a flight to it
+                Assert.Equal("铁匠", Global.ProtoDeserialize<Common.Msg_C_S_Fly_To>(loopback.ReadLua("Common", out id)).strFlyName);
+                Assert.Equal(104, id);
+            }
+            finally
+            {
+                DisplayGround.FunctionLevel.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void A_level_gift_row_shows_its_rewards_and_claims_by_its_index_only_when_it_can()
     {
         GameFixture.Scene();

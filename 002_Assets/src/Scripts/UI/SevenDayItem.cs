@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// One item slot of the reward and forge panels: the item's texture, frame, name, count and marks.
-/// A click on it is handed to the panel that init() names, as Item_Click(slot).
+/// A click on it is handed to the panel that init() names, as Item_Click(slot) (a pick) and Selected_Click(slot) (a
+/// reward's tip or claim): each panel takes the one it has.
 /// </summary>
 public class SevenDayItem : MonoBehaviour
 {
@@ -45,6 +46,7 @@ public class SevenDayItem : MonoBehaviour
         if (mTarget != null)
         {
             mTarget.SendMessage("Item_Click", gameObject, SendMessageOptions.DontRequireReceiver);
+            mTarget.SendMessage("Selected_Click", gameObject, SendMessageOptions.DontRequireReceiver);
         }
     }
 
