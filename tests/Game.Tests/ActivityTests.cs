@@ -415,6 +415,38 @@ public class ActivityTests
     }
 
     [Fact]
+    public void The_minimap_s_seven_day_goals_load_the_server_s_goals_newer_than_the_saved_ones_its_days_boxes_and_countdown()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                Global.uiMsgReceive.littleMap.OpenSevenDayTarget();
+                System.Func<string> asked = () => { InterMsg.ByteArray ask = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK); LoopbackClient.Text(ask); LoopbackClient.Text(ask); return LoopbackClient.Text(ask); };
+                Assert.Equal("102", asked());   // the player's state
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 35, 0, "1000000_0000_30@2_1#3661?"));   // day one locked, 30 points, the time left
+                Assert.Equal("100", asked());   // the goals' version
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 35, 1, "5?"));
+                Assert.Equal("101", asked());   // newer than none saved: the goals
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 35, 2, "七日目标#11_a_b_12_c_d#50,1@100,2?"));
+                SevenDayTarget page = Object.FindObjectOfType<SevenDayTarget>();
+                Assert.True(GameFixture.FramesUntil(() => page.mTitleLabel.text == "七日目标"));
+                SDTButton[] days = page.mLButtonTran.GetComponentsInChildren<SDTButton>();
+                Assert.Equal(new[] { "第1天", "第2天" }, days.Select(d => d.m_lbl_name.text));
+                Assert.Equal(("button_lock", "button_off"), (days[0].m_spt_bg.spriteName, days[1].m_spt_bg.spriteName));
+                Assert.Equal(2, page.mBoxTran.GetComponentsInChildren<SDTButton>().Length);
+                Assert.StartsWith("[00ff00]活动倒计时: [-][ff0000]0天01:01:0", page.mTimeLabel.text);
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_minimap_s_daily_recharge_shows_the_server_s_three_tiers_the_first_s_rewards_and_its_recharge_button()
     {
         GameFixture.Scene();

@@ -1,5 +1,5 @@
-/// <summary>The server's lua window message.</summary>
+/// <summary>The server's NPC talk window message (its text reply to an icon talk).</summary>
 public enum MainCmd
 {
-    MSG_NPC_WINDOW_TALK = 16406,
+    MSG_NPC_WINDOW_TALK = Cmd_s2c.cResNpcTalk,
 }
