@@ -4,7 +4,7 @@
 // is the list of its scripts, one class name a line, on a blank object whose art fields are blank (BlankArt),
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
-// a named child of the part (of a list's last); "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array or a list: one a word; an enum: its name; "@field": what another field holds);
+// a named child of the part (of a list's last); "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array or a list: one a word, "-" an empty slot of parts; an enum: its name; "@field": what another field holds);
 // "Script.field = hidden": a part that starts hidden; "= /child/path": a named child of the prefab ("= /": the prefab; an array: a path each); "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
 using System;
 using System.Collections.Generic;
@@ -154,7 +154,7 @@ namespace UnityEngine
                         string[] words = value.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         Type element = valueType.IsArray ? valueType.GetElementType() : valueType.GetGenericArguments()[0];
                         Array array = Array.CreateInstance(element, words.Length);
-                        for (int i = 0; i < words.Length; i++) array.SetValue(Convert.ChangeType(words[i], element, System.Globalization.CultureInfo.InvariantCulture), i);
+                        for (int i = 0; i < words.Length; i++) array.SetValue(typeof(Object).IsAssignableFrom(element) ? null : Convert.ChangeType(words[i], element, System.Globalization.CultureInfo.InvariantCulture), i);   // parts: an empty slot a word, which the script fills
                         field.SetValue(holder, valueType.IsArray ? array : Activator.CreateInstance(valueType, array));
                     }
                     else field.SetValue(holder, valueType.IsEnum ? Enum.Parse(valueType, value) : Convert.ChangeType(value, valueType, System.Globalization.CultureInfo.InvariantCulture));

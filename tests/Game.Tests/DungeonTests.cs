@@ -464,6 +464,42 @@ public class DungeonTests
     }
 
     [Fact]
+    public void The_treasure_dig_s_warehouse_shows_the_depot_s_items_on_its_pages_and_takes_one_out_to_the_bag()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.Client.mMainCharacter.mItems[2000] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2000 };   // the dig's depot
+            loopback.Client.mMainCharacter.mItems[0] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 0 };
+            try
+            {
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));
+                Treasure_troveSystemPanel dig = null;
+                Assert.True(GameFixture.FramesUntil(() => (dig = Object.FindObjectOfType<Treasure_troveSystemPanel>()) != null));
+                dig.Btn_House();   // 寻宝仓库
+                Treasure_troveSystemWarehouse house = dig.Treasure_troveHouse.GetComponent<Treasure_troveSystemWarehouse>();
+                WarehouseItemStruct slot = null;
+                Assert.True(GameFixture.FramesUntil(() => (slot = house.ItemsPartent[1].Items[0]) != null && slot.pos == 2000));
+                Assert.Equal((20002, true, false), (slot.id, slot.equipspr.gameObject.activeSelf, house.ItemsPartent[1].Items[1].equipspr.gameObject.activeSelf));
+                Assert.Equal(25, house.ItemsPartent[1].ItemPartent.childCount);
+
+                slot.ItemClick();   // its tip, whose button takes it out to the bag's first free place
+                GameFixture.Frames(1);
+                ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_PutToEquipButton") && b.gameObject.activeSelf).SendMessage("OnClick");
+                InterMsg.ByteArray move = loopback.Next(InterMsg.MsgID.MSG_BAG_POSITION_EXCHANGE);
+                Assert.Equal((2000, 1), (move.readInt(), move.readInt()));
+            }
+            finally
+            {
+                loopback.Client.mMainCharacter.mItems.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_treasure_dig_s_points_exchange_lists_the_server_s_goods_and_exchanges_the_picked_one()
     {
         GameFixture.Scene();
