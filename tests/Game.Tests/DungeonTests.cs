@@ -500,6 +500,35 @@ public class DungeonTests
     }
 
     [Fact]
+    public void The_minimap_s_king_war_shows_the_server_s_two_rewards_and_claims_the_one_to_take()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金砖" };
+            try
+            {
+                Global.uiMsgReceive.littleMap.ClickEmperorActivityButton();
+                HuangchengJiangli rewards = null;
+                Assert.True(GameFixture.FramesUntil(() => (rewards = Object.FindObjectOfType<HuangchengJiangli>()) != null));
+                // the king's reward to take (two gold bricks), the members' taken
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, (int)E_NPCWINDOWID.E_NPCWIN_MISC, 1, "k1_E#6001_2:k2_O#6001_1?"));
+                Assert.True(GameFixture.FramesUntil(() => rewards.shuliangUp[0].text == "2"));
+                Assert.Equal((true, false, true), (rewards.upItemList[0].gameObject.activeSelf, rewards.upItemList[1].gameObject.activeSelf, rewards.yilingqu2.activeSelf));
+                Assert.Equal("lvanniu", rewards.lingquBtn1.spriteName);
+                rewards.LingquBtn1Click();
+                InterMsg.ByteArray claim = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
+                Assert.Equal(("WarKing", "", "k1"), (LoopbackClient.Text(claim), LoopbackClient.Text(claim), LoopbackClient.Text(claim)));
+            }
+            finally
+            {
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_treasure_dig_s_points_exchange_lists_the_server_s_goods_and_exchanges_the_picked_one()
     {
         GameFixture.Scene();
