@@ -8,32 +8,42 @@ using ZalvaNo;
 public class ShopTests
 {
     [Fact]
-    public void Quick_buy_asks_to_confirm_the_price_and_buys_only_with_the_money_for_it()
+    public void The_refining_s_quick_buy_lists_the_server_s_goods_asks_to_confirm_the_price_and_buys_only_with_the_money_for_it()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "Potion" };
             loopback.Client.mMainCharacter.mVCoin = 50;
-            QuickBuyItem quick = GameFixture.Panel<QuickBuyItem>(q => q.item = GameFixture.Panel<CommonItem>());
-            GameObject go = quick.gameObject;
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             try
             {
-                quick.SetParam(5001, 77, 30, 19008, false, false, "quick-buy-test");
-                quick.OnBuyButtonClick();
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("精炼"));
+                ForgeSpiritUIPanel spirit = null;
+                Assert.True(GameFixture.FramesUntil(() => (spirit = UnityEngine.Object.FindObjectOfType<ForgeSpiritUIPanel>()) != null));
+                System.Array.Find(spirit.GetComponentsInChildren<UIEventTrigger>(true), t => t.name == "BuyGameMoneyButton").SendMessage("OnClick");   // the spirit stones' quick buy
+                string system;
+                int id;
+                var ask = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Notify_Item>(loopback.ReadLua("Shop", out id));
+                Assert.Equal(((int)ShopProtocol.C2S_NOTIFY_ITEM, 10), (id, ask.nType));
+                var goods = new Shop.Msg_S_C_Shop_Send_Item();
+                goods.itemList.Add(new Shop.sShopItemInfo { nItemID = 5001, nID = 77, nPrice = 30, nCostID = 19008 });
+                goods.itemList.Add(new Shop.sShopItemInfo { nItemID = 5001, nID = 78, nPrice = 60, nCostID = 19008 });
+                loopback.SendLua(10006, (int)ShopProtocol.S2C_SEND_ITEM, goods);
+                QuickBuyItem[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = QuickBuyMgr.Instance.m_panel.m_root.GetComponentsInChildren<QuickBuyItem>()).Length == 2));
+
+                rows[0].OnBuyButtonClick();
                 GameFixture.Frames(1);
                 Assert.Contains("30元宝", confirm.Last.text);
                 confirm.Last.clickbutton(true);
-                string system;
-                int id;
                 Shop.Msg_C_S_Shop_Buy buy = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Buy>(loopback.ReadLua(out system, out id));
                 Assert.Equal(("Shop", (int)ShopProtocol.C2S_BUY_ITEM, 77, 1), (system, id, buy.nID, buy.nCount));
 
                 // 60 ingots with 50: refused with the currency's name, nothing sent
-                quick.SetParam(5001, 78, 60, 19008, false, false, "quick-buy-test");
-                quick.OnBuyButtonClick();
+                rows[1].OnBuyButtonClick();
                 GameFixture.Frames(1);
                 confirm.Last.clickbutton(true);
                 GameFixture.Frames(1);
@@ -44,7 +54,8 @@ public class ShopTests
             {
                 confirm.Dispose();
                 alert.Dispose();
-                UnityEngine.Object.Destroy(go);
+                QuickBuyMgr.Instance.m_panel.gameObject.SetActive(false);
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
