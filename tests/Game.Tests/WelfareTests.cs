@@ -85,43 +85,43 @@ public class WelfareTests
     }
 
     [Fact]
-    public void A_level_gift_row_shows_its_rewards_and_claims_by_its_index_only_when_it_can()
+    public void The_welfare_hall_s_level_gifts_show_the_server_s_gifts_and_claim_by_index_only_the_one_to_take()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            var tab = new GameObject("LevelAward").AddComponent<WelfareSystem_LevelAwardSystem>();
-            var row = GameFixture.Panel<WelfareSystem_LevelAwardSystem_Item>(r =>
-                r.Items = new[] { GameFixture.Panel<NormalItemStruct>(), GameFixture.Panel<NormalItemStruct>() });
-            GameObject go = row.gameObject;
+            foreach (string closed in new[] { "七日登录", "签到奖励", "在线奖励" }) DisplayGround.FunctionLevel[closed] = 99;
             try
             {
-                var gift = new FuLiPackageMsg.sLevelFuLiList { nLevel = 30, strBtn = "E" };
-                gift.listItem.Add(new FuLiPackageMsg.sRewardsItemList { nId = 5001, nNum = 2, bBind = 1 });
-                row.Init(gift, 3, tab);
-                Assert.Equal("30级", row.CheckDayLabel.text);
-                Assert.Equal(5001, row.Items[0].id);
-                Assert.True(row.Items[0].Lock.activeSelf);
-                Assert.False(row.Items[1].gameObject.activeSelf);
-                Assert.True(row.BtnGetAward.activeSelf);
-
-                row.BtnAwardGetClick();
+                Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
                 string system;
                 int id;
-                var claim = Global.ProtoDeserialize<FuLiPackageMsg.Msg_C_S_Level_FuLi_LingQu>(loopback.ReadLua(out system, out id));
-                Assert.Equal(("FuLi", 501, 3), (system, id, claim.nIndex));
+                loopback.ReadLua(out system, out id);
+                Assert.Equal(("FuLi", 501), (system, id));   // the level gifts
+                var view = new FuLiPackageMsg.Msg_S_C_LevelFuLi_Send_Item();
+                var gift = new FuLiPackageMsg.sLevelFuLiList { nLevel = 30, strBtn = "E" };
+                gift.listItem.Add(new FuLiPackageMsg.sRewardsItemList { nId = 5001, nNum = 2, bBind = 1 });
+                view.listLimit.Add(gift);
+                view.listLimit.Add(new FuLiPackageMsg.sLevelFuLiList { nRebornLevel = 1, strBtn = "O" });
+                loopback.SendLua(10027, 51, view);
+                WelfareSystem_LevelAwardSystem tab = null;
+                WelfareSystem_LevelAwardSystem_Item[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (tab = Object.FindObjectOfType<WelfareSystem_LevelAwardSystem>()) != null
+                    && (rows = tab.ItemPartent.GetComponentsInChildren<WelfareSystem_LevelAwardSystem_Item>()).Length == 2));
+                Assert.Equal(("30级", 5001, true, false), (rows[0].CheckDayLabel.text, rows[0].Items[0].id, rows[0].Items[0].Lock.activeSelf, rows[0].Items[1].gameObject.activeSelf));
+                Assert.Equal(("1转", false, "icon_complete"), (rows[1].CheckDayLabel.text, rows[1].BtnGetAward.activeSelf, rows[1].GetAwardMark.spriteName));
 
-                // taken: the mark shows and a click claims nothing
-                row.Init(new FuLiPackageMsg.sLevelFuLiList { nLevel = 30, strBtn = "O" }, 3, tab);
-                Assert.False(row.BtnGetAward.activeSelf);
-                Assert.Equal("icon_complete", row.GetAwardMark.spriteName);
-                row.BtnAwardGetClick();
+                rows[0].BtnAwardGetClick();
+                var claim = Global.ProtoDeserialize<FuLiPackageMsg.Msg_C_S_Level_FuLi_LingQu>(loopback.ReadLua(out system, out id));
+                Assert.Equal(("FuLi", 502, 0), (system, id, claim.nIndex));
+                rows[1].BtnAwardGetClick();   // taken: nothing asked
                 Assert.True(loopback.Silent());
             }
             finally
             {
-                Object.Destroy(go);
-                Object.Destroy(tab.gameObject);
+                DisplayGround.FunctionLevel.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }
