@@ -85,12 +85,52 @@ public class WelfareTests
     }
 
     [Fact]
+    public void The_welfare_hall_s_online_rewards_show_the_server_s_times_and_claim_the_one_reached()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "金创药" };
+            foreach (string closed in new[] { "七日登录", "签到奖励" }) DisplayGround.FunctionLevel[closed] = 99;
+            try
+            {
+                Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
+                loopback.ReadLua("FuLi", out int id);
+                Assert.Equal(301, id);   // the online rewards
+                var view = new FuLiPackageMsg.Msg_S_C_Online_View { nOnlineTime = 40 };
+                foreach (var (minutes, state) in new[] { (30, "E"), (60, "D") })
+                {
+                    var award = new FuLiPackageMsg.sOnLineAwardsList { nTime = minutes, strBtn = state };
+                    award.listItem.Add(new FuLiPackageMsg.sOnLineItemList { nId = 5001, nNum = 1 });
+                    view.listLimit.Add(award);
+                }
+                loopback.SendLua(10027, 31, view);
+                WelfareSystem_OnLineSystem_Item[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = Object.FindObjectOfType<WelfareSystem_OnLineSystem>()?.ItemPartent.GetComponentsInChildren<WelfareSystem_OnLineSystem_Item>()) != null && rows.Length == 2));
+                Assert.Equal(("在线30分钟", true, "icon_incomplete"), (rows[0].OnLineTimeLabel.text, rows[0].Btn_AwardGet.activeSelf, rows[1].AwardMark.spriteName));
+                rows[1].Btn_AwardGetClick();   // not reached: nothing asked
+                Assert.True(loopback.Silent());
+                rows[0].Btn_AwardGetClick();
+                var claim = Global.ProtoDeserialize<FuLiPackageMsg.Msg_C_S_FuLi_Online_LingQu>(loopback.ReadLua("FuLi", out id));
+                Assert.Equal((302, 0), (id, claim.nIndex));
+            }
+            finally
+            {
+                DisplayGround.FunctionLevel.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_welfare_hall_s_level_gifts_show_the_server_s_gifts_and_claim_by_index_only_the_one_to_take()
     {
         GameFixture.Scene();
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
+            loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "金创药" };
             foreach (string closed in new[] { "七日登录", "签到奖励", "在线奖励" }) DisplayGround.FunctionLevel[closed] = 99;
             try
             {

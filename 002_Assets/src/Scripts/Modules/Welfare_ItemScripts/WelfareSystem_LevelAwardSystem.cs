@@ -36,22 +36,7 @@ public class WelfareSystem_LevelAwardSystem : CustomBehavior
             return;
         }
         FuLiPackageMsg.Msg_S_C_LevelFuLi_Send_Item view = Global.ProtoDeserialize<FuLiPackageMsg.Msg_S_C_LevelFuLi_Send_Item>((Stream)dict["msg"]);
-        for (int i = 0; i < view.listLimit.Count; i++)
-        {
-            if (i >= Items.Count)
-            {
-                GameObject row = Instantiate(ItemPrefab);
-                row.transform.SetParent(ItemPartent);
-                row.transform.localScale = Vector3.one;
-                row.transform.localPosition = new Vector3(0, -i * 110, 0);
-                Items.Add(row.GetComponent<WelfareSystem_LevelAwardSystem_Item>());
-            }
-            Items[i].Init(view.listLimit[i], i, this);
-        }
-        for (int i = view.listLimit.Count; i < Items.Count; i++)
-        {
-            Items[i].ActiveStateUpdate(false);
-        }
+        WelfareRows.Fill(view.listLimit, Items, ItemPrefab, ItemPartent, (row, gift, i) => row.Init(gift, i, this), row => row.ActiveStateUpdate(false));
     }
 
     public void GetAward(int index)
