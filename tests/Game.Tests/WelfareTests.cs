@@ -124,6 +124,40 @@ public class WelfareTests
     }
 
     [Fact]
+    public void The_welfare_hall_s_fund_shows_its_rewards_by_level_and_claims_the_one_reached()
+    {
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())
+        {
+            foreach (string closed in new[] { "七日登录", "签到奖励", "在线奖励", "等级礼包" }) DisplayGround.FunctionLevel[closed] = 99;
+            try
+            {
+                Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
+                loopback.ReadLua("FuLi", out int id);
+                Assert.Equal(401, id);   // the fund
+                var view = new FuLiPackageMsg.Msg_S_C_Fund_View();
+                view.listLimit.Add(new FuLiPackageMsg.sFundAwardsList { nLevel = 40, nNum = 12000, strBtn = "E" });
+                view.listLimit.Add(new FuLiPackageMsg.sFundAwardsList { nRebornLevel = 2, nNum = 0, strBtn = "D" });
+                loopback.SendLua(10027, 41, view);
+                WelfareSystem_FinancingSystem_Item[] rows = null;
+                Assert.True(GameFixture.FramesUntil(() => (rows = Object.FindObjectOfType<WelfareSystem_FinancingSystem>()?.ItemPartent.GetComponentsInChildren<WelfareSystem_FinancingSystem_Item>()) != null && rows.Length == 2));
+                Assert.Equal(("12,000", "达到40级", "达到2转", "icon_incomplete"), (rows[0].NumLabel.text, rows[0].tiaojianLabel.text, rows[1].tiaojianLabel.text, rows[1].AwardMark.spriteName));
+                rows[1].BtnAwardGetClick();   // not reached: nothing asked
+                Assert.True(loopback.Silent());
+                rows[0].BtnAwardGetClick();
+                var claim = Global.ProtoDeserialize<FuLiPackageMsg.Msg_C_S_FuLi_Fund_LingQu>(loopback.ReadLua("FuLi", out id));
+                Assert.Equal((402, 0), (id, claim.nIndex));
+            }
+            finally
+            {
+                DisplayGround.FunctionLevel.Clear();
+                AFUIManager.GetInstance().Close("afmenu");
+            }
+        }
+    }
+
+    [Fact]
     public void The_welfare_hall_s_level_gifts_show_the_server_s_gifts_and_claim_by_index_only_the_one_to_take()
     {
         GameFixture.Scene();
