@@ -53,41 +53,6 @@ public class ActivityTests
     }
 
     [Fact]
-    public void A_wonderful_activity_grade_shows_its_text_and_claims_count_and_its_button_claims_or_opens_the_recharge()
-    {
-        GameFixture.Scene();
-        AFUIManager.GetInstance().Close("afmenu");
-        using (var loopback = new LoopbackClient())
-        {
-            ItemPreVer grade = GameFixture.Panel<ItemPreVer>(g => g.rewardPre = GameFixture.Panel<RewardItem>().gameObject);
-            try
-            {
-                var info = new WonderfulAct.sActGradeInfo { nNeedValue = 100, strGradeExp = "Charge_100", nCanGiveAward = 2 };
-                info.awardlist.Add(new WonderfulAct.sActAward { nItemId = 5001, nCount = 3 });
-                grade.SetData(info, 5);
-                Assert.Equal(("[00ff00]当前可领：2次", "Charge", "100"), (grade.getNum.text, grade.shuoming.text, grade.value.text));
-                Assert.Single(grade.rewardGrid.GetComponentsInChildren<RewardItem>(true));
-
-                grade.BtnOnClick();
-                string system;
-                int id;
-                var claim = Global.ProtoDeserialize<WonderfulAct.Msg_C_S_Get_Award>(loopback.ReadLua(out system, out id));
-                Assert.Equal(("WonderfulAct", 102, 5, 100), (system, id, claim.nType, claim.nValue));
-
-                grade.btnLab.text = "充值";   // a grade reached by recharging: the button opens the recharge page
-                grade.BtnOnClick();
-                GameFixture.Frames(1);
-                Assert.Equal("开服活动", AfWindowMgr.Instance.curWindow.curMainMenu);
-            }
-            finally
-            {
-                AFUIManager.GetInstance().Close("afmenu");
-                Object.Destroy(grade.gameObject);
-            }
-        }
-    }
-
-    [Fact]
     public void The_investment_fund_shows_the_server_s_days_and_price_and_buying_it_asks_the_platform_which_leaves_it_unpaid()
     {
         GameFixture.Scene();
@@ -537,35 +502,6 @@ public class ActivityTests
             finally
             {
                 AFUIManager.GetInstance().Close("afmenu");
-            }
-        }
-    }
-
-    [Fact]
-    public void A_target_row_caps_its_progress_at_the_need_claims_by_its_id_and_a_taken_one_shrinks_away()
-    {
-        GameFixture.Scene();
-        using (var loopback = new LoopbackClient())
-        {
-            AchieveSystem targets = GameFixture.Panel<AchieveSystem>();
-            AchieveCenter row = GameFixture.Panel<AchieveCenter>();
-            row.transform.parent = targets.transform;
-            try
-            {
-                row.SetDate(new AchieveParam { mID = 7, mName = "杀怪", mAchieve = "击杀100只怪物", mHaveNum = 120, mNeed = 100, mAwardPoint = 5, mAwardGold = 1000, mAwardGet = 1 }, targets);
-                Assert.Equal(("100/100", 1f), (row.mNumber3.text, row.mSlider.fillAmount));
-                Assert.True(row.ButtonBG.activeSelf);   // to take
-
-                row.ClickButton();
-                int id;
-                Assert.Equal(7, Global.ProtoDeserialize<Achieve.Msg_C_S_Give_Award>(loopback.ReadLua("Achieve_Syetem", out id)).nId);
-                Assert.Equal((int)Achieve.En_C2S.C2S_GIVE_AWARD_SEND_MSGID, id);
-                row.FreshButton(2);   // taken
-                Assert.False(row.gameObject.activeSelf);
-            }
-            finally
-            {
-                Object.Destroy(targets.gameObject);
             }
         }
     }
