@@ -10,25 +10,21 @@ public class GuildTests
     public void The_guild_list_ranks_by_level_then_prosperity_then_members_and_a_search_keeps_the_names_that_match()
     {
         GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            foreach (var g in new[] { ("Wolf", 3, 10, 5), ("Tiger", 5, 1, 1), ("Bear", 3, 20, 2), ("Tigress", 3, 10, 9) })
-            {
-                loopback.Client.mGuildList[g.Item1] = new InterMsg.InterGuild
-                {
-                    mName = g.Item1, mLevel = g.Item2, mDonation = g.Item3, mMemberNumber = g.Item4, Member_Max = 50, mMasterName = "M" + g.Item1,
-                };
-            }
-            var go = new GameObject("GuildList");
-            GuildList list = go.AddComponent<GuildList>();
-            Resources.BlankArt(list);
-            list.GuildListPref = new GameObject("GuildRow");
-            Resources.BlankArt(list.GuildListPref.AddComponent<guildData>());
-            list.Init(new GameObject("Loading"), null);
             try
             {
-                list.SetGuildListData();
-                Assert.True(GameFixture.FramesUntil(() => list.Grid.transform.childCount == 4));
+                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会列表"));
+                loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD);
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2SizeInit));
+                foreach (var g in new[] { ("S1-Wolf", 3, 10, 5), ("S1-Tiger", 5, 1, 1), ("S1-Bear", 3, 20, 2), ("S1-Tigress", 3, 10, 9) })   // name, level, prosperity, members
+                {
+                    loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2Page, g.Item1, g.Item4, 40, "M", g.Item3, g.Item2, 0, 50, 0u));
+                }
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2Fin, 0));
+                GuildList list = AfWindowMgr.Instance.curWindow.GetComponentInChildren<GuildList>();
+                Assert.True(GameFixture.FramesUntil(() => list.Grid.GetComponentsInChildren<guildData>().Length == 4));
                 guildData[] rows = list.Grid.GetComponentsInChildren<guildData>().OrderBy(r => r.PAIMING).ToArray();
                 Assert.Equal(new[] { "Tiger", "Bear", "Tigress", "Wolf" }, rows.Select(r => r.GUILDNAME.text));
                 Assert.Equal("[ffffff]9[-]/[fcf476]50[-]", rows[2].GUILDNUMB.text);
@@ -40,7 +36,7 @@ public class GuildTests
             finally
             {
                 loopback.Client.mGuildList.Clear();
-                Object.Destroy(go);
+                AFUIManager.GetInstance().Close("afmenu");
             }
         }
     }

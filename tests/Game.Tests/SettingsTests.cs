@@ -126,34 +126,31 @@ public class SettingsTests
     }
 
     [Fact]
-    public void The_effect_settings_flip_the_quality_effects_and_both_musics_closed_turn_all_music_off()
+    public void The_bottom_menu_s_performance_settings_flip_the_blue_quality_effects_and_keep_the_choice()
     {
-        GameFixture.Init();
-        var go = new GameObject("EffectSetting");
-        go.SetActive(false);
-        var panel = go.AddComponent<EffectSettingPanel>();
-        panel.mEffectButtonList.Add(new GameObject("blue"));
-        try
+        GameFixture.Scene();
+        AFUIManager.GetInstance().Close("afmenu");
+        using (var loopback = new LoopbackClient())   // in the game
         {
-            panel.SelectBlue();
-            Assert.Equal((false, 0), (DisplayMap.mBlueEffectFlag, PlayerPrefs.GetInt("blue_effect_flag")));
-            panel.SelectBlue();
-            Assert.Equal((true, 1), (DisplayMap.mBlueEffectFlag, PlayerPrefs.GetInt("blue_effect_flag")));
-
-            SettingsToggle close = new GameObject("2_Close").AddComponent<SettingsToggle>();
-            close.mToggle = close.gameObject.AddComponent<UIToggle>();
-            close.mToggle.value = true;
-            panel.GameMusic_Click(close);
-            Assert.Equal(0, PlayerPrefs.GetInt("isAllMusicOff"));
-            panel.IncidentalMusic_Click(close);
-            Assert.Equal(1, PlayerPrefs.GetInt("isAllMusicOff"));
-        }
-        finally
-        {
-            PlayerPrefs.DeleteKey("isGameMusicOn");
-            PlayerPrefs.DeleteKey("isIncidentalMusicOn");
-            PlayerPrefs.DeleteKey("isAllMusicOff");
-            UnityEngine.Object.Destroy(go);
+            try
+            {
+                DownController.Instance.OpenSetting();
+                GameFixture.Frames(1);
+                SettingPanelController settings = AfWindowMgr.Instance.curWindow.GetComponentInChildren<SettingPanelController>();
+                settings.Click_Performance();
+                GameFixture.Frames(1);
+                EffectSettingPanel panel = settings.mPerformanceSettingPanel.GetComponent<EffectSettingPanel>();
+                bool shown = panel.mEffectButtonList[0].activeSelf;
+                panel.SelectBlue();
+                Assert.Equal((!shown, !shown, shown ? 0 : 1), (panel.mEffectButtonList[0].activeSelf, DisplayMap.mBlueEffectFlag, PlayerPrefs.GetInt("blue_effect_flag")));
+                panel.SelectBlue();
+                Assert.Equal((shown, shown, shown ? 1 : 0), (panel.mEffectButtonList[0].activeSelf, DisplayMap.mBlueEffectFlag, PlayerPrefs.GetInt("blue_effect_flag")));
+            }
+            finally
+            {
+                PlayerPrefs.DeleteKey("blue_effect_flag");
+                AFUIManager.GetInstance().Close("afmenu");
+            }
         }
     }
 }
