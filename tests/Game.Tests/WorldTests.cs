@@ -36,33 +36,32 @@ public class WorldTests
     [Fact]
     public void An_npc_dialog_from_the_server_opens_and_its_task_links_are_read()
     {
-        GameFixture.Init();
-        GameObject game = new GameObject("Game");
-        XmlDataParse parse = game.AddComponent<XmlDataParse>();
+        GameFixture.Scene();
+        XmlDataParse parse = XmlDataParse.mInstance;   // the scene's
         object opened = null;
         System.Action<object> onOpen = p => opened = p;
         MsgDispatch.AddListener(XmlDataParse.MSG_OPEN_DIALOG, onOpen);
-        try
+        using (var loopback = new LoopbackClient())
         {
-            string html = "<font color='#ff0000'>去找</font><a href='event:goto:bq:20:30:铁匠'>铁匠</a>";
-            var msg = new Dictionary<object, object> { { "srcid", 7u }, { "time", 0 }, { "title", "仓库" }, { "msg", html } };
-            MsgDispatch.SendMsg(Cmd_s2c.cResShowNpcTalk, msg);
-            GameFixture.Frames(1);
+            try
+            {
+                string html = "<font color='#ff0000'>去找</font><a href='event:goto:bq:20:30:铁匠'>铁匠</a>";
+                loopback.Send(Message(Cmd_s2c.cResShowNpcTalk, 7u, 0, "仓库", html));
+                Assert.True(GameFixture.FramesUntil(() => opened != null));
 
-            Assert.Equal(html, opened);
-            Assert.Equal("仓库", parse.mTalkNPCName);
-            Assert.Equal("铁匠", parse.FindTaskTargetName(html));
+                Assert.Equal(html, opened);
+                Assert.Equal("仓库", parse.mTalkNPCName);
+                Assert.Equal("铁匠", parse.FindTaskTargetName(html));
 
-            var task = new TaskData { mDesp = html };
-            parse.HtmlPaser(task);
-            Assert.StartsWith("[ff0000]去找[-]", task.mDesp);
-            Assert.Equal("铁匠", parse.FindTaskTargetName(task.mDesp));
-        }
-        finally
-        {
-            MsgDispatch.RemoveListener(XmlDataParse.MSG_OPEN_DIALOG, onOpen);
-            Object.Destroy(game);
-            GameFixture.Frames(1);
+                var task = new TaskData { mDesp = html };
+                parse.HtmlPaser(task);
+                Assert.StartsWith("[ff0000]去找[-]", task.mDesp);
+                Assert.Equal("铁匠", parse.FindTaskTargetName(task.mDesp));
+            }
+            finally
+            {
+                MsgDispatch.RemoveListener(XmlDataParse.MSG_OPEN_DIALOG, onOpen);
+            }
         }
     }
 
