@@ -39,19 +39,6 @@ public static class GameFixture
         }
     }
 
-    /// <summary>A panel as its prefab would make it: its script on an object whose widgets are blank, the parts a test
-    /// gives it, then awake.</summary>
-    public static T Panel<T>(Action<T> parts = null) where T : MonoBehaviour
-    {
-        var go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T panel = go.AddComponent<T>();
-        Resources.BlankArt(panel);
-        if (parts != null) parts(panel);
-        go.SetActive(true);
-        return panel;
-    }
-
     /// <summary>Runs frames of <paramref name="dt"/> seconds.</summary>
     public static void Frames(int count, float dt = 0.05f)
     {
