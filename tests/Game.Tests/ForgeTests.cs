@@ -267,7 +267,7 @@ public class ForgeTests
             {
                 DownController.Instance.OnDuanZao();
                 Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<StrengthenUIPanel>() != null));
-                AfWindowMgr.Instance.curWindow.ClickMenuItem("强化转移");
+                AfWindowMgr.Instance.curWindow.GetBtnTransform("强化转移").gameObject.SendMessage("OnClick");
                 StrengthenChangeUIPanel panel = null;
                 Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<StrengthenChangeUIPanel>()) != null));
                 Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
@@ -307,7 +307,7 @@ public class ForgeTests
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("精炼"));
                 Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<ForgeSpiritUIPanel>() != null));
-                AfWindowMgr.Instance.curWindow.ClickMenuItem("精炼回收");
+                AfWindowMgr.Instance.curWindow.GetBtnTransform("精炼回收").gameObject.SendMessage("OnClick");
                 ForgeSpiritRetrieveUIPanel panel = null;
                 Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<ForgeSpiritRetrieveUIPanel>()) != null));
                 Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
@@ -350,7 +350,7 @@ public class ForgeTests
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("洗炼"));
                 Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<ForgeXiLianUIPanel>() != null));
-                AfWindowMgr.Instance.curWindow.ClickMenuItem("洗炼转移");
+                AfWindowMgr.Instance.curWindow.GetBtnTransform("洗炼转移").gameObject.SendMessage("OnClick");
                 ForgeXilianChangeUIPanel panel = null;
                 Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<ForgeXilianChangeUIPanel>()) != null));
                 Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);

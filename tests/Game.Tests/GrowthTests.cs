@@ -423,7 +423,7 @@ public class GrowthTests
 
                 // the shield's button of the window's list: its view is asked
                 while (!loopback.Silent()) loopback.Read();
-                AfWindowMgr.Instance.curWindow.ClickMenuItem("神盾");
+                AfWindowMgr.Instance.curWindow.GetBtnTransform("神盾").gameObject.SendMessage("OnClick");
                 Assert.Equal(2, Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("ShenQi", out id)).strType);
             }
             finally
@@ -448,7 +448,7 @@ public class GrowthTests
             {
                 DownController.Instance.OnShenLu();
                 Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<ShenqiSystemUIPanel>() != null));
-                AfWindowMgr.Instance.curWindow.ClickMenuItem("神剑");
+                AfWindowMgr.Instance.curWindow.GetBtnTransform("神剑").gameObject.SendMessage("OnClick");
                 int id;
                 while (Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("ShenQi", out id)).strType != 3) { }
                 GameFixture.Frames(1);

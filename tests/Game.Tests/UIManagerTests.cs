@@ -83,6 +83,12 @@ public class UIManagerTests
         }
     }
 
+    /// <summary>The names an afmenu window's bar lists.</summary>
+    public static string[] Bar(AfWindow window)
+    {
+        return System.Array.ConvertAll(window.afMenuBg.items.GetComponentsInChildren<MenuInfo>(), item => item.nameLabel.text);
+    }
+
     [Fact]
     public void The_afmenu_window_shows_a_menu_from_its_file_and_its_panel_hears_the_menu()
     {
@@ -103,11 +109,18 @@ public class UIManagerTests
             Assert.Equal(100, request.readInt());
             Assert.Equal(0, request.readInt());
 
-            // another menu of the same file (as the window's own menu buttons switch) replaces the panel
-            window.Show(new FullShieldWindowMsg("好友"));
+            // the window's bar lists its own group's pages, and a touch on one switches to it
+            Assert.Equal(new[] { "等级榜", "战神榜", "法神榜", "道尊榜", "神翼榜", "坐骑榜", "神装榜" }, Bar(window));
+            window.GetBtnTransform("战神榜").gameObject.SendMessage("OnClick");
             GameFixture.Frames(1);
             Assert.Same(window, AfWindowMgr.Instance.curWindow);
-            Assert.NotNull(window.afContent.curContent.GetComponent<Friends>());
+            Assert.Equal("战神榜", window.curMainMenu);
+            while (loopback.Next(15184).readInt() != 101) { }   // the warriors' chart is asked
+
+            // a page of no group stands alone in its bar: the bag's reaches neither the depot nor the recycling
+            DownController.Instance.OnBeiBao();
+            GameFixture.Frames(1);
+            Assert.Equal(new[] { "背包" }, Bar(AfWindowMgr.Instance.curWindow));
 
             AFUIManager.GetInstance().Close("afmenu");
             GameFixture.Frames(1);

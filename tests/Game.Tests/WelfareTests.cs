@@ -40,17 +40,29 @@ public class WelfareTests
         }
     }
 
+    /// <summary>Opens the minimap's welfare hall and touches a row of its bar.</summary>
+    static void Welfare(string row)
+    {
+        Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
+        GameFixture.Frames(1);
+        AfWindowMgr.Instance.curWindow.GetBtnTransform(row).gameObject.SendMessage("OnClick");
+    }
+
     [Fact]
-    public void The_welfare_hall_opens_the_first_open_welfare_the_activity_points_fill_the_boxes_a_box_to_take_is_claimed_and_a_row_flies_to_its_activity()
+    public void The_welfare_hall_opens_its_first_row_and_lists_its_rows_the_activity_points_fill_the_boxes_a_box_to_take_is_claimed_and_a_row_flies_to_its_activity()
     {
         GameFixture.Scene();
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            foreach (string closed in new[] { "七日登录", "签到奖励", "在线奖励", "等级礼包", "超值理财" }) DisplayGround.FunctionLevel[closed] = 99;
             try
             {
                 Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
+                GameFixture.Frames(1);
+                AfWindow hall = AfWindowMgr.Instance.curWindow;
+                Assert.Equal("七日登录", hall.curMainMenu);   // the first row, open to all, a plain page
+                Assert.Equal(new[] { "七日登录", "签到奖励", "在线奖励", "等级礼包", "超值理财", "活跃度", "离线奖励", "激活码兑换" }, UIManagerTests.Bar(hall));
+                hall.GetBtnTransform("活跃度").gameObject.SendMessage("OnClick");
                 loopback.ReadLua("FuLi", out int id);
                 Assert.Equal(701, id);   // the activity points
                 var view = new FuLiPackageMsg.Msg_S_C_View_Info { nNowHavePoint = 50 };
@@ -78,7 +90,6 @@ public class WelfareTests
             }
             finally
             {
-                DisplayGround.FunctionLevel.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -92,10 +103,9 @@ public class WelfareTests
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "金创药" };
-            foreach (string closed in new[] { "七日登录", "签到奖励" }) DisplayGround.FunctionLevel[closed] = 99;
             try
             {
-                Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
+                Welfare("在线奖励");
                 loopback.ReadLua("FuLi", out int id);
                 Assert.Equal(301, id);   // the online rewards
                 var view = new FuLiPackageMsg.Msg_S_C_Online_View { nOnlineTime = 40 };
@@ -117,7 +127,6 @@ public class WelfareTests
             }
             finally
             {
-                DisplayGround.FunctionLevel.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -130,10 +139,9 @@ public class WelfareTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            foreach (string closed in new[] { "七日登录", "签到奖励", "在线奖励", "等级礼包" }) DisplayGround.FunctionLevel[closed] = 99;
             try
             {
-                Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
+                Welfare("超值理财");
                 loopback.ReadLua("FuLi", out int id);
                 Assert.Equal(401, id);   // the fund
                 var view = new FuLiPackageMsg.Msg_S_C_Fund_View();
@@ -151,7 +159,6 @@ public class WelfareTests
             }
             finally
             {
-                DisplayGround.FunctionLevel.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -165,10 +172,9 @@ public class WelfareTests
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "金创药" };
-            foreach (string closed in new[] { "七日登录", "签到奖励", "在线奖励" }) DisplayGround.FunctionLevel[closed] = 99;
             try
             {
-                Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
+                Welfare("等级礼包");
                 string system;
                 int id;
                 loopback.ReadLua(out system, out id);
@@ -194,7 +200,6 @@ public class WelfareTests
             }
             finally
             {
-                DisplayGround.FunctionLevel.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

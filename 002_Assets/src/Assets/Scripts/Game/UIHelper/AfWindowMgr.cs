@@ -99,7 +99,7 @@ public class AfWindowMgr : MonoBehaviour
         mShowing = true;
         try
         {
-            curWindow.Show(msg, menu, BASE_DEPTH + mWindows.Count * 10);
+            curWindow.Show(msg, menu.GroupOf(msg.menu), BASE_DEPTH + mWindows.Count * 10);
         }
         finally
         {

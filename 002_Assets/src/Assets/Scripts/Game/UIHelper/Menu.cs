@@ -23,11 +23,23 @@ public class Menu
         }
         return null;
     }
+
+    /// <summary>The menu of one window's bar: the items of the named item's group, or the item alone when it
+    /// names no group.</summary>
+    public Menu GroupOf(string name)
+    {
+        AfMenuItem item = Get(name);
+        Menu group = new Menu();
+        group.title = title;
+        group.type = type;
+        group.menus = item == null || string.IsNullOrEmpty(item.Group) ? new AfMenuItem[] { item } : System.Array.FindAll(menus, m => m.Group == item.Group);
+        return group;
+    }
 }
 
 /// <summary>An item of a menu: its name (as the code opens it), shown name and title, the panel it shows
-/// (Path), its sub-menus, style, whether it is listed, its red-point count, and the activity window id that
-/// the server enables it by (0: none).</summary>
+/// (Path), its sub-menus, style, whether it is listed, its red-point count, the activity window id that
+/// the server enables it by (0: none), and the group of pages its window's bar lists (none: itself alone).</summary>
 public class AfMenuItem
 {
     public string Name;
@@ -38,6 +50,7 @@ public class AfMenuItem
     public bool Active = true;
     public int TipCount;
     public int WindowID;
+    public string Group;
     public AfMenuItem[] SubMenus;
 
     /// <summary>The panel of a sub-menu (this item's own when there is no such sub-menu).</summary>
