@@ -266,6 +266,13 @@ public class UIManagerTests
             Assert.Equal(1, GuideManager.Instance().CheckGuideState(511));
             GameFixture.Frames(1);
             Assert.Equal("回收", AfWindowMgr.Instance.curWindow.curMainMenu);
+            // its tip shows on the one-key pick; a touch on its frame picks, tells the server the next step and shows it
+            GuidePanel tip = AfWindowMgr.Instance.GetComponentInChildren<GuidePanel>();
+            Assert.True(tip.gameObject.activeSelf);
+            tip.SelectFrame.gameObject.SendMessage("OnClick");
+            step = Global.ProtoDeserialize<GuideMsg.Msg_C_S_Guide_Set_State>(loopback.ReadLua(out system, out id));
+            Assert.Equal((102, 511, 2), (id, step.nID, step.nState));
+            Assert.True(tip.gameObject.activeSelf);
 
             // the server says every guide is done: none triggers any more
             loopback.SendLua(10031, 0, new GuideMsg.Msg_S_C_Guide_Answer_Info { bEnd = true });
