@@ -159,6 +159,7 @@ public static class Program
                 Resources.BlankArt(hub._MiniTaskController.mTeamItemprefab.AddComponent<TeamSystem_Item_MainUI>());   // the team row it copies
                 Resources.BlankArt(hub._GamePanelController.mChangeEquipPanel.mGoods.AddComponent<RewardItem>());   // the new item's slot it copies
                 hub._GamePanelController.mChangeEquipPanel.gameObject.SetActive(false);   // the new item's tip shows with a new item
+                foreach (GameObject icon in new[] { hub._GamePanelController.mTeamIco, hub._GamePanelController.mTransactionIcon, hub._GamePanelController.BeInviteJoinGuild }) icon.SetActive(false);   // the invitations' icons show with an invitation
                 hub._ChatMessage.CheckObj.TipsObj.SetActive(false);   // as the bag check's tip does when it has something to say
                 foreach (Component hidden in new Component[] { hub._GamePanelController, hub._SWLCPanel, hub.quick }) hidden.gameObject.SetActive(false);
                 hub.JiaZai.AddComponent<UIPanel>();   // the loading tip is a panel of its own, above the others

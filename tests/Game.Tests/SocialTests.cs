@@ -426,7 +426,7 @@ public class SocialTests
 
                 PlayerPrefs.SetInt("group_Hero", 1);   // ask: the main screen's team tip, whose confirm takes it
                 GamePanelController hud = Global.uiMsgReceive._GamePanelController;
-                hud.mTeamIco.SetActive(false);
+                Assert.False(hud.mTeamIco.activeSelf);   // none before an invitation
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Cid", 7));
                 Assert.True(GameFixture.FramesUntil(() => hud.mTeamIco.activeSelf));
                 hud.TeamTipShowClick();
@@ -460,7 +460,7 @@ public class SocialTests
                 loopback.Send(WorldTests.Character("Trader"));
                 AfSettings.IsRefuseTransaction = false;
                 GamePanelController hud = Global.uiMsgReceive._GamePanelController;
-                hud.mTransactionIcon.SetActive(false);
+                Assert.False(hud.mTransactionIcon.activeSelf);   // none before an invitation
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyTradeInvite, "Orc"));
                 Assert.True(GameFixture.FramesUntil(() => hud.mTransactionIcon.activeSelf));
                 hud.OnTransactionClick();
