@@ -167,6 +167,7 @@ public static class Program
                 hub._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line
                 hub._GamePanelController.m_prefab_activityIcon = Resources.Load<GameObject>("UI/ActivityIcon").GetComponent<AfButton>();   // an activity's icon
                 hub.activityTipPrefab = Resources.Load<GameObject>("UI/ActivityTips");   // an activity's tip
+                hub.Res_PowerAnimation = Resources.Load<GameObject>("UI/PowerAnimation");   // a rise of power's animation
             }
             root.SetActive(true);
         }
