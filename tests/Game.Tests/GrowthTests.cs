@@ -388,6 +388,12 @@ public class GrowthTests
                 loopback.SendLua(10015, 2, wings);   // the second, the last, reached
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
                 Assert.Equal("恭喜，翅膀已进阶到满级", confirm.Last.text);
+                Transform content = ConfirmWindow.Instance.mContent.transform;   // one button: the page hid the other
+                Assert.True(GameFixture.FramesUntil(() => content.gameObject.activeSelf));
+                Assert.False(content.Find("cancel").gameObject.activeSelf);
+                content.Find("sure").gameObject.SendMessage("OnClick");
+                Assert.False(content.gameObject.activeSelf);
+                Assert.True(content.Find("cancel").gameObject.activeSelf);   // back for the next confirm
             }
             finally
             {

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The confirm window: a text, a title, an enter and a close button, and a "do not ask again" toggle.
-/// Init shows it; the enter button calls back true, the close button false, and either hides it.
+/// Init shows it (a one-button confirm without its close button); the enter button calls back true, the close button
+/// false, and either hides it.
 /// A choice not to be asked again is kept in PlayerPrefs under the caller's select key.
 /// </summary>
 public class ConfirmWindow : MonoBehaviour
@@ -57,9 +58,9 @@ public class ConfirmWindow : MonoBehaviour
         if (mContent != null)
         {
             Transform cancel = mContent.transform.Find("cancel");
-            if (cancel != null)
+            if (cancel != null && oneButton)
             {
-                cancel.gameObject.SetActive(!oneButton);
+                cancel.gameObject.SetActive(false);   // a caller may hide it itself too: either way it shows again on closing
             }
             mContent.SetActive(true);
         }
@@ -117,6 +118,11 @@ public class ConfirmWindow : MonoBehaviour
         }
         if (mContent != null)
         {
+            Transform cancel = mContent.transform.Find("cancel");
+            if (cancel != null)
+            {
+                cancel.gameObject.SetActive(true);
+            }
             mContent.SetActive(false);
         }
     }
