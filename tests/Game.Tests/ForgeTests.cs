@@ -113,8 +113,7 @@ public class ForgeTests
                     && (shown = bag.ItemParent.GetComponentsInChildren<EquipSpr>()).Length == 2));
                 ItemTipPanel tip = ItemTipPanel.Instance;
 
-                bag.showPanel(Array.Find(shown, s => s.it.mPosition == 0).gameObject);
-                GameFixture.Frames(1);
+                GameFixture.Touch(Array.Find(shown, s => s.it.mPosition == 0).gameObject);
                 Assert.Contains(tip.ButtonArr, b => b.name.EndsWith("_DivideButton") && b.gameObject.activeSelf);   // a pile splits
                 tip.ButtonArr.Find(b => b.name.EndsWith("_DestroyButton")).SendMessage("OnClick");
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
@@ -123,8 +122,7 @@ public class ForgeTests
                 Assert.Equal((0, 1001), (sent.readInt(), sent.readInt()));
 
                 confirm.Last = null;
-                bag.showPanel(Array.Find(shown, s => s.it.mPosition == 1).gameObject);
-                GameFixture.Frames(1);
+                GameFixture.Touch(Array.Find(shown, s => s.it.mPosition == 1).gameObject);
                 tip.ButtonArr.Find(b => b.name.EndsWith("_DiscardButton")).SendMessage("OnClick");
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
                 confirm.Last.clickbutton(true);
@@ -204,10 +202,9 @@ public class ForgeTests
         AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
         Equip bag = null;
         EquipSpr slot = null;
-        Assert.True(GameFixture.FramesUntil(() => (bag = UnityEngine.Object.FindObjectOfType<Equip>()) != null
+        Assert.True(GameFixture.FramesUntil(() => (bag = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Equip>()) != null
             && (slot = bag.ItemParent.GetComponentsInChildren<EquipSpr>().FirstOrDefault(s => s.it.mPosition == position)) != null));
-        bag.showPanel(slot.gameObject);
-        GameFixture.Frames(1);
+        GameFixture.Touch(slot.gameObject);
         ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_" + button) && b.gameObject.activeSelf).SendMessage("OnClick");
     }
 
@@ -405,19 +402,17 @@ public class ForgeTests
                 Assert.True(GameFixture.FramesUntil(() => depot.ItemParent.GetComponentsInChildren<EquipSpr>().Length == 3 && bag.ItemParent.GetComponentsInChildren<EquipSpr>().Length == 1));
                 ItemTipPanel tip = ItemTipPanel.Instance;
 
-                bag.showPanel(Slot(bag, 1).gameObject);
-                GameFixture.Frames(1);
+                GameFixture.Touch(Slot(bag, 1).gameObject);
                 tip.ButtonArr.Find(b => b.name.EndsWith("_PutToDepotButton") && b.gameObject.activeSelf).SendMessage("OnClick");
                 InterMsg.ByteArray move = loopback.Next(InterMsg.MsgID.MSG_BAG_POSITION_EXCHANGE);
                 Assert.Equal((1, 1001), (move.readInt(), move.readInt()));   // the first free depot slot
 
-                depot.showPanel(Slot(depot, 1000).gameObject);
-                GameFixture.Frames(1);
+                GameFixture.Touch(Slot(depot, 1000).gameObject);
                 tip.ButtonArr.Find(b => b.name.EndsWith("_PutToEquipButton") && b.gameObject.activeSelf).SendMessage("OnClick");
                 move = loopback.Next(InterMsg.MsgID.MSG_BAG_POSITION_EXCHANGE);
                 Assert.Equal((1000, 0), (move.readInt(), move.readInt()));
 
-                depot.showPanel(Slot(depot, 1005).gameObject);   // a lock: the unlock dialog, up to it from the first lock
+                GameFixture.Touch(Slot(depot, 1005).gameObject);   // a lock: the unlock dialog, up to it from the first lock
                 DepotBuyPanel unlock = depot.DepotBuyTipPanel.GetComponent<DepotBuyPanel>();
                 Assert.True(unlock.gameObject.activeSelf);
                 Assert.Equal(("3", "30"), (unlock.OpenLockNumLable.text, unlock.ConsumeMoneyLable.text));

@@ -46,6 +46,13 @@ public static class GameFixture
         for (int i = 0; i < count; i++) FrameLoop.Step(dt);
     }
 
+    /// <summary>A touch on an item grid's slot: its click, then the frames its button waits to tell it from a double click.</summary>
+    public static void Touch(GameObject slot)
+    {
+        slot.SendMessage("OnClick");
+        Frames(6);
+    }
+
     /// <summary>Runs frames until <paramref name="done"/> holds, for at most <paramref name="seconds"/> of real time.</summary>
     public static bool FramesUntil(Func<bool> done, double seconds = 10)
     {
@@ -244,6 +251,37 @@ public sealed class LoopbackClient : IDisposable
         reply.writeInt((int)stream.Length);
         reply.writeBytes(stream.ToArray());
         Send(reply);
+    }
+
+    /// <summary>The fields of an item kind's definition (13969) in the order the client reads them (s: a string).</summary>
+    static readonly string[] ItemDefFields = ("mName:s mDesp:s mTypeID mIconID mPrice mTeXiao mDurationMax mNeedType mNeedParam mNeedParam2 mColor "
+        + "mResourceID mInnerID mAC mACMax mMAC mMACMax mDC mDCMax mMC mMCMax mSC mSCMax mLuck mCurse mAccuracy mDodge mAntiMagic "
+        + "mAntiPoison mHpRecover mMpRecover SubType mXixueProb mXixuePres mFantanProb mFantanPres mMaxHp mMaxMp mMaxHpPres mMaxMpPres "
+        + "mOverLay mComatEffectiveness mQuality mHoldType mDoAction mCritRate mCanFusion mDecomposeGet:s mDecomposeGetNum:s mCanPray "
+        + "mAddCon mCostCon mItemType mRecycle:s mCritValue mNeiGong mMaxRefineLevel").Split(' ');
+
+    /// <summary>The server's definition of an item kind (13969): the fields named (a name:value each), the others 0 or empty.</summary>
+    public void SendItemDef(int typeId, string name, params string[] fields)
+    {
+        var given = new System.Collections.Generic.Dictionary<string, string> { ["mName"] = name, ["mTypeID"] = typeId.ToString() };
+        foreach (string field in fields) given[field.Split(':')[0]] = field.Substring(field.IndexOf(':') + 1);
+        var values = new System.Collections.Generic.List<object>();
+        foreach (string field in ItemDefFields)
+        {
+            given.TryGetValue(field.Split(':')[0], out string value);
+            values.Add(field.EndsWith(":s") ? (object)(value ?? "") : int.Parse(value ?? "0"));
+        }
+        for (int i = 0; i < 24; i++) values.Add(0);   // the next strengthening's and refining's gains
+        Send(WorldTests.Message(Cmd_s2c.cNotifyItemDesp, values.ToArray()));
+    }
+
+    /// <summary>The server's item at a place of the bag or depot (16134): its kind, count and flags (1: bound).</summary>
+    public void SendItem(int position, int typeId, int count = 1, int flags = 0)
+    {
+        object[] fields = new object[33];
+        for (int i = 0; i < fields.Length; i++) fields[i] = 0;
+        (fields[0], fields[1], fields[6], fields[20]) = (position, typeId, flags, count);
+        Send(WorldTests.Message(Cmd_s2c.cResNotifyObjectChange, fields));
     }
 
     /// <summary>Whether the client sent nothing more (but its pings).</summary>

@@ -315,8 +315,7 @@ public class GuildTests
                 loopback.Send(WorldTests.Message(Cmd_s2c.cGoodsInfoChange, fields.ToArray()));
                 Assert.True(GameFixture.FramesUntil(() => depot.GuildDeport.ItemParent.GetComponentsInChildren<EquipSpr>().Any(spr => spr.it.mTypeID == 40001)));
                 Equip bag = depot.transform.Find("GuildBag").GetComponent<Equip>();
-                bag.showPanel(bag.ItemParent.GetComponentInChildren<EquipSpr>().gameObject);
-                GameFixture.Frames(1);
+                GameFixture.Touch(bag.ItemParent.GetComponentInChildren<EquipSpr>().gameObject);
                 ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_DonateGoodsButton")).SendMessage("OnClick");
                 var given = Global.ProtoDeserialize<GuildMsg.Msg_C_S_Guild_Add_Depot_Item>(loopback.ReadLua("GuildMsg", out id));
                 Assert.Equal(((int)GuildMsg.Progress.Msg_C2S_Guild_Add_Depot_Item, 2), (id, given.nPos));

@@ -537,12 +537,20 @@ public class SocialTests
             loopback.Client.mMainCharacter.mGameMoney = 1000;
             try
             {
+                loopback.SendItemDef(20002, "木剑");
+                loopback.SendItem(3, 20002);   // a sword in the bag
                 // own money, coin, submitted; the other side's name, money, coin, submitted, level
                 loopback.Send(WorldTests.Message(Cmd_s2c.cBourseConsignment, 0, 0, 0, "Ann", 0, 0, 0, 30));
                 Transaction trade = null;
                 Assert.True(GameFixture.FramesUntil(() => (trade = Object.FindObjectOfType<Transaction>()) != null));
                 GameFixture.Frames(1);
                 Assert.Equal("Ann", trade.playerName.text);
+
+                // a touch on the bag's sword opens its tip, whose button puts it in the trade
+                GameFixture.Touch(trade.GetComponentsInChildren<EquipSpr>().First(item => item.it != null && item.it.mPosition == 3).gameObject);
+                ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_PutTransactionButton") && b.gameObject.activeSelf).SendMessage("OnClick");
+                InterMsg.ByteArray put = loopback.Next(InterMsg.MsgID.MSG_TRADE_ADD_ITEM);
+                Assert.Equal((3, 20002), (put.readInt(), put.readInt()));
 
                 trade.AddCoinPanel();
                 trade.AddPanelInputLabel.text = "300";
