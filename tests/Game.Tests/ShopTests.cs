@@ -67,7 +67,7 @@ public class ShopTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[5002] = new InterMsg.InterItemDef { mTypeID = 5002, mName = "Scroll" };
+            loopback.SendItemDef(5002, "Scroll");
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
@@ -87,6 +87,8 @@ public class ShopTests
                 BagPortableShopItem[] rows = null;
                 Assert.True(GameFixture.FramesUntil(() => (rows = shop.Grid.GetComponentsInChildren<BagPortableShopItem>(true)).Length == 1));
                 Assert.Equal(("Scroll", "20", "5", "bangjin"), (rows[0].mItemName.text, rows[0].mItemPrice.text, rows[0].mItemNum.text, rows[0].mTitle.spriteName));
+                GameFixture.Frames(5);   // its shine turns every 0.2 s
+                Assert.Equal("0001", rows[0].shining.GetComponent<UISprite>().spriteName);
 
                 rows[0].Buy();
                 var buy = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Buy>(loopback.ReadLua(out system, out id));
