@@ -1282,6 +1282,7 @@ public class Equip : CustomBehavior
         {
             SkillSettingPanel.SetQuickItemParam param = new SkillSettingPanel.SetQuickItemParam();
             param.itemID = ms.it.mTypeID;
+            param.position = ms.it.mPosition;
             param.type = 32805;
             mSkillSettingPanel.ClickItem(param, Gobj.transform);
             return;
