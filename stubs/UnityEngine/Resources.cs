@@ -5,7 +5,7 @@
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
 // a named child of the part (of a list's last); "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array or a list: one a word, "-" an empty slot of parts; an enum: its name; "@field": what another field holds);
-// "Script.field = hidden": a part that starts hidden; "= /child/path": a named child of the prefab ("= /": the prefab; an array: a path each); "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
+// "Script.field = hidden": a part that starts hidden ("/child/path = hidden": a named child); "= /child/path": a named child of the prefab ("= /": the prefab; an array: a path each); "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -116,6 +116,8 @@ namespace UnityEngine
                 }
                 foreach (string line in values)
                 {
+                    string target = line.Substring(0, line.IndexOf(" = "));
+                    if (target.StartsWith("/") && !target.Contains(' ')) { ChildAt(prefab, target.Substring(1).Split('/')).SetActive(false); continue; }   // "/child/path = hidden"
                     GameObject scope = Scope(prefab, line.Substring(0, line.IndexOf(" = ")).Trim(), out string ownerText);
                     string[] owner = ownerText.Split('.');
                     Component holder = scope.GetComponentInChildren(FindType(owner[0]), true);

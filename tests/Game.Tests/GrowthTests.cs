@@ -478,15 +478,19 @@ public class GrowthTests
                 loopback.SendLua(10006, 1, goods);
                 Transform buy = null;
                 Assert.True(GameFixture.FramesUntil(() => (buy = page.EquipJiejingViewPanel.ItemtempPartent.Find("0/initfinish/Btn_Buy")) != null));
-                UIEventListener.Get(buy.gameObject).onClick(buy.gameObject);
+                buy.gameObject.SendMessage("OnClick");
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
                 Assert.Contains("神剑结晶", confirm.Last.text);
                 confirm.Last.clickbutton(true);
                 var bought = Global.ProtoDeserialize<Shop.Msg_C_S_Shop_Buy>(loopback.ReadLua("Shop", out id));
                 Assert.Equal((101, 5), (id, bought.nID));
 
-                page.Window_ShenqiGetPath_Click();   // the ways to the crystals
-                Assert.True(GameFixture.FramesUntil(() => page.shenqigetpathpanel.GetComponentsInChildren<ShenqiSystem_JiejingGetpathItem>(true).Any(w => w.Title.text == "商城购买")));
+                page.Window_ShenqiGetPath_Click();   // the ways to the crystals: their rows shown, the template not
+                ShenqiSystem_JiejingGetpathItem[] ways = null;
+                Assert.True(GameFixture.FramesUntil(() => (ways = page.shenqigetpathpanel.GetComponentsInChildren<ShenqiSystem_JiejingGetpathItem>()).Length == 1));
+                Assert.Equal("商城购买", ways[0].Title.text);
+                ways[0].gameObject.SendMessage("OnClick");   // the mall's way asks the mall's goods
+                Assert.Equal(0, loopback.Next(13200).readInt());   // shop 0
             }
             finally
             {
