@@ -5,7 +5,7 @@
 // "Script.field: Scripts" lines for the scripts of the parts it makes copies of (a line a part; an array or list field
 // gets one element a line; the script may be a part's, named on an earlier line; "Script.field/child/path: Scripts" makes
 // a named child of the part (of a list's last); "/child/path: Scripts" a named child of the prefab), and "Script.field = values" for its serialized text (an array or a list: one a word, "-" an empty slot of parts; an enum: its name; "@field": what another field holds);
-// "Script.field = hidden": a part that starts hidden ("/child/path = hidden": a named child); "= /child/path": a named child of the prefab ("= /": the prefab; an array: a path each); "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
+// "Script.field = hidden": a part that starts hidden (a list: each of its parts; "/child/path = hidden": a named child); "= /child/path": a named child of the prefab ("= /": the prefab; an array: a path each); "= <Path>": another prefab; "/child/path Script.field" in either names the script of a named child (two of one script in a prefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -124,6 +124,7 @@ namespace UnityEngine
                     System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
                     string value = line.Substring(line.IndexOf(" = ") + 3).Trim();
                     if (value == "hidden" && ObjectOf(field.GetValue(holder)) != null) { ObjectOf(field.GetValue(holder)).SetActive(false); continue; }   // a part that starts hidden
+                    if (value == "hidden" && field.GetValue(holder) is System.Collections.IList hiddenParts) { foreach (object part in hiddenParts) ObjectOf(part).SetActive(false); continue; }   // each of a list of parts
                     if (value.StartsWith("<") && value.EndsWith(">"))
                     {
                         // "= <Path>": another prefab that ships, which the script makes copies of

@@ -138,7 +138,13 @@ public class GrowthTests
                 }
                 loopback.SendLua(10047, 21, chapters);
                 Assert.True(GameFixture.FramesUntil(() => panel.ringTaskPool.Count == 2 && panel.ringTaskPool[1].taskName.text == "第2章"));
-                Assert.Equal("沃玛教主", panel.ringTaskPool[1].bossListPool[0].GetChild(2).GetComponent<UILabel>().text);
+                RingTask second = panel.ringTaskPool[1];
+                Assert.Equal("沃玛教主", second.bossListPool[0].GetChild(2).GetComponent<UILabel>().text);
+                // only what it fills shows: one award, one boss row, not killed
+                Assert.Equal(new[] { true, false, false, false }, second.itemsPool.Select(item => item.gameObject.activeSelf));
+                Assert.Equal(new[] { true, false, false }, second.bossListPool.Select(row => row.gameObject.activeSelf));
+                Assert.False(second.bossListPool[0].GetChild(0).gameObject.activeSelf);
+                Assert.True(panel.ringTaskPool[0].bossListPool[0].GetChild(0).gameObject.activeSelf);   // the first chapter's boss killed
                 panel.ringTaskPool[0].RingTaskClick();
                 Assert.True(panel.ringTaskPool[0].mask.activeSelf);   // its details
 
