@@ -120,8 +120,18 @@ public class UIAnchor : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
-    public string value = string.Empty;
+    string mValue = string.Empty;
     public UILabel label;
+    /// <summary>The typed text, which its label shows.</summary>
+    public string value
+    {
+        get { return mValue; }
+        set
+        {
+            mValue = value ?? string.Empty;
+            if (label != null) label.text = mValue;
+        }
+    }
     public bool selectAllTextOnFocus = true;
     public bool isSelected { get; set; }
 }

@@ -164,7 +164,7 @@ public class GuildTests
                 Assert.Equal("Hero", page.mGuildCommander.text);
 
                 // the president types a new notice and saves it: it goes out and stays
-                page.mGuildNoticeInput.text = "meet at dusk";
+                page.mGuildNoticeUIInput.value = "meet at dusk";
                 page.NoticeInputChange();
                 page.SaveNote();
                 InterMsg.ByteArray saved = SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_SET_GUILD_INFO), "S1-Wolves");
