@@ -90,7 +90,7 @@ public static class Program
         ui.AddComponent<UIMsgReceive>().Login = login.transform;
         login.AddComponent<LoginController>();
         UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/ConfirmWindow"), ui.transform);   // the confirm window, with its buttons
-        foreach (System.Type window in new[] { typeof(ItemTipPanel), typeof(PubHelp), typeof(BuffController) })
+        foreach (System.Type window in new[] { typeof(ItemTipPanel), typeof(PubHelp), typeof(BuffController), typeof(ChatVoiceRecordAni) })
         {
             GameObject child = new GameObject(window.Name);
             child.transform.parent = ui.transform;
@@ -173,6 +173,7 @@ public static class Program
         }
         ui.GetComponentInChildren<PropTipPanel>(true).mBG.gameObject.AddComponent<BoxCollider>();   // the prop tip's background takes touches
         ui.GetComponent<UIMsgReceive>().quick.gameObject.AddComponent<BoxCollider>();   // so does the quick use
+        ui.GetComponentInChildren<ChatVoiceRecordAni>().AniObj.SetActive(false);   // the voice recording's animation, shown while recording
         // the floating tips (gains and losses) take their labels from a pool of their name, as the scene's did
         foreach (FloatingTip tips in ui.GetComponentsInChildren<FloatingTip>(true))
         {

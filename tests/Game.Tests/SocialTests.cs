@@ -308,6 +308,28 @@ public class SocialTests
     }
 
     [Fact]
+    public void Holding_the_bottom_menu_s_voice_button_on_the_world_channel_shows_the_recording_until_let_go()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            int style = Global.currenChatStyle;
+            try
+            {
+                DownController.Instance.SelectWorldVoice();
+                DownController.Instance.PressCurrentVoiceButton();
+                Assert.True(ChatVoiceRecordAni.instance.AniObj.activeSelf);
+                DownController.Instance.ReleaseCurrentVoiceButton();
+                Assert.False(ChatVoiceRecordAni.instance.AniObj.activeSelf);
+            }
+            finally
+            {
+                Global.curMainChatStyle = Global.currenChatStyle = style;
+            }
+        }
+    }
+
+    [Fact]
     public void The_server_s_activity_notice_shows_the_activity_tip_which_goes_after_its_time()
     {
         GameFixture.Scene();
