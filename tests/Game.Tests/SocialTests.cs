@@ -371,8 +371,11 @@ public class SocialTests
                 Assert.True(GameFixture.FramesUntil(() => (row = box.mEmailListTran.GetComponentInChildren<EmailItem>()) != null));
                 Assert.Equal((10001, "沙城战报"), (row.mIndex, row.mTitle));
 
-                box.SendMessage("ClickEmail", row.gameObject);
+                row.gameObject.SendMessage("OnClick");   // the row's touch: its content, sender, time and read state
                 Assert.Contains("敌方获胜", box.mEmailContentLab.text);
+                Assert.Contains("系统", box.mEmailContentSender.text);
+                Assert.StartsWith("[9a8c7d]时间：", box.mEmailContentTimeLab.text);
+                Assert.Equal(1, row.mState);
                 Assert.StartsWith("1#", UIMsgReceive.mLocalEmail[0]);   // read, and so kept
                 Assert.True(loopback.Silent());   // a local mail is not asked of the server
             }

@@ -853,6 +853,7 @@ public class EmailController : MonoBehaviour
                     contentDic.Add("index", data.Index);
                     contentDic.Add("istate", data.State);
                     contentDic.Add("strContent", data.Content);
+                    contentDic.Add("strSender", data.Sender);
                     contentDic.Add("recivetime", data.Time);
                     GetEmailContent(contentDic);
                     break;
