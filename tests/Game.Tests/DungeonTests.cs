@@ -354,7 +354,8 @@ public class DungeonTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+            loopback.SendItemDef(6001, "金创药");
+            loopback.SendItemDef(6002, "魔法药");
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             FBTaskPanel panel = FBTaskPanel.Instance;   // the main screen's, as the start makes it
             try
@@ -368,6 +369,17 @@ public class DungeonTests
 
                 loopback.SendLua(10010, 4, new DailyCopy.Msg_S_C_UpdateProccess { strProcess = "(3/10)" });
                 Assert.True(GameFixture.FramesUntil(() => panel.killMonster.text == "击败小怪(3/10)"));
+
+                // the server's text lines (window 111, talk 1000): a line, a progress bar and a row of items; talk 1001 the first anew
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 111, 1000, "击杀:3/10#[pb]进度,%,30[-]#[item]奖励:6001,6002[-]?"));
+                FBTaskLabel line = null;
+                Assert.True(GameFixture.FramesUntil(() => (line = panel.widgetGrid.GetComponentInChildren<FBTaskLabel>()) != null));
+                FBTaskProgressBar bar = panel.widgetGrid.GetComponentInChildren<FBTaskProgressBar>();
+                FBTaskItemRow row = panel.widgetGrid.GetComponentInChildren<FBTaskItemRow>();
+                Assert.Equal(("[deb608]击杀:[-]3/10", "[deb608]进度[-]", "30%"), (line.label.text, bar.labelDesc.text, bar.labelProgress.text));
+                Assert.Equal(("[deb608]奖励:[-]", 2), (row.labelTitle.text, row.itemGrid.GetComponentsInChildren<RewardItem>().Length));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 111, 1001, "击杀:5/10?"));
+                Assert.True(GameFixture.FramesUntil(() => line.label.text == "[deb608]击杀:[-]5/10"));
 
                 panel.transform.Find("ExitButton").SendMessage("OnClick");
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
