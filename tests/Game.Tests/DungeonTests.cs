@@ -397,6 +397,32 @@ public class DungeonTests
     }
 
     [Fact]
+    public void A_tower_challenge_lost_shows_the_failure_tip_without_title_or_rewards_and_its_button_leaves_the_tower()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            try
+            {
+                loopback.SendLua(10054, 15, new TongTianTa.Msg_S_C_TongTianTaSuccessChallenge());   // the loss (its body unread)
+                FBStatistics results = null;
+                Assert.True(GameFixture.FramesUntil(() => (results = Object.FindObjectOfType<FBStatistics>()) != null && results.towerPanel.gameObject.activeSelf));
+                Assert.True(results.towerPanel.m_failedTips.activeSelf);
+                Assert.False(results.towerPanel.m_rewardRoot.gameObject.activeSelf);
+                Assert.False(results.transform.Find("Title").gameObject.activeSelf);
+                results.towerPanel.m_button0.SendMessage("OnClick");   // its one button: leave
+                loopback.ReadLua(TowerSystem.SYSTEM, out int id);
+                Assert.Equal(TowerSystem.REQ_LEAVE, id);
+            }
+            finally
+            {
+                XmlDataParse.BeginPickUp = false;   // the result's pick-up, which leaving ends
+                AFUIManager.GetInstance().Close("fbstatistics");
+            }
+        }
+    }
+
+    [Fact]
     public void A_dungeon_won_shows_its_results_and_rewards_and_claims_them_once_or_double_only_with_the_ingots()
     {
         GameFixture.Scene();
