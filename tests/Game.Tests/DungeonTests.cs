@@ -508,11 +508,12 @@ public class DungeonTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
-            loopback.Client.mMainCharacter.mItems[2000] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2000 };   // the dig's depot
-            loopback.Client.mMainCharacter.mItems[0] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 0 };
+            loopback.SendItemDef(20002, "木剑");
+            loopback.SendItem(2000, 20002);   // the dig's depot
+            loopback.SendItem(0, 20002);
             try
             {
+                GameFixture.Frames(1);
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));
                 Treasure_troveSystemPanel dig = null;
                 Assert.True(GameFixture.FramesUntil(() => (dig = Object.FindObjectOfType<Treasure_troveSystemPanel>()) != null));
@@ -523,7 +524,7 @@ public class DungeonTests
                 Assert.Equal((20002, true, false), (slot.id, slot.equipspr.gameObject.activeSelf, house.ItemsPartent[1].Items[1].equipspr.gameObject.activeSelf));
                 Assert.Equal(25, house.ItemsPartent[1].ItemPartent.childCount);
 
-                slot.ItemClick();   // its tip, whose button takes it out to the bag's first free place
+                slot.transform.Find("Btn").gameObject.SendMessage("OnClick");   // its tip, whose button takes it out to the bag's first free place
                 GameFixture.Frames(1);
                 ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_PutToEquipButton") && b.gameObject.activeSelf).SendMessage("OnClick");
                 InterMsg.ByteArray move = loopback.Next(InterMsg.MsgID.MSG_BAG_POSITION_EXCHANGE);
