@@ -344,16 +344,34 @@ public class WorldTests
         }
     }
 
+    /// <summary>The next skill the client uses: its id and target.</summary>
+    static (int, uint) NextSkill(LoopbackClient loopback)
+    {
+        InterMsg.ByteArray skill = loopback.Next(InterMsg.MsgID.MSG_USE_SKILL);
+        int id = skill.readInt();
+        skill.readInt();
+        skill.readInt();
+        return (id, skill.readUnsignedInt());
+    }
+
     [Fact]
-    public void The_hook_attacks_the_nearest_monster_drinks_a_potion_when_hp_runs_low_and_stops_when_told()
+    public void The_hook_kills_the_monsters_in_turn_with_the_warrior_s_skills_drinks_a_potion_when_hp_runs_low_and_stops_when_a_target_is_picked()
     {
         GameFixture.Scene();
         bool autoHp = AfSettings.IsAutoUse_HpMdc;
         int autoHpBelow = AfSettings.AutoUse_HpMdc_persents;
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mID = 7;
-            DisplayMap.initflag = DisplayMap.ChangeMapLoading = DisplayMap.mIsStopDoingSth = false;   // as in a new session: earlier tests entered maps the server never had them leave
+            loopback.Send(Character("Hooker", 30));   // a warrior
+            loopback.Send(Message(Cmd_s2c.cResEnterMap, 100));   // the game entered: the skill tables are read
+            foreach (int learned in new[] { 103, 104 })
+            {
+                loopback.Send(Message(Cmd_s2c.cResSkillDesp, learned, 1, 0, 0, 0, 0, 0, 5, 0));   // five mana a use
+                loopback.Send(Message(Cmd_s2c.cResNotifySkill, learned, 1, 0, 0, 1, 0));
+            }
+            InterMsg.ByteArray leave = Message(Cmd_s2c.cNotifyLeaveMap);   // the server moves the character: it leaves the map it was in
+            leave.writeShort(0);
+            loopback.Send(leave);
             EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7
                 && DisplayMap.mGround.initflag == 2 && !DisplayMap.mIsStopDoingSth, 20));   // in, and free to act
@@ -363,36 +381,32 @@ public class WorldTests
             loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 62u, InterMsg.InterGhost.GHOST_TYPE_MONSTER, "鹿", 1, 1, 1, 0, 21, 21, 4, 100, 100, 0, 0, 0, 0));
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(61u) != null && DisplayMap.mLayerMid.find_object(62u) != null, 10));
 
-            hook.Hook();
-            InterMsg.ByteArray skill = loopback.Next(InterMsg.MsgID.MSG_USE_SKILL);
-            skill.readInt();
-            Assert.Equal((21, 21, 62u), (skill.readInt(), skill.readInt(), skill.readUnsignedInt()));
+            hook.Hook();   // the hook button
+            Assert.Equal((104, 62u), NextSkill(loopback));   // the deer beside, two monsters near: the warrior's sweep
             Assert.Equal(1, DisplayMap.mAutoFightState);
+            Assert.True(DisplayMap.mStartAutoFight);
 
-            // a potion comes into the bag (slot 3, five of them); then the HP falls below the setting's 60%
-            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mHpRecover = 50 };
-            var potion = new object[33];
-            for (int i = 0; i < potion.Length; i++) potion[i] = 0;
-            potion[0] = 3;
-            potion[1] = 1001;
-            potion[20] = 5;
-            loopback.Send(Message(Cmd_s2c.cResNotifyObjectChange, potion));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyDeath, 62u, 0, 0, 0, 1, 0));   // the deer dies: the hook walks to the hen and fights it
+            loopback.Next(InterMsg.MsgID.MSG_WALK);
+            (int, uint) used;
+            do used = NextSkill(loopback); while (used.Item2 != 61u);
+            Assert.Equal(103, used.Item1);   // one monster left: the warrior's strike
+
+            // a potion comes into the bag; then the HP falls below the setting's 60%
+            loopback.SendItemDef(1001, "金创药", "mHpRecover:50");
+            loopback.SendItem(3, 1001, 5);
             Assert.True(GameFixture.FramesUntil(() => hook.UseHPItemID == 1001));
             AfSettings.IsAutoUse_HpMdc = true;
             AfSettings.AutoUse_HpMdc_persents = 60;
-            loopback.Client.mMainCharacter.mMaxHp = 100;
-            loopback.Client.mMainCharacter.mHp = 10;
+            loopback.Send(Message(Cmd_s2c.cVisNotifyNpcHp, 7u, 10, 50, 0));
             InterMsg.ByteArray use = loopback.Next(InterMsg.MsgID.MSG_BAG_USE_ITEM);
             Assert.Equal((3, 1001), (use.readInt(), use.readInt()));
-            loopback.Client.mMainCharacter.mHp = 100;
 
-            MsgDispatch.SendMsg(LocalMsgType.TAB_TARGET, null);   // the player picks a target: the hook stops
+            Global.uiMsgReceive.Rotary.TabClickMonster();   // the player picks a target: the hook stops
             GameFixture.Frames(1);
             Assert.Equal(0, DisplayMap.mAutoFightState);
             loopback.Send(Message(Cmd_s2c.cVisNotifyDisappear, 61u));
-            loopback.Send(Message(Cmd_s2c.cVisNotifyDisappear, 62u));
-            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(62u) == null, 10));
-            DisplayMap.mTarget.AttackTarget = null;
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid.find_object(61u) == null, 10));
             LeaveMap();
         }
         AfSettings.IsAutoUse_HpMdc = autoHp;

@@ -215,7 +215,9 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
         attack(skillID);
     }
 
-    /// <summary>Attacks the target, or the nearest monster when there is none; false when there is nothing to attack.</summary>
+    /// <summary>Takes the target (the nearest monster when there is none and one is to be found) as the game's own targeting
+    /// does and goes to it; the arrival, at once when it is in reach, starts the fight (GameMsgReceive's processGotoEnd).
+    /// False when there is nothing to attack.</summary>
     public bool autoAttack(bool findNew)
     {
         DisplayObjectPlayer target = AttackTarget as DisplayObjectPlayer;
@@ -235,7 +237,17 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
         {
             return false;
         }
-        attack(0);
+        target = AttackTarget as DisplayObjectPlayer;
+        DisplayMap.mLastFindTargetName = target != null ? target.mName : string.Empty;
+        DisplayMap.mLastFindTargetID = AttackTarget.mParam;
+        if (Mathf.Abs(AttackTarget.mLogicPositionX - mLogicPositionX) <= 1 && Mathf.Abs(AttackTarget.mLogicPositionY - mLogicPositionY) <= 1)
+        {
+            MsgDispatch.SendMsg(InterMsg.MsgID.GameMsg_GotoEnd);
+        }
+        else
+        {
+            Goto(AttackTarget.mLogicPositionX, AttackTarget.mLogicPositionY, 1);
+        }
         return true;
     }
 
