@@ -239,11 +239,12 @@ public sealed class LoopbackClient : IDisposable
         lock (Peer) Peer.GetStream().Write(frame, 0, frame.Length);
     }
 
-    /// <summary>The server's lua reply (16406) to a window and talk, with its protobuf body.</summary>
+    /// <summary>The server's lua reply (16406) to a window and talk, with its protobuf body (or a text).</summary>
     public void SendLua(int window, int talk, object body)
     {
         var stream = new MemoryStream();
-        ProtoBuf.Serializer.NonGeneric.Serialize(stream, body);
+        if (body is string text) stream.Write(System.Text.Encoding.UTF8.GetBytes(text));
+        else ProtoBuf.Serializer.NonGeneric.Serialize(stream, body);
         var reply = new InterMsg.ByteArray();
         reply.writeShort(Cmd_s2c.cCommonLuaMsgRes);
         reply.writeInt(window);
