@@ -14,7 +14,7 @@ public class GrowthTests
         {
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("战神"));
+                Global.uiMsgReceive.littleMap.ClickGodGeneralButton();   // the minimap's 神将
                 ZhanShenUIPanel panel = null;
                 Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<ZhanShenUIPanel>()) != null));
                 while (!loopback.Silent()) loopback.Read();   // its asks
@@ -39,8 +39,8 @@ public class GrowthTests
                 Assert.Equal("c", Global.ProtoDeserialize<Ares.Msg_C_S_Ares_Info>(loopback.ReadLua(out system, out id)).strKey);
 
                 // its details: the properties, the four equipment slots and the drawn war god
-                loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
-                loopback.Client.mItemDesp2[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "布衣" };
+                loopback.SendItemDef(20002, "木剑");
+                loopback.SendItemDef(20003, "布衣");
                 loopback.SendLua(10004, 2, new Ares.Msg_S_C_Ares_Info { strName = "Wind", nItem1 = 20002, nItem3 = 20003, nHp = 500, nCe = 900, strdesp = "" });
                 Assert.True(GameFixture.FramesUntil(() => panel.m_lbl_hp.text == "500"));
                 Assert.Equal(("G 900", "召唤神将"), (panel.m_lbl_power.text, panel.m_lbl_freeSummonTip.text));
@@ -102,10 +102,10 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mJob = Global.JOB_WARRIOR;
+            loopback.Send(WorldTests.Character("Ringer"));   // a warrior
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("特戒"));
+                Global.uiMsgReceive.littleMap.ClickSpecialRingButton();   // the minimap's 特戒
                 int id;
                 loopback.ReadLua("TeJie", out id);
                 Assert.Equal(100, id);   // the rings, then their chapters' tasks
@@ -118,13 +118,13 @@ public class GrowthTests
                 rings.TeJieSYSInfo[0].bAF = true;   // had: its raise takes three of a material whose name is asked
                 rings.TeJieSYSInfo[0].nMaterials = 6001;
                 rings.TeJieSYSInfo[0].nMaterials_num = 3;
-                loopback.Client.mMainCharacter.mItems[4] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 4, mZipNum = 2 };
+                loopback.SendItem(4, 6001, 2);
                 loopback.SendLua(10047, 1, rings);
                 SpecialRing panel = Object.FindObjectOfType<SpecialRing>();
                 Assert.True(GameFixture.FramesUntil(() => panel.curRingNameLab.text == "麻痹戒指"));
                 Assert.StartsWith("[fff59f]物理攻击：[-]5-10", panel.curRingAttLab.text);
                 Assert.Equal(2, panel.ringListPool.Count);
-                loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "特戒碎片" };   // the answer
+                loopback.SendItemDef(6001, "特戒碎片");   // the answer
                 Assert.True(GameFixture.FramesUntil(() => panel.consumeLab.text == "[ff0000]特戒碎片  2 / 3[-]"));
 
                 // the chapters: each card with its awards and bosses; an open one opens its details when clicked
@@ -154,7 +154,6 @@ public class GrowthTests
             }
             finally
             {
-                loopback.Client.mMainCharacter.mItems.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -167,9 +166,9 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[700001] = new InterMsg.InterItemDef { mTypeID = 700001, mName = "暗器一阶", mQuality = 1 };
-            loopback.Client.mItemDesp2[700002] = new InterMsg.InterItemDef { mTypeID = 700002, mName = "暗器二阶", mQuality = 2 };
-            loopback.Client.mMainCharacter.mItems[-70] = new InterMsg.InterItem { mTypeID = 700001, mPosition = -70 };   // worn
+            loopback.SendItemDef(700001, "暗器一阶", "mQuality:1");
+            loopback.SendItemDef(700002, "暗器二阶", "mQuality:2");
+            loopback.SendItem(-70, 700001);   // worn
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("暗器"));
@@ -190,7 +189,6 @@ public class GrowthTests
             }
             finally
             {
-                loopback.Client.mMainCharacter.mItems.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -203,7 +201,7 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[720001] = new InterMsg.InterItemDef { mTypeID = 720001, mName = "血符一阶" };
+            loopback.SendItemDef(720001, "血符一阶");
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("血符"));
@@ -230,10 +228,13 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[730001] = new InterMsg.InterItemDef { mTypeID = 730001, mName = "一级荣誉勋章", mDC = 2, mDCMax = 4 };
+            loopback.SendItemDef(730001, "一级荣誉勋章", "mDC:2", "mDCMax:4");
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("勋章"));
+                DownController.Instance.OnBeiBao();   // the bag, whose paper doll's medal button opens the medal
+                PlayEquipmentPanel doll = null;
+                Assert.True(GameFixture.FramesUntil(() => (doll = AfWindowMgr.Instance.curWindow.GetComponentInChildren<PlayEquipmentPanel>()) != null));
+                doll.transform.Find("MedalUpgrade").gameObject.SendMessage("OnClick");
                 loopback.ReadLua("Achieve_Syetem", out int id);
                 Assert.Equal(103, id);   // the rank
                 loopback.SendLua(10028, 4, new Achieve.Msg_S_C_Xunzhang_View { nNowLevel = 1, nNowItemId = 730001, nNowPoint = 50, nNeedPoint = 100, nOpenInfo = 1, nShopId = 3 });
@@ -263,16 +264,15 @@ public class GrowthTests
         using (var loopback = new LoopbackClient())
         {
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
-            loopback.Client.mMountDesp[1] = new InterMsg.InterMountDef { mType_id = 1, mName = "白马" };
-            loopback.Client.mMountDesp[2] = new InterMsg.InterMountDef { mType_id = 2, mName = "黑马" };
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "坐骑丹" };
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[4] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 4, mZipNum = 2 };
+            foreach (var (type, name) in new[] { (1, "白马"), (2, "黑马") })
+                loopback.Send(WorldTests.Message(16372, new object[] { type, 0, 0 }.Concat(Enumerable.Repeat((object)0, 25)).Append(name).Append("").ToArray()));   // the mounts' definitions
+            loopback.SendItemDef(6001, "坐骑丹");
+            loopback.SendItem(4, 6001, 2);
             try
             {
                 WorldTests.EnterMap(loopback);   // the ride button follows the character
                 Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("坐骑"));
+                DownController.Instance.OnZuoQi();   // the bottom menu's 坐骑
                 int id;
                 loopback.ReadLua("MonthMsg", out id);
                 Assert.Equal(100, id);   // the mount
@@ -288,7 +288,8 @@ public class GrowthTests
                 Assert.Equal("材料不足", alert.Last);
                 Assert.True(loopback.Silent());
 
-                ((InterMsg.InterItem)items[4]).mZipNum = 3;
+                loopback.SendItem(4, 6001, 3);   // a third comes into the bag
+                Assert.True(GameFixture.FramesUntil(() => ItemUtil.CountItemNumber(6001) == 3));
                 EventDelegate.Execute(page.m_btn_grow.onClick);
                 Assert.False(Global.ProtoDeserialize<MonthMsg.Msg_C_S_Month_Upgrade>(loopback.ReadLua("MonthMsg", out id)).bBuy);
                 Assert.Equal(102, id);
@@ -305,7 +306,6 @@ public class GrowthTests
             finally
             {
                 alert.Dispose();
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
                 WorldTests.LeaveMap();
             }
@@ -319,12 +319,13 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mJob = Global.JOB_WARRIOR;
-            loopback.Client.mItemDesp2[20001] = new InterMsg.InterItemDef { mTypeID = 20001, mName = "天使之翼", mDC = 5, mDCMax = 10 };
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "天使之翼二阶", mDC = 8, mDCMax = 16 };
+            loopback.Send(WorldTests.Character("Winged"));   // a warrior
+            loopback.SendItemDef(20001, "天使之翼", "mDC:5", "mDCMax:10");
+            loopback.SendItemDef(20002, "天使之翼二阶", "mDC:8", "mDCMax:16");
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("翅膀升阶"));
+                GameFixture.Frames(1);
+                DownController.Instance.OnChiBang();   // the bottom menu's 翅膀
                 int id;
                 loopback.ReadLua("Wing_System", out id);
                 loopback.ReadLua("Wing_System", out int rules);
@@ -332,8 +333,8 @@ public class GrowthTests
                 var wings = new Wing.Msg_S_C_Send_Wing_List();
                 wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20001, bOpenState = true, nLevel = 1 });
                 wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20002, bOpenState = false, nLevel = 2 });
-                loopback.SendLua(10015, 1, new Wing.Msg_S_C_Send_Wing_View { nNowLuck = 30, nNeedLuck = 100, nNowFeather = 5, nNeedFeather = 10, nNowItemId = 20001, nNextItemId = 20002, nNowLevel = 1 });
                 loopback.SendLua(10015, 2, wings);
+                loopback.SendLua(10015, 1, new Wing.Msg_S_C_Send_Wing_View { nNowLuck = 30, nNeedLuck = 100, nNowFeather = 5, nNeedFeather = 10, nNowItemId = 20001, nNextItemId = 20002, nNowLevel = 1 });
                 MountAndWing page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<MountAndWing>();
                 Assert.True(GameFixture.FramesUntil(() => page.levelUpLable.text == "30/100"));   // the blessing
                 Assert.Equal("[ff0000]5[-]/[ffffff]10[-]", page.featherCount.text);
@@ -369,15 +370,15 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20001] = new InterMsg.InterItemDef { mTypeID = 20001, mName = "天使之翼" };
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "天使之翼二阶" };
+            loopback.SendItemDef(20001, "天使之翼");
+            loopback.SendItemDef(20002, "天使之翼二阶");
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             var wings = new Wing.Msg_S_C_Send_Wing_List();
             wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20001, bOpenState = true, nLevel = 1 });
             wings.ItemList.Add(new Wing.sWingListInfo { nItemId = 20002, bOpenState = false, nLevel = 2 });
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("翅膀升阶"));
+                DownController.Instance.OnChiBang();
                 loopback.SendLua(10015, 1, new Wing.Msg_S_C_Send_Wing_View { nNowLuck = 30, nNeedLuck = 100, nNowItemId = 20001, nNextItemId = 20002, nNowLevel = 1 });
                 loopback.SendLua(10015, 2, wings);
                 MountAndWing page = null;
@@ -452,9 +453,9 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[740001] = new InterMsg.InterItemDef { mTypeID = 740001, mName = "神剑一阶" };
-            loopback.Client.mItemDesp2[740002] = new InterMsg.InterItemDef { mTypeID = 740002, mName = "神剑二阶" };
-            loopback.Client.mItemDesp2[19100] = new InterMsg.InterItemDef { mTypeID = 19100, mName = "神剑结晶" };
+            loopback.SendItemDef(740001, "神剑一阶");
+            loopback.SendItemDef(740002, "神剑二阶");
+            loopback.SendItemDef(19100, "神剑结晶");
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
