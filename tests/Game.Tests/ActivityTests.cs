@@ -63,7 +63,7 @@ public class ActivityTests
             loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "元宝" };
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("超级投资"));
+                Global.uiMsgReceive.littleMap.ClickServerOpenFundButton();   // the minimap's 超级投资
                 int id;
                 loopback.ReadLua("OpenServerFundation", out id);
                 Assert.Equal(200, id);   // the fund's view

@@ -439,9 +439,9 @@ public class DungeonTests
                 Assert.True(GameFixture.FramesUntil(() => (results = Object.FindObjectOfType<FBStatistics>()) != null && results.NeedVcoinLab.text == "10"));
                 Assert.Single(results.TopItem.GetComponentsInChildren<RewardItem>());
 
-                results.GetAwardDouble();   // 5 ingots of 10: nothing asked
+                results.Button2.SendMessage("OnClick");   // double: 5 ingots of 10, nothing asked
                 Assert.True(loopback.Silent());
-                results.GetAwardOther();
+                results.Button1.SendMessage("OnClick");
                 var claim = Global.ProtoDeserialize<DailyCopy.Msg_C_S_GetAward>(loopback.ReadLua("DailyCopy", out int id));
                 Assert.Equal((200, 1), (id, claim.nMul));
                 Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<FBStatistics>() == null));

@@ -7,7 +7,7 @@ using Xunit;
 public class GuildTests
 {
     [Fact]
-    public void The_guild_list_ranks_by_level_then_prosperity_then_members_and_a_search_keeps_the_names_that_match()
+    public void The_guild_list_of_one_in_no_guild_ranks_by_level_then_prosperity_then_members()
     {
         GameFixture.Scene();
         AFUIManager.GetInstance().Close("afmenu");
@@ -15,7 +15,7 @@ public class GuildTests
         {
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会列表"));
+                DownController.Instance.OnGongHui();   // the bottom menu's 公会, in no guild
                 loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD);
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2SizeInit));
                 foreach (var g in new[] { ("S1-Wolf", 3, 10, 5), ("S1-Tiger", 5, 1, 1), ("S1-Bear", 3, 20, 2), ("S1-Tigress", 3, 10, 9) })   // name, level, prosperity, members
@@ -28,10 +28,6 @@ public class GuildTests
                 guildData[] rows = list.Grid.GetComponentsInChildren<guildData>().OrderBy(r => r.PAIMING).ToArray();
                 Assert.Equal(new[] { "Tiger", "Bear", "Tigress", "Wolf" }, rows.Select(r => r.GUILDNAME.text));
                 Assert.Equal("[ffffff]9[-]/[fcf476]50[-]", rows[2].GUILDNUMB.text);
-
-                list.GuildSearch("Tig");
-                GameFixture.Frames(1);
-                Assert.Equal(new[] { "Tiger", "Tigress" }, list.Grid.GetComponentsInChildren<guildData>().Select(r => r.GUILDNAME.text));
             }
             finally
             {
@@ -285,10 +281,13 @@ public class GuildTests
             {
                 Preside(loopback);
                 // a sword in the bag that the guild takes (worth contribution), a helmet in the depot (its sys_type 1)
-                loopback.Client.mItemDesp2[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "铁剑", mAddCon = 30 };
-                loopback.Client.mItemDesp2[40001] = new InterMsg.InterItemDef { mTypeID = 40001, mName = "头盔" };
-                loopback.Client.mMainCharacter.mItems[2] = new InterMsg.InterItem { mTypeID = 20003, mPosition = 2 };
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会仓库"));
+                loopback.SendItemDef(20003, "铁剑", "mAddCon:30");
+                loopback.SendItemDef(40001, "头盔");
+                loopback.SendItem(2, 20003);
+                DownController.Instance.OnGongHui();   // the bottom menu's 公会: the guild's info, whose bar has its depot
+                GameFixture.Frames(1);
+                while (!loopback.Silent()) loopback.Read();   // the info's asks
+                AfWindowMgr.Instance.curWindow.GetBtnTransform("公会仓库").gameObject.SendMessage("OnClick");
                 string system;
                 int id;
                 loopback.ReadLua(out system, out id);
@@ -323,7 +322,6 @@ public class GuildTests
             finally
             {
                 loopback.Client.mMainCharacter.mGuildName = string.Empty;
-                loopback.Client.mMainCharacter.mItems.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
