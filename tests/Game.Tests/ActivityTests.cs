@@ -60,7 +60,7 @@ public class ActivityTests
         using (var loopback = new LoopbackClient())
         {
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "元宝" };
+            loopback.SendItemDef(6001, "元宝");
             try
             {
                 Global.uiMsgReceive.littleMap.ClickServerOpenFundButton();   // the minimap's 超级投资
@@ -102,7 +102,7 @@ public class ActivityTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+            loopback.SendItemDef(6001, "金创药");
             loopback.Client.mMainCharacter.mVip = 1;
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
@@ -230,7 +230,7 @@ public class ActivityTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+            loopback.SendItemDef(6001, "金创药");
             try
             {
                 Global.uiMsgReceive.littleMap.ClickFirstRechargeButton();
@@ -420,8 +420,8 @@ public class ActivityTests
         {
             try
             {
-                loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
-                loopback.Client.mItemDesp2[6002] = new InterMsg.InterItemDef { mTypeID = 6002, mName = "魔法药" };
+                loopback.SendItemDef(6001, "金创药");
+                loopback.SendItemDef(6002, "魔法药");
                 Global.uiMsgReceive.littleMap.ClickEveryDayRechargeButton();
                 loopback.ReadLua("EveryDayPay", out int id);
                 Assert.Equal(200, id);

@@ -307,7 +307,7 @@ public class DungeonTests
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mMainCharacter.mLevel = 30;
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "洗炼石" };
+            loopback.SendItemDef(6001, "洗炼石");
             try
             {
                 var list = new DailyCopy.Msg_S_C_CopyInfoList();
@@ -428,7 +428,7 @@ public class DungeonTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金创药" };
+            loopback.SendItemDef(6001, "金创药");
             loopback.Client.mMainCharacter.mVCoin = 5;
             try
             {
@@ -545,7 +545,7 @@ public class DungeonTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "金砖" };
+            loopback.SendItemDef(6001, "金砖");
             try
             {
                 Global.uiMsgReceive.littleMap.ClickEmperorActivityButton();
@@ -574,7 +574,7 @@ public class DungeonTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "屠龙" };
+            loopback.SendItemDef(6001, "屠龙");
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));
@@ -705,7 +705,7 @@ public class DungeonTests
                 Assert.True(loopback.Silent());
 
                 // the server's log: a line a find
-                loopback.Client.mItemDesp2[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "屠龙" };
+                loopback.SendItemDef(6001, "屠龙");
                 var log = new TreasureMsg.Msg_S_C_Treasure_Answer_Log();
                 log.serverLogList.Add(new TreasureMsg.sTreasureLogInfo { strPlayerName = "Ann", nItemID = 6001, strItemName = "屠龙" });
                 loopback.SendLua(10024, (int)TreasureMsg.MsgID.MsgID_GetLogInfo, log);

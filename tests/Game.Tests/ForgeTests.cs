@@ -21,7 +21,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.SendItemDef(20002, "木剑");
             var items = loopback.Client.mMainCharacter.mItems;
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxPrayCount = 5 };
             items[1] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 0, mZipNum = 3 };
@@ -99,8 +99,8 @@ public class ForgeTests
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             loopback.Client.mMainCharacter.mName = "Hero";
             var items = loopback.Client.mMainCharacter.mItems;
-            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mQuality = 1, mOverLay = 20, mDesp = "恢复生命" };
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mQuality = 1 };
+            loopback.SendItemDef(1001, "金创药", "mQuality:1", "mOverLay:20", "mDesp:恢复生命");
+            loopback.SendItemDef(20002, "木剑", "mQuality:1");
             items[0] = new InterMsg.InterItem { mTypeID = 1001, mPosition = 0, mZipNum = 5 };
             items[1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1 };
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1005 };   // in the depot
@@ -148,7 +148,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.SendItemDef(20002, "木剑");
             var items = loopback.Client.mMainCharacter.mItems;
             items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mMaxUpgradeCount = 5 };   // worn
             loopback.Client.mMainCharacter.mGameMoney = 1000;
@@ -215,7 +215,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.SendItemDef(20002, "木剑");
             var items = loopback.Client.mMainCharacter.mItems;
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxSpiritLevel = 5 };
             try
@@ -255,7 +255,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.SendItemDef(20002, "木剑");
             var items = loopback.Client.mMainCharacter.mItems;
             items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mUpgradeCount = 3, mMaxUpgradeCount = 5 };   // worn, strengthened
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxUpgradeCount = 5 };
@@ -296,7 +296,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.SendItemDef(20002, "木剑");
             var items = loopback.Client.mMainCharacter.mItems;
             items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mSpiritLevel = 2 };   // worn, refined
             items[-2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -2 };
@@ -338,7 +338,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
+            loopback.SendItemDef(20002, "木剑");
             var items = loopback.Client.mMainCharacter.mItems;
             items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mPrayDc = 3, mPrayDcMax = 6, mPrayLevel = 1 };   // worn, washed
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxPrayCount = 5 };
@@ -385,8 +385,8 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
-            loopback.Client.mItemDesp2[19003] = new InterMsg.InterItemDef { mTypeID = 19003, mName = "仓库锁", mPrice = 10 };
+            loopback.SendItemDef(20002, "木剑");
+            loopback.SendItemDef(19003, "仓库锁", "mPrice:10");
             var items = loopback.Client.mMainCharacter.mItems;
             items[1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1 };
             items[1000] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1000 };
@@ -436,7 +436,7 @@ public class ForgeTests
         {
             try
             {
-                loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "屠龙" };
+                loopback.SendItemDef(20002, "屠龙");
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 65, 0, "1?"));   // the functions' levels: the version shipped
                 Assert.True(GameFixture.FramesUntil(() => DisplayGround.FunctionLevel.ContainsKey("神珠")));
                 AFUIManager.GetInstance().OpenCommon("smallassistant", null);
@@ -474,9 +474,8 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            var defs = loopback.Client.mItemDesp2;
-            defs[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mNeedType = Global.JOB_MAGICOR, mRecycle = "19001;500|19007;20" };
-            defs[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "铁剑", mNeedType = Global.JOB_WARRIOR, mRecycle = "19001;800" };
+            loopback.SendItemDef(20002, "木剑", $"mNeedType:{Global.JOB_MAGICOR}", "mRecycle:19001;500|19007;20");
+            loopback.SendItemDef(20003, "铁剑", $"mNeedType:{Global.JOB_WARRIOR}", "mRecycle:19001;800");
             var items = loopback.Client.mMainCharacter.mItems;
             items[1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1 };
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mUpgradeCount = 3 };   // strengthened
@@ -521,8 +520,8 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
-            loopback.Client.mItemDesp2[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "铁剑" };
+            loopback.SendItemDef(20002, "木剑");
+            loopback.SendItemDef(20003, "铁剑");
             loopback.Client.mMainCharacter.mGameMoney = 1000;
             try
             {
@@ -573,11 +572,10 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            var defs = loopback.Client.mItemDesp2;
-            defs[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mOverLay = 20, mDoAction = 2, mDesp = "恢复生命" };
-            defs[1501] = new InterMsg.InterItemDef { mTypeID = 1501, mName = "装备礼盒", mDesp = "任选一件" };
-            defs[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
-            defs[20003] = new InterMsg.InterItemDef { mTypeID = 20003, mName = "铁剑" };
+            loopback.SendItemDef(1001, "金创药", "mOverLay:20", "mDoAction:2", "mDesp:恢复生命");
+            loopback.SendItemDef(1501, "装备礼盒", "mDesp:任选一件");
+            loopback.SendItemDef(20002, "木剑");
+            loopback.SendItemDef(20003, "铁剑");
             var items = loopback.Client.mMainCharacter.mItems;
             items[0] = new InterMsg.InterItem { mTypeID = 1001, mPosition = 0, mZipNum = 5 };
             items[1] = new InterMsg.InterItem { mTypeID = 1501, mPosition = 1, mSubType = 16 };   // choose one of
@@ -631,7 +629,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mCanFusion = 1 };
+            loopback.SendItemDef(20002, "木剑", "mCanFusion:1");
             var items = loopback.Client.mMainCharacter.mItems;
             for (int position = 0; position < 5; position++) items[position] = new InterMsg.InterItem { mTypeID = 20002, mPosition = position };
             try
@@ -664,11 +662,10 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            var defs = loopback.Client.mItemDesp2;
-            defs[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mDecomposeGet = "6001;1" };
-            defs[30001] = new InterMsg.InterItemDef { mTypeID = 30001, mName = "布衣", mDecomposeGet = "6001;1|6002;1" };
-            defs[6001] = new InterMsg.InterItemDef { mTypeID = 6001, mName = "洗炼石" };
-            defs[6002] = new InterMsg.InterItemDef { mTypeID = 6002, mName = "极品洗炼石" };
+            loopback.SendItemDef(20002, "木剑", "mDecomposeGet:6001;1");
+            loopback.SendItemDef(30001, "布衣", "mDecomposeGet:6001;1|6002;1");
+            loopback.SendItemDef(6001, "洗炼石");
+            loopback.SendItemDef(6002, "极品洗炼石");
             var items = loopback.Client.mMainCharacter.mItems;
             items[3] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 3 };
             items[4] = new InterMsg.InterItem { mTypeID = 30001, mPosition = 4 };
@@ -710,9 +707,8 @@ public class ForgeTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            var defs = loopback.Client.mItemDesp2;
-            defs[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药" };
-            defs[1002] = new InterMsg.InterItemDef { mTypeID = 1002, mName = "魔法药" };
+            loopback.SendItemDef(1001, "金创药");
+            loopback.SendItemDef(1002, "魔法药");
             var items = loopback.Client.mMainCharacter.mItems;
             items[6] = new InterMsg.InterItem { mTypeID = 1002, mPosition = 6, mZipNum = 2 };
             try
@@ -747,7 +743,7 @@ public class ForgeTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[130102] = new InterMsg.InterItemDef { mTypeID = 130102, mName = "2级攻击魂石", mDesp = string.Empty };
+            loopback.SendItemDef(130102, "2级攻击魂石", $"mDesp:{string.Empty}");
             loopback.Send(WorldTests.Message(Cmd_s2c.cResEnterMap, 100));   // the game entered: the tables are read
             Assert.True(GameFixture.FramesUntil(() => InterMsg.InterGemDef.IsLoaded));
             ItemTipPanel tip = ItemTipPanel.Instance;
@@ -795,8 +791,8 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mMainCharacter.mName = "Hero";
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mDesp = string.Empty };
-            loopback.Client.mItemDesp2[30001] = new InterMsg.InterItemDef { mTypeID = 30001, mName = "布衣", mDesp = string.Empty };
+            loopback.SendItemDef(20002, "木剑", $"mDesp:{string.Empty}");
+            loopback.SendItemDef(30001, "布衣", $"mDesp:{string.Empty}");
             var items = loopback.Client.mMainCharacter.mItems;
             items[-4] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the weapon
             items[-6] = new InterMsg.InterItem { mTypeID = 30001, mPosition = -6 };   // the clothing
@@ -828,8 +824,8 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑" };
-            loopback.Client.mItemDesp2[130101] = new InterMsg.InterItemDef { mTypeID = 130101, mName = "1级攻击魂石" };
+            loopback.SendItemDef(20002, "木剑");
+            loopback.SendItemDef(130101, "1级攻击魂石");
             var items = loopback.Client.mMainCharacter.mItems;
             items[-4] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the weapon
             items[5] = new InterMsg.InterItem { mTypeID = 130101, mPosition = 5, mZipNum = 1 };

@@ -261,7 +261,8 @@ public sealed class LoopbackClient : IDisposable
         + "mOverLay mComatEffectiveness mQuality mHoldType mDoAction mCritRate mCanFusion mDecomposeGet:s mDecomposeGetNum:s mCanPray "
         + "mAddCon mCostCon mItemType mRecycle:s mCritValue mNeiGong mMaxRefineLevel").Split(' ');
 
-    /// <summary>The server's definition of an item kind (13969): the fields named (a name:value each), the others 0 or empty.</summary>
+    /// <summary>The server's definition of an item kind (13969): the fields named (a name:value each), the others 0 or empty;
+    /// it returns once the client has it.</summary>
     public void SendItemDef(int typeId, string name, params string[] fields)
     {
         var given = new System.Collections.Generic.Dictionary<string, string> { ["mName"] = name, ["mTypeID"] = typeId.ToString() };
@@ -274,6 +275,7 @@ public sealed class LoopbackClient : IDisposable
         }
         for (int i = 0; i < 24; i++) values.Add(0);   // the next strengthening's and refining's gains
         Send(WorldTests.Message(Cmd_s2c.cNotifyItemDesp, values.ToArray()));
+        Xunit.Assert.True(GameFixture.FramesUntil(() => Client.mItemDesp2.ContainsKey(typeId)));   // heard
     }
 
     /// <summary>The server's item at a place of the bag or depot (16134): its kind, count and flags (1: bound).</summary>

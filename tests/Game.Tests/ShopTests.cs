@@ -14,7 +14,7 @@ public class ShopTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "Potion" };
+            loopback.SendItemDef(5001, "Potion");
             loopback.Client.mMainCharacter.mVCoin = 50;
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
@@ -113,7 +113,7 @@ public class ShopTests
         {
             try
             {
-                loopback.Client.mItemDesp2[2001] = new InterMsg.InterItemDef { mTypeID = 2001, mName = "竹叶青", mOverLay = 3 };
+                loopback.SendItemDef(2001, "竹叶青", "mOverLay:3");
                 // the campfire NPC's window (it asks for its first page), then its good: its name, currency (ingots), price
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 9u, 3, 0, "2:00,3,x,4?1"));
                 Assert.Equal("101", NpcTalk(loopback));
@@ -190,7 +190,7 @@ public class ShopTests
         {
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             loopback.Client.mMainCharacter.mVCoin = 500;
-            loopback.Client.mItemDesp2[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mQuality = 1 };
+            loopback.SendItemDef(20002, "木剑", "mQuality:1");
             loopback.Client.mMainCharacter.mItemsTypeDic_AuctionHouse[1001] = new InterMsg.InterItem { mTypeID = 20002 };
             try
             {
@@ -241,7 +241,7 @@ public class ShopTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mQuality = 1 };
+            loopback.SendItemDef(1001, "金创药", "mQuality:1");
             loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 69, 0, "1001,1?"));   // the server: 金创药 is missing
             Assert.Equal(20, loopback.Next(13200).readInt());   // the quick-buy shop's goods are asked
             BuyPlugs popup = UnityEngine.Object.FindObjectOfType<BuyPlugs>();

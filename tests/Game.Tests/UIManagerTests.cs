@@ -161,10 +161,9 @@ public class UIManagerTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            var defs = loopback.Client.mItemDesp2;
-            defs[20001] = new InterMsg.InterItemDef { mTypeID = 20001, mName = "屠龙", mQuality = 4, mDesp = "传说之刃" };
-            defs[20002] = new InterMsg.InterItemDef { mTypeID = 20002, mName = "木剑", mQuality = 1 };
-            defs[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mQuality = 1, mDesp = "恢复生命" };
+            loopback.SendItemDef(20001, "屠龙", "mQuality:4", "mDesp:传说之刃");
+            loopback.SendItemDef(20002, "木剑", "mQuality:1");
+            loopback.SendItemDef(1001, "金创药", "mQuality:1", "mDesp:恢复生命");
             loopback.Client.mMainCharacter.mItems[7] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the worn weapon
             ItemTipPanel tip = ItemTipPanel.Instance;
 
@@ -291,7 +290,7 @@ public class UIManagerTests
         AFUIManager.GetInstance().Close("toastpanel");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[2001] = new InterMsg.InterItemDef { mTypeID = 2001, mName = "竹叶青", mQuality = 1, mIconID = 7 };
+            loopback.SendItemDef(2001, "竹叶青", "mQuality:1", "mIconID:7");
             string assets = System.IO.Path.Combine(GameFixture.SaveDir, "assets");   // the asset server's icons
             System.IO.Directory.CreateDirectory(assets + "/data/i");
             System.IO.File.WriteAllBytes(assets + "/data/i/7.png", new byte[] { 7, 7 });

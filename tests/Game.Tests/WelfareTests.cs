@@ -102,7 +102,7 @@ public class WelfareTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "金创药" };
+            loopback.SendItemDef(5001, "金创药");
             try
             {
                 Welfare("在线奖励");
@@ -171,7 +171,7 @@ public class WelfareTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[5001] = new InterMsg.InterItemDef { mTypeID = 5001, mName = "金创药" };
+            loopback.SendItemDef(5001, "金创药");
             try
             {
                 Welfare("等级礼包");

@@ -167,7 +167,7 @@ public class WorldTests
         {
             EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null, 20));
-            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药", mIconID = 12 };
+            loopback.SendItemDef(1001, "金创药", "mIconID:12");
             loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 66u, (int)GameObjectType.GO_ITEM, "金创药", 1001, 1, 1, 0, 22, 22, 4, 100, 100, 0, 0, 0, 0));
             DisplayObjectItem item = null;
             Assert.True(GameFixture.FramesUntil(() => (item = DisplayMap.mLayerMid.find_object(66u) as DisplayObjectItem) != null, 10));
@@ -183,7 +183,7 @@ public class WorldTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mItemDesp2[1001] = new InterMsg.InterItemDef { mTypeID = 1001, mName = "金创药" };
+            loopback.SendItemDef(1001, "金创药");
             EnterMap(loopback);   // the activity dungeons are offered in a map
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
             try
