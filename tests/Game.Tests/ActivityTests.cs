@@ -167,7 +167,7 @@ public class ActivityTests
         using (var loopback = new LoopbackClient())
         {
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
-            loopback.Client.mMainCharacter.mVCoin = 30;
+            loopback.SendMoney(0, 30);
             try
             {
                 loopback.Send(WorldTests.Message(Req.REQ_NOTIFY_EVERYDAY_WINDOW_ID, 220));   // the server's VIP expiry window
@@ -177,7 +177,7 @@ public class ActivityTests
                 renew.SendMessage("OnClick");   // 30 of the 60 ingots
                 Assert.True(GameFixture.FramesUntil(() => alert.Last != null));
                 Assert.True(loopback.Silent());
-                loopback.Client.mMainCharacter.mVCoin = 60;
+                loopback.SendMoney(0, 60);
                 renew.SendMessage("OnClick");
                 Assert.Equal(0, loopback.Next(InterMsg.MsgID.MSG_VIP_TOPAY).readInt());
                 Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<VIPAlert>() == null));
@@ -185,7 +185,6 @@ public class ActivityTests
             finally
             {
                 alert.Dispose();
-                loopback.Client.mMainCharacter.mVCoin = 0;
                 AFUIManager.GetInstance().Close("vipalertpanel");
             }
         }
@@ -198,7 +197,7 @@ public class ActivityTests
         using (var loopback = new LoopbackClient())
         {
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
-            loopback.Client.mMainCharacter.mVCoin = 100;
+            loopback.SendMoney(0, 100);
             try
             {
                 Global.uiMsgReceive.littleMap.ClickExpRefine();
@@ -217,7 +216,6 @@ public class ActivityTests
             finally
             {
                 confirm.Dispose();
-                loopback.Client.mMainCharacter.mVCoin = 0;
                 AFUIManager.GetInstance().Close("exprefineuipanel");
             }
         }
@@ -302,7 +300,7 @@ public class ActivityTests
             {
                 WorldTests.EnterMap(loopback);   // in the game: its VIP time counts from there
                 Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null, 20));
-                loopback.Client.mMainCharacter.mVCoin = 679;
+                loopback.SendMoney(0, 679);
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("VIP福利"));
                 loopback.Next(16262);   // the player's VIP time
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyVipLevel, 0));
@@ -316,7 +314,7 @@ public class ActivityTests
                 Assert.Equal(("亲!元宝不足啦，赶紧去充值吧!", "Open_BMP"), (page.TipLabel.text, page.SureButton.functionName));
                 Assert.True(loopback.Silent());
 
-                loopback.Client.mMainCharacter.mVCoin = 680;
+                loopback.SendMoney(0, 680);
                 page.mButtonFun.SendMessage("OnClick");
                 page.SureButton.SendMessage("OnClick");
                 Assert.Equal(0, loopback.Next(16269).readInt());   // the VIP bought
@@ -325,7 +323,6 @@ public class ActivityTests
             }
             finally
             {
-                loopback.Client.mMainCharacter.mVCoin = 0;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

@@ -161,7 +161,7 @@ public class DungeonTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mVCoin = 100;
+            loopback.SendMoney(0, 100);
             DemonSlayerUIPanel panel = null;
             try
             {
@@ -175,7 +175,7 @@ public class DungeonTests
                 Assert.Equal("[00FF00]消耗元宝：50", panel.m_lbl_buyMissionRequire.text);
                 Assert.Equal(2, panel.m_rewardRoot.GetComponentsInChildren<CommonRewardItem>(true).Length);
 
-                loopback.Client.mMainCharacter.mVCoin = 10;   // now short of the price: red, and no alert
+                loopback.SendMoney(0, 10);   // now short of the price: red, and no alert
                 var alert = new Heard<string>(LocalMsgType.SHOWALERT);
                 loopback.SendLua(WindowID.WINDOW_ID_FUNCTION, 1, view);
                 Assert.True(GameFixture.FramesUntil(() => panel.m_lbl_buyMissionRequire.text == "[FF0000]消耗元宝：50"));
@@ -429,7 +429,7 @@ public class DungeonTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(6001, "金创药");
-            loopback.Client.mMainCharacter.mVCoin = 5;
+            loopback.SendMoney(0, 5);
             try
             {
                 var win = new DailyCopy.Msg_S_C_Win { nLeftTime = 20, nDoubleCost = 10 };
@@ -448,7 +448,6 @@ public class DungeonTests
             }
             finally
             {
-                loopback.Client.mMainCharacter.mVCoin = 0;
                 XmlDataParse.BeginPickUp = false;   // the win's pick-up, which leaving the dungeon ends (the hook waits for it)
                 AFUIManager.GetInstance().Close("fbstatistics");
             }
@@ -683,7 +682,7 @@ public class DungeonTests
         using (var loopback = new LoopbackClient())
         {
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
-            loopback.Client.mMainCharacter.mVCoin = 500;
+            loopback.SendMoney(0, 500);
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));

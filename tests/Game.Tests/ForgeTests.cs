@@ -151,7 +151,7 @@ public class ForgeTests
             loopback.SendItemDef(20002, "木剑");
             var items = loopback.Client.mMainCharacter.mItems;
             items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mMaxUpgradeCount = 5 };   // worn
-            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            loopback.SendMoney(1000, 0);
             try
             {
                 DownController.Instance.OnDuanZao();   // 锻造
@@ -259,7 +259,7 @@ public class ForgeTests
             var items = loopback.Client.mMainCharacter.mItems;
             items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mUpgradeCount = 3, mMaxUpgradeCount = 5 };   // worn, strengthened
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxUpgradeCount = 5 };
-            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            loopback.SendMoney(1000, 0);
             try
             {
                 DownController.Instance.OnDuanZao();
@@ -342,7 +342,7 @@ public class ForgeTests
             var items = loopback.Client.mMainCharacter.mItems;
             items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mPrayDc = 3, mPrayDcMax = 6, mPrayLevel = 1 };   // worn, washed
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxPrayCount = 5 };
-            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            loopback.SendMoney(1000, 0);
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("洗炼"));
@@ -522,7 +522,7 @@ public class ForgeTests
         {
             loopback.SendItemDef(20002, "木剑");
             loopback.SendItemDef(20003, "铁剑");
-            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            loopback.SendMoney(1000, 0);
             try
             {
                 var view = new Compose.Msg_S_C_Compose_View();

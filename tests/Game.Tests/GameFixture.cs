@@ -287,6 +287,13 @@ public sealed class LoopbackClient : IDisposable
         Send(WorldTests.Message(Cmd_s2c.cResNotifyObjectChange, fields));
     }
 
+    /// <summary>The server's money of the character (its currency change): gold and ingots; it returns once the client has them.</summary>
+    public void SendMoney(long gold, int ingots)
+    {
+        Send(WorldTests.Message(Cmd_s2c.cBasicCurrencyChange, gold, 0L, ingots, 0, 0, 0, 0L, 0, 0, 0, 0, 0));
+        Xunit.Assert.True(GameFixture.FramesUntil(() => Client.mMainCharacter.mGameMoney == gold && Client.mMainCharacter.mVCoin == ingots));
+    }
+
     /// <summary>Whether the client sent nothing more (but its pings).</summary>
     public bool Silent()
     {

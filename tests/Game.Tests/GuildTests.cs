@@ -354,11 +354,11 @@ public class GuildTests
                 page.mSendRedPackageNumInput.text = "10";
                 page.SendRedPackage();
                 Assert.True(loopback.Silent());
-                loopback.Client.mMainCharacter.mVCoin = 100;
+                loopback.SendMoney(0, 100);
                 page.mSendRedPackageMomeyInput.text = "200";   // more than held: the recharge is offered
                 page.SendRedPackage();
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null) && loopback.Silent());
-                loopback.Client.mMainCharacter.mVCoin = 1000;
+                loopback.SendMoney(0, 1000);
                 page.SendRedPackage();
                 string system;
                 int id;

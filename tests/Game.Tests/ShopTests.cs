@@ -15,7 +15,7 @@ public class ShopTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(5001, "Potion");
-            loopback.Client.mMainCharacter.mVCoin = 50;
+            loopback.SendMoney(0, 50);
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             try
@@ -189,7 +189,7 @@ public class ShopTests
         using (var loopback = new LoopbackClient())
         {
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
-            loopback.Client.mMainCharacter.mVCoin = 500;
+            loopback.SendMoney(0, 500);
             loopback.SendItemDef(20002, "木剑", "mQuality:1");
             loopback.Client.mMainCharacter.mItemsTypeDic_AuctionHouse[1001] = new InterMsg.InterItem { mTypeID = 20002 };
             try

@@ -559,7 +559,7 @@ public class SocialTests
         using (var loopback = new LoopbackClient())
         {
             loopback.Client.mMainCharacter.mName = "Hero";
-            loopback.Client.mMainCharacter.mGameMoney = 1000;
+            loopback.SendMoney(1000, 0);
             try
             {
                 loopback.SendItemDef(20002, "木剑");
