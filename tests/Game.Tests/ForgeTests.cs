@@ -98,12 +98,11 @@ public class ForgeTests
         {
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             loopback.Client.mMainCharacter.mName = "Hero";
-            var items = loopback.Client.mMainCharacter.mItems;
             loopback.SendItemDef(1001, "金创药", "mQuality:1", "mOverLay:20", "mDesp:恢复生命");
             loopback.SendItemDef(20002, "木剑", "mQuality:1");
-            items[0] = new InterMsg.InterItem { mTypeID = 1001, mPosition = 0, mZipNum = 5 };
-            items[1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1 };
-            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1005 };   // in the depot
+            loopback.SendItem(0, 1001, 5);
+            loopback.SendItem(1, 20002);
+            loopback.SendItem(1005, 20002);   // in the depot
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
@@ -135,7 +134,6 @@ public class ForgeTests
             finally
             {
                 confirm.Dispose();
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -387,11 +385,10 @@ public class ForgeTests
         {
             loopback.SendItemDef(20002, "木剑");
             loopback.SendItemDef(19003, "仓库锁", "mPrice:10");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1 };
-            items[1000] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1000 };
-            items[1003] = new InterMsg.InterItem { mTypeID = 19003, mPosition = 1003 };   // the first lock
-            items[1005] = new InterMsg.InterItem { mTypeID = 19003, mPosition = 1005 };
+            loopback.SendItem(1, 20002);
+            loopback.SendItem(1000, 20002);
+            loopback.SendItem(1003, 19003);   // the first lock
+            loopback.SendItem(1005, 19003);
             try
             {
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResShowNpcTalk, 5u, 0, "仓库", "你要存放物品吗?"));   // the depot keeper
@@ -421,7 +418,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -573,12 +569,11 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(1001, "金创药", "mOverLay:20", "mDoAction:2", "mDesp:恢复生命");
-            loopback.SendItemDef(1501, "装备礼盒", "mDesp:任选一件");
+            loopback.SendItemDef(1501, "装备礼盒", "mDesp:任选一件", "SubType:16");   // choose one of
             loopback.SendItemDef(20002, "木剑");
             loopback.SendItemDef(20003, "铁剑");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[0] = new InterMsg.InterItem { mTypeID = 1001, mPosition = 0, mZipNum = 5 };
-            items[1] = new InterMsg.InterItem { mTypeID = 1501, mPosition = 1, mSubType = 16 };   // choose one of
+            loopback.SendItem(0, 1001, 5);
+            loopback.SendItem(1, 1501);
             try
             {
                 BagTipButton(0, "DivideButton");
@@ -616,7 +611,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -630,8 +624,7 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(20002, "木剑", "mCanFusion:1");
-            var items = loopback.Client.mMainCharacter.mItems;
-            for (int position = 0; position < 5; position++) items[position] = new InterMsg.InterItem { mTypeID = 20002, mPosition = position };
+            for (int position = 0; position < 5; position++) loopback.SendItem(position, 20002);
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("炼器"));
@@ -649,7 +642,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -666,10 +658,9 @@ public class ForgeTests
             loopback.SendItemDef(30001, "布衣", "mDecomposeGet:6001;1|6002;1");
             loopback.SendItemDef(6001, "洗炼石");
             loopback.SendItemDef(6002, "极品洗炼石");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[3] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 3 };
-            items[4] = new InterMsg.InterItem { mTypeID = 30001, mPosition = 4 };
-            items[-4] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // worn
+            loopback.SendItem(3, 20002);
+            loopback.SendItem(4, 30001);
+            loopback.SendItem(-4, 20002);   // worn
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("装备分解"));
@@ -687,15 +678,14 @@ public class ForgeTests
                 Assert.Equal(104, id);
                 Assert.Equal(new[] { 3, 4 }, sent.posList.OrderBy(p => p));
 
-                items.Remove(3);
-                items.Remove(4);
+                loopback.SendItem(3, 0);
+                loopback.SendItem(4, 0);
                 loopback.SendLua(10022, 4, new ItemCommonMsg.Msg_C_S_Item_Common_Notify_Decompose());   // done
                 Assert.True(GameFixture.FramesUntil(() => Child("DecpItemsRoot").GetComponentsInChildren<CommonItem>().All(c => c.Item == null)));
                 Assert.Empty(Child("RewardItemRoot").GetComponentsInChildren<CommonItem>());
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -709,8 +699,7 @@ public class ForgeTests
         {
             loopback.SendItemDef(1001, "金创药");
             loopback.SendItemDef(1002, "魔法药");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[6] = new InterMsg.InterItem { mTypeID = 1002, mPosition = 6, mZipNum = 2 };
+            loopback.SendItem(6, 1002, 2);
             try
             {
                 // title#text#left_guide,right_guide
@@ -731,7 +720,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("itemrecommendpanel");
             }
         }
@@ -793,9 +781,8 @@ public class ForgeTests
             loopback.Client.mMainCharacter.mName = "Hero";
             loopback.SendItemDef(20002, "木剑", $"mDesp:{string.Empty}");
             loopback.SendItemDef(30001, "布衣", $"mDesp:{string.Empty}");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[-4] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the weapon
-            items[-6] = new InterMsg.InterItem { mTypeID = 30001, mPosition = -6 };   // the clothing
+            loopback.SendItem(-4, 20002);   // the weapon
+            loopback.SendItem(-6, 30001);   // the clothing
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
@@ -811,7 +798,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -826,9 +812,8 @@ public class ForgeTests
         {
             loopback.SendItemDef(20002, "木剑");
             loopback.SendItemDef(130101, "1级攻击魂石");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[-4] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the weapon
-            items[5] = new InterMsg.InterItem { mTypeID = 130101, mPosition = 5, mZipNum = 1 };
+            loopback.SendItem(-4, 20002);   // the weapon
+            loopback.SendItem(5, 130101, 1);
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("魂石"));
@@ -848,7 +833,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

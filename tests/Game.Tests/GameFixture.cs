@@ -278,13 +278,16 @@ public sealed class LoopbackClient : IDisposable
         Xunit.Assert.True(GameFixture.FramesUntil(() => Client.mItemDesp2.ContainsKey(typeId)));   // heard
     }
 
-    /// <summary>The server's item at a place of the bag or depot (16134): its kind, count and flags (1: bound).</summary>
+    /// <summary>The server's item at a place of the bag or depot (16134): its kind (0: none there any more), count and flags
+    /// (1: bound); it returns once the client has it.</summary>
     public void SendItem(int position, int typeId, int count = 1, int flags = 0)
     {
         object[] fields = new object[33];
         for (int i = 0; i < fields.Length; i++) fields[i] = 0;
         (fields[0], fields[1], fields[6], fields[20]) = (position, typeId, flags, count);
         Send(WorldTests.Message(Cmd_s2c.cResNotifyObjectChange, fields));
+        Xunit.Assert.True(GameFixture.FramesUntil(() => typeId > 0 ? Client.mMainCharacter.mItems.TryGetValue(position, out object had) && had is InterMsg.InterItem item && item.mTypeID == typeId && item.mZipNum == count
+            : !Client.mMainCharacter.mItems.ContainsKey(position)));   // heard
     }
 
     /// <summary>The server's money of the character (its currency change): gold and ingots; it returns once the client has them.</summary>
