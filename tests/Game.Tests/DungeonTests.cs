@@ -531,7 +531,6 @@ public class DungeonTests
             }
             finally
             {
-                loopback.Client.mMainCharacter.mItems.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

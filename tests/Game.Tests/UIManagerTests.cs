@@ -164,7 +164,7 @@ public class UIManagerTests
             loopback.SendItemDef(20001, "屠龙", "mQuality:4", "mDesp:传说之刃");
             loopback.SendItemDef(20002, "木剑", "mQuality:1");
             loopback.SendItemDef(1001, "金创药", "mQuality:1", "mDesp:恢复生命");
-            loopback.Client.mMainCharacter.mItems[7] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -4 };   // the worn weapon
+            loopback.SendItem(-4, 20002);   // the worn weapon
             ItemTipPanel tip = ItemTipPanel.Instance;
 
             tip.Init(null, 20001);
