@@ -103,7 +103,7 @@ public class ActivityTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(6001, "金创药");
-            loopback.Client.mMainCharacter.mVip = 1;
+            loopback.SendCharacter("Hero", vip: 1);
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
@@ -129,7 +129,6 @@ public class ActivityTests
             finally
             {
                 confirm.Dispose();
-                loopback.Client.mMainCharacter.mVip = 0;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -482,7 +481,7 @@ public class ActivityTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mLevel = 30;
+            loopback.SendCharacter("Hero", 30);
             try
             {
                 Global.uiMsgReceive.littleMap.Activity_RC();   // the minimap's daily activities

@@ -230,7 +230,7 @@ public class DungeonTests
         AFUIManager.GetInstance().Close("zhuanshengsuccessprefab");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mLevel = 70;
+            loopback.SendCharacter("Hero", 70);
             RebronPlane panel = null;
             try
             {
@@ -306,7 +306,7 @@ public class DungeonTests
         AFUIManager.GetInstance().Close("dungeonspanel");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mLevel = 30;
+            loopback.SendCharacter("Hero", 30);
             loopback.SendItemDef(6001, "洗炼石");
             try
             {

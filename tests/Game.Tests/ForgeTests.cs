@@ -97,7 +97,7 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
-            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.SendCharacter("Hero");
             loopback.SendItemDef(1001, "金创药", "mQuality:1", "mOverLay:20", "mDesp:恢复生命");
             loopback.SendItemDef(20002, "木剑", "mQuality:1");
             loopback.SendItem(0, 1001, 5);
@@ -477,8 +477,7 @@ public class ForgeTests
             items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mUpgradeCount = 3 };   // strengthened
             items[3] = new InterMsg.InterItem { mTypeID = 20003, mPosition = 3 };   // the own job's
             items[-4] = new InterMsg.InterItem { mTypeID = 20003, mPosition = -4 };   // the worn weapon: none higher is recycled
-            loopback.Client.mMainCharacter.mJob = Global.JOB_WARRIOR;
-            loopback.Client.mMainCharacter.mVip = 2;
+            loopback.SendCharacter("Hero", vip: 2);
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
@@ -503,7 +502,6 @@ public class ForgeTests
             {
                 confirm.Dispose();
                 items.Clear();
-                loopback.Client.mMainCharacter.mVip = 0;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -749,7 +747,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.SendCharacter("Hero");
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
@@ -778,7 +776,7 @@ public class ForgeTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.SendCharacter("Hero");
             loopback.SendItemDef(20002, "木剑", $"mDesp:{string.Empty}");
             loopback.SendItemDef(30001, "布衣", $"mDesp:{string.Empty}");
             loopback.SendItem(-4, 20002);   // the weapon

@@ -290,6 +290,13 @@ public sealed class LoopbackClient : IDisposable
             : !Client.mMainCharacter.mItems.ContainsKey(position)));   // heard
     }
 
+    /// <summary>The server's load of the character (WorldTests.Character); it returns once the client has it.</summary>
+    public void SendCharacter(string name, int level = 1, int job = Global.JOB_WARRIOR, int vip = 0)
+    {
+        Send(WorldTests.Character(name, level, job, 100, vip));
+        Xunit.Assert.True(GameFixture.FramesUntil(() => Client.mMainCharacter.mName == name && Client.mMainCharacter.mLevel == level && Client.mMainCharacter.mVip == vip));
+    }
+
     /// <summary>The server's money of the character (its currency change): gold and ingots; it returns once the client has them.</summary>
     public void SendMoney(long gold, int ingots)
     {

@@ -46,9 +46,8 @@ public class GuildTests
         {
             try
             {
-                loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 loopback.Client.mGuildList["S1-Gone"] = new InterMsg.InterGuild { mName = "S1-Gone" };
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会列表"));
+                DownController.Instance.OnGongHui();   // the bottom menu's 公会, in no guild
                 loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD);
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2SizeInit));   // the list starts again: a message of no fields
                 foreach (var g in new[] { ("S1-Wolf", 5), ("S1-Full", 50) })   // name, members, of 50
@@ -114,7 +113,6 @@ public class GuildTests
             }
             finally
             {
-                loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -131,8 +129,7 @@ public class GuildTests
             try
             {
                 DisplayMap.mGameArea = "1";
-                loopback.Client.mMainCharacter.mGuildName = string.Empty;
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会列表"));
+                DownController.Instance.OnGongHui();   // the bottom menu's 公会, in no guild
                 Guild guild = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Guild>();
                 guild.CreatGuild_Click();
                 CreatGuild dialog = guild.GetComponentInChildren<CreatGuild>();
@@ -172,7 +169,6 @@ public class GuildTests
             finally
             {
                 DisplayMap.mGameArea = area;
-                loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -226,7 +222,6 @@ public class GuildTests
             finally
             {
                 confirm.Dispose();
-                loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -264,7 +259,6 @@ public class GuildTests
             }
             finally
             {
-                loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -321,7 +315,6 @@ public class GuildTests
             }
             finally
             {
-                loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -371,7 +364,6 @@ public class GuildTests
             finally
             {
                 confirm.Dispose();
-                loopback.Client.mMainCharacter.mGuildName = string.Empty;
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -388,7 +380,7 @@ public class GuildTests
     /// <summary>The server makes the character, Hero, the president of S1-Wolves, whose info it gives.</summary>
     static void Preside(LoopbackClient loopback)
     {
-        loopback.Client.mMainCharacter.mName = "Hero";
+        loopback.SendCharacter("Hero");
         loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyGuildName, "S1-Wolves", 1000, 0, 0, 0u));
         loopback.Send(WorldTests.Message(Cmd_s2c.cResGetGuildInfo, "S1-Wolves", 3, "", "", 120, "Hero", 5, 40, 2, 0, 50, 0, 500, 0u, 0L, 0L));
         Assert.True(GameFixture.FramesUntil(() => loopback.Client.mGuildList.ContainsKey("S1-Wolves") && loopback.Client.mMainCharacter.mGuildTitle == 1000));

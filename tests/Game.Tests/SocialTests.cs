@@ -89,7 +89,7 @@ public class SocialTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.SendCharacter("Hero");
             try
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("黑名单"));
@@ -138,7 +138,7 @@ public class SocialTests
         {
             try
             {
-                loopback.Client.mMainCharacter.mName = "Hero";
+                loopback.SendCharacter("Hero");
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("等级榜"));
                 loopback.Next(15184);   // the chart is asked for
                 // the level chart (100), page 0, two players, the viewer ranked 5th
@@ -202,7 +202,7 @@ public class SocialTests
         {
             try
             {
-                loopback.Client.mMainCharacter.mName = "Hero";
+                loopback.SendCharacter("Hero");
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("聊天"));
                 Chat chat = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Chat>();
                 GameFixture.Frames(1);
@@ -237,7 +237,7 @@ public class SocialTests
             ChatMessage chat = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage;
             WorldTests.EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && chat.isActiveAndEnabled, 20));
-            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.SendCharacter("Hero");
             loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamChatNormalChat, 0, "Ann", "hi"));
             ChatText line = null;
             Assert.True(GameFixture.FramesUntil(() => (line = chat.MessPanel.GetComponentsInChildren<ChatText>().FirstOrDefault(t => t.label.text.Contains("local_name_Ann"))) != null));
@@ -358,7 +358,7 @@ public class SocialTests
             try
             {
                 UIMsgReceive.mLocalEmail.Clear();
-                loopback.Client.mMainCharacter.mName = "Warrior";
+                loopback.SendCharacter("Warrior");
                 // shown as 20, flag 2: the enemy won; the text is time#title#content
                 loopback.Send(WorldTests.Message(Cmd_s2c.CResNotifyLevelUpParam, 20, 2, "1700000000#沙城战报#敌方获胜"));
                 Assert.True(GameFixture.FramesUntil(() => UIMsgReceive.mLocalEmail.Count == 1));
@@ -438,7 +438,7 @@ public class SocialTests
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
-                loopback.Client.mMainCharacter.mName = "Hero";
+                loopback.SendCharacter("Hero");
                 PlayerPrefs.DeleteKey("group_Hero");
                 // no setting yet: taken, and taking becomes the character's setting
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Ann", 5));
@@ -511,7 +511,7 @@ public class SocialTests
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
-                loopback.Client.mMainCharacter.mName = "Hero";
+                loopback.SendCharacter("Hero");
                 // group, pick mode, name, leader, most members, members: name, level, job (offline: 100000 more), gender, vip, reborn, power, joined
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyGroup, 9, 0, "T", "Hero", 5, 3, "Bob", 20, 100100, 100200, 0, 0, 700, 1,
                     "Hero", 40, 100, 200, 0, 0, 900, 2, "Ann", 30, 101, 201, 0, 0, 800, 3));
@@ -558,7 +558,7 @@ public class SocialTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mName = "Hero";
+            loopback.SendCharacter("Hero");
             loopback.SendMoney(1000, 0);
             try
             {
@@ -610,7 +610,7 @@ public class SocialTests
         {
             try
             {
-                loopback.Client.mMainCharacter.mName = "Mailer";
+                loopback.SendCharacter("Mailer");
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("Email"));
                 loopback.Next(InterMsg.MsgID.MSG_OPEN_MAILBOX);
                 // two mails: index, state (0 unread), time, kind, sender, days left

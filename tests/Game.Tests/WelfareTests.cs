@@ -242,7 +242,7 @@ public class WelfareTests
             {
                 AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("激活码兑换"));   // the welfare hall's CD-key
                 Assert.True(GameFixture.FramesUntil(() => (key = Object.FindObjectOfType<Jihuoma>()) != null));
-                loopback.Client.mMainCharacter.mName = "Hero";
+                loopback.SendCharacter("Hero");
                 GameFixture.Frames(1);
                 UIEventListener.Get(key.jihuoBtn).onClick(key.jihuoBtn);
                 GameFixture.Frames(1);

@@ -72,11 +72,11 @@ public class WorldTests
         loopback.Send(Message(Cmd_s2c.cNotifyEnterMap, "xsc", 20, 21, 4, 1, "xsc", "新手村", 3, 0, 0));
     }
 
-    /// <summary>The server's character load (id 7 at 20,21; life 100 of the given most, mana 50): the main screen shows.</summary>
-    internal static InterMsg.ByteArray Character(string name, int level = 1, int job = Global.JOB_WARRIOR, int maxHp = 100)
+    /// <summary>The server's character load (id 7 at 20,21; life 100 of the given most, mana 50; its VIP level): the main screen shows.</summary>
+    internal static InterMsg.ByteArray Character(string name, int level = 1, int job = Global.JOB_WARRIOR, int maxHp = 100, int vip = 0)
     {
         return Message(Cmd_s2c.cBasicInfoChange, name, 7u, 20, 21, 4, 0, 0, 0, 0, 0L, level, 100, maxHp, 50, 50, 0, job, 200,
-            0, 0, 0, 0, 0, 0, 0, 0, 0, 0u, 0, 0);
+            0, 0, 0, vip, 0, 0, 0, 0, 0, 0u, 0, 0);
     }
 
         internal static InterMsg.ByteArray Message(int id, params object[] fields)
@@ -244,7 +244,7 @@ public class WorldTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mID = 7;
+            loopback.SendCharacter("Hero");
             EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
             loopback.Send(Message(Cmd_s2c.cVisNotifyDeath, 7u, 0, 0, 0, 99, 2));   // killed by 99, two free relives
@@ -269,7 +269,7 @@ public class WorldTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mID = 7;
+            loopback.SendCharacter("Hero");
             EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
             loopback.Send(Message(Cmd_s2c.cResMapConnInfo, "xsc", "bqjw", "比奇郊外", 24, 21, 5, 5, 1));
@@ -419,7 +419,7 @@ public class WorldTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mID = 7;
+            loopback.SendCharacter("Hero");
             EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
             loopback.Send(Message(Cmd_s2c.cResMapConnInfo, "xsc", "bqjw", "比奇郊外", 1, 1, 5, 5, 1));
@@ -497,7 +497,7 @@ public class WorldTests
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
         {
-            loopback.Client.mMainCharacter.mID = 7;
+            loopback.SendCharacter("Hero");
             EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
             BuffController.Instance.RemoveAllBuffItem();
