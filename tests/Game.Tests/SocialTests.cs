@@ -235,9 +235,9 @@ public class SocialTests
         using (var loopback = new LoopbackClient())
         {
             ChatMessage chat = GameObject.Find("UI").GetComponent<UIMsgReceive>()._ChatMessage;
+            loopback.SendCharacter("Hero");
             WorldTests.EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && chat.isActiveAndEnabled, 20));
-            loopback.SendCharacter("Hero");
             loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamChatNormalChat, 0, "Ann", "hi"));
             ChatText line = null;
             Assert.True(GameFixture.FramesUntil(() => (line = chat.MessPanel.GetComponentsInChildren<ChatText>().FirstOrDefault(t => t.label.text.Contains("local_name_Ann"))) != null));
