@@ -118,7 +118,7 @@ namespace UnityEngine
                 {
                     string target = line.Substring(0, line.IndexOf(" = "));
                     if (target.StartsWith("/") && !target.Contains(' ')) { ChildAt(prefab, target.Substring(1).Split('/')).SetActive(false); continue; }   // "/child/path = hidden"
-                    GameObject scope = Scope(prefab, line.Substring(0, line.IndexOf(" = ")).Trim(), out string ownerText);
+                    GameObject scope = Scope(prefab, target.Trim(), out string ownerText);
                     string[] owner = ownerText.Split('.');
                     Component holder = scope.GetComponentInChildren(FindType(owner[0]), true);
                     System.Reflection.FieldInfo field = holder.GetType().GetField(owner[1]);
