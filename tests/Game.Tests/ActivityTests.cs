@@ -107,7 +107,7 @@ public class ActivityTests
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                DownController.Instance.OnBeiBao();   // the bottom menu's 背包
                 Equip bag = null;
                 Assert.True(GameFixture.FramesUntil(() => (bag = Object.FindObjectOfType<Equip>()) != null));
                 bag.GoToGoodsRecycleNpc();

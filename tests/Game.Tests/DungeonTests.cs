@@ -313,7 +313,7 @@ public class DungeonTests
                 var list = new DailyCopy.Msg_S_C_CopyInfoList();
                 list.copyInfoList.Add(new DailyCopy.sCopyInfo { strCopyId = "fb1", strAwardName = "经验", nLevel = 20, nLeftTimes = 2, strCopyName = "经验副本" });
                 list.copyInfoList.Add(new DailyCopy.sCopyInfo { strCopyId = "fb2", strAwardName = "金币", nLevel = 40, nLeftTimes = 0, strCopyName = "金币副本" });
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));   // the list comes over the bag, which it hides
+                DownController.Instance.OnBeiBao();   // the list comes over the bag, which it hides
                 AfWindow bag = AfWindowMgr.Instance.curWindow;
                 loopback.SendLua(10010, 1, list);
                 DungeonsPanel panel = null;
@@ -513,7 +513,7 @@ public class DungeonTests
             try
             {
                 GameFixture.Frames(1);
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));
+                Global.uiMsgReceive.littleMap.ClickTreasureHuntButton();   // the minimap's 寻宝
                 Treasure_troveSystemPanel dig = null;
                 Assert.True(GameFixture.FramesUntil(() => (dig = Object.FindObjectOfType<Treasure_troveSystemPanel>()) != null));
                 dig.Btn_House();   // 寻宝仓库
@@ -575,7 +575,7 @@ public class DungeonTests
             loopback.SendItemDef(6001, "屠龙");
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));
+                Global.uiMsgReceive.littleMap.ClickTreasureHuntButton();   // the minimap's 寻宝
                 Treasure_troveSystemPanel dig = null;
                 Assert.True(GameFixture.FramesUntil(() => (dig = Object.FindObjectOfType<Treasure_troveSystemPanel>()) != null));
                 dig.Btn_EXChange();   // 积分兑换
@@ -684,7 +684,7 @@ public class DungeonTests
             loopback.SendMoney(0, 500);
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("寻宝"));
+                Global.uiMsgReceive.littleMap.ClickTreasureHuntButton();   // the minimap's 寻宝
                 InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
                 Assert.Equal(("TreasureDig", "", "100"), (LoopbackClient.Text(talk), LoopbackClient.Text(talk), LoopbackClient.Text(talk)));   // the prices and prizes
                 // map id_price once_maps once_price five_maps five_price ten_maps ten; the prizes

@@ -105,7 +105,7 @@ public class ForgeTests
             loopback.SendItem(1005, 20002);   // in the depot
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                DownController.Instance.OnBeiBao();   // the bottom menu's 背包
                 Equip bag = null;
                 EquipSpr[] shown = null;
                 Assert.True(GameFixture.FramesUntil(() => (bag = UnityEngine.Object.FindObjectOfType<Equip>()) != null
@@ -197,7 +197,7 @@ public class ForgeTests
     /// <summary>The bag's window with its tip on a bag item, and the tip's button of this name pressed.</summary>
     static void BagTipButton(int position, string button)
     {
-        AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+        DownController.Instance.OnBeiBao();   // the bottom menu's 背包
         Equip bag = null;
         EquipSpr slot = null;
         Assert.True(GameFixture.FramesUntil(() => (bag = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Equip>()) != null
@@ -481,7 +481,7 @@ public class ForgeTests
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                DownController.Instance.OnBeiBao();   // the bottom menu's 背包
                 Equip bag = null;
                 Assert.True(GameFixture.FramesUntil(() => (bag = UnityEngine.Object.FindObjectOfType<Equip>()) != null));
                 bag.GoToGoodsRecycleNpc();
@@ -750,7 +750,7 @@ public class ForgeTests
             loopback.SendCharacter("Hero");
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                DownController.Instance.OnBeiBao();   // the bottom menu's 背包
                 PlayEquipmentPanel doll = null;
                 Assert.True(GameFixture.FramesUntil(() => (doll = UnityEngine.Object.FindObjectOfType<PlayEquipmentPanel>()) != null));
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifySuitSetSign, 20300));   // the saint set, god level 3
@@ -783,7 +783,7 @@ public class ForgeTests
             loopback.SendItem(-6, 30001);   // the clothing
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                DownController.Instance.OnBeiBao();   // the bottom menu's 背包
                 PlayEquipmentPanel doll = null;
                 Assert.True(GameFixture.FramesUntil(() => (doll = UnityEngine.Object.FindObjectOfType<PlayEquipmentPanel>()) != null));
                 GameFixture.Frames(1);

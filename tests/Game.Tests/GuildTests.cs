@@ -88,7 +88,7 @@ public class GuildTests
             try
             {
                 Preside(loopback);
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会日志"));
+                GuildPage(loopback, "公会日志");
                 loopback.Next(InterMsg.MsgID.MSG_REQ_GUILD_RECORD);
                 GuildRecord record = AfWindowMgr.Instance.curWindow.GetComponentInChildren<GuildRecord>();
                 var log = new InterMsg.ByteArray();
@@ -185,7 +185,7 @@ public class GuildTests
             try
             {
                 Preside(loopback);
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会成员"));
+                GuildPage(loopback, "公会成员");
                 InterMsg.ByteArray ask = SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD_MEMBER), "S1-Wolves");
                 Assert.Equal(101, ask.readInt());   // the members (100: the applicants)
 
@@ -244,7 +244,7 @@ public class GuildTests
             try
             {
                 Preside(loopback);
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("申请列表"));
+                GuildPage(loopback, "申请列表");
                 Assert.Equal(100, SocialTests.Named(loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD_MEMBER), "S1-Wolves").readInt());
                 loopback.Send(Members(100, ("Cid", 101, 1, 30), ("Dan", 101, 1, 35)));
                 ReqGuildList page = AfWindowMgr.Instance.curWindow.GetComponentInChildren<ReqGuildList>();
@@ -278,10 +278,7 @@ public class GuildTests
                 loopback.SendItemDef(20003, "铁剑", "mAddCon:30");
                 loopback.SendItemDef(40001, "头盔");
                 loopback.SendItem(2, 20003);
-                DownController.Instance.OnGongHui();   // the bottom menu's 公会: the guild's info, whose bar has its depot
-                GameFixture.Frames(1);
-                while (!loopback.Silent()) loopback.Read();   // the info's asks
-                AfWindowMgr.Instance.curWindow.GetBtnTransform("公会仓库").gameObject.SendMessage("OnClick");
+                GuildPage(loopback, "公会仓库");
                 string system;
                 int id;
                 loopback.ReadLua(out system, out id);
@@ -331,7 +328,7 @@ public class GuildTests
             try
             {
                 Preside(loopback);
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("公会红包"));
+                GuildPage(loopback, "公会红包");
                 Assert.Equal((int)GRedPacketMsg.Progress.Msg_C2S_GRedPacket_GRedPacketInfo, RedPacket(loopback));
                 Assert.Equal((int)GRedPacketMsg.Progress.Msg_C2S_GRedPacket_PopAnswerLog, RedPacket(loopback));   // and the grab log
                 loopback.SendLua(SpecialWindows.WINGUILDREDPACKET, GuildRedPacketDefine.MINFO,
@@ -375,6 +372,15 @@ public class GuildTests
         int id;
         loopback.ReadLua("g_red_packet", out id);
         return id;
+    }
+
+    /// <summary>The bottom menu's 公会 (the guild's info, one in a guild), and the page of its bar touched.</summary>
+    static void GuildPage(LoopbackClient loopback, string page)
+    {
+        DownController.Instance.OnGongHui();
+        GameFixture.Frames(1);
+        while (!loopback.Silent()) loopback.Read();   // the info's asks
+        AfWindowMgr.Instance.curWindow.GetBtnTransform(page).gameObject.SendMessage("OnClick");
     }
 
     /// <summary>The server makes the character, Hero, the president of S1-Wolves, whose info it gives.</summary>

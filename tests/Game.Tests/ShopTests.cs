@@ -70,7 +70,7 @@ public class ShopTests
             loopback.SendItemDef(5002, "Scroll");
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包"));
+                DownController.Instance.OnBeiBao();   // the bottom menu's 背包
                 Equip bag = null;
                 Assert.True(GameFixture.FramesUntil(() => (bag = UnityEngine.Object.FindObjectOfType<Equip>()) != null));
                 Assert.False(bag.BagPortableShopPanel.activeSelf);

@@ -29,7 +29,7 @@ public class SocialTests
             friends["d"] = Friend("Dan", 50, 1, 60);
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("好友"));
+                DownController.Instance.OnLiaoTian();   // the bottom menu's 社交
                 GameFixture.Frames(1);
                 Friends panel = AfWindowMgr.Instance.curWindow.afContent.curContent.GetComponent<Friends>();
                 Assert.Equal(new[] { "Cid", "Ann", "Bob" }, panel.itemGrid.GetComponentsInChildren<FriendItem>(true).Select(i => i.playerName));
@@ -61,7 +61,7 @@ public class SocialTests
                 InterMsg.ByteArray friend = loopback.Next(InterMsg.MsgID.MSG_FRIEND_CHANGE);
                 Assert.Equal(("Ann", 100), (LoopbackClient.Text(friend), friend.readInt()));
 
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("好友"));
+                DownController.Instance.OnLiaoTian();   // the bottom menu's 社交
                 GameFixture.Frames(1);
                 Friends panel = AfWindowMgr.Instance.curWindow.afContent.curContent.GetComponent<Friends>();
                 UIToggle.current = panel.toggle;
@@ -139,7 +139,7 @@ public class SocialTests
             try
             {
                 loopback.SendCharacter("Hero");
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("等级榜"));
+                DownController.Instance.OnPaiHang();   // the bottom menu's 排行
                 loopback.Next(15184);   // the chart is asked for
                 // the level chart (100), page 0, two players, the viewer ranked 5th
                 InterMsg.ByteArray chart = WorldTests.Message(Cmd_s2c.cResUICheckData, 100, 0, 2, 5,
@@ -203,7 +203,7 @@ public class SocialTests
             try
             {
                 loopback.SendCharacter("Hero");
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("聊天"));
+                DownController.Instance.OpenChat();   // the chat button
                 Chat chat = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Chat>();
                 GameFixture.Frames(1);
                 chat.SelectWorldButton_Click();
@@ -363,7 +363,7 @@ public class SocialTests
                 loopback.Send(WorldTests.Message(Cmd_s2c.CResNotifyLevelUpParam, 20, 2, "1700000000#沙城战报#敌方获胜"));
                 Assert.True(GameFixture.FramesUntil(() => UIMsgReceive.mLocalEmail.Count == 1));
 
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("Email"));
+                DownController.Instance.OpenMail();   // the mail button
                 loopback.Next(InterMsg.MsgID.MSG_OPEN_MAILBOX);
                 loopback.Send(WorldTests.Message(16364, 0));   // no mail on the server
                 EmailController box = AfWindowMgr.Instance.curWindow.GetComponentInChildren<EmailController>();
@@ -403,7 +403,7 @@ public class SocialTests
             {
                 config.chatServer = "127.0.0.1:" + port;
                 var post = http.GetContextAsync();
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("聊天"));
+                DownController.Instance.OpenChat();   // the chat button
                 GameFixture.Frames(1);
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResNormalChat, "hello"));   // the server took a line said nearby
                 Assert.True(GameFixture.FramesUntil(() => post.IsCompleted));
@@ -611,7 +611,7 @@ public class SocialTests
             try
             {
                 loopback.SendCharacter("Mailer");
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("Email"));
+                DownController.Instance.OpenMail();   // the mail button
                 loopback.Next(InterMsg.MsgID.MSG_OPEN_MAILBOX);
                 // two mails: index, state (0 unread), time, kind, sender, days left
                 loopback.Send(WorldTests.Message(16364, 2, 1, 0, 1700000000, 0, "GM", 7, 2, 1, 1690000000, 0, "GM", 3));

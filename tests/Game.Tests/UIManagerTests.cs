@@ -71,9 +71,9 @@ public class UIManagerTests
         AFUIManager.GetInstance().SetFullShiledCloseImpl(all => calls.Add("close " + all));
         try
         {
-            AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("背包", null, null));
+            DownController.Instance.OnBeiBao();   // the bottom menu's 背包
             AFUIManager.GetInstance().Close("afmenu");
-            AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("技能"));
+            DownController.Instance.OnJiNeng();   // the bottom menu's 技能
             AFUIManager.GetInstance().CloseAllAfwindow();
             Assert.Equal(new[] { "open 背包", "close False", "open 技能", "close True" }, calls);
         }
@@ -97,7 +97,7 @@ public class UIManagerTests
         var loopback = new LoopbackClient();
         try
         {
-            AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("等级榜"));
+            DownController.Instance.OnPaiHang();   // the bottom menu's 排行
             GameFixture.Frames(1);
             AfWindow window = AfWindowMgr.Instance.curWindow;
             Assert.Equal("等级榜", window.curMainMenu);
