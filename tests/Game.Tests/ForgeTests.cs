@@ -262,7 +262,7 @@ public class ForgeTests
             {
                 DownController.Instance.OnDuanZao();
                 Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<StrengthenUIPanel>() != null));
-                AfWindowMgr.Instance.curWindow.GetBtnTransform("强化转移").gameObject.SendMessage("OnClick");
+                GameFixture.TouchBar("强化转移");
                 StrengthenChangeUIPanel panel = null;
                 Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<StrengthenChangeUIPanel>()) != null));
                 Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
@@ -300,9 +300,10 @@ public class ForgeTests
             items[-2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -2 };
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("精炼"));
+                DownController.Instance.OnDuanZao();   // the bottom menu's 锻造, whose bar has 精炼
+                GameFixture.TouchBar("精炼");
                 Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<ForgeSpiritUIPanel>() != null));
-                AfWindowMgr.Instance.curWindow.GetBtnTransform("精炼回收").gameObject.SendMessage("OnClick");
+                GameFixture.TouchBar("精炼回收");
                 ForgeSpiritRetrieveUIPanel panel = null;
                 Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<ForgeSpiritRetrieveUIPanel>()) != null));
                 Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
@@ -343,9 +344,10 @@ public class ForgeTests
             loopback.SendMoney(1000, 0);
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("洗炼"));
+                DownController.Instance.OnDuanZao();   // the bottom menu's 锻造, whose bar has 洗炼
+                GameFixture.TouchBar("洗炼");
                 Assert.True(GameFixture.FramesUntil(() => UnityEngine.Object.FindObjectOfType<ForgeXiLianUIPanel>() != null));
-                AfWindowMgr.Instance.curWindow.GetBtnTransform("洗炼转移").gameObject.SendMessage("OnClick");
+                GameFixture.TouchBar("洗炼转移");
                 ForgeXilianChangeUIPanel panel = null;
                 Assert.True(GameFixture.FramesUntil(() => (panel = UnityEngine.Object.FindObjectOfType<ForgeXilianChangeUIPanel>()) != null));
                 Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);

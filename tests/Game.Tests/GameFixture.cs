@@ -46,6 +46,13 @@ public static class GameFixture
         for (int i = 0; i < count; i++) FrameLoop.Step(dt);
     }
 
+    /// <summary>A touch on a page of the afmenu window's bar.</summary>
+    public static void TouchBar(string page)
+    {
+        Frames(1);
+        AfWindowMgr.Instance.curWindow.GetBtnTransform(page).gameObject.SendMessage("OnClick");
+    }
+
     /// <summary>A touch on an item grid's slot: its click, then the frames its button waits to tell it from a double click.</summary>
     public static void Touch(GameObject slot)
     {

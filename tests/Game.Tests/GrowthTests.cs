@@ -436,7 +436,7 @@ public class GrowthTests
 
                 // the shield's button of the window's list: its view is asked
                 while (!loopback.Silent()) loopback.Read();
-                AfWindowMgr.Instance.curWindow.GetBtnTransform("神盾").gameObject.SendMessage("OnClick");
+                GameFixture.TouchBar("神盾");
                 Assert.Equal(2, Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("ShenQi", out id)).strType);
             }
             finally
@@ -461,7 +461,7 @@ public class GrowthTests
             {
                 DownController.Instance.OnShenLu();
                 Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<ShenqiSystemUIPanel>() != null));
-                AfWindowMgr.Instance.curWindow.GetBtnTransform("神剑").gameObject.SendMessage("OnClick");
+                GameFixture.TouchBar("神剑");
                 int id;
                 while (Global.ProtoDeserialize<ShenQi.Msg_C_S_Open_View>(loopback.ReadLua("ShenQi", out id)).strType != 3) { }
                 GameFixture.Frames(1);

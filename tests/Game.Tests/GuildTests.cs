@@ -380,7 +380,7 @@ public class GuildTests
         DownController.Instance.OnGongHui();
         GameFixture.Frames(1);
         while (!loopback.Silent()) loopback.Read();   // the info's asks
-        AfWindowMgr.Instance.curWindow.GetBtnTransform(page).gameObject.SendMessage("OnClick");
+        GameFixture.TouchBar(page);
     }
 
     /// <summary>The server makes the character, Hero, the president of S1-Wolves, whose info it gives.</summary>

@@ -20,7 +20,8 @@ public class ShopTests
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("精炼"));
+                DownController.Instance.OnDuanZao();   // the bottom menu's 锻造, whose bar has 精炼
+                GameFixture.TouchBar("精炼");
                 ForgeSpiritUIPanel spirit = null;
                 Assert.True(GameFixture.FramesUntil(() => (spirit = UnityEngine.Object.FindObjectOfType<ForgeSpiritUIPanel>()) != null));
                 System.Array.Find(spirit.GetComponentsInChildren<UIEventTrigger>(true), t => t.name == "BuyGameMoneyButton").SendMessage("OnClick");   // the spirit stones' quick buy

@@ -92,7 +92,8 @@ public class SocialTests
             loopback.SendCharacter("Hero");
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("黑名单"));
+                DownController.Instance.OnLiaoTian();   // the bottom menu's 社交, whose bar has 黑名单
+                GameFixture.TouchBar("黑名单");
                 GameFixture.Frames(1);
                 Friends panel = AfWindowMgr.Instance.curWindow.afContent.curContent.GetComponent<Friends>();
                 loopback.Next(InterMsg.MsgID.MSG_FRIEND_FRESH);

@@ -44,8 +44,7 @@ public class WelfareTests
     static void Welfare(string row)
     {
         Global.uiMsgReceive.littleMap.ClickRewaredHallButton();
-        GameFixture.Frames(1);
-        AfWindowMgr.Instance.curWindow.GetBtnTransform(row).gameObject.SendMessage("OnClick");
+        GameFixture.TouchBar(row);
     }
 
     [Fact]
@@ -240,7 +239,7 @@ public class WelfareTests
         {
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("激活码兑换"));   // the welfare hall's CD-key
+                Welfare("激活码兑换");   // the welfare hall's CD-key
                 Assert.True(GameFixture.FramesUntil(() => (key = Object.FindObjectOfType<Jihuoma>()) != null));
                 loopback.SendCharacter("Hero");
                 GameFixture.Frames(1);
