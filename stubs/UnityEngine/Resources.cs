@@ -117,7 +117,7 @@ namespace UnityEngine
                 foreach (string line in values)
                 {
                     string target = line.Substring(0, line.IndexOf(" = "));
-                    if (target.StartsWith("/") && !target.Contains(' ')) { ChildAt(prefab, target.Substring(1).Split('/')).SetActive(false); continue; }   // "/child/path = hidden"
+                    if (target.StartsWith("/") && !target.Contains(' ') && line.EndsWith(" = hidden")) { ChildAt(prefab, target.Substring(1).Split('/')).SetActive(false); continue; }   // "/child/path = hidden"
                     GameObject scope = Scope(prefab, target.Trim(), out string ownerText);
                     string[] owner = ownerText.Split('.');
                     Component holder = scope.GetComponentInChildren(FindType(owner[0]), true);

@@ -512,7 +512,6 @@ public class DungeonTests
             loopback.SendItem(0, 20002);
             try
             {
-                GameFixture.Frames(1);
                 Global.uiMsgReceive.littleMap.ClickTreasureHuntButton();   // the minimap's 寻宝
                 Treasure_troveSystemPanel dig = null;
                 Assert.True(GameFixture.FramesUntil(() => (dig = Object.FindObjectOfType<Treasure_troveSystemPanel>()) != null));

@@ -102,7 +102,7 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Send(WorldTests.Character("Ringer"));   // a warrior
+            loopback.SendCharacter("Ringer");   // a warrior
             try
             {
                 Global.uiMsgReceive.littleMap.ClickSpecialRingButton();   // the minimap's 特戒
@@ -319,12 +319,11 @@ public class GrowthTests
         AFUIManager.GetInstance().Close("afmenu");
         using (var loopback = new LoopbackClient())
         {
-            loopback.Send(WorldTests.Character("Winged"));   // a warrior
+            loopback.SendCharacter("Winged");   // a warrior
             loopback.SendItemDef(20001, "天使之翼", "mDC:5", "mDCMax:10");
             loopback.SendItemDef(20002, "天使之翼二阶", "mDC:8", "mDCMax:16");
             try
             {
-                GameFixture.Frames(1);
                 DownController.Instance.OnChiBang();   // the bottom menu's 翅膀
                 int id;
                 loopback.ReadLua("Wing_System", out id);

@@ -378,7 +378,6 @@ public class GuildTests
     static void GuildPage(LoopbackClient loopback, string page)
     {
         DownController.Instance.OnGongHui();
-        GameFixture.Frames(1);
         while (!loopback.Silent()) loopback.Read();   // the info's asks
         GameFixture.TouchBar(page);
     }

@@ -106,6 +106,14 @@ public class WorldTests
         return message;
     }
 
+    /// <summary>The server's leave of the map the character is in (17011): the map loading screen goes up until the next map.</summary>
+    internal static void ServerLeavesMap(LoopbackClient loopback)
+    {
+        InterMsg.ByteArray leave = Message(Cmd_s2c.cNotifyLeaveMap);
+        leave.writeShort(0);   // a frame is read while more than its id is left
+        loopback.Send(leave);
+    }
+
     internal static void LeaveMap()
     {
         GameFixture.FramesUntil(() => DisplayMap.mGround == null || DisplayMap.mGround.initflag == 2, 20);   // its loading over first
@@ -362,16 +370,14 @@ public class WorldTests
         int autoHpBelow = AfSettings.AutoUse_HpMdc_persents;
         using (var loopback = new LoopbackClient())
         {
-            loopback.Send(Character("Hooker", 30));   // a warrior
+            loopback.SendCharacter("Hooker", 30);   // a warrior
             loopback.Send(Message(Cmd_s2c.cResEnterMap, 100));   // the game entered: the skill tables are read
             foreach (int learned in new[] { 103, 104 })
             {
                 loopback.Send(Message(Cmd_s2c.cResSkillDesp, learned, 1, 0, 0, 0, 0, 0, 5, 0));   // five mana a use
                 loopback.Send(Message(Cmd_s2c.cResNotifySkill, learned, 1, 0, 0, 1, 0));
             }
-            InterMsg.ByteArray leave = Message(Cmd_s2c.cNotifyLeaveMap);   // the server moves the character: it leaves the map it was in
-            leave.writeShort(0);
-            loopback.Send(leave);
+            ServerLeavesMap(loopback);   // the server moves the character: it leaves the map it was in
             EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mLayerMid != null && DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7
                 && DisplayMap.mGround.initflag == 2 && !DisplayMap.mIsStopDoingSth, 20));   // in, and free to act
@@ -546,9 +552,7 @@ public class WorldTests
             GameFixture.Frames(5);   // and the loading screen's end heard
             CameraEffect camera = GameObject.Find("UI").GetComponent<UIMsgReceive>().GameCameraEffect;
             Assert.False(camera.showLoading);
-            InterMsg.ByteArray leave = Message(Cmd_s2c.cNotifyLeaveMap);
-            leave.writeShort(0);   // a frame is read while more than its id is left
-            loopback.Send(leave);
+            ServerLeavesMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => camera.showLoading));
             MapLoading loading = Object.FindObjectOfType<MapLoading>();
             Assert.Same(camera, loading.mCameraEffect);
