@@ -816,7 +816,8 @@ public class ForgeTests
             loopback.SendItem(5, 130101, 1);
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("魂石"));
+                DownController.Instance.OnJueSe();   // the bottom menu's 角色, then its bar's 魂石
+                GameFixture.TouchBar("魂石");
                 int id;
                 Assert.Equal(-4, Global.ProtoDeserialize<GemStoneMsg.Msg_C_S_Gem_Stone_Pos_Exp>(loopback.ReadLua("GemStone", out id)).nPos);   // the weapon's stones
                 Assert.Equal(SubMsgType.C_S_Gem_Stone_Exp, id);

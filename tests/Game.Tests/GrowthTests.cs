@@ -62,7 +62,8 @@ public class GrowthTests
         {
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("内功"));
+                DownController.Instance.OnJueSe();   // the bottom menu's 角色, then its bar's 内功
+                GameFixture.TouchBar("内功");
                 int id;
                 loopback.ReadLua("NeiGong", out id);
                 Assert.Equal((int)NeiGong.NeiGongMsgID.MSG_NEIGONG_INTERFACE_INFO, id);

@@ -230,7 +230,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void A_name_in_the_feed_opens_the_name_menu_whose_add_friend_and_invite_ask_the_server_and_a_system_line_s_item_link_asks_nothing()
+    public void A_name_in_the_feed_opens_the_name_menu_whose_add_friend_and_invite_ask_the_server_the_chat_window_s_look_shows_the_player_and_a_system_line_s_item_link_asks_nothing()
     {
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
@@ -254,6 +254,17 @@ public class SocialTests
             Assert.True(GameFixture.FramesUntil(() => (add = chat.GetComponentsInChildren<UIButtonMessage>().FirstOrDefault(b => b.name == "yqzd")) != null));
             add.SendMessage("OnClick");
             Assert.Equal("Ann", LoopbackClient.Text(loopback.Next(InterMsg.MsgID.MSG_GROUP_FAST_REQUEST)));
+
+            // with the chat window open, a name brings the window's own menu, whose 查看 shows the player
+            chat.ChatClick();
+            Chat window = null;
+            Assert.True(GameFixture.FramesUntil(() => (window = Object.FindObjectOfType<Chat>()) != null && chat.isShowChatPanel));
+            line.SendMessage("OnClick");
+            Assert.True(GameFixture.FramesUntil(() => (add = window.GetComponentsInChildren<UIButtonMessage>().FirstOrDefault(b => b.name == "ckzb")) != null));
+            add.SendMessage("OnClick");
+            SocialTests.Named(loopback.Next(12944), "Ann");
+            Assert.NotNull(AfWindowMgr.Instance.curWindow.GetComponentInChildren<OtherAttribute>());
+            AFUIManager.GetInstance().Close("afmenu");
 
             // the server's system line (17059: shown in the feed) names an item, whose link is the client's own
             loopback.Send(WorldTests.Message(Cmd_s2c.CResNotifyLevelUpParam, 1, 0, "Bob got ##金创药:1##"));

@@ -121,6 +121,14 @@ public class UIManagerTests
             DownController.Instance.OnBeiBao();
             GameFixture.Frames(1);
             Assert.Equal(new[] { "背包" }, Bar(AfWindowMgr.Instance.curWindow));
+            Assert.False(window.afMenuBg.itemPref.activeSelf);   // the bar's template shows no blank item
+
+            // the bottom menu's 成就 reaches the medal through its bar
+            DownController.Instance.OnChengJiu();
+            GameFixture.Frames(1);
+            Assert.Equal(new[] { "勋章", "成就" }, Bar(AfWindowMgr.Instance.curWindow));
+            GameFixture.TouchBar("勋章");
+            Assert.NotNull(AfWindowMgr.Instance.curWindow.afContent.curContent.GetComponent<Medal>());
 
             AFUIManager.GetInstance().Close("afmenu");
             GameFixture.Frames(1);

@@ -89,9 +89,10 @@ public class XmlDataParse : MonoBehaviour
         }
         else if (link.StartsWith("event:local_name_"))
         {
-            // a player's name in a chat line: the chat shows its name menu
+            // a player's name in a chat line: the chat window, while it shows, or the main screen's chat shows its name menu
             NameStr = link.Substring("event:local_name_".Length);
-            isShowName = true;
+            if (Global.uiMsgReceive._ChatMessage.isShowChatPanel) MsgDispatch.SendMsg(ClientListener.UI_CHAT_SHOW_NAME_POP_MENU, NameStr);
+            else isShowName = true;
         }
         else if (link.StartsWith("event:local_tipitm_"))
         {
