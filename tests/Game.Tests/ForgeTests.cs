@@ -791,7 +791,7 @@ public class ForgeTests
                 GameFixture.Frames(1);
                 Assert.Equal((-4, -6, 0), (doll.WeaponIcon.buttonPos, doll.ClothingIcon.buttonPos, doll.HatIcon.buttonPos));
 
-                doll.ShowPanel(doll.WeaponIcon);
+                doll.WeaponIcon.SendMessage("OnClick");   // a touch on the worn weapon
                 GameFixture.Frames(1);
                 ItemTipPanel.Instance.ButtonArr.Find(b => b.name.EndsWith("_ResurrectionButton")).SendMessage("OnClick");
                 Assert.Equal(-4, loopback.Next(InterMsg.MsgID.MSG_UNDRESS_ITEM).readInt());
