@@ -168,6 +168,8 @@ public static class Program
                 hub._GamePanelController.m_prefab_activityIcon = Resources.Load<GameObject>("UI/ActivityIcon").GetComponent<AfButton>();   // an activity's icon
                 hub.activityTipPrefab = Resources.Load<GameObject>("UI/ActivityTips");   // an activity's tip
                 hub.Res_PowerAnimation = Resources.Load<GameObject>("UI/PowerAnimation");   // a rise of power's animation
+                XmlDataParse dialogs = game.GetComponent<XmlDataParse>();   // the NPC dialogs the world looks at before talking to an NPC again
+                (dialogs.dialogPanel, dialogs.dialogPanelSpecial) = (hub._dialogController.gameObject, hub._NewDialogControllerSpecial.gameObject);
             }
             root.SetActive(true);
         }

@@ -386,7 +386,7 @@ public class SocialTests
                 row.gameObject.SendMessage("OnClick");   // the row's touch: its content, sender, time and read state
                 Assert.Contains("敌方获胜", box.mEmailContentLab.text);
                 Assert.Contains("系统", box.mEmailContentSender.text);
-                Assert.StartsWith("[9a8c7d]时间：", box.mEmailContentTimeLab.text);
+                Assert.Equal("[9a8c7d]时间：[-][fff59f]" + new System.DateTime(1970, 1, 1).ToLocalTime().AddSeconds(1700000000).ToString("yyyy-MM-dd HH:mm:ss"), box.mEmailContentTimeLab.text);
                 Assert.Equal(1, row.mState);
                 Assert.StartsWith("1#", UIMsgReceive.mLocalEmail[0]);   // read, and so kept
                 Assert.True(loopback.Silent());   // a local mail is not asked of the server

@@ -296,7 +296,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void A_goto_link_to_an_npc_of_this_map_walks_there_and_on_arriving_talks_to_it()
+    public void A_goto_link_to_an_npc_of_this_map_walks_there_and_on_arriving_talks_to_it_and_again_once_its_dialog_is_left()
     {
         GameFixture.Scene();
         using (var loopback = new LoopbackClient())
@@ -308,6 +308,16 @@ public class WorldTests
             XmlDataParse.mInstance.ParseLinkText("event:goto:xsc:24:21:铁匠", string.Empty);
             Assert.Equal(9u, loopback.Next(InterMsg.MsgID.MSG_NPC_TALK).readUnsignedInt());   // walked there, then talks
             Assert.False(DisplayMap.mIsCrossAuto);
+
+            // its dialog, left by a touch on its link: a link to it later talks to it again
+            loopback.Send(Message(Cmd_s2c.cResShowNpcTalk, 9u, 0, "铁匠", "<a href='event:200'>接受任务</a>"));
+            DialogController dialog = Global.uiMsgReceive._dialogController;
+            Assert.True(GameFixture.FramesUntil(() => dialog.gameObject.activeSelf));
+            dialog.SendMessage("OnClick");
+            Assert.Equal("200", LoopbackClient.Text(Skip(loopback.Next(InterMsg.MsgID.MSG_NPC_TALK), 4)));
+            Assert.True(GameFixture.FramesUntil(() => !dialog.gameObject.activeSelf));
+            XmlDataParse.mInstance.ParseLinkText("event:goto:xsc:24:21:铁匠", string.Empty);
+            Assert.Equal(9u, loopback.Next(InterMsg.MsgID.MSG_NPC_TALK).readUnsignedInt());
             LeaveMap();
         }
     }

@@ -302,7 +302,7 @@ public class EmailController : MonoBehaviour
             int.TryParse(state, out mstate);
 
             int mtime = 0;
-            int.TryParse(temptime, out mtime);
+            int.TryParse(NGUIText.StripSymbols(temptime), out mtime);
             EmailData data = new EmailData();
             data.Index = i + 10001;
             data.Type = 0;
