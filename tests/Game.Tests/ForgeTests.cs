@@ -22,9 +22,9 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(20002, "木剑");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxPrayCount = 5 };
-            items[1] = new InterMsg.InterItem { mTypeID = 6001, mPosition = 0, mZipNum = 3 };
+            loopback.SendItem(2, 20002);
+            loopback.SendWashing(2, 20002, 0, 5);
+            loopback.SendItem(1, 6001, 3);
             var alert = new Heard<string>(LocalMsgType.SHOWALERT);
             try
             {
@@ -55,7 +55,7 @@ public class ForgeTests
 
                 // the smart wash's rules: again while not better, saved when better, stopped without material
                 ForgeXiLianSmartDialog dialog = Child("SmartDialog").GetComponent<ForgeXiLianSmartDialog>();
-                dialog.SetItem(items[2] as InterMsg.InterItem);
+                dialog.SetItem(loopback.Client.mMainCharacter.mItems[2] as InterMsg.InterItem);
                 dialog.SetMate(new[] { 6001, 2, 6002, 1 });
                 dialog.SetBestProps(Hp(90));
                 dialog.StartAutoPray();
@@ -73,7 +73,7 @@ public class ForgeTests
                 Assert.Equal(102, id);
 
                 // saved but not the best: on, now with one ordinary material short of two, stopped with the alert
-                ((InterMsg.InterItem)items[1]).mZipNum = 1;
+                loopback.SendItem(1, 6001, 1);
                 dialog.SetCurrentProps(Hp(20));
                 dialog.OnSaveResp();
                 GameFixture.Frames(1);
@@ -83,7 +83,6 @@ public class ForgeTests
             finally
             {
                 alert.Dispose();
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -147,8 +146,7 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(20002, "木剑");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mMaxUpgradeCount = 5 };   // worn
+            loopback.SendItem(-1, 20002, maxUpgrade: 5);   // worn
             loopback.SendMoney(1000, 0);
             try
             {
@@ -187,7 +185,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 QuickBuyMgr.Instance.m_panel.gameObject.SetActive(false);
                 AFUIManager.GetInstance().Close("afmenu");
             }
@@ -214,8 +211,7 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(20002, "木剑");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxSpiritLevel = 5 };
+            loopback.SendItem(2, 20002, maxSpirit: 5);
             try
             {
                 BagTipButton(2, "RefineButton");
@@ -240,7 +236,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -254,9 +249,9 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(20002, "木剑");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mUpgradeCount = 3, mMaxUpgradeCount = 5 };   // worn, strengthened
-            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxUpgradeCount = 5 };
+            loopback.SendItem(-1, 20002, maxUpgrade: 5);
+            loopback.SendStrengthening(-1, 20002, 3, 5);   // worn, strengthened
+            loopback.SendItem(2, 20002, maxUpgrade: 5);
             loopback.SendMoney(1000, 0);
             try
             {
@@ -281,7 +276,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -295,9 +289,9 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(20002, "木剑");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mSpiritLevel = 2 };   // worn, refined
-            items[-2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -2 };
+            loopback.SendItem(-1, 20002);
+            loopback.SendRefining(-1, 20002, 2);   // worn, refined
+            loopback.SendItem(-2, 20002);
             try
             {
                 DownController.Instance.OnDuanZao();   // the bottom menu's 锻造, whose bar has 精炼
@@ -324,7 +318,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -338,9 +331,10 @@ public class ForgeTests
         using (var loopback = new LoopbackClient())
         {
             loopback.SendItemDef(20002, "木剑");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[-1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = -1, mPrayDc = 3, mPrayDcMax = 6, mPrayLevel = 1 };   // worn, washed
-            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mMaxPrayCount = 5 };
+            loopback.SendItem(-1, 20002);
+            loopback.SendWashing(-1, 20002, 1, 0, 3, 6);   // worn, washed
+            loopback.SendItem(2, 20002);
+            loopback.SendWashing(2, 20002, 0, 5);
             loopback.SendMoney(1000, 0);
             try
             {
@@ -372,7 +366,6 @@ public class ForgeTests
             }
             finally
             {
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -474,11 +467,11 @@ public class ForgeTests
         {
             loopback.SendItemDef(20002, "木剑", $"mNeedType:{Global.JOB_MAGICOR}", "mRecycle:19001;500|19007;20");
             loopback.SendItemDef(20003, "铁剑", $"mNeedType:{Global.JOB_WARRIOR}", "mRecycle:19001;800");
-            var items = loopback.Client.mMainCharacter.mItems;
-            items[1] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 1 };
-            items[2] = new InterMsg.InterItem { mTypeID = 20002, mPosition = 2, mUpgradeCount = 3 };   // strengthened
-            items[3] = new InterMsg.InterItem { mTypeID = 20003, mPosition = 3 };   // the own job's
-            items[-4] = new InterMsg.InterItem { mTypeID = 20003, mPosition = -4 };   // the worn weapon: none higher is recycled
+            loopback.SendItem(1, 20002);
+            loopback.SendItem(2, 20002);
+            loopback.SendStrengthening(2, 20002, 3, 0);   // strengthened
+            loopback.SendItem(3, 20003);   // the own job's
+            loopback.SendItem(-4, 20003);   // the worn weapon: none higher is recycled
             loopback.SendCharacter("Hero", vip: 2);
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             try
@@ -503,7 +496,6 @@ public class ForgeTests
             finally
             {
                 confirm.Dispose();
-                items.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }

@@ -285,16 +285,48 @@ public sealed class LoopbackClient : IDisposable
         Xunit.Assert.True(GameFixture.FramesUntil(() => Client.mItemDesp2.ContainsKey(typeId)));   // heard
     }
 
-    /// <summary>The server's item at a place of the bag or depot (16134): its kind (0: none there any more), count and flags
-    /// (1: bound); it returns once the client has it.</summary>
-    public void SendItem(int position, int typeId, int count = 1, int flags = 0)
+    /// <summary>The server's item at a place of the bag or depot (16134): its kind (0: none there any more), count, flags
+    /// (1: bound) and the most strengthening and refining levels it takes; it returns once the client has it.</summary>
+    public void SendItem(int position, int typeId, int count = 1, int flags = 0, int maxUpgrade = 0, int maxSpirit = 0)
     {
         object[] fields = new object[33];
         for (int i = 0; i < fields.Length; i++) fields[i] = 0;
-        (fields[0], fields[1], fields[6], fields[20]) = (position, typeId, flags, count);
+        (fields[0], fields[1], fields[6], fields[20], fields[30], fields[31]) = (position, typeId, flags, count, maxUpgrade, maxSpirit);
         Send(WorldTests.Message(Cmd_s2c.cResNotifyObjectChange, fields));
         Xunit.Assert.True(GameFixture.FramesUntil(() => typeId > 0 ? Client.mMainCharacter.mItems.TryGetValue(position, out object had) && had is InterMsg.InterItem item && item.mTypeID == typeId && item.mZipNum == count
             : !Client.mMainCharacter.mItems.ContainsKey(position)));   // heard
+    }
+
+    /// <summary>The server's change of an item the character carries or wears, its id and place then the fields given, the
+    /// others 0: its strengthening (16388: level, the level at which it is, the most), washing (16425: -1, 0 before the item; the
+    /// level, five counts, the most, then the washed life, defences, crit, attack...) or refining (16416: 0, 1 (the equipment's)
+    /// before it; the spirit level). It returns once the client has it.</summary>
+    public void SendItemChange(int id, object[] before, int position, int typeId, int count, Func<InterMsg.InterItem, bool> heard, params int[] fields)
+    {
+        var values = new System.Collections.Generic.List<object>(before) { typeId, position };
+        for (int i = 0; i < count; i++) values.Add(i < fields.Length ? fields[i] : 0);
+        values.Add(0L);
+        Send(WorldTests.Message(id, values.ToArray()));
+        Xunit.Assert.True(GameFixture.FramesUntil(() => heard((InterMsg.InterItem)Client.mMainCharacter.mItems[position])));
+    }
+
+    /// <summary>The server's strengthening of a carried or worn item (16388): its level and the most it takes.</summary>
+    public void SendStrengthening(int position, int typeId, int level, int most)
+    {
+        SendItemChange(16388, new object[] { 0 }, position, typeId, 27, item => item.mUpgradeCount == level && item.mMaxUpgradeCount == most, level, level, most);
+    }
+
+    /// <summary>The server's washing of a carried or worn item (16425): its level, the most washes, and its washed attack.</summary>
+    public void SendWashing(int position, int typeId, int level, int most, int dc = 0, int dcMax = 0)
+    {
+        SendItemChange(16425, new object[] { -1, 0 }, position, typeId, 20, item => item.mMaxPrayCount == most && item.mPrayDcMax == dcMax,
+            level, 0, 0, 0, 0, 0, most, 0, 0, 0, 0, 0, 0, 0, dc, dcMax);
+    }
+
+    /// <summary>The server's refining of a carried or worn item (16416, the equipment's): its spirit level.</summary>
+    public void SendRefining(int position, int typeId, int level)
+    {
+        SendItemChange(16416, new object[] { 0, 1 }, position, typeId, 26, item => item.mSpiritLevel == level, level);
     }
 
     /// <summary>The server's load of the character (WorldTests.Character); it returns once the client has it.</summary>
