@@ -37,25 +37,17 @@ public class CoreDataTests
     [Fact]
     public void The_skill_tables_give_cool_downs_and_the_definitions_of_each_level()
     {
-        GameFixture.Init();
-        GameObject net = new GameObject("Network");
-        Global.mInterClient = net.AddComponent<InterClient>();
-        try
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
         {
-            Global.mInterClient.mMainCharacter.mJob = 101;   // a mage reads the mages' rows of the level table
-            SkillParam.Init();
+            loopback.SendCharacter("Mage", job: Global.JOB_MAGICOR);   // a mage reads the mages' rows of the level table
+            loopback.Send(WorldTests.Message(Cmd_s2c.cResEnterMap, 100));   // the game entered: the tables are read
+            Assert.True(GameFixture.FramesUntil(() => SkillParam.GetInterSkillDef(401, 2) != null));
             Assert.Equal(1f, SkillParam.skillCD[100]);
             Assert.Equal(0, SkillParam.skillAutoPlay[106]);
-            InterMsg.InterSkillDef level2 = SkillParam.GetInterSkillDef(401, 2);
-            Assert.Equal(2, level2.skill_Lv);
+            Assert.Equal(2, SkillParam.GetInterSkillDef(401, 2).skill_Lv);
             Assert.Null(SkillParam.GetInterSkillDef(401, 4));
             Assert.Null(SkillParam.GetInterSkillDef(101, 1));
-        }
-        finally
-        {
-            Global.mInterClient = null;
-            Object.Destroy(net);
-            GameFixture.Frames(1);
         }
     }
 }

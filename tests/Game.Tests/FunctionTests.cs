@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 using ZalvaNo;
 
@@ -8,39 +7,37 @@ public class FunctionTests
     [Fact]
     public void A_function_opens_at_the_level_the_server_gives_its_id_and_the_UI_is_told_once()
     {
-        GameFixture.Init();
-        GameObject net = new GameObject("Network");
-        Global.mInterClient = net.AddComponent<InterClient>();
-        Global.mInterClient.mMainCharacter.mLevel = 20;
+        GameFixture.Scene();
         var opened = new List<string>();
-        System.Action<object> onOpen = p => opened.Add(((FunctionManager.Fun)p).name);
+        System.Action<object> onOpen = p => { if (((FunctionManager.Fun)p).name is "炼器" or "锻造") opened.Add(((FunctionManager.Fun)p).name); };
         MsgDispatch.AddListener(FunctionManager.MSG_FUNCTION_OPEN, onOpen);
-        try
+        using (var loopback = new LoopbackClient())
         {
-            FunctionManager.Instance.Clear();
-            FunctionManager.Instance.Init("2_30;1_10");
-            GameFixture.Frames(1);
-            Assert.Equal(new[] { "炼器" }, opened);
-            Assert.False(FunctionManager.Instance.CheckActive("锻造", false));
+            try
+            {
+                loopback.SendCharacter("Hero", 20);
+                FunctionManager.Instance.Clear();   // what the earlier tests' servers opened
+                loopback.SendLua(10005, 11, "2_30;1_10");   // the server's open levels: the forge (2) at 30, the advancement (1) at 10
+                Assert.True(GameFixture.FramesUntil(() => opened.Count == 1));
+                Assert.Equal(new[] { "炼器" }, opened);
+                Assert.False(FunctionManager.Instance.CheckActive("锻造", false));
 
-            Global.mInterClient.mMainCharacter.mLevel = 30;
-            FunctionManager.Instance.OnLevelChange();
-            FunctionManager.Instance.OnLevelChange();
-            GameFixture.Frames(1);
-            Assert.Equal(new[] { "炼器", "锻造" }, opened);
-            Assert.True(FunctionManager.Instance.CheckActive("锻造", false));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyLevel, 30, 0u));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyLevel, 30, 0u));
+                Assert.True(GameFixture.FramesUntil(() => FunctionManager.Instance.CheckActive("锻造", false)));
+                GameFixture.Frames(2);
+                Assert.Equal(new[] { "炼器", "锻造" }, opened);
 
-            FunctionManager.Instance.ServerCloseFunction("锻造");
-            Assert.False(FunctionManager.Instance.CheckActive("锻造", false));
-        }
-        finally
-        {
-            MsgDispatch.RemoveListener(FunctionManager.MSG_FUNCTION_OPEN, onOpen);
-            FunctionManager.Instance.Clear();
-            DisplayGround.FunctionLevel.Clear();   // the levels it gave
-            Global.mInterClient = null;
-            Object.Destroy(net);
-            GameFixture.Frames(1);
+                // the server hides it (window 10039, talk 12)
+                loopback.SendLua(10039, 12, new OpenFrame.Msg_S_C_HideFrame_View { sHideIconId = "锻造", nIsShow = 0 });
+                Assert.True(GameFixture.FramesUntil(() => !FunctionManager.Instance.CheckActive("锻造", false)));
+            }
+            finally
+            {
+                MsgDispatch.RemoveListener(FunctionManager.MSG_FUNCTION_OPEN, onOpen);
+                FunctionManager.Instance.Clear();
+                DisplayGround.FunctionLevel.Clear();   // the levels it gave
+            }
         }
     }
 }

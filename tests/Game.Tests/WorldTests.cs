@@ -517,7 +517,6 @@ public class WorldTests
             EnterMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && DisplayMap.mTarget.mParam == 7, 20));
             BuffController.Instance.RemoveAllBuffItem();
-            loopback.Client.mMap.mGhosts["7"] = loopback.Client.mMainCharacter;   // as the character's basic info puts it
             loopback.Send(Message(Cmd_s2c.cNotifyStatus, 7u, 2, 10, 0));   // the magic shield, ten seconds
             Assert.True(GameFixture.FramesUntil(() => BuffController.Instance.mBuffs.ContainsKey(2)));
             Assert.Equal(("buff13", "魔法防御增强"), (BuffController.Instance.mBuffs[2].icon, BuffController.Instance.mBuffs[2].name));
