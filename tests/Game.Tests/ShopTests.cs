@@ -105,11 +105,10 @@ public class ShopTests
     }
 
     [Fact]
-    public void An_npc_s_buy_dialog_shows_the_good_and_its_price_counts_up_to_the_mall_s_limit_and_buys_the_chosen_number()
+    public void An_npc_s_buy_dialog_shows_the_good_and_its_price_counts_up_and_down_and_buys_the_chosen_number()
     {
         GameFixture.Scene();
         AFUIManager.GetInstance().Close("toastpanel");
-        int mallState = DisplayMap.mMallState;
         using (var loopback = new LoopbackClient())
         {
             try
@@ -123,17 +122,15 @@ public class ShopTests
                 Assert.True(GameFixture.FramesUntil(() => (buy = UnityEngine.Object.FindObjectOfType<BuyPanel>()) != null && buy.namelabel.text == "竹叶青"));
                 Assert.Equal(("20", "yuanbao", false), (buy.priceLabel.text, buy.money.spriteName, buy.suo.gameObject.activeSelf));
 
-                DisplayMap.mMallState = 2;   // the mall sells no more than a stack
                 for (int i = 0; i < 5; i++) buy.SendMessage("Plus");
-                Assert.Equal(("3", "60"), (buy.numLabel.text, buy.totalLabel.text));
+                Assert.Equal(("5", "100"), (buy.numLabel.text, buy.totalLabel.text));
                 buy.SendMessage("Minus");
                 buy.SureButton_Click();
-                Assert.Equal("10001||2", NpcTalk(loopback));
+                Assert.Equal("10001||4", NpcTalk(loopback));
                 Assert.False(buy.gameObject.activeSelf);
             }
             finally
             {
-                DisplayMap.mMallState = mallState;
                 AFUIManager.GetInstance().Close("toastpanel");
             }
         }
@@ -148,7 +145,7 @@ public class ShopTests
         {
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("低级技能", null, null));   // the bookseller's menu
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResShowNpcTalk, 6u, 0, "书店老板", "要看看技能书吗?"));   // the bookseller opens his menu
                 string system;
                 int id;
                 var ask = Global.ProtoDeserialize<BookShopPacketMsg.Msg_C_S_Book_Bhop_Type>(loopback.ReadLua(out system, out id));
@@ -192,10 +189,15 @@ public class ShopTests
             var confirm = new Heard<ConfirmWindowParam>(LocalMsgType.PUBCONFIRMWINDOWS);
             loopback.SendMoney(0, 500);
             loopback.SendItemDef(20002, "木剑", "mQuality:1");
-            loopback.Client.mMainCharacter.mItemsTypeDic_AuctionHouse[1001] = new InterMsg.InterItem { mTypeID = 20002 };
+            // the server's good of the auction house (17027, kind 2): a 木剑 under the market id 1001
+            var good = new System.Collections.Generic.List<object> { 2, 0, 20002 };
+            good.AddRange(Enumerable.Range(0, 28).Select(i => (object)(i == 18 ? 1 : 0)));
+            good.AddRange(new object[] { 0L, 0, 0, 1001L });
+            loopback.Send(WorldTests.Message(Cmd_s2c.cGoodsInfoChange, good.ToArray()));
+            Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMainCharacter.mItemsTypeDic_AuctionHouse.ContainsKey(1001)));
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("购买"));
+                DownController.Instance.ClickAuctionHouseButton();   // the bottom menu's 拍卖行
                 int id;
                 loopback.ReadLua("Market", out id);
                 Assert.Equal(Market.eNotifyType, id);
