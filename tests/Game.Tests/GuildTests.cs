@@ -31,7 +31,6 @@ public class GuildTests
             }
             finally
             {
-                loopback.Client.mGuildList.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
@@ -46,7 +45,8 @@ public class GuildTests
         {
             try
             {
-                loopback.Client.mGuildList["S1-Gone"] = new InterMsg.InterGuild { mName = "S1-Gone" };
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2Page, "S1-Gone", 1, 40, "M", 100, 2, 0, 50, 0u));   // a guild of an earlier list
+                Assert.True(GameFixture.FramesUntil(() => loopback.Client.mGuildList.ContainsKey("S1-Gone")));
                 DownController.Instance.OnGongHui();   // the bottom menu's 公会, in no guild
                 loopback.Next(InterMsg.MsgID.MSG_LIST_GUILD);
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResGuildList2SizeInit));   // the list starts again: a message of no fields
@@ -72,8 +72,6 @@ public class GuildTests
             }
             finally
             {
-                loopback.Client.mGuildList.Clear();
-                loopback.Client.applyGuildNameList.Clear();
                 AFUIManager.GetInstance().Close("afmenu");
             }
         }
