@@ -606,7 +606,9 @@ public class DungeonTests
         {
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("BOSS", null, 3));   // its BOSS积分 tab
+                Global.uiMsgReceive.littleMap.ClickBossButton();   // the minimap's BOSS, then its BOSS积分 tab
+                GameFixture.Frames(1);
+                AfWindowMgr.Instance.curWindow.GetComponentInChildren<BossUIPanel>().m_topTabRoot.GetComponentsInChildren<BossButton>()[3].SendMessage("OnClick");
                 int id;
                 while (loopback.ReadLua("Boss", out id) != null && id != 107) { }
                 // the second beast at level 3, 40 points had of 100
@@ -640,7 +642,7 @@ public class DungeonTests
         {
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("BOSS"));
+                Global.uiMsgReceive.littleMap.ClickBossButton();   // the minimap's BOSS
                 int id;
                 loopback.ReadLua("Boss", out id);
                 Assert.Equal(100, id);   // the wild bosses
