@@ -655,7 +655,10 @@ public class ForgeTests
             loopback.SendItem(-4, 20002);   // worn
             try
             {
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("装备分解"));
+                DownController.Instance.OnBeiBao();   // the bottom menu's 背包, then the bag's one-key decomposing
+                Equip carried = null;
+                Assert.True(GameFixture.FramesUntil(() => (carried = UnityEngine.Object.FindObjectOfType<Equip>()) != null));
+                carried.OneKeyBreakDownClick();
                 GameFixture.Frames(1);
                 DecomposeUIPanel panel = UnityEngine.Object.FindObjectOfType<DecomposeUIPanel>();
                 Transform Child(string name) => panel.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
