@@ -528,7 +528,8 @@ public class SocialTests
                 loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyGroup, 9, 0, "T", "Hero", 5, 3, "Bob", 20, 100100, 100200, 0, 0, 700, 1,
                     "Hero", 40, 100, 200, 0, 0, 900, 2, "Ann", 30, 101, 201, 0, 0, 800, 3));
                 Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMainCharacter.mGroupMembers.Count == 3));
-                AFUIManager.GetInstance().Open("afmenu", new FullShieldWindowMsg("组队"));
+                Global.uiMsgReceive._MiniTaskController.TeamClick();   // the task tracker's team tab shows the team, a second touch its window
+                Global.uiMsgReceive._MiniTaskController.TeamClick();
                 GameFixture.Frames(1);
                 TeamSystem_MyTeam team = AfWindowMgr.Instance.curWindow.GetComponentInChildren<TeamSystem_MyTeam>();
                 Transform[] rows = team.Grid.Cast<Transform>().ToArray();
