@@ -42,7 +42,7 @@ public class CoreDataTests
         {
             loopback.SendCharacter("Mage", job: Global.JOB_MAGICOR);   // a mage reads the mages' rows of the level table
             loopback.Send(WorldTests.Message(Cmd_s2c.cResEnterMap, 100));   // the game entered: the tables are read
-            Assert.True(GameFixture.FramesUntil(() => SkillParam.GetInterSkillDef(401, 2) != null));
+            while (LoopbackClient.Text(loopback.Next(InterMsg.MsgID.MSG_ICON_TALK)) != "czxg") { }   // read, then the settings asked
             Assert.Equal(1f, SkillParam.skillCD[100]);
             Assert.Equal(0, SkillParam.skillAutoPlay[106]);
             Assert.Equal(2, SkillParam.GetInterSkillDef(401, 2).skill_Lv);

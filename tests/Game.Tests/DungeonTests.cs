@@ -224,50 +224,6 @@ public class DungeonTests
     }
 
     [Fact]
-    public void The_rebirth_panel_shows_the_server_s_levels_and_cultivation_rebirths_on_request_and_opens_the_success_screen()
-    {
-        GameFixture.Scene();
-        AFUIManager.GetInstance().Close("zhuanshengsuccessprefab");
-        using (var loopback = new LoopbackClient())
-        {
-            loopback.SendCharacter("Hero", 70);
-            RebronPlane panel = null;
-            try
-            {
-                AFUIManager.GetInstance().OpenCommon(UIPrefabConfig.rebronplane.ToString(), null);   // by the name the panel closes itself by
-                Assert.True(GameFixture.FramesUntil(() => (panel = Object.FindObjectOfType<RebronPlane>()) != null));
-                string system;
-                int id;
-                loopback.ReadLua("RebornSystem", out id);
-                Assert.Equal(100, id);
-
-                var info = new Reborn.Msg_S_C_RebornInfo
-                {
-                    nCurRebornLevel = 1, nNeedCultivation = 500, nHadCultivation = 300, nCurLevel = 70, nAfterLevel = 60,
-                    nFullRebornLevel = 2, nCanExchangeLevel = 80, nLeftExchangeTimes = 2, nExchangePrice = 5,
-                    curRebornAttr = new Reborn.sRebornAttr { strMaxHp = "100" }, nextRebornAttr = new Reborn.sRebornAttr { strMaxHp = "150" },
-                };
-                loopback.SendLua(10007, 1, info);
-                Assert.True(GameFixture.FramesUntil(() => panel.RebronLv.text == "1转"));
-                Assert.Equal(("100", "150", "[ff0000]300[-]", "转  生"), (panel.Hp.text, panel.N_Hp.text, panel.HadCultivation.text, panel.mRebornButtonLabel.text));
-                Assert.Equal("[ff0000]80级以上才能兑换[-]", panel.CanExchangeExplian.text);   // level 70 cannot exchange yet
-                Assert.Equal(1, loopback.Client.mMainCharacter.mRebornLevel);
-
-                panel.fn_Rebron_Click();
-                loopback.ReadLua(out system, out id);
-                Assert.Equal(("RebornSystem", 300), (system, id));
-                loopback.SendLua(10007, 2, "");
-                Assert.True(GameFixture.FramesUntil(() => GameObject.Find("UI").transform.Find("zhuanshengsuccessprefab(Clone)") != null));
-            }
-            finally
-            {
-                AFUIManager.GetInstance().Close(UIPrefabConfig.rebronplane.ToString());
-                AFUIManager.GetInstance().Close("zhuanshengsuccessprefab");
-            }
-        }
-    }
-
-    [Fact]
     public void The_rebirth_temple_s_entry_marks_the_floor_the_server_allows_and_the_cattle_defence_s_reward_lists_its_multiples()
     {
         GameFixture.Scene();

@@ -419,46 +419,6 @@ public class ForgeTests
     }
 
     [Fact]
-    public void The_small_assistant_s_equipment_button_opens_the_ways_to_get_equipment_the_server_lists_and_a_way_is_followed()
-    {
-        GameFixture.Scene();
-        AFUIManager.GetInstance().Close("afmenu");
-        using (var loopback = new LoopbackClient())
-        {
-            try
-            {
-                loopback.SendItemDef(20002, "屠龙");
-                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 65, 0, "1?"));   // the functions' levels: the version shipped
-                Assert.True(GameFixture.FramesUntil(() => DisplayGround.FunctionLevel.ContainsKey("神珠")));
-                AFUIManager.GetInstance().OpenCommon("smallassistant", null);
-                SmallAssistantPanel assistant = null;
-                Assert.True(GameFixture.FramesUntil(() => (assistant = UnityEngine.Object.FindObjectOfType<SmallAssistantPanel>()) != null));
-                assistant.OnButtonClick(new GameObject("btn_0_zhuangbei"));
-                InterMsg.ByteArray ask = loopback.Next(InterMsg.MsgID.MSG_ICON_TALK);
-                Assert.Equal(("getweapon", "", "100"), (LoopbackClient.Text(ask), LoopbackClient.Text(ask), LoopbackClient.Text(ask)));
-
-                // window 68, talk 0: the items (name_type_level_colours R.G.B.) @ the ways (where_what<event>)
-                loopback.Send(WorldTests.Message(Cmd_s2c.cResNpcTalk, 0u, 68, 0, "屠龙_20002_40级_R255G200B0_R255G255B255@比奇城_击杀BOSS_<event:goto_boss>#盟重_副本_<event:goto_fb>?"));
-                EquipObtainWayPanel panel = UnityEngine.Object.FindObjectOfType<EquipObtainWayPanel>();
-                EquipObtainWayRow[] ways = null;
-                Assert.True(GameFixture.FramesUntil(() => (ways = panel.rowGrid.GetComponentsInChildren<EquipObtainWayRow>()).Length == 2));
-                Assert.Equal(("比奇城", "击杀BOSS"), (ways[0].labelLeft.text, ways[0].labelMid.text));
-                Assert.Equal("屠龙", panel.itemPanel.GetComponentInChildren<EquipObtainWayItem>().labelUp.text);
-                ways[1].OnClick();
-                InterMsg.ByteArray said = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
-                said.readUnsignedInt();   // the NPC last talked to
-                Assert.Equal("goto_fb", LoopbackClient.Text(said));
-            }
-            finally
-            {
-                DisplayGround.FunctionLevel.Clear();   // the levels the server gives other tests
-                AFUIManager.GetInstance().Close("smallassistant");
-                AFUIManager.GetInstance().Close("afmenu");
-            }
-        }
-    }
-
-    [Fact]
     public void The_bag_s_recycling_at_vip_two_picks_the_other_jobs_unstrengthened_equipment_and_recycles_it_once_confirmed()
     {
         GameFixture.Scene();

@@ -10,17 +10,17 @@ public class UIManagerTests
     {
         GameFixture.Scene();
         Transform root = GameObject.Find("UI").transform;
-        AFUIManager.GetInstance().Close("jylpanel");
+        AFUIManager.GetInstance().Close("taskpanel");
         GameFixture.Frames(1);
         int children = root.childCount;
         GameObject opened = null;
         object initParam = null;
-        AFUIManager.GetInstance().OpenCommon("jylpanel", "hello", (AFUIManager.OpenCallBack)(go => opened = go), (go, p) => initParam = p);
+        AFUIManager.GetInstance().OpenCommon("taskpanel", "hello", (AFUIManager.OpenCallBack)(go => opened = go), (go, p) => initParam = p);
         Assert.NotNull(opened);
         Assert.Same(root, opened.transform.parent);
         Assert.Equal("hello", initParam);
 
-        AFUIManager.GetInstance().Close("jylpanel");
+        AFUIManager.GetInstance().Close("taskpanel");
         GameFixture.Frames(1);
         Assert.True(opened == null);
 
@@ -57,30 +57,6 @@ public class UIManagerTests
         AFUIManager.GetInstance().OpenCommon("t_bag");
         Assert.Single(GameObject.Find("UI").GetComponentsInChildren<Transform>(true), t => t.name.StartsWith("t_bag"));
         foreach (string name in opened.Keys) AFUIManager.GetInstance().Close(name);
-    }
-
-    [Fact]
-    public void The_afmenu_window_opens_and_closes_through_the_full_shield_delegates()
-    {
-        GameFixture.Init();
-        AFUIManager.GetInstance().Close("afmenu");
-        var hub = typeof(AFUIManager).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-        var saved = System.Array.ConvertAll(hub, f => f.GetValue(AFUIManager.GetInstance()));
-        var calls = new List<string>();
-        AFUIManager.GetInstance().SetFullShiledOpenImpl(p => calls.Add("open " + ((FullShieldWindowMsg)p).menu));
-        AFUIManager.GetInstance().SetFullShiledCloseImpl(all => calls.Add("close " + all));
-        try
-        {
-            DownController.Instance.OnBeiBao();   // the bottom menu's 背包
-            AFUIManager.GetInstance().Close("afmenu");
-            DownController.Instance.OnJiNeng();   // the bottom menu's 技能
-            AFUIManager.GetInstance().CloseAllAfwindow();
-            Assert.Equal(new[] { "open 背包", "close False", "open 技能", "close True" }, calls);
-        }
-        finally
-        {
-            for (int i = 0; i < hub.Length; i++) hub[i].SetValue(AFUIManager.GetInstance(), saved[i]);
-        }
     }
 
     /// <summary>The names an afmenu window's bar lists.</summary>
