@@ -9,7 +9,7 @@ public class FunctionTests
     {
         GameFixture.Scene();
         var opened = new List<string>();
-        System.Action<object> onOpen = p => { if (((FunctionManager.Fun)p).name is "炼器" or "锻造") opened.Add(((FunctionManager.Fun)p).name); };
+        System.Action<object> onOpen = p => { string name = ((FunctionManager.Fun)p).name; if (name is "炼器" or "锻造") opened.Add(name); };
         MsgDispatch.AddListener(FunctionManager.MSG_FUNCTION_OPEN, onOpen);
         using (var loopback = new LoopbackClient())
         {

@@ -301,7 +301,7 @@ public sealed class LoopbackClient : IDisposable
     /// others 0: its strengthening (16388: level, the level at which it is, the most), washing (16425: -1, 0 before the item; the
     /// level, five counts, the most, then the washed life, defences, crit, attack...) or refining (16416: 0, 1 (the equipment's)
     /// before it; the spirit level). It returns once the client has it.</summary>
-    public void SendItemChange(int id, object[] before, int position, int typeId, int count, Func<InterMsg.InterItem, bool> heard, params int[] fields)
+    void SendItemChange(int id, object[] before, int position, int typeId, int count, Func<InterMsg.InterItem, bool> heard, params int[] fields)
     {
         var values = new System.Collections.Generic.List<object>(before) { typeId, position };
         for (int i = 0; i < count; i++) values.Add(i < fields.Length ? fields[i] : 0);

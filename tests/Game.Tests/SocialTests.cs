@@ -262,7 +262,7 @@ public class SocialTests
             line.SendMessage("OnClick");
             Assert.True(GameFixture.FramesUntil(() => (add = window.GetComponentsInChildren<UIButtonMessage>().FirstOrDefault(b => b.name == "ckzb")) != null));
             add.SendMessage("OnClick");
-            SocialTests.Named(loopback.Next(12944), "Ann");
+            Named(loopback.Next(12944), "Ann");
             Assert.NotNull(AfWindowMgr.Instance.curWindow.GetComponentInChildren<OtherAttribute>());
             AFUIManager.GetInstance().Close("afmenu");
 
