@@ -161,7 +161,7 @@ public static class Program
                 hub._GamePanelController.mChangeEquipPanel.gameObject.SetActive(false);   // the new item's tip shows with a new item
                 foreach (GameObject icon in new[] { hub._GamePanelController.mTeamIco, hub._GamePanelController.mTransactionIcon, hub._GamePanelController.BeInviteJoinGuild }) icon.SetActive(false);   // the invitations' icons show with an invitation
                 hub._ChatMessage.CheckObj.TipsObj.SetActive(false);   // as the bag check's tip does when it has something to say
-                foreach (Component hidden in new Component[] { hub._GamePanelController, hub._SWLCPanel, hub.quick }) hidden.gameObject.SetActive(false);
+                foreach (Component hidden in new Component[] { hub._GamePanelController, hub._SWLCPanel, hub.quick, hub._dialogController, hub._NewDialogControllerSpecial }) hidden.gameObject.SetActive(false);
                 hub.JiaZai.AddComponent<UIPanel>();   // the loading tip is a panel of its own, above the others
                 hub.Joystick.radius = 60;   // how far the joystick's knob goes, as the scene set it
                 hub._ChatMessage.ChatText = Resources.Load<GameObject>("UI/ChatText");   // the feed's line

@@ -323,6 +323,38 @@ public class WorldTests
     }
 
     [Fact]
+    public void A_task_s_hand_in_at_an_npc_talked_to_before_talks_to_it_again_when_the_player_comes_back()
+    {
+        GameFixture.Scene();
+        using (var loopback = new LoopbackClient())
+        {
+            loopback.SendCharacter("Hero");
+            EnterMap(loopback);
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && Global.mInterClient.mMap.mMap_ID == "xsc", 20));
+            loopback.Send(Message(Cmd_s2c.cResMapConnInfo, "xsc", "bqjw", "比奇郊外", 1, 1, 5, 5, 1));
+            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 9u, InterMsg.InterGhost.GHOST_TYPE_NPC, "铁匠", 1, 1, 1, 0, 24, 21, 4, 100, 100, 0, 0, 0, 0));
+            loopback.Send(Task(TaskType.MainLine, 1, 1, "去找<a href='event:goto:xsc:24:21:铁匠'>铁匠</a>"));
+            UILabel trace = null;
+            Assert.True(GameFixture.FramesUntil(() => (trace = Global.uiMsgReceive._MiniTaskController._TaskLabelData.FindLabelById(TaskType.MainLine)) != null));
+            UIEventListener.Get(trace.gameObject).onClick(trace.gameObject);
+            Assert.Equal(9u, loopback.Next(InterMsg.MsgID.MSG_NPC_TALK).readUnsignedInt());
+            loopback.Send(Message(Cmd_s2c.cResShowNpcTalk, 9u, 0, "铁匠", "<a href='event:talk_accept'>接受任务</a>"));
+            DialogController dialog = Global.uiMsgReceive._dialogController;
+            Assert.True(GameFixture.FramesUntil(() => dialog.gameObject.activeSelf));
+            dialog.SendMessage("OnClick");
+            Assert.Equal("talk_accept", LoopbackClient.Text(Skip(loopback.Next(InterMsg.MsgID.MSG_NPC_TALK), 4)));
+
+            // the task's kill takes the player away, its hand-in brings him back: he talks to the smith again
+            loopback.Send(Task(TaskType.MainLine, 2, 1, "杀死<a href='event:goto:xsc:30:25:鸡'>鸡</a>"));
+            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget.mLogicPositionX >= 28 && !DisplayMap.mIsCrossAuto, 20));
+            loopback.Send(Task(TaskType.MainLine, 4, 1, "回复<a href='event:goto:xsc:24:21:铁匠'>铁匠</a>"));
+            InterMsg.ByteArray talk = loopback.Next(InterMsg.MsgID.MSG_NPC_TALK);
+            Assert.Equal((9u, "100"), (talk.readUnsignedInt(), LoopbackClient.Text(talk)));
+            LeaveMap();
+        }
+    }
+
+    [Fact]
     public void A_goto_link_to_another_map_walks_to_the_connection_leading_there_offers_the_fly_shoe_and_flies_or_says_no_road()
     {
         GameFixture.Scene();
