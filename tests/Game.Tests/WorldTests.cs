@@ -296,33 +296,6 @@ public class WorldTests
     }
 
     [Fact]
-    public void A_goto_link_to_an_npc_of_this_map_walks_there_and_on_arriving_talks_to_it_and_again_once_its_dialog_is_left()
-    {
-        GameFixture.Scene();
-        using (var loopback = new LoopbackClient())
-        {
-            EnterMap(loopback);
-            Assert.True(GameFixture.FramesUntil(() => DisplayMap.mTarget != null && Global.mInterClient.mMap.mMap_ID == "xsc", 20));
-            loopback.Send(Message(Cmd_s2c.cVisNotifyAppear, 9u, InterMsg.InterGhost.GHOST_TYPE_NPC, "铁匠", 1, 1, 1, 0, 24, 21, 4, 100, 100, 0, 0, 0, 0));
-            Assert.True(GameFixture.FramesUntil(() => loopback.Client.mMap.mGhosts.ContainsKey("9")));
-            XmlDataParse.mInstance.ParseLinkText("event:goto:xsc:24:21:铁匠", string.Empty);
-            Assert.Equal(9u, loopback.Next(InterMsg.MsgID.MSG_NPC_TALK).readUnsignedInt());   // walked there, then talks
-            Assert.False(DisplayMap.mIsCrossAuto);
-
-            // its dialog, left by a touch on its link: a link to it later talks to it again
-            loopback.Send(Message(Cmd_s2c.cResShowNpcTalk, 9u, 0, "铁匠", "<a href='event:200'>接受任务</a>"));
-            DialogController dialog = Global.uiMsgReceive._dialogController;
-            Assert.True(GameFixture.FramesUntil(() => dialog.gameObject.activeSelf));
-            dialog.SendMessage("OnClick");
-            Assert.Equal("200", LoopbackClient.Text(Skip(loopback.Next(InterMsg.MsgID.MSG_NPC_TALK), 4)));
-            Assert.True(GameFixture.FramesUntil(() => !dialog.gameObject.activeSelf));
-            XmlDataParse.mInstance.ParseLinkText("event:goto:xsc:24:21:铁匠", string.Empty);
-            Assert.Equal(9u, loopback.Next(InterMsg.MsgID.MSG_NPC_TALK).readUnsignedInt());
-            LeaveMap();
-        }
-    }
-
-    [Fact]
     public void A_task_s_hand_in_at_an_npc_talked_to_before_talks_to_it_again_when_the_player_comes_back()
     {
         GameFixture.Scene();
@@ -337,12 +310,14 @@ public class WorldTests
             UILabel trace = null;
             Assert.True(GameFixture.FramesUntil(() => (trace = Global.uiMsgReceive._MiniTaskController._TaskLabelData.FindLabelById(TaskType.MainLine)) != null));
             UIEventListener.Get(trace.gameObject).onClick(trace.gameObject);
-            Assert.Equal(9u, loopback.Next(InterMsg.MsgID.MSG_NPC_TALK).readUnsignedInt());
+            Assert.Equal(9u, loopback.Next(InterMsg.MsgID.MSG_NPC_TALK).readUnsignedInt());   // walked there, then talks
+            Assert.False(DisplayMap.mIsCrossAuto);
             loopback.Send(Message(Cmd_s2c.cResShowNpcTalk, 9u, 0, "铁匠", "<a href='event:talk_accept'>接受任务</a>"));
             DialogController dialog = Global.uiMsgReceive._dialogController;
             Assert.True(GameFixture.FramesUntil(() => dialog.gameObject.activeSelf));
             dialog.SendMessage("OnClick");
             Assert.Equal("talk_accept", LoopbackClient.Text(Skip(loopback.Next(InterMsg.MsgID.MSG_NPC_TALK), 4)));
+            Assert.True(GameFixture.FramesUntil(() => !dialog.gameObject.activeSelf));
 
             // the task's kill takes the player away, its hand-in brings him back: he talks to the smith again
             loopback.Send(Task(TaskType.MainLine, 2, 1, "杀死<a href='event:goto:xsc:30:25:鸡'>鸡</a>"));
