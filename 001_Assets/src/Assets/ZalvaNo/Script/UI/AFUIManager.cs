@@ -37,7 +37,7 @@ public class AFUIManager
     
     public void Open(string name, object param, OpenCallBack callBack = null, bool save = false, bool delayToHandleOtherUI = false)
     {
-        Open(name, param, winTransform, callBack, save, delayToHandleOtherUI);
+        Open(name, param, UIRoot, callBack, save, delayToHandleOtherUI);
     }
     
     public void Open( string name, object param, Transform transform, OpenCallBack callBack = null, bool save = false, bool delayToHandleOtherUI = false, InitCallBack initCallBack = null )
@@ -84,6 +84,10 @@ public class AFUIManager
         if( retval != null )
         {
             LoadResourceDone( retval, op );
+        }
+        else
+        {
+            openTaskList.Remove(name);
         }
     }
 
