@@ -82,6 +82,8 @@ namespace ZalvaNo
         }
         public void Trigger<T>(EventId eventId, T param)
         {
+            bool wasTriggering;
+            _triggeringDictionary.TryGetValue(eventId, out wasTriggering);
             _triggeringDictionary[eventId] = true;
             List<Delegate> eventList;
             if (_newEventDictionary.TryGetValue(eventId, out eventList))
@@ -117,7 +119,7 @@ namespace ZalvaNo
                         throw new Exception("wrong paramter, the type should be" + eventList[i].GetType());
                     }
                 }
-                _triggeringDictionary[eventId] = false;
+                _triggeringDictionary[eventId] = wasTriggering;
                 if (weakRefEventList != null)
                 {
                     if (_removeDictionary.ContainsKey(eventId))
