@@ -520,14 +520,14 @@ namespace ZalvaNo
                                 if (!info.NeedDecode)
                                 {
                                     AssetBundle tempAssetBundle = AssetBundle.LoadFromMemory(bytes);
-                                    String[] assetNames = tempAssetBundle.GetAllAssetNames();
+                                    String[] assetNames = tempAssetBundle != null ? tempAssetBundle.GetAllAssetNames() : null;
                                     if (assetNames != null && assetNames.Length > 0)
                                     {
                                         AssetBundleRequest request = tempAssetBundle.LoadAssetAsync(assetNames[0]);
                                         yield return request;
                                         result = request.asset;
                                     }
-                                    tempAssetBundle.Unload(false);
+                                    if (tempAssetBundle != null) tempAssetBundle.Unload(false);
                                 }
                             }
                             isOriginWWW = false;
@@ -550,6 +550,8 @@ namespace ZalvaNo
                             queue.CurrentWWWUrl = null;
                             if (queue.IsPausing)
                             {
+                                if (www != null) www.Dispose();
+                                if (!queue.IsCancelled || info.ClearStillCallback) queue.Insert(info);
                                 continue;
                             }
                             if (queue.IsCancelled && !info.ClearStillCallback)
@@ -601,14 +603,14 @@ namespace ZalvaNo
                                 if (!info.NeedDecode)
                                 {
                                     AssetBundle tempAssetBundle = www.assetBundle;
-                                    String[] assetNames = tempAssetBundle.GetAllAssetNames();
+                                    String[] assetNames = tempAssetBundle != null ? tempAssetBundle.GetAllAssetNames() : null;
                                     if (assetNames != null && assetNames.Length > 0)
                                     {
                                         AssetBundleRequest request = tempAssetBundle.LoadAssetAsync(assetNames[0]);
                                         yield return request;
                                         result = request.asset;
                                     }
-                                    tempAssetBundle.Unload(false);
+                                    if (tempAssetBundle != null) tempAssetBundle.Unload(false);
                                 }
                             }
                             www.Dispose();
