@@ -487,6 +487,10 @@ public class BossNormalUIPanel : MonoBehaviour
         SetRewardItem(rewardItems);
         SetPersonalDetial(new Level(info.nNeedLevel, info.nNeedReborn), info.nNeedGongJi, info.nDisplayType, info.nNeedReel, info.nHaveReel);
         m_bossInnerAnim.StartDraw(info.nBossId.ToString());
+        if (personalPageShopType != info.nShopType)
+        {
+            isQuickBuyInit = false;
+        }
         personalPageShopType = info.nShopType;
         //请求快捷兑换类表
         if (!isQuickBuyInit)
