@@ -500,6 +500,7 @@ public partial class InterClient : MonoBehaviour
     {
         mGuildGoodsPosition.Clear();
         mGuildGoodsPosition.AddRange(mMainCharacter.mItemsTypeDic[sysType].Keys);
+        mGuildGoodsPosition.Sort();
 
         int count = mGuildGoodsPosition.Count;
 
