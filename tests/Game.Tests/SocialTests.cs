@@ -297,6 +297,11 @@ public class SocialTests
                 Assert.True(GameFixture.FramesUntil(() => (chat = AfWindowMgr.Instance.curWindow.GetComponentInChildren<Chat>()) != null && chat.chatScrollPanel.mLines.Count == 1));
                 Assert.EndsWith("hello[-]", chat.chatScrollPanel.mLines[0]);
                 Assert.False(SoundMgr.Instance.m_sounds[0].active);   // the music is off while it shows
+                chat.ShowPerChatButton_Click();   // the private page takes no nearby line
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamChatNormalChat, 0, "Ann", "again"));
+                Assert.True(GameFixture.FramesUntil(() => feed.AllRecieveMessage.Count == 2));
+                Assert.Empty(chat.chatScrollPanel.mLines);
+                chat.ShowAllButton_Click();   // back to the page of all
 
                 chat.input.value = string.Empty;
                 chat.HighSpeedButton_click();

@@ -27,12 +27,12 @@ public class ChatScrollPanel : MonoBehaviour
 
     public void ShowAll(string[] lines, int[] types)
     {
-        Show(0, lines);
+        Show(8, lines);
     }
 
     public void Add(int type, string msg)
     {
-        if (type == mType || mType == 0)
+        if (type == mType || mType == 8)
         {
             mLines.Add(msg);
             Refresh();
