@@ -660,6 +660,7 @@ public class CheckSystem : MonoBehaviour
                             {
                                 hasflag = true;
                                 Global.mInterClient.BagUseItem(item.mPosition, item.mTypeID, item.mZipNum);
+                                break;
                             }
 
                         }
