@@ -176,6 +176,14 @@ public class GuildList : MonoBehaviour
                 data.GUILDNUMB.text = arr[i].Renshu.ToString() + "/" + arr[i].MaxRenshu.ToString();
                 data.GUILDLEVEL.text = arr[i].Level.ToString();
                 data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr[i].Mastername);
+                if (GuildUtil.IsApplyingGuild(arr[i].Name))
+                {
+                    data.SetButtonInfo("取消申请", "button_2");
+                }
+                else
+                {
+                    data.SetButtonInfo("申请加入", "button_1");
+                }
 
                 data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr[i].Mastername);
                 data.GUILDNAME.text = Global.RemoveAreaNumber(arr[i].Name);
@@ -234,9 +242,17 @@ public class GuildList : MonoBehaviour
             data.mGuildName = arr1[i].Name;
             data.GUILDNUMB.text = arr1[i].Renshu.ToString() + "/" + arr1[i].MaxRenshu.ToString();
             data.GUILDLEVEL.text = arr1[i].Level.ToString();
-            data.GUILDHUIZHANG.text = arr1[i].Mastername;
+            data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr1[i].Mastername);
+            if (GuildUtil.IsApplyingGuild(arr1[i].Name))
+            {
+                data.SetButtonInfo("取消申请", "button_2");
+            }
+            else
+            {
+                data.SetButtonInfo("申请加入", "button_1");
+            }
 
-            data.GUILDHUIZHANG.text = arr1[i].Mastername;
+            data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr1[i].Mastername);
             data.GUILDNAME.text = Global.RemoveAreaNumber(arr1[i].Name);
             if (arr1[i].Guildset == 1)
             {
