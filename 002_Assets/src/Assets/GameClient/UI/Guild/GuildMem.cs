@@ -242,6 +242,7 @@ public class GuildMember : MonoBehaviour
 			else
 			{
 				memberItem = guildDataDic[item.Name].gameObject;
+				memberItem.SetActive(true);
 				data = guildDataDic[item.Name];
 				guildDataTemporaryList.Remove(item.Name);
 			}
@@ -359,6 +360,10 @@ public class GuildMember : MonoBehaviour
 		if (Global.mInterClient.mMainCharacter.mGuildTitle == 1000)
 		{
 			chuanweitext = "你确定将 [ff9600]会长[-] 职位传给 [f1ecbd]" + Global.RemoveAreaNumber(an) + "[-] 吗?";
+		}
+		else if (Global.mInterClient.mMainCharacter.mGuildTitle == 200)
+		{
+			chuanweitext = "你确定将 [ff9600]副会长[-] 职位传给 [f1ecbd]" + Global.RemoveAreaNumber(an) + "[-] 吗?";
 		}
 		if (MemberOperationStat == 0)
 		{
