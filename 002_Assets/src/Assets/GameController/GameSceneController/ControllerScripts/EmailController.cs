@@ -157,6 +157,7 @@ public class EmailController : MonoBehaviour
             }
         }
 
+        List<EmailData> localDataList = mEmailDataList.FindAll(d => d.Index > 10000);
         mEmailDataList.Clear();
         List<Dictionary<string, object>> emailList = saveEmailDic;
         for (int i = 0; i < emailList.Count; i++)
@@ -178,6 +179,7 @@ public class EmailController : MonoBehaviour
                 }
             }
         }
+        mEmailDataList.AddRange(localDataList);
 
         InitEmptyPanel();
     }
@@ -194,6 +196,7 @@ public class EmailController : MonoBehaviour
         mEmailItemList.Clear();
         mEmailDataList.Clear();
         mItemIndex = 0;
+        mInsIndex = 0;
         List<Dictionary<string, object>> mailList = (List<Dictionary<string, object>>)param;
         saveEmailDic = mailList;
         //根据情况加载邮件。
@@ -416,6 +419,7 @@ public class EmailController : MonoBehaviour
                             tempX = child.localPosition.y;
                             b = true;
                             mEmailContentPanel.SetActive(false);
+                            mEmailItemList.Remove(tempItem);
                             Destroy(child.gameObject);
                             mSelect.SetActive(false);
                             Global.Alert("该邮件不存在，打开失败！");
@@ -512,7 +516,10 @@ public class EmailController : MonoBehaviour
                                 }
                             }
                         }
-                        break;
+                        if (!b)
+                        {
+                            break;
+                        }
                     }
                     else
                     {
