@@ -1995,10 +1995,10 @@ public class GameMsgReceive : MonoBehaviour
                                                 }
                                                 if (!DisplayMap.PlayerHide)
                                                 {
-                                                    who.Clothing_sprite.gameObject.SetActive(true);
-                                                    who.Weapon_sprite.gameObject.SetActive(true);
-                                                    who.Wing_sprite.gameObject.SetActive(true);
-                                                    who.Mount_sprite.gameObject.SetActive(true);
+                                                    attacker.Clothing_sprite.gameObject.SetActive(true);
+                                                    attacker.Weapon_sprite.gameObject.SetActive(true);
+                                                    attacker.Wing_sprite.gameObject.SetActive(true);
+                                                    attacker.Mount_sprite.gameObject.SetActive(true);
                                                 }
                                                 break;
                                             default:
@@ -2033,10 +2033,10 @@ public class GameMsgReceive : MonoBehaviour
                                                 }
                                                 if (!DisplayMap.PlayerHide)
                                                 {
-                                                    who.Clothing_sprite.gameObject.SetActive(true);
-                                                    who.Weapon_sprite.gameObject.SetActive(true);
-                                                    who.Wing_sprite.gameObject.SetActive(true);
-                                                    who.Mount_sprite.gameObject.SetActive(true);
+                                                    attacker.Clothing_sprite.gameObject.SetActive(true);
+                                                    attacker.Weapon_sprite.gameObject.SetActive(true);
+                                                    attacker.Wing_sprite.gameObject.SetActive(true);
+                                                    attacker.Mount_sprite.gameObject.SetActive(true);
                                                 }
                                                 break;
                                         }
