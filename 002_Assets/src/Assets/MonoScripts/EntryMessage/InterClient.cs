@@ -1325,7 +1325,7 @@ public partial class InterClient : MonoBehaviour
                     temp6.Add("join_time", mMsg.readInt());
 					for (int i2 = 0; i2 < tempMins.Length; i2++)
 					{
-						if (tempMins[i2]["name"] == temp6["name"])
+						if (object.Equals(tempMins[i2]["name"], temp6["name"]))
 						{
 							temp6["state"] = tempMins[i2]["state"];
 							temp6["hp"] = tempMins[i2]["hp"];
