@@ -36,6 +36,7 @@ public class CharacterShow : MonoBehaviour
         mInner = inner;
         LoadTexture(mCloth, inner.ConstructClothPath());
         LoadTexture(mWeapon, inner.weaponID == 0 ? null : inner.ConstructWeaponPath());
+        LoadTexture(mWing, inner.wingID == 0 ? null : ConstructInnerPath(inner.wingID));
     }
 
     void LoadTexture(UITexture target, string path)
