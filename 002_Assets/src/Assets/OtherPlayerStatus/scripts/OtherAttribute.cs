@@ -166,6 +166,10 @@ public class OtherAttribute : CustomBehavior
     {
         SetAllEquipEmpty();
         InterGhost toPlayerIG = GetPlayer(playerId);
+        if (toPlayerIG == null)
+        {
+            return;
+        }
         int level = toPlayerIG.mLevel;
         if (level >= 80)
         {
