@@ -229,7 +229,9 @@ public class WelfareSystem_ActivityValueSystem : CustomBehavior
         CreateItem();
         for (int i = 0; i < Items.Count; i++)
         {         
-            Items[i].Init(Datatemp.ActivityList[i]);
+            Items[i].gameObject.SetActive(i < Datatemp.ActivityList.Count);
+            if (i < Datatemp.ActivityList.Count)
+                Items[i].Init(Datatemp.ActivityList[i]);
         }      
     }
 
