@@ -113,7 +113,7 @@ public class RevivalController : AFUI {
 
 	public void SetDieDate(string msg1)
     {
-        string msg2 = msg1.Split('&')[1];
+        string msg2 = msg1.Split('&').Length > 1 ? msg1.Split('&')[1] : msg1;
         if (msg1.Split('&').Length == 2)
         {
             this.freeCount = int.Parse(msg1.Split('&')[0]);
