@@ -102,7 +102,7 @@ public class RebronPlane : MonoBehaviour {
                     Msg_S_C_Shop_Send_Item p = Global.ProtoDeserialize<Msg_S_C_Shop_Send_Item>(stream);
                     if (p.nType != shopType) return;
                     List<sShopItemInfo> info = p.itemList;
-                    for (int i = 0; i < itemlist.Count; i++)
+                    for (int i = 0; i < itemlist.Count && i < info.Count; i++)
                     {
                         itemlist[i].mRewardItem.AutoSetData(info[i].nItemID, "0", false);
                         itemlist[i].Init(info[i].nID, info[i].nPrice, info[i].nCostID);
