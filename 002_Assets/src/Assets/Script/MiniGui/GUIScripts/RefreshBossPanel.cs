@@ -133,6 +133,7 @@ public class RefreshBossPanel : MonoBehaviour
         {
             if (i < bossInfoObjList.Count)
             {
+                bossInfoObjList[i].gameObject.SetActive(true);
                 SortAdd(bossInfoObjList[i].transform, bossInfoList[i].nBossIsDead, bossInfoList[i].nSort, bossInfoList[i].nBossReliveTime);
                 bossInfoObjList[i].SetLabelShow(bossInfoList[i].strBossName, bossInfoList[i].nBossIsDead, bossInfoList[i].nBossReliveTime, bossInfoList[i].nPosX, bossInfoList[i].nPosY, mapID);
             }
@@ -145,6 +146,10 @@ public class RefreshBossPanel : MonoBehaviour
                 bossInfo.SetLabelShow(bossInfoList[i].strBossName, bossInfoList[i].nBossIsDead, bossInfoList[i].nBossReliveTime, bossInfoList[i].nPosX, bossInfoList[i].nPosY, mapID);
                 bossInfoObjList.Add(bossInfo);
             }
+        }
+        for (int i = bossInfoList.Count; i < bossInfoObjList.Count; i++)
+        {
+            bossInfoObjList[i].gameObject.SetActive(false);
         }
         Sort(aliveBossList);
         Sort(dieBossList);
