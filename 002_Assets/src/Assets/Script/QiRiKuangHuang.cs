@@ -50,7 +50,7 @@ public class QiRiKuangHuang : MonoBehaviour
 
 	void OnDestroy()
 	{
-        ZalvaNo.MsgDispatch.AddListener(16406, OnInfo_SetData);
+        ZalvaNo.MsgDispatch.RemoveListener(16406, OnInfo_SetData);
         objArr.Clear();
         btnArr.Clear();
         taskArr.Clear();
@@ -535,6 +535,7 @@ public class QiRiKuangHuang : MonoBehaviour
 			}
 		}
 		isClickLeftBtn = true;
+		lastGo = null;
         //默认进入第一项任务
         isOnClickDay = false;
     }
