@@ -48,12 +48,24 @@ public class AFSocket : MonoBehaviour
         }
         catch (SocketException e)
         {
-            Report((int)e.SocketErrorCode);
+            lock (mConnectResults)
+            {
+                if (client == mClient)
+                {
+                    Report((int)e.SocketErrorCode);
+                }
+            }
             return;
         }
         catch (Exception)
         {
-            Report((int)SocketError.SocketError);
+            lock (mConnectResults)
+            {
+                if (client == mClient)
+                {
+                    Report((int)SocketError.SocketError);
+                }
+            }
             return;
         }
         lock (mConnectResults)
