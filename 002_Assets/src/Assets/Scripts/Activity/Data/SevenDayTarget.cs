@@ -111,6 +111,8 @@ public class SevenDayTarget : MonoBehaviour
 
     //本地保存
     private string VerFileName = "version.txt";
+    //服务器活动总版本号，数据保存后再写入本地
+    private string NetVersion = string.Empty;
     private string ParamFileName = "7daygoal.txt";
     private string LocalSavePath = config.APP_Path + "/cache/data/7daygoal/";
 
@@ -285,7 +287,7 @@ public class SevenDayTarget : MonoBehaviour
 
         if (netver > GetLocalVer())
         {
-            SaveNetParam(LocalSavePath + VerFileName, msg);
+            NetVersion = msg;
 
             Global.mInterClient.IconTalk("daygoals", string.Empty, "101");
         }
@@ -330,6 +332,10 @@ public class SevenDayTarget : MonoBehaviour
     {
         msg = msg.Split('?')[0];
         SaveNetParam(LocalSavePath + ParamFileName, msg);
+        if (!string.IsNullOrEmpty(NetVersion))
+        {
+            SaveNetParam(LocalSavePath + VerFileName, NetVersion);
+        }
   
         InitParam(msg);
     }
