@@ -31,7 +31,12 @@ public class ActivityTips : MonoBehaviour {
 		if(time > AliveTime) {
 			panel.alpha -= 1.0f/disappearTime*Time.deltaTime;
 			if(time > AliveTime + disappearTime) {
-				CloseActivity();
+				if (messages.Count > 0) {
+					panel.alpha = 1;
+					ShowAcitivityTips(messages.Dequeue());
+				} else {
+					CloseActivity();
+				}
 			}
 		}
 	}
