@@ -88,7 +88,7 @@ public class ServerOpenFundSystem : CustomBehavior
 
             clone.transform.SetParent(ItemPartent);
             clone.transform.localScale = Vector3.one;
-            clone.transform.localPosition = new Vector3(i * ItemWigth, (i / 5) * ItemHeight, 0);
+            clone.transform.localPosition = new Vector3((i % 5) * ItemWigth, (i / 5) * ItemHeight, 0);
             clone.SetActive(false);
             ServerOpenFundSystemItems.Add(clone.GetComponent<ServerOpenFundSystemItem>());
             if (i % 3 == 0)
