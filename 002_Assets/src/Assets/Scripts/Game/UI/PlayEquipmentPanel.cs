@@ -300,6 +300,9 @@ public class PlayEquipmentPanel : CustomBehavior
     {
         weaponParam = null;
         clothParam = null;
+        hasHCHYWeapon = false;
+        hasHCHYCloth = false;
+        isHasHuangChengZhiRen = false;
 
         //初始化部分值
         isHasWeapon = false;
