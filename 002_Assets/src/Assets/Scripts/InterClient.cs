@@ -97,7 +97,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mGuildCondition) {
-                _mGuildCondition = mGuildCondition;
+                _mGuildCondition = value;
             }
         }
     }
@@ -111,7 +111,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mRegURL) {
-                _mRegURL = mRegURL;
+                _mRegURL = value;
             }
         }
     }
@@ -124,7 +124,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mLoginURL) {
-                _mLoginURL = mLoginURL;
+                _mLoginURL = value;
             }
         }
     }
@@ -137,7 +137,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mPayURL) {
-                _mPayURL = mPayURL;
+                _mPayURL = value;
             }
         }
     }
@@ -150,7 +150,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mWebhomeURL) {
-                _mWebhomeURL = mWebhomeURL;
+                _mWebhomeURL = value;
             }
         }
     }
@@ -163,7 +163,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mBBSURL) {
-                _mBBSURL = mBBSURL;
+                _mBBSURL = value;
             }
         }
     }
@@ -176,7 +176,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mDownloadURL) {
-                _mDownloadURL = mDownloadURL;
+                _mDownloadURL = value;
             }
         }
     }
@@ -189,7 +189,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mKefuURL) {
-                _mKefuURL = mKefuURL;
+                _mKefuURL = value;
             }
         }
     }
@@ -202,7 +202,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mFangchmURL) {
-                _mFangchmURL = mFangchmURL;
+                _mFangchmURL = value;
             }
         }
     }
@@ -215,7 +215,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mInfoItemExchangeMsg) {
-                _mInfoItemExchangeMsg = mInfoItemExchangeMsg;
+                _mInfoItemExchangeMsg = value;
             }
         }
     }
@@ -230,7 +230,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mBlackBoardTitle) {
-                _mBlackBoardTitle = mBlackBoardTitle;
+                _mBlackBoardTitle = value;
             }
         }
     }
@@ -256,7 +256,7 @@ public partial class InterClient : MonoBehaviour
         }
         set {
             lock (_mResPath) {
-                _mResPath = mResPath;
+                _mResPath = value;
             }
         }
     }
@@ -368,7 +368,7 @@ public partial class InterClient : MonoBehaviour
         {
             lock (_mCharList)
             {
-                _mCharList = mCharList;
+                _mCharList = value;
             }
         }
     }
@@ -406,7 +406,7 @@ public partial class InterClient : MonoBehaviour
         {
             lock (_mStrongData)
             {
-                _mStrongData = mStrongData;
+                _mStrongData = value;
             }
         }
     }
@@ -425,7 +425,7 @@ public partial class InterClient : MonoBehaviour
         {
             lock (_mMountDesp)
             {
-                _mMountDesp = mMountDesp;
+                _mMountDesp = value;
             }
         }
     }
@@ -725,7 +725,7 @@ public partial class InterClient : MonoBehaviour
         {
             lock (_mChatHistroy)
             {
-                _mChatHistroy = mChatHistroy;
+                _mChatHistroy = value;
             }
 		}
 	}
