@@ -766,7 +766,7 @@ public class JinJie : CustomBehavior
                         switch (this.RightPanelState)
                         {
                             case 0/*0*/:
-                                if (InterMsg.InterItemDef.IsEquipment(interItem.mTypeID) && !InterMsg.InterItemDef.IsMagicEquipment(interItem.mTypeID) && !InterMsg.InterItemDef.IsGemStone(interItem.mTypeID) && !InterMsg.InterItemDef.IsYuanShenEquip(interItem.mTypeID) && !InterMsg.InterItemDef.IsWingEquip(interItem.mTypeID) && !InterMsg.InterItemDef.Isshenqi(interItem.mTypeID) && !InterMsg.InterItemDef.IsMedalItems(interItem.mTypeID) && (Global.mInterClient.mItemDesp2[interItem.mTypeID].mCanFusion == 1 || Global.mInterClient.mItemDesp2[interItem.mTypeID].mCanFusion == 3))
+                                if (InterMsg.InterItemDef.IsEquipment(interItem.mTypeID) && !InterMsg.InterItemDef.IsMagicEquipment(interItem.mTypeID) && !InterMsg.InterItemDef.IsGemStone(interItem.mTypeID) && !InterMsg.InterItemDef.IsYuanShenEquip(interItem.mTypeID) && !InterMsg.InterItemDef.IsWingEquip(interItem.mTypeID) && !InterMsg.InterItemDef.Isshenqi(interItem.mTypeID) && !InterMsg.InterItemDef.IsMedalItems(interItem.mTypeID) && Global.mInterClient.mItemDesp2.ContainsKey(interItem.mTypeID) && (Global.mInterClient.mItemDesp2[interItem.mTypeID].mCanFusion == 1 || Global.mInterClient.mItemDesp2[interItem.mTypeID].mCanFusion == 3))
                                 {
                                     this.AllmItems.Add((int)interItem.mPosition);
                                 }
@@ -1600,7 +1600,10 @@ public class JinJie : CustomBehavior
                             break;
                     }
                     string url = "data/i/" + iStrVaule + ".png";
-                    Global.netload.LoadData(url, new ZalvaNo.LoadCallback(this.LoadDone4), iStrVaule, false);
+                    JinJie.LoadParam loadParam = new JinJie.LoadParam();
+                    loadParam.IconID = iStrVaule;
+                    loadParam.ItemTex = this.SelectedItems[this.AllItemsPanelState].ItemTex;
+                    Global.netload.LoadData(url, new ZalvaNo.LoadCallback(this.LoadDone4), loadParam, false);
                 }
                 if (!flag)
                 {
@@ -1621,10 +1624,11 @@ public class JinJie : CustomBehavior
     }
     private void LoadDone4(object retValue, object param)
     {
-        string text = (string)param;
+        JinJie.LoadParam loadParam = (JinJie.LoadParam)param;
+        string text = loadParam.IconID;
         if (this.ItemMat.ContainsKey(text))
         {
-            this.SelectedItems[this.AllItemsPanelState].ItemTex.material = this.ItemMat[text];
+            loadParam.ItemTex.material = this.ItemMat[text];
         }
         else
         {
@@ -1636,7 +1640,7 @@ public class JinJie : CustomBehavior
                 {
                     Material material = new Material(this.Item_Shader);
                     material.mainTexture = texture2D;
-                    this.SelectedItems[this.AllItemsPanelState].ItemTex.material = material;
+                    loadParam.ItemTex.material = material;
                     this.ItemMat[text] = material;
                     texture2D = null;
                 }
