@@ -109,6 +109,10 @@ public class FBTaskPanel : MonoBehaviour
 
         if (mLeaveTime > 0)
         {
+            if (mLeaveTime != Mathf.CeilToInt(leaveTimeCounter))
+            {
+                leaveTimeCounter = mLeaveTime;
+            }
             leaveTimeCounter -= Time.deltaTime;
             mLeaveTime = Mathf.CeilToInt(leaveTimeCounter);
             leaveLabel.text = mLeaveTime.ToString() + "秒后传送回城";
@@ -518,6 +522,14 @@ public class FBTaskPanel : MonoBehaviour
             allRank.Clear();
         }
         itemList.Clear();
+        foreach (var widget in widgetList)
+        {
+            if (widget != null)
+            {
+                UnityEngine.Object.Destroy(widget.gameObject);
+            }
+        }
+        widgetList.Clear();
         PersonBossAwardList.Clear();
         mRewardFBContent.SetActive(false);
         mRankFBContent.SetActive(false);
