@@ -119,24 +119,23 @@ public class Treasure_troveSystemWarehouse : AFUI
 			else if (this.CurEquipKindSelect == 2)
 			{
 				this.ItemsPartent[this.ItemsPartentIndex].init(this.CurPageIndex, this.EquipIDsTemp);
-				this.ItemsPartent[this.ItemsPartentNextIndex].init(this.CurPageIndex + 1, this.EquipIDsTemp);
-				this.ItemsPartent[list[0]].init(this.CurPageIndex - 1, null);
+				this.ItemsPartent[this.ItemsPartentNextIndex].init(this.ISRight ? this.CurPageIndex + 1 : this.CurPageIndex - 1, this.EquipIDsTemp);
+				this.ItemsPartent[list[0]].init(this.ISRight ? this.CurPageIndex - 1 : this.CurPageIndex + 1, this.EquipIDsTemp);
 				return;
 			}
 			else if (this.CurEquipKindSelect == 3)
 			{
 				this.ItemsPartent[this.ItemsPartentIndex].init(this.CurPageIndex, this.OtherIDsTemp);
-				this.ItemsPartent[this.ItemsPartentNextIndex].init(this.CurPageIndex + 1, this.OtherIDsTemp);
-				this.ItemsPartent[list[0]].init(this.CurPageIndex - 1, null);
+				this.ItemsPartent[this.ItemsPartentNextIndex].init(this.ISRight ? this.CurPageIndex + 1 : this.CurPageIndex - 1, this.OtherIDsTemp);
+				this.ItemsPartent[list[0]].init(this.ISRight ? this.CurPageIndex - 1 : this.CurPageIndex + 1, this.OtherIDsTemp);
 			}
 		}
 	}
 
 	private void FreshDepot()
 	{
-		this.EquipIDsTemp.Clear();
-		this.OtherIDsTemp.Clear();
-		this.ItemsInit();
+		this.IDsInit();
+		this.ItemsPartent[this.ItemsPartentIndex].init(this.CurPageIndex, this.CurEquipKindSelect == 2 ? this.EquipIDsTemp : (this.CurEquipKindSelect == 3 ? this.OtherIDsTemp : null));
 	}
 
 	private void IDsInit()
