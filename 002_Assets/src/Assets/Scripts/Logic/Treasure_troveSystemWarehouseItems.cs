@@ -9,10 +9,14 @@ public class WarehouseItemStruct : MonoBehaviour
 	{
 		if (this.id == id)
 		{
+			this.it = it;
+			this.startinit();
 			return;
 		}
 		if (this.it == it)
 		{
+			this.id = id;
+			this.startinit();
 			return;
 		}
 		this.it = it;
@@ -23,7 +27,7 @@ public class WarehouseItemStruct : MonoBehaviour
 	private void startinit()
 	{
 		Dictionary<int, InterItemDef> mItemDesp = Global.mInterClient.mItemDesp2;
-		if (mItemDesp != null && !mItemDesp.ContainsKey(this.id))
+		if (mItemDesp == null || !mItemDesp.ContainsKey(this.id))
 		{
 			EquipUtil.GetDesp(this.id, new EquipUtilHelper.GetDespCallBack(this.SetDesp), null);
 			return;
