@@ -50,7 +50,10 @@ public class DrawMount : MonoBehaviour
 		{
 			return;
 		}
-		this._sp_time += Time.deltaTime / Time.timeScale;
+		if (Time.timeScale > 0f)
+		{
+			this._sp_time += Time.deltaTime / Time.timeScale;
+		}
 		while (this._tick < this._sp_time)
 		{
 			if (this._reLoadMount)
