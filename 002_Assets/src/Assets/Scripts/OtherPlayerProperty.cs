@@ -296,6 +296,7 @@ public class OtherPlayerProperty : UnityEngine.MonoBehaviour
             interGhost.mGemStone = Global.mInterClient.mMap.mMiniGhosts[TargetID].mGemStone;  //镶神石
             interGhost.mUpgradeCount = Global.mInterClient.mMap.mMiniGhosts[TargetID].mUpgradeCount; //强化
 
+            interGhost.mInfoItems.Clear();
             foreach (InterMsg.InterItem c in Global.mInterClient.mMap.mMiniGhosts[TargetID].mInfoItems.Values)
             {
                 interGhost.mInfoItems[c.mPosition] = c;
@@ -312,6 +313,7 @@ public class OtherPlayerProperty : UnityEngine.MonoBehaviour
         AttributeButton mAttributeButton = new AttributeButton();
 
         ItemArr.Clear();
+        ItemItArr.Clear();
         for (int i = 0; i < EquipItem.Count; i++)
         {
             EquipItem[i].ClearData();
@@ -592,7 +594,7 @@ public class OtherPlayerProperty : UnityEngine.MonoBehaviour
                             break;
                     }
 
-                    Global.netload.LoadData(szImage, LoadDone, target, false);
+                    Global.netload.LoadData(szImage, LoadDone, target2, false);
                     target2.gameObject.SetActive(true);
                     szImage = "data/in/" + Global.mInterClient.mItemDesp2[tmp.mTypeID].mInnerID + ".png";
                 }
@@ -850,6 +852,7 @@ public class OtherPlayerProperty : UnityEngine.MonoBehaviour
         {
             if (!Global.mInterClient.mTargetEquipWindow.ContainsKey((int)TargetID))
                 return;
+            interEquipWindow = null;
             if (interEquipWindow == null)
             {
                 interEquipWindow = new System.Collections.Generic.Dictionary<int, InterMsg.InterEquipWindow>();
