@@ -414,8 +414,9 @@ public class MountPanel : MonoBehaviour
             }
             MoveTo(index);
         }
-        else if(info.nLevel == 0 && nextMount != null)
+        else if(info.nLevel == 0 && m_MountList.Count > 0)
         {
+            showCount = 7;
             MoveTo(0);
         }
         else
