@@ -610,7 +610,7 @@ public class SocialTests
                 loopback.Next(InterMsg.MsgID.MSG_TRADE_SUBMIT_JY);
 
                 trade.CloseTransa();
-                loopback.Next(InterMsg.MsgID.MSG_TRADE_CLOSE);
+                Assert.Equal(InterMsg.MsgID.MSG_TRADE_CLOSE, loopback.Read().readShort());   // confirming took no money back
             }
             finally
             {

@@ -830,7 +830,7 @@ public class Transaction : MonoBehaviour
             {
                 int myNow = 0;
                 int numInput = 0;
-                int.TryParse(mMainGameMoney.text, out myNow);
+                myNow = MainCoinNum;
                 int.TryParse(AddPanelInputLabel.text, out numInput);
 
                 if (myNow < numInput)
@@ -847,7 +847,7 @@ public class Transaction : MonoBehaviour
                 }
                 else
                 {
-                    AddPanelInputLabel.text = mMainGameMoney.text;
+                    AddPanelInputLabel.text = MainCoinNum.ToString();
                     AddSlider.value = 0;
                 }
             }
@@ -855,7 +855,7 @@ public class Transaction : MonoBehaviour
             {
                 int myNow = 0;
                 int numInput = 0;
-                int.TryParse(mMainVCoin.text, out myNow);
+                myNow = MainIngotNum;
                 int.TryParse(AddPanelInputLabel.text, out numInput);
 
                 if (myNow < numInput)
@@ -872,7 +872,7 @@ public class Transaction : MonoBehaviour
                 }
                 else
                 {
-                    AddPanelInputLabel.text = mMainVCoin.text;
+                    AddPanelInputLabel.text = MainIngotNum.ToString();
                     AddSlider.value = 0;
                 }
             }
@@ -887,13 +887,13 @@ public class Transaction : MonoBehaviour
             if (AddPanelType == 0)
             {
                 int myMount = 0;
-                int.TryParse(mMainGameMoney.text, out myMount);
+                myMount = MainCoinNum;
                 AddPanelInputLabel.text = ((int)(Global.mInterClient.mMainCharacter.mGameMoney * AddSlider.value) + myMount).ToString();
             }
             else
             {
                 int myMount = 0;
-                int.TryParse(mMainVCoin.text, out myMount);
+                myMount = MainIngotNum;
                 AddPanelInputLabel.text = ((int)(Global.mInterClient.mMainCharacter.mVCoin * AddSlider.value) + myMount).ToString();
             }
         }
@@ -1017,7 +1017,8 @@ public class Transaction : MonoBehaviour
 		addVcoin.enabled = false;
 		confirmButton.enabled = false;
 		
-		AddPanelEnter();
+		if (AddPanel.activeSelf)
+			AddPanelEnter();
 		
 		enterButton.GetComponent<Collider>().enabled = false;
     }
