@@ -72,10 +72,13 @@ public class DisplayGameObjectMain : DisplayObjectPlayer
         }
         int newx = mLogicPositionX + ToolsAStar.DirX[dir] * cells;
         int newy = mLogicPositionY + ToolsAStar.DirY[dir] * cells;
-        int block = DisplayMap.GetBlockLogic(newx, newy);
-        if (block > GameConstant.CONNPASS || (block > GameConstant.FREEPASS && !mWalkThrow))
+        for (int i = 1; i <= cells; i++)
         {
-            return;
+            int block = DisplayMap.GetBlockLogic(mLogicPositionX + ToolsAStar.DirX[dir] * i, mLogicPositionY + ToolsAStar.DirY[dir] * i);
+            if (block > GameConstant.CONNPASS || (block > GameConstant.FREEPASS && !mWalkThrow))
+            {
+                return;
+            }
         }
         mPlayer.Direction = dir;
         if (cells == 1)
