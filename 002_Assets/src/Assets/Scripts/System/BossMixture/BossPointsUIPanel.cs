@@ -610,8 +610,8 @@ public class BossPointsUIPanel : MonoBehaviour
 			if (info.nMinmDefense > 0 || info.nMaxmDefense > 0)
 				nodeAttrs.Add(new AttributeBox.Attribute("魔　防", info.nMinmDefense + "-" + info.nMaxmDefense));
 
-			bool isUnlockedNode = m_current.id > CurrentPageId ||
-				(m_current.id == CurrentPageId && m_current.lv >= m_attributeBoxNodeId);
+			bool isUnlockedNode = m_current != null && (m_current.id > CurrentPageId ||
+				(m_current.id == CurrentPageId && m_current.lv >= m_attributeBoxNodeId));
 
 			string name = GetNodeName(CurrentPageId, m_attributeBoxNodeId);
 
