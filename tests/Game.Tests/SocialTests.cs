@@ -471,6 +471,11 @@ public class SocialTests
                 Assert.False(hud.mTeamIco.activeSelf);   // none before an invitation
                 loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamInfo, "Cid", 7));
                 Assert.True(GameFixture.FramesUntil(() => hud.mTeamIco.activeSelf));
+                loopback.Send(WorldTests.Message(Cmd_s2c.cNotifyJoinGroupToLeader, "Eve"));   // a join request queued behind it
+                ChatMessage feed = Global.uiMsgReceive._ChatMessage;
+                int lines = feed.AllRecieveMessage.Count;
+                loopback.Send(WorldTests.Message(Cmd_s2c.cResTeamChatNormalChat, 0, "Ann", "hi"));   // heard after it
+                Assert.True(GameFixture.FramesUntil(() => feed.AllRecieveMessage.Count > lines));
                 hud.TeamTipShowClick();
                 Assert.True(GameFixture.FramesUntil(() => confirm.Last != null));
                 Assert.Contains("Cid", confirm.Last.text);

@@ -176,7 +176,7 @@ public class GamePanelController : MonoBehaviour
 
     void JudgeIfCouldShine()
     {
-        if (Global.mInterClient != null && Global.mInterClient.mMainCharacter.mHp > 0 && ((float)Global.mInterClient.mMainCharacter.mHp / (float)Global.mInterClient.mMainCharacter.mMaxHp) <= 0.3f)//判断是否血量小于30%
+        if (Global.mInterClient != null && Global.mInterClient.mMainCharacter != null && Global.mInterClient.mMainCharacter.mHp > 0 && ((float)Global.mInterClient.mMainCharacter.mHp / (float)Global.mInterClient.mMainCharacter.mMaxHp) <= 0.3f)//判断是否血量小于30%
         {
             shineTime = 0;
             mLessLifeWarnUIPanel.depth = 200;
@@ -203,7 +203,8 @@ public class GamePanelController : MonoBehaviour
             shine = false;
         }
 
-        lastHp = Global.mInterClient.mMainCharacter.mHp;//记录下这次血量
+        if (Global.mInterClient != null && Global.mInterClient.mMainCharacter != null)
+            lastHp = Global.mInterClient.mMainCharacter.mHp;//记录下这次血量
 
         if (shine)
             mLessLifeWarnUIPanel.gameObject.SetActive(true);
@@ -449,6 +450,7 @@ public class GamePanelController : MonoBehaviour
     #region 
 
     Queue<object> TeamDatatemp = new Queue<object>();
+    Queue<int> TeamDataTypes = new Queue<int>();
     int TeamDataType;
 
     string CharName_Team;
@@ -457,7 +459,7 @@ public class GamePanelController : MonoBehaviour
 
     public void ShowTeamTip(int type, object param)
     {
-        TeamDataType = type;
+        TeamDataTypes.Enqueue(type);
 
         TeamDatatemp.Enqueue(param);
 
@@ -484,6 +486,7 @@ public class GamePanelController : MonoBehaviour
         if (result)
         {
             TeamDatatemp.Clear();
+            TeamDataTypes.Clear();
             if (TeamDataType == 1)
             {
                 Global.mInterClient.AgreeInviteGroup(CharName_Team, InviteId);
@@ -510,6 +513,7 @@ public class GamePanelController : MonoBehaviour
         {
             ISShowTeamTip = true;
             ConfirmWindowParam confi = new ConfirmWindowParam();
+            TeamDataType = TeamDataTypes.Dequeue();
 
             if (TeamDataType == 1)
             {
