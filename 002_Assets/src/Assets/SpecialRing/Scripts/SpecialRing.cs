@@ -317,7 +317,7 @@ public class SpecialRing : MonoBehaviour {
             else
             {
                 ringTaskItem = (RingTask)Instantiate(ringTaskPool[0]);
-                ringTaskItem.transform.parent = mGrid.transform;
+                ringTaskItem.transform.parent = ringTaskPool[0].transform.parent;
                 ringTaskItem.transform.localScale = Vector3.one;
 
                 ringTaskPool.Add(ringTaskItem);
@@ -403,7 +403,7 @@ public class SpecialRing : MonoBehaviour {
     private void LoadDone1(object retval, object param)
     {
         UnityEngine.Object obj = retval as UnityEngine.Object;
-        if (obj == null)
+        if (obj == null || ringEffectDic.ContainsKey((int)param))
             return;
 
         GameObject content = Instantiate(obj) as GameObject;
@@ -411,7 +411,8 @@ public class SpecialRing : MonoBehaviour {
         content.transform.localScale = Vector3.one * 1.35f;
         content.transform.localPosition = Vector3.zero;
 
-        ringEffectDic.Add(curRing.ringType, content);
+        content.SetActive(curRing.ringType == (int)param);
+        ringEffectDic.Add((int)param, content);
     }
 
     public void SwitchRing(RingDetail ringDetail) {
@@ -444,7 +445,7 @@ public class SpecialRing : MonoBehaviour {
                 else
                 {
                     string path = "data/SpecialRingEffect/jiezhi_" + curRing.ringType + ".winner";
-                    Global.netload.LoadNetResource(path, LoadDone1, null, true);
+                    Global.netload.LoadNetResource(path, LoadDone1, curRing.ringType, true);
                 }
             }
             else
