@@ -180,6 +180,7 @@ public class Equip : CustomBehavior
             case EquipMode.Depot:
                 Offset = 1000;
                 MaxEquipNum += Global.mInterClient.mMainCharacter.mDepotSlotAdd;
+                MaxPage = (MaxEquipNum + row * column - 1) / (row * column);
                 break;
             case EquipMode.DepotBag:
                 Offset = 0;
