@@ -72,10 +72,11 @@ public partial class InterClient : MonoBehaviour
         {
             if (this.mMap.mMiniGhosts.ContainsKey((uint)nInfoID))
             {
+                bool mountTypeChanged = this.mMap.mMiniGhosts[(uint)nInfoID].mInfoMounts == null || this.mMap.mMiniGhosts[(uint)nInfoID].mInfoMounts.mMountDefID / 10000000 != _infomount.mMountDefID / 10000000;
                 this.mMap.mMiniGhosts[(uint)nInfoID].mInfoMounts = _infomount;
 
 
-                if (this.mMap.mMiniGhosts[(uint)nInfoID].mInfoMounts.mMountDefID / 10000000 != _infomount.mMountDefID / 10000000)
+                if (mountTypeChanged)
                 {
                     this.dispatchMsg(CoreMsg.InterClient.UpdateGhost, (uint)nInfoID, false);
                 }
