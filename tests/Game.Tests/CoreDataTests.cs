@@ -9,15 +9,15 @@ public class CoreDataTests
         GameFixture.Scene();
         SoundMgr mgr = GameObject.Find("SoundMgr").GetComponent<SoundMgr>();
         SoundSource fx = mgr.GetSoundInstance(SoundLayer.UIFx);
-        bool music = AfSettings.IsMusicOn;   // the UI's two layers go with the music setting
+        bool effects = AfSettings.IsSoundEffectOn;   // the UI's sounds go with the sound-effect setting
         try
         {
-            AfSettings.IsMusicOn = false;   // off: silent
+            AfSettings.IsSoundEffectOn = false;   // off: silent
             mgr.ApplySetting();
             Global.OpenCloseSound();
             Assert.False(fx.isPlaying);
 
-            AfSettings.IsMusicOn = true;
+            AfSettings.IsSoundEffectOn = true;
             mgr.ApplySetting();
             Global.OpenCloseSound();
             Assert.True(fx.isPlaying);
@@ -29,7 +29,7 @@ public class CoreDataTests
         }
         finally
         {
-            AfSettings.IsMusicOn = music;
+            AfSettings.IsSoundEffectOn = effects;
             mgr.ApplySetting();
         }
     }

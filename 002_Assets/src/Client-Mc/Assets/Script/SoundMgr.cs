@@ -282,7 +282,8 @@ public class SoundMgr : MonoBehaviour {
 	public void SetSoundStatus(SoundType type, bool on) {
 		switch(type) {
 		case SoundType.Music:
-			for (int i = 0; i < 2; ++i) {
+			for (int i = 0; i < m_sounds.Count; ++i) {
+				if (!IsMusicLayer(i)) continue;
 				m_sounds[i].active = on;
 				if (!on) {
 					m_sounds[i].Stop();
@@ -290,7 +291,8 @@ public class SoundMgr : MonoBehaviour {
 			}
 			break;
 		case SoundType.SoundEffect:
-			for (int i = 2; i < m_sounds.Count; ++i) {
+			for (int i = 0; i < m_sounds.Count; ++i) {
+				if (IsMusicLayer(i)) continue;
 				m_sounds[i].active = on;
 				if (!on) {
 					m_sounds[i].Stop();
@@ -298,6 +300,10 @@ public class SoundMgr : MonoBehaviour {
 			}
 			break;
 		}
+	}
+	
+	private static bool IsMusicLayer(int index) {
+		return index == (int)SoundLayer.UIBgm || index == (int)SoundLayer.LoginBGM || index == (int)SoundLayer.GameBGM;
 	}
 	
 	private void InitInfo()	{
