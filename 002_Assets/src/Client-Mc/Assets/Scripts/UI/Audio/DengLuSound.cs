@@ -7,9 +7,14 @@ public class DengLuSound : SoundSource
     private float loopInterval;
     private bool closing = false;
     private float fadeFactor = 1.1f;
+    private float restoreVolume;
 
     public override void Play(Sound sound)
     {
+        if (closing)
+        {
+            mAudioSource.volume = restoreVolume;
+        }
         closing = false;
         if (Current == null || Current.soundName.CompareTo(sound.soundName) != 0)
         {
@@ -44,6 +49,10 @@ public class DengLuSound : SoundSource
 
     public override void Stop()
     {
+        if (!closing)
+        {
+            restoreVolume = mAudioSource.volume;
+        }
         closing = true;
     }
 }
