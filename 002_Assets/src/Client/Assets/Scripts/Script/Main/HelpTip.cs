@@ -17,7 +17,7 @@ public class HelpTip : MonoBehaviour
     {
         mShowLabel.text = str;
         gameObject.transform.localScale = Vector3.one;
-        gameObject.SetActive(false);
+        gameObject.SetActive(true);
     }
 
     private void Close()
