@@ -407,6 +407,7 @@ public class EquipSpiritPanel : CustomBehavior
             m_rightSelectedSign.localPosition = obj.transform.localPosition + SIGN_OFFSET;
             m_currentItem.gameObject.SetActive(true);
             m_currentItem.SetItem(cpItem);
+            isCurrentItem = true;
         }
     }
 
