@@ -85,6 +85,16 @@ public class DownController : MonoBehaviour
         Global.uiMsgReceive.mNoticeSystem.Cancel("头像/翅膀");
         Global.uiMsgReceive.mNoticeSystem.Cancel("头像/坐骑");
         Global.uiMsgReceive.mNoticeSystem.Cancel("私聊1");
+
+        MsgDispatch.RemoveListener((object)32857, OnBackLogin);
+        MsgDispatch.RemoveListener((object)32858, OnBackSelectChar);
+        MsgDispatch.RemoveListener((object)33063, FunctionHandler);
+        MsgDispatch.RemoveListener((object)32897, OnMouseEvent);
+    }
+
+    void OnDisable()
+    {
+        isSwitching = false;
     }
 
     void Start()
