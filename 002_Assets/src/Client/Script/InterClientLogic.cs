@@ -253,7 +253,7 @@ public partial class InterClient
 				int mItemStatus = msg.readInt ();
 				if (mMainCharacter.mConsignSellItemsInfo.ContainsKey (mPosition)) {
 						data = (Dictionary<object,object>)mMainCharacter.mConsignSellItemsInfo [mPosition];
-						if ((int)data ["mItemStatus"] == 3) {
+						if (mItemStatus == 3) {
 								mMainCharacter.mConsignSellItemsInfo.Remove (mPosition);
 						} else {
 								data ["mPosition"] = mPosition;
