@@ -40,7 +40,7 @@ public class EquipCanSelectLibaoPanel_Item : MonoBehaviour
 		ICO.mainTexture = null;
 		NameLabel.text = string.Empty;
 		Gou.SetActive(ISGou);
-        if (Global.mInterClient.mItemDesp2 != null && !Global.mInterClient.mItemDesp2.ContainsKey(id))
+        if (Global.mInterClient.mItemDesp2 == null || !Global.mInterClient.mItemDesp2.ContainsKey(id))
         {
             EquipUtil.GetDesp(id, SetDesp);
         }
