@@ -29,6 +29,7 @@ public class FriendItem : MonoBehaviour
 	public void Init(Dictionary<object, object> item)
 	{
 		SetJobName((int)item["gender"],(int)item["job"]);
+		SetHead((int)item["gender"],(int)item["job"]);
 		SetName(item);
 		SetLevel(item);
 		labelPower.text = item["comat_effectiveness"].ToString();
