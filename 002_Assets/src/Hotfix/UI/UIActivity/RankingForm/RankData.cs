@@ -57,7 +57,11 @@ public class RankData : MonoBehaviour
         {
             return;
         }
-        Getnameandpos row = GetComponent<Getnameandpos>() ?? gameObject.AddComponent<Getnameandpos>();
+        Getnameandpos row = GetComponent<Getnameandpos>();
+        if (row == null)
+        {
+            row = gameObject.AddComponent<Getnameandpos>();
+        }
         row.name = playerNameStr;
         row.rkData = this;
         mTarget.SendMessage("RankingName_Click", row, SendMessageOptions.DontRequireReceiver);
