@@ -221,6 +221,7 @@ public class Treasure_troveIntegralExchange : CustomBehavior {
         }
         NoRecordMark.SetActive(false);
         CreateLogItem();
+        logListHeigth = 0;
         for (int i = 0; i < logList.Count;i++)
         {
             logListItem[i].init(logList[i], this);
