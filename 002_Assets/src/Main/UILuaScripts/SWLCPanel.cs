@@ -101,7 +101,12 @@ public class SWLCPanel : MonoBehaviour
 
     public void BuyArcherMedal()
     {
-        InterItemDef itemDesp = Global.mInterClient.mItemDesp2[mArrayItemID];
+        InterItemDef itemDesp;
+        if (!Global.mInterClient.mItemDesp2.TryGetValue(mArrayItemID, out itemDesp))
+        {
+            this.ResItem(mArrayItemID);
+            return;
+        }
         int itemQuality = itemDesp.mQuality;
         string itemNameColor = EquipUtil.GetEffectColorCode(itemQuality) + itemDesp.mName + "[-]";
 
@@ -125,7 +130,12 @@ public class SWLCPanel : MonoBehaviour
 
     public void BuyMasterMedal()
     {
-        InterItemDef itemDesp = Global.mInterClient.mItemDesp2[mMagicItemID];
+        InterItemDef itemDesp;
+        if (!Global.mInterClient.mItemDesp2.TryGetValue(mMagicItemID, out itemDesp))
+        {
+            this.ResItem(mMagicItemID);
+            return;
+        }
         int itemQuality = itemDesp.mQuality;
         string itemNameColor = EquipUtil.GetEffectColorCode(itemQuality) + itemDesp.mName + "[-]";
 
