@@ -255,7 +255,7 @@ public class EquipProperty
     {
         string name = EquipProperty.NameFormater(this.name);
         if (this.max == null)
-            return this.isPercentage ? String.Format("{0}：{1}%", name, this.value.Value / 100.0f) : String.Format("{0}：{1}", name, this.value);
+            return this.isPercentage ? String.Format("{0}：{1}%", name, this.value / 100.0f) : String.Format("{0}：{1}", name, this.value);
         else return this.isPercentage ? String.Format("{0}：{1}%-{2}%", name, this.value / 100.0f, this.max / 100.0f) : String.Format("{0}：{1}-{2}", name, this.value, this.max);
     }
 
