@@ -405,7 +405,7 @@ public class AuctionHousePanel_Buy : CustomBehavior
 
                         MarketMsg.Msg_S2C_Market_Answer_Main pro = Global.ProtoDeserialize<MarketMsg.Msg_S2C_Market_Answer_Main>(msg);
 
-                        if (SendPagetemp == pro.nPage && pro.strSearch == CurSerachName && pro.nPageType == CurSelectType)
+                        if (SendPagetemp == pro.nPage && CurPage == pro.nPage && pro.strSearch == CurSerachName && pro.nPageType == CurSelectType)
                         {
                             int index = ItemDatastemp.Count;
                             for (int i = 0; i < pro.marketList.Count; i++)
