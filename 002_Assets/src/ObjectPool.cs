@@ -75,6 +75,11 @@ public class ObjectPool : MonoBehaviour {
 	}
 
 	public void Recycle(Transform obj) {
+		int usingCount = m_objectStackUsing.Count;
+		for (int i = 0; i < usingCount; i++) {
+			Transform t = m_objectStackUsing.Dequeue();
+			if (!ReferenceEquals(t, obj)) m_objectStackUsing.Enqueue(t);
+		}
 		if (m_objectStack.Count < mLimitCacheCount) {
 			m_objectStack.Enqueue(obj);
 			obj.gameObject.SetActive(false);
