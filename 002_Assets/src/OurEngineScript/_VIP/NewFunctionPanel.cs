@@ -47,6 +47,11 @@ public class NewFunctionPanel : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        MsgDispatch.RemoveListener((int)MSG_RECV.MSG_UI_INFO, AddNotice);
+    }
+
     void Update()
     {
         LateRun();
