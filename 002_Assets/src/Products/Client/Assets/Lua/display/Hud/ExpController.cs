@@ -43,6 +43,11 @@ public class ExpController : MonoBehaviour
         MsgDispatch.AddListener(MSG_UPDATE_EXP, UpdateExperience);
     }
 
+    private void OnDisable()
+    {
+        isGrowing = false;
+    }
+
     private void OnDestroy()
     {
         MsgDispatch.RemoveListener(MSG_ADJUST_SCREEN, AdjustScreen);
@@ -82,10 +87,9 @@ public class ExpController : MonoBehaviour
 
         if (isGrowing) { return; }
 
-        isGrowing = true;
-
         if (gameObject.activeInHierarchy)
         {
+            isGrowing = true;
             StartCoroutine(AddExp());
         }
     }
