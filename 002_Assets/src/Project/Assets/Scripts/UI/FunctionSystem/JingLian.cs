@@ -922,11 +922,11 @@ public class JingLian : MonoBehaviour
                         switch (RightPanelState)
                         {
                             case 0:
-                                if (InterMsg.InterItemDef.IsfashionWeapon(mitem.mTypeID) && Global.mInterClient.mItemDesp2[mitem.mTypeID].mCanFusion == 5)
+                                if (InterMsg.InterItemDef.IsfashionWeapon(mitem.mTypeID) && Global.mInterClient.mItemDesp2.ContainsKey(mitem.mTypeID) && Global.mInterClient.mItemDesp2[mitem.mTypeID].mCanFusion == 5)
                                     AllmItems.Add(mitem.mPosition);
                                 break;
                             case 1:
-                                if (InterMsg.InterItemDef.IsfashionCloth(mitem.mTypeID) && Global.mInterClient.mItemDesp2[mitem.mTypeID].mCanFusion == 5)
+                                if (InterMsg.InterItemDef.IsfashionCloth(mitem.mTypeID) && Global.mInterClient.mItemDesp2.ContainsKey(mitem.mTypeID) && Global.mInterClient.mItemDesp2[mitem.mTypeID].mCanFusion == 5)
                                     AllmItems.Add(mitem.mPosition);
                                 break;
                         }
@@ -1057,7 +1057,8 @@ public class JingLian : MonoBehaviour
         }
         NoneEquipInstantiate(i);
         ReSetRightDragPanel();
-        CreatAllPreview();
+        if (i == 0)
+            CreatAllPreview();
     }
 
     private void LoadDone3(object retValue, object param)
