@@ -25,7 +25,7 @@ public class Treasure_ResultItem : MonoBehaviour
         this.gameObject.SetActive(true);
         Quality.mainTexture = null;
         ico.mainTexture = null;
-        if (Global.mInterClient.mItemDesp2 != null && (!Global.mInterClient.mItemDesp2.ContainsKey(id)))
+        if (Global.mInterClient.mItemDesp2 == null || (!Global.mInterClient.mItemDesp2.ContainsKey(id)))
         {
             EquipUtil.GetDesp(id, SetDesp);
         }
