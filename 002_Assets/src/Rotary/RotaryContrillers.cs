@@ -382,10 +382,9 @@ public class RotaryContrillers : MonoBehaviour
                         count++;
                     }
                 }
-                break;
             }
 
-            if (_id == 103 || _id == 104)
+            if (result && (_id == 103 || _id == 104))
             {
                 lock (Global.mInterClient.mMainCharacter.mSkills)
                 {
@@ -414,6 +413,11 @@ public class RotaryContrillers : MonoBehaviour
                         }
                     }
                 }
+            }
+
+            if (result)
+            {
+                break;
             }
         }
         SaveSet();
@@ -595,7 +599,10 @@ public class RotaryContrillers : MonoBehaviour
 
     IEnumerator waitLoadSet()
     {
-        yield return Global.mInterClient.mMainCharacter.mName != null;
+        while (Global.mInterClient == null || Global.mInterClient.mMainCharacter == null || Global.mInterClient.mMainCharacter.mName == null)
+        {
+            yield return null;
+        }
         ReadyEffect.SetActive(false);
         loadSet();
 
