@@ -97,7 +97,7 @@ public class ItemTipPanel : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.5f);
         Dictionary<string, object> param=(Dictionary<string, object>)p;
-        Init((InterItem)param["interItem"], (int)param["TypeID"], (string)param["ItemName"],true);
+        Init((InterItem)param["interItem"], (int)param["TypeID"], (string)param["ItemName"], (bool)param["contrast"], (bool)param["strong"], (int)param["targetId"], (bool)param["ISbinding"]);
 
     }
     public void Init(InterItem interItem, int TypeID = 0, string ItemName = "",bool contrast = true,bool strong = true, int targetId = -1, bool ISbinding = false) {
@@ -138,7 +138,20 @@ public class ItemTipPanel : MonoBehaviour {
                     p2.Add("interItem", interItem);
                     p2.Add("TypeID", TypeID);
                     p2.Add("ItemName", ItemName);
-                    StartCoroutine("UpdataInterDef", p2);
+                    p2.Add("contrast", contrast);
+                    p2.Add("strong", strong);
+                    p2.Add("targetId", targetId);
+                    p2.Add("ISbinding", ISbinding);
+                    requestNum++;
+                    if (requestNum <= 5)
+                    {
+                        StartCoroutine("UpdataInterDef", p2);
+                    }
+                    else
+                    {
+                        requestNum = 0;
+                        Debug.LogError("请求服务端物品5次失败，服务端没有该物品" + ItemName);
+                    }
                     return;
                 }
             }
@@ -152,6 +165,10 @@ public class ItemTipPanel : MonoBehaviour {
                 p.Add("interItem", interItem);
                 p.Add("TypeID", TypeID);
                 p.Add("ItemName", ItemName);
+                p.Add("contrast", contrast);
+                p.Add("strong", strong);
+                p.Add("targetId", targetId);
+                p.Add("ISbinding", ISbinding);
                 requestNum++;
                 if (requestNum <= 5)
                 {
@@ -159,11 +176,13 @@ public class ItemTipPanel : MonoBehaviour {
                 }
                 else
                 {
+                    requestNum = 0;
                     Debug.LogError("请求服务端物品5次失败，服务端没有该物品" + TypeID);
                 }
                 return;
             }
             itemDef1 = Global.mInterClient.mItemDesp2[TypeID];
+            requestNum = 0;
         }
 
         if(InterItemDef.IsEquipment(TypeID)) {
