@@ -10,6 +10,7 @@ public class ReqData
     public string Level;
     public string Job;
     public string Sex;
+    public string RawName;
     public ReqData(string name, string level, string job, string sex)
     {
         Name = name;
@@ -115,6 +116,7 @@ public class ReqGuildList : MonoBehaviour
             gData.Init(this.gameObject);
             gData.SetData(member);
             ReqData myArr = new ReqData(gData.SHENQINGREN.text, gData.DENGJI.text, gData.ZHIYE.text, gData.XINGBIE.text);
+            myArr.RawName = gData.SHENQINGREN_NAMA;
             arr.Add(myArr);
         }
         Grid.Reposition();
@@ -252,7 +254,7 @@ public class ReqGuildList : MonoBehaviour
             gData.Init(this.gameObject);
 
             gData.SHENQINGREN.text = ShowList[i].Name;
-            gData.SHENQINGREN_NAMA = ShowList[i].Name;
+            gData.SHENQINGREN_NAMA = ShowList[i].RawName;
             gData.DENGJI.text = ShowList[i].Level;
             gData.ZHIYE.text = ShowList[i].Job;
             gData.XINGBIE.text = ShowList[i].Sex;
