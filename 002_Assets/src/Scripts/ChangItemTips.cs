@@ -99,7 +99,7 @@ public class ChangItemTips : MonoBehaviour
                        }
                }
                bool BIND = false;
-               if ((It.mItemFlags & 1) != 0 || !InterMsg.InterItemDef.IsDissipative (It.mTypeID)) {
+               if (It != null && ((It.mItemFlags & 1) != 0 || !InterMsg.InterItemDef.IsDissipative (It.mTypeID))) {
 
                        if ((It.mItemFlags & 1) != 0) {
                                BIND = true;
@@ -182,7 +182,7 @@ public class ChangItemTips : MonoBehaviour
 		
        public void CloseChange (bool gc_clean = true)
        {
-               count = 0;
+               count = 1;
                gameObject.SetActive (false);
 			
                if (Global.uiMsgReceive._ChatMessage.ItemList.ContainsKey (position)) {
