@@ -443,6 +443,13 @@ public class ChatMessage : MonoBehaviour,ChatEventHandler {
             MsgDispatch.SendMsg((uint)Command.S_C_VOICE_STATE, param);
         }
     }
+    private void PlayVoiceAt(int index) {
+        if (ctVoiceSys.Click_PlayRecordFile(AutoVoiceList[index])) {
+            param["state"] = "play";
+            param["id"] = AutoVoiceList[index];
+            MsgDispatch.SendMsg((uint)Command.S_C_VOICE_STATE, param);
+        }
+    }
     void AutoPlayVoiceMsg ()
     {
         if (!Global.isVoicePlaying)
@@ -534,37 +541,43 @@ public class ChatMessage : MonoBehaviour,ChatEventHandler {
                                 case (int) ChatType.Normal:
                                     if (AfSettings.IsAutoPlay_NearbyVoice)
                                     {
-                                        PlayVoice();
+                                        PlayVoiceAt(i);
+                                        return;
                                     }
                                     break;
                                 case (int) ChatType.World:
                                     if (AfSettings.IsAutoPlay_WorldVoice)
                                     {
-                                        PlayVoice();
+                                        PlayVoiceAt(i);
+                                        return;
                                     }
                                     break;
                                 case (int) ChatType.Team:
                                     if (AfSettings.IsAutoPlay_GroupVoice)
                                     {
-                                        PlayVoice();
+                                        PlayVoiceAt(i);
+                                        return;
                                     }
                                     break;
                                 case (int) ChatType.Guild:
                                     if (AfSettings.IsAutoPlay_GuildVoice)
                                     {
-                                        PlayVoice();
+                                        PlayVoiceAt(i);
+                                        return;
                                     }
                                     break;
                                 case (int) ChatType.Private:
                                     if (AfSettings.IsAutoPlay_PrivateVoice)
                                     {
-                                        PlayVoice();
+                                        PlayVoiceAt(i);
+                                        return;
                                     }
                                     break;
                                 case (int) ChatType.Horn:
                                     if (AfSettings.IsAutoPlay_HornVoice)
                                     {
-                                        PlayVoice();
+                                        PlayVoiceAt(i);
+                                        return;
                                     }
                                     break;
                                 default:
@@ -726,12 +739,12 @@ public class ChatMessage : MonoBehaviour,ChatEventHandler {
                 Chat.AddSystemMsg(mess);
             }
         }
-        if ((nDisplay % 1000) * 0.01 == 1) {
+        if ((nDisplay % 1000) / 100 == 1) {
             if (DisplayMap.mGround != null) {
                 ShowFloatingTips(floatingMessage);
             }
         }
-        if ((nDisplay % 100000) * 0.0001 == 1 && flag != 10) {
+        if ((nDisplay % 100000) / 10000 == 1 && flag != 10) {
             activityMess.Add(mess);
         }
         if ((nDisplay == 999) && flag == 0) {
@@ -926,8 +939,9 @@ public class ChatMessage : MonoBehaviour,ChatEventHandler {
         AllMessageType.Add(type);
         Chat.AddQitaMsg(type, tempMess);
 
-        RecieveMessage.Add(tempMess);
-        messageType.Add(type);
+        int queueIndex = type == (int)ChatType.Horn ? RecieveMessage.Count : 0;
+        RecieveMessage.Insert(queueIndex, tempMess);
+        messageType.Insert(queueIndex, type);
         if (type == (int)ChatType.Horn) {
             if (recieveMsg.ContainsKey("vipflag")) {
                 if (vipLevel > 0) {
