@@ -143,7 +143,7 @@ public class LiBaoController : CustomBehavior
                 gm.transform.localPosition = Vector3.zero;
                 SevenDayItem item = gm.GetComponent<SevenDayItem>();
                 item.init(gameObject, int.MaxValue);
-                string id = "0";
+                string id = iteminfos[i];
                 string num = "1";
 
                 if (iteminfos[i].Contains("x"))
