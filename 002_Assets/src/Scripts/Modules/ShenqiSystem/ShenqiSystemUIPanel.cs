@@ -457,6 +457,10 @@ public class ShenqiSystemUIPanel : CustomBehavior
 
     void JieJingBuyRemove()
     {
+        if (windowdes_left.Length < 4)
+        {
+            return;
+        }
 
 
         shenqidespanel.GetComponent<UIPanel>().clipOffset = new Vector4(0, -148.36f, 0, 0);
