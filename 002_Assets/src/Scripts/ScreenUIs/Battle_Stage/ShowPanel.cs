@@ -91,7 +91,7 @@ public class ShowPanel : MonoBehaviour
                 {
                     curIndex = 0;
                 }
-                EffectSP.spriteName = split[0] + curIndex;
+                EffectSP.spriteName = split[0] + "_" + curIndex;
             }
         }
     }
@@ -157,6 +157,7 @@ public class ShowPanel : MonoBehaviour
                 break;
         }
         mShowEffect = showEffect;
+        EffectSP.gameObject.SetActive(showEffect);
     }
 
     IEnumerator UpdateData(string item_name)
@@ -223,6 +224,7 @@ public class ShowPanel : MonoBehaviour
                     break;
             }
             mShowEffect = showEffect;
+            EffectSP.gameObject.SetActive(showEffect);
         }
     }
 
