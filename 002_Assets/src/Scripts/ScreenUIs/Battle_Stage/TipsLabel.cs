@@ -34,7 +34,7 @@ public class TipsLabel : MonoBehaviour
         float fade = 0;
         while (true)
         {
-            fade = Time.deltaTime / Time.timeScale / fadeTime;
+            fade = Time.unscaledDeltaTime / fadeTime;
             m_label.alpha -= fade;
             if (m_label.alpha <= 0)
                 break;
