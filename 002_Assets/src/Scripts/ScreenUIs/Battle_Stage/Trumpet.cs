@@ -57,12 +57,14 @@ public class Trumpet : MonoBehaviour
     private Queue<Message> messages = new Queue<Message>();
     public void AddMessage(string nameText,string text,bool isVIP)
     {
-        messages.Enqueue(new Message(nameText,text));
+        messages.Enqueue(new Message(nameText,text,isVIP ? 1 : 0));
         ReadAndShow();
     }
     public void Init(string nameText,string text,bool isVIP)
     {
         base.gameObject.SetActive(true);
+        isShowing = true;
+        moveSpeed = messages.Count > 3 ? 2.2f : 1.5f;
         vip.gameObject.SetActive(isVIP);
         chatText.label.text = string.Empty;
         StartCoroutine(DisplayText(nameText, text.Replace("vrl","url")));
@@ -77,6 +79,7 @@ public class Trumpet : MonoBehaviour
             moveSpeed = count > 3 ? 2.2f : 1.5f;
             base.gameObject.SetActive(true);
             Message msg = messages.Dequeue();
+            vip.gameObject.SetActive(msg.vip > 0);
             chatText.label.text = string.Empty;
             StartCoroutine(DisplayText(msg.name, msg.content.Replace("vrl", "url")));
             Reset();
