@@ -96,6 +96,17 @@ public class HDTS : AFUI
         MSG.SetActive(true);
         NoMore.SetActive(false);
         RUS.SetActive(false);
+        LeftButtonMSG.gameObject.SetActive(true);
+        qianwangshenmo = meikongshenmo = string.Empty;
+        for (int c = ItemTran.childCount - 1; c >= 0; c--)
+        {
+            Transform child = ItemTran.GetChild(c);
+            if (child.GetComponent<SevenDayItem>() != null)
+            {
+                child.parent = null;
+                Destroy(child.gameObject);
+            }
+        }
 
         if (!msg.Contains("#"))
         {
