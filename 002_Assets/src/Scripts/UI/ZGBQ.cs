@@ -96,7 +96,7 @@ public class ZGBQ : MonoBehaviour
         JiaZhi.transform.localPosition = new Vector3(Value.transform.localPosition.x - Value.localSize.x - 4, -93f, 0);
         WuPin.spriteName = ((string)data["itemname"]).Split('#')[2];
         WuPin.MakePixelPerfect();
-        var items = ((string)data["itemname"]).Split('#')[3].Split(',');
+        var items = ((string)data["itemname"]).Split('#').Length > 3 ? ((string)data["itemname"]).Split('#')[3].Split(',') : new string[0];
         float start = (items.Length - 1) * -70f;
         for (int i = 0; i < items.Length; i++)
         {
