@@ -61,7 +61,7 @@ public class ZJJN : MonoBehaviour
 		for(int i = 0;i<items.Length;i++)
 		{
 			if(string.IsNullOrEmpty(items[i]))
-				return;
+				continue;
 			GameObject _item = (GameObject)Instantiate(ItemPrefab);
 			_item.transform.parent = Item.transform;
 			_item.transform.localScale = Vector3.one;
