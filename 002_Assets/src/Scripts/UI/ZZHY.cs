@@ -89,7 +89,7 @@ public class ZZHY : MonoBehaviour {
 		for(int i = 0;i<items.Length;i++)
 		{
 			if(string.IsNullOrEmpty(items[i]))
-				return;
+				continue;
 			GameObject _item = (GameObject)Instantiate(ItemPrefab);
 			_item.transform.parent = Item.transform;
 			_item.transform.localScale = Vector3.one;
