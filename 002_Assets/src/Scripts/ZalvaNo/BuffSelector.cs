@@ -1211,7 +1211,7 @@ public class BuffSelector
                     }
                     else
                     {
-                        Buff.BuffItemChange("buff78", i, "贵族特权", "生命上限：" + temp1 + "\n" + strjob + temp2 + "-" + temp3, ns.dura);
+                        Buff.CreateBuffItem("buff78", i, "贵族特权", "生命上限：" + temp1 + "\n" + strjob + temp2 + "-" + temp3, ns.dura);
                     }
                 }
                 break;
@@ -1244,7 +1244,7 @@ public class BuffSelector
                     }
                     else
                     {
-                        Buff.BuffItemChange("buff79", i, "王者特权", "生命上限：" + temp1 + "\n" + strjob + temp2 + "-" + temp3, ns.dura);
+                        Buff.CreateBuffItem("buff79", i, "王者特权", "生命上限：" + temp1 + "\n" + strjob + temp2 + "-" + temp3, ns.dura);
                     }
                 }
                 break;
@@ -1277,7 +1277,7 @@ public class BuffSelector
                     }
                     else
                     {
-                        Buff.BuffItemChange("buff80", i, "至尊特权", "生命上限：" + temp1 + "\n" + strjob + temp2 + "-" + temp3, ns.dura);
+                        Buff.CreateBuffItem("buff80", i, "至尊特权", "生命上限：" + temp1 + "\n" + strjob + temp2 + "-" + temp3, ns.dura);
                     }
                 }
                 break;
