@@ -42,15 +42,15 @@ public class SkillSettingPage : MonoBehaviour
         }
         else if (CheckEnter(buttons[1].transform, position))
         {
-            OnSetSkill("right", selectSkillID);
+            OnSetSkill("1", selectSkillID);
         }
         else if (CheckEnter(buttons[2].transform, position))
         {
-            OnSetSkill("up", selectSkillID);
+            OnSetSkill("2", selectSkillID);
         }
         else if (CheckEnter(buttons[3].transform, position))
         {
-            OnSetSkill("down", selectSkillID);
+            OnSetSkill("3", selectSkillID);
         }
     }
     private void ClearAndSet(List<SkillSettingIconData> dataList)
