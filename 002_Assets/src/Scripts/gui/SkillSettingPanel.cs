@@ -181,7 +181,7 @@ public class SkillSettingPanel : CustomBehavior
                 skillData.mSkillLevel = skill.mLevel;
                 InterMsg.InterSkillDef skillDef = GetInterSkillDef(skillData.mSkillID, skillData.mSkillLevel);
                 int skill_type = skillDef.skill_Type;
-                if (skill_type == (int)Skill.SkillType.ACTIVE)
+                if (skill_type != (int)Skill.SkillType.ACTIVE)
                 {
                     continue;
                 }
