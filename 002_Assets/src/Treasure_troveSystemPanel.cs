@@ -218,6 +218,7 @@ public class Treasure_troveSystemPanel : CustomBehavior
             Treasure_troveRecordLabel.SetActive(false);
         }
         LogItemCreate(1);
+        selfLogListHeight = 0;
         for(int i = 0;i<selfLogList.Count;i++)
         {
             selfLogListItem[i].init(selfLogList[i],this,1);
@@ -289,6 +290,7 @@ public class Treasure_troveSystemPanel : CustomBehavior
             Treasure_trovePlayersRecordLabel.SetActive(false);
         }
         LogItemCreate(2);
+        serverLogListHeight = 0;
         for (int i = 0; i < serverLogList.Count; i++)
         {
             serverLogListItem[i].init(serverLogList[i],this,2);
