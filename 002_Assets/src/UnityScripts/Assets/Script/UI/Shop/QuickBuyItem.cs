@@ -108,7 +108,7 @@ public class QuickBuyItem : MonoBehaviour
                             Shop.Msg_C_S_Shop_Buy req = new Shop.Msg_C_S_Shop_Buy();
                             req.nID = m_id;
                             req.nCount = m_num;
-                            req.nParam1 = 1;    //是否直接使用，0否 1是
+                            req.nParam1 = m_autoUse ? 1 : 0;    //是否直接使用，0否 1是
                             Global.SendLuaMsg("Shop", (int)ShopProtocol.C2S_BUY_ITEM, req);
                         }
                     }
