@@ -136,6 +136,7 @@ public class FaBao : MonoBehaviour {
         if (msg == "0")                                     //炼器已满级
         {
             Global.Alert("您的炼器已满级");
+            return;
         }
         string OwnParam = msg.Split('?')[0];
         string BaseMSG = OwnParam.Split('#')[0];
