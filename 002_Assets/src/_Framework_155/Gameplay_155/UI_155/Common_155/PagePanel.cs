@@ -77,8 +77,8 @@ public class PagePanel : MonoBehaviour
     public void SetPageCount(int count)
     {
         m_pageCount = count;
-        //内容减少
-        if (m_points.Count > count)
+        //按页数显示或隐藏点
+        if (m_points.Count > 0)
         {
             for (int i = 0; i < m_points.Count; i++)
             {
