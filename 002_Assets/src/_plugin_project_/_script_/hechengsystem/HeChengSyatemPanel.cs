@@ -48,7 +48,7 @@ public class HeChengSyatemPanel : CustomBehavior
 			if (ISNeedUpdate)
 			{
 				Loading.SetActive(true);
-				if (Global.mInterClient.mItemDesp2 != null && !Global.mInterClient.mItemDesp2.ContainsKey(id))
+				if (Global.mInterClient.mItemDesp2 == null || !Global.mInterClient.mItemDesp2.ContainsKey(id))
 				{
 					EquipUtil.GetDesp(id, SetDesp);
 				}
@@ -160,7 +160,7 @@ public class HeChengSyatemPanel : CustomBehavior
 				return;
 			}
 			WaitLoading();
-			if (Global.mInterClient.mItemDesp2 != null && !Global.mInterClient.mItemDesp2.ContainsKey(id))
+			if (Global.mInterClient.mItemDesp2 == null || !Global.mInterClient.mItemDesp2.ContainsKey(id))
 			{
 				EquipUtil.GetDesp(id, SetDesp);
 			}
@@ -565,6 +565,7 @@ public class HeChengSyatemPanel : CustomBehavior
 		MoneyInit();
 		ComposeTypeORLevelCreate(1);
 		TypeSelectIndex = 0;
+		LevelSelectIndex = 0;
 		ComposeTypeORLevelCreate(2);
 		ComposeTypeInit();
 		ComposeLevelInit();
@@ -898,7 +899,7 @@ public class HeChengSyatemPanel : CustomBehavior
 					continue;
 				}
 				InterMsg.InterItemDef tempItemdef = null;
-				if (Global.mInterClient.mItemDesp2 == null || Global.mInterClient.mItemDesp2.ContainsKey(item3.mTypeID))
+				if (Global.mInterClient.mItemDesp2 != null && Global.mInterClient.mItemDesp2.ContainsKey(item3.mTypeID))
 				{
 					tempItemdef = Global.mInterClient.mItemDesp2[item3.mTypeID];
 					if (tempItemdef.mNeedParam >= date.nNeedLevel && tempItemdef.mNeedParam <= date.nNeedLevel + 9)
@@ -926,11 +927,14 @@ public class HeChengSyatemPanel : CustomBehavior
 				}
 				break;
 			}
-			for (int i = 0; i < idsId.Count - 1; i++)
+			if (ISMaterialhavenum)
 			{
-				EquipUtil.GetDesp(idsId[i], EquipNumGet_Asyn);
+				for (int i = 0; i < idsId.Count - 1; i++)
+				{
+					EquipUtil.GetDesp(idsId[i], EquipNumGet_Asyn);
+				}
+				EquipUtil.GetDesp(idsId[idsId.Count - 1], EquipNumGet_Asyn, "MaterialTipLabelInit");
 			}
-			EquipUtil.GetDesp(idsId[idsId.Count - 1], EquipNumGet_Asyn, "MaterialTipLabelInit");
 			break;
 		}
 		case 1:
