@@ -86,6 +86,7 @@ public class LoginCharEffect : MonoBehaviour
         mEffects.Clear();
         if (Effect100_200 != null)
         {
+            mEffects.Add("100_200", Effect100_200);
             RQ100_200 = Effect100_200.GetComponent<ParticleRenderQ>();
             if (RQ100_200 != null)
             {
@@ -94,6 +95,7 @@ public class LoginCharEffect : MonoBehaviour
         }
         if (Effect100_201 != null)
         {
+            mEffects.Add("100_201", Effect100_201);
             RQ100_201 = Effect100_201.GetComponent<ParticleRenderQ>();
             if (RQ100_201 != null)
             {
@@ -102,6 +104,7 @@ public class LoginCharEffect : MonoBehaviour
         }
         if (Effect101_200 != null)
         {
+            mEffects.Add("101_200", Effect101_200);
             RQ101_200 = Effect101_200.GetComponent<ParticleRenderQ>();
             if (RQ101_200 != null)
             {
@@ -110,6 +113,7 @@ public class LoginCharEffect : MonoBehaviour
         }
         if (Effect101_201 != null)
         {
+            mEffects.Add("101_201", Effect101_201);
             RQ101_201 = Effect101_201.GetComponent<ParticleRenderQ>();
             if (RQ101_201 != null)
             {
@@ -118,6 +122,7 @@ public class LoginCharEffect : MonoBehaviour
         }
         if (Effect102_200 != null)
         {
+            mEffects.Add("102_200", Effect102_200);
             RQ102_200 = Effect102_200.GetComponent<ParticleRenderQ>();
             if (RQ102_200 != null)
             {
@@ -126,6 +131,7 @@ public class LoginCharEffect : MonoBehaviour
         }
         if (Effect102_201 != null)
         {
+            mEffects.Add("102_201", Effect102_201);
             RQ102_201 = Effect102_201.GetComponent<ParticleRenderQ>();
             if (RQ102_201 != null)
             {
