@@ -73,6 +73,7 @@ public class ActivityFBPlane : AFUI
         int.TryParse(item[1], out ItemParam.ItemID);
         int.TryParse(item[2], out ItemParam.totalTimes);
         int.TryParse(item[3], out ItemParam.useTimes);
+        int.TryParse(item[4], out ItemParam.ItemNum);
         ItemParam.context = item[5];
         ItemParam.btn_text = item[6];
         ItemParam.btn_event = item[7];
