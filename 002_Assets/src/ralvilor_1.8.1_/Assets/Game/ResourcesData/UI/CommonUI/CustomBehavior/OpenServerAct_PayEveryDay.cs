@@ -150,6 +150,7 @@ public class OpenServerAct_PayEveryDay : CustomBehavior
 		mrlcListForwd.AddRange(mrlcListBack);
 		if (!msg.bCountDown)
 		{
+			StopAllCoroutines();
 			lb_ActTime.text = "活动时间：[00ff00]" + msg.strActTime + "[-]";
 		}
 		else
@@ -213,6 +214,7 @@ public class OpenServerAct_PayEveryDay : CustomBehavior
 		jjListForwd.AddRange(jjListBack);
 		if (!msg.bCountDown)
 		{
+			StopAllCoroutines();
 			lb_ActTime.text = "活动时间：[00ff00]" + msg.strActTime + "[-]";
 		}
 		else
