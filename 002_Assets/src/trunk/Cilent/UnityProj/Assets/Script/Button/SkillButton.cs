@@ -42,7 +42,7 @@ public class SkillButton : MonoBehaviour
             }
             else
             {
-                clickTime += Time.deltaTime / Time.timeScale;
+                clickTime += Time.unscaledDeltaTime;
             }
         }
     }
