@@ -88,7 +88,7 @@ public class SkillSettingButtonParent : MonoBehaviour {
     void MoveOver()
     {
         countFinished++;
-        if (countFinished >= 3)
+        if (countFinished == 4)
         {
             this.gameObject.SetActive(false);
             up.localPosition = saveUpPos;
