@@ -194,7 +194,7 @@ public class AuctionHousePanel_ItemStruct : MonoBehaviour
 
             pricekind.gameObject.SetActive(true);
 
-            if (Global.mInterClient.mItemDesp2 != null && !Global.mInterClient.mItemDesp2.ContainsKey(Datetemp.nItemID))
+            if (Global.mInterClient.mItemDesp2 == null || !Global.mInterClient.mItemDesp2.ContainsKey(Datetemp.nItemID))
             {
                 EquipUtil.GetDesp(Datetemp.nItemID, SetDesp, null);
             }
