@@ -27,12 +27,12 @@ public class ChatScrollPanel : MonoBehaviour
 
     public void ShowAll(string[] lines, int[] types)
     {
-        Show(8, lines);
+        Show(ChatType.CT_ALL, lines);
     }
 
     public void Add(int type, string msg)
     {
-        if (type == mType || mType == 8)
+        if (type == mType || mType == ChatType.CT_ALL)
         {
             mLines.Add(msg);
             Refresh();
