@@ -48,24 +48,12 @@ public class AFSocket : MonoBehaviour
         }
         catch (SocketException e)
         {
-            lock (mConnectResults)
-            {
-                if (client == mClient)
-                {
-                    Report((int)e.SocketErrorCode);
-                }
-            }
+            Report(client, (int)e.SocketErrorCode);
             return;
         }
         catch (Exception)
         {
-            lock (mConnectResults)
-            {
-                if (client == mClient)
-                {
-                    Report((int)SocketError.SocketError);
-                }
-            }
+            Report(client, (int)SocketError.SocketError);
             return;
         }
         lock (mConnectResults)
@@ -78,7 +66,7 @@ public class AFSocket : MonoBehaviour
             mStream = stream;
             mConnected = true;
         }
-        Report(0);
+        Report(client, 0);
         try
         {
             byte[] header = new byte[4];
@@ -124,11 +112,15 @@ public class AFSocket : MonoBehaviour
         return true;
     }
 
-    private void Report(int result)
+    /// <summary>A connect attempt's result, unless a later attempt or Close has replaced it.</summary>
+    private void Report(TcpClient client, int result)
     {
         lock (mConnectResults)
         {
-            mConnectResults.Enqueue(result);
+            if (client == mClient)
+            {
+                mConnectResults.Enqueue(result);
+            }
         }
     }
 

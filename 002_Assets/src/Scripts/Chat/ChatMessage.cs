@@ -437,11 +437,7 @@ public class ChatMessage : MonoBehaviour,ChatEventHandler {
     }
 
     void PlayVoice() {
-        if (ctVoiceSys.Click_PlayRecordFile(AutoVoiceList[AutoVoiceList.IndexOf(lastVoiceID) + 1])) {
-            param["state"] = "play";
-            param["id"] = AutoVoiceList[AutoVoiceList.IndexOf(lastVoiceID) + 1];
-            MsgDispatch.SendMsg((uint)Command.S_C_VOICE_STATE, param);
-        }
+        PlayVoiceAt(AutoVoiceList.IndexOf(lastVoiceID) + 1);
     }
     private void PlayVoiceAt(int index) {
         if (ctVoiceSys.Click_PlayRecordFile(AutoVoiceList[index])) {
