@@ -31,11 +31,6 @@ public class LittleMapAnimation : MonoBehaviour
         TweenPosition t2 = battery.GetComponent<TweenPosition>();
         Destroy(t);
         Destroy(t2);
-        StopCoroutine("AfterIn");
-        StopCoroutine("AfterOut");
-        StopCoroutine("MoveOutScreen");
-        StopCoroutine("MoveIntoScreen");
-        StopCoroutine("MoveOutScreenDelay");
         StopAllCoroutines();
         start_moveout = false;
         start_movein = false;

@@ -7,18 +7,6 @@ public class WarehouseItemStruct : MonoBehaviour
 {
 	public void init(int id, InterItem it)
 	{
-		if (this.id == id)
-		{
-			this.it = it;
-			this.startinit();
-			return;
-		}
-		if (this.it == it)
-		{
-			this.id = id;
-			this.startinit();
-			return;
-		}
 		this.it = it;
 		this.id = id;
 		this.startinit();

@@ -400,7 +400,6 @@ public class EquipSpiritPanel : CustomBehavior
                 go.transform.localPosition = Vector3.zero;
                 
                 m_currentItem = go.GetComponent<DZCommonItem>();
-                isCurrentItem = true;
             }
             m_rightSelectedSign.gameObject.SetActive(true);
 
