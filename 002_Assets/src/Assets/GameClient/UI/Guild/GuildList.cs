@@ -136,14 +136,7 @@ public class GuildList : MonoBehaviour
                 data.GUILDNUMB.text = NUM_COLOR + arr[i].Renshu.ToString() + COLOR_END + "/" + NUM_MAX_COLOR + arr[i].MaxRenshu.ToString() + COLOR_END;
                 data.GUILDLEVEL.text = arr[i].Level.ToString();
                 data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr[i].Mastername);
-                if (GuildUtil.IsApplyingGuild(arr[i].Name))
-                {
-                    data.SetButtonInfo("取消申请", "button_2");
-                }
-                else
-                {
-                    data.SetButtonInfo("申请加入", "button_1");
-                }
+                SetApplyButton(data, arr[i].Name);
 
                 data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr[i].Mastername);
                 data.GUILDNAME.text = Global.RemoveAreaNumber(arr[i].Name);
@@ -176,14 +169,7 @@ public class GuildList : MonoBehaviour
                 data.GUILDNUMB.text = arr[i].Renshu.ToString() + "/" + arr[i].MaxRenshu.ToString();
                 data.GUILDLEVEL.text = arr[i].Level.ToString();
                 data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr[i].Mastername);
-                if (GuildUtil.IsApplyingGuild(arr[i].Name))
-                {
-                    data.SetButtonInfo("取消申请", "button_2");
-                }
-                else
-                {
-                    data.SetButtonInfo("申请加入", "button_1");
-                }
+                SetApplyButton(data, arr[i].Name);
 
                 data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr[i].Mastername);
                 data.GUILDNAME.text = Global.RemoveAreaNumber(arr[i].Name);
@@ -243,14 +229,7 @@ public class GuildList : MonoBehaviour
             data.GUILDNUMB.text = arr1[i].Renshu.ToString() + "/" + arr1[i].MaxRenshu.ToString();
             data.GUILDLEVEL.text = arr1[i].Level.ToString();
             data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr1[i].Mastername);
-            if (GuildUtil.IsApplyingGuild(arr1[i].Name))
-            {
-                data.SetButtonInfo("取消申请", "button_2");
-            }
-            else
-            {
-                data.SetButtonInfo("申请加入", "button_1");
-            }
+            SetApplyButton(data, arr1[i].Name);
 
             data.GUILDHUIZHANG.text = Global.ChangeAreaNumber(arr1[i].Mastername);
             data.GUILDNAME.text = Global.RemoveAreaNumber(arr1[i].Name);
@@ -262,6 +241,19 @@ public class GuildList : MonoBehaviour
         DUQUZHONG.SetActive(false);
 
         StartCoroutine(Reposition());
+    }
+
+    /// <summary>A row's button: cancel the application to a guild applied to, else apply.</summary>
+    void SetApplyButton(guildData data, string guildName)
+    {
+        if (GuildUtil.IsApplyingGuild(guildName))
+        {
+            data.SetButtonInfo("取消申请", "button_2");
+        }
+        else
+        {
+            data.SetButtonInfo("申请加入", "button_1");
+        }
     }
 
     IEnumerator Reposition()
