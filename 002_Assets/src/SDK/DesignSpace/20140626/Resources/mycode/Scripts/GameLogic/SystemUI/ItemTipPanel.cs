@@ -100,6 +100,28 @@ public class ItemTipPanel : MonoBehaviour {
         Init((InterItem)param["interItem"], (int)param["TypeID"], (string)param["ItemName"], (bool)param["contrast"], (bool)param["strong"], (int)param["targetId"], (bool)param["ISbinding"]);
 
     }
+    /// <summary>Opens the tip again once the item's description may have come (half a second), at most five times in a row.</summary>
+    void RetryInit(InterItem interItem, int TypeID, string ItemName, bool contrast, bool strong, int targetId, bool ISbinding, object missing)
+    {
+        Dictionary<string, object> p = new Dictionary<string, object>();
+        p.Add("interItem", interItem);
+        p.Add("TypeID", TypeID);
+        p.Add("ItemName", ItemName);
+        p.Add("contrast", contrast);
+        p.Add("strong", strong);
+        p.Add("targetId", targetId);
+        p.Add("ISbinding", ISbinding);
+        requestNum++;
+        if (requestNum <= 5)
+        {
+            StartCoroutine("UpdataInterDef", p);
+        }
+        else
+        {
+            requestNum = 0;
+            Debug.LogError("请求服务端物品5次失败，服务端没有该物品" + missing);
+        }
+    }
     public void Init(InterItem interItem, int TypeID = 0, string ItemName = "",bool contrast = true,bool strong = true, int targetId = -1, bool ISbinding = false) {
         if(!gameObject.activeSelf) {
             gameObject.SetActive(true);
@@ -134,24 +156,7 @@ public class ItemTipPanel : MonoBehaviour {
                 if (!isFind)
                 {
                     Global.mInterClient.GetItemDesp(0, ItemName);
-                    Dictionary<string, object> p2 = new Dictionary<string, object>();
-                    p2.Add("interItem", interItem);
-                    p2.Add("TypeID", TypeID);
-                    p2.Add("ItemName", ItemName);
-                    p2.Add("contrast", contrast);
-                    p2.Add("strong", strong);
-                    p2.Add("targetId", targetId);
-                    p2.Add("ISbinding", ISbinding);
-                    requestNum++;
-                    if (requestNum <= 5)
-                    {
-                        StartCoroutine("UpdataInterDef", p2);
-                    }
-                    else
-                    {
-                        requestNum = 0;
-                        Debug.LogError("请求服务端物品5次失败，服务端没有该物品" + ItemName);
-                    }
+                    RetryInit(interItem, TypeID, ItemName, contrast, strong, targetId, ISbinding, ItemName);
                     return;
                 }
             }
@@ -161,24 +166,7 @@ public class ItemTipPanel : MonoBehaviour {
             if (!Global.mInterClient.mItemDesp2.ContainsKey(TypeID))
             {
                 Global.mInterClient.GetItemDesp(TypeID, string.Empty);
-                Dictionary<string, object> p = new Dictionary<string, object>();
-                p.Add("interItem", interItem);
-                p.Add("TypeID", TypeID);
-                p.Add("ItemName", ItemName);
-                p.Add("contrast", contrast);
-                p.Add("strong", strong);
-                p.Add("targetId", targetId);
-                p.Add("ISbinding", ISbinding);
-                requestNum++;
-                if (requestNum <= 5)
-                {
-                    StartCoroutine("UpdataInterDef", p);
-                }
-                else
-                {
-                    requestNum = 0;
-                    Debug.LogError("请求服务端物品5次失败，服务端没有该物品" + TypeID);
-                }
+                RetryInit(interItem, TypeID, ItemName, contrast, strong, targetId, ISbinding, TypeID);
                 return;
             }
             itemDef1 = Global.mInterClient.mItemDesp2[TypeID];
