@@ -120,6 +120,7 @@ public class LoadingPanel : MonoBehaviour
 		        LoadingType.gameObject.SetActive(false);
 				Tips.gameObject.SetActive(true);
 		        ProcessBar.width = 2;
+		        AddWidth = 4;
 		        StartProcess = true;
 				Tips.alpha = 0;
 					UpdateTips();
