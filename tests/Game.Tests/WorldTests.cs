@@ -568,8 +568,13 @@ public class WorldTests
             GameFixture.Frames(5);   // and the loading screen's end heard
             CameraEffect camera = GameObject.Find("UI").GetComponent<UIMsgReceive>().GameCameraEffect;
             Assert.False(camera.showLoading);
+            DownController.Instance.OpenSetting();   // a window, and a panel over it that hides it
+            loopback.SendLua(10023, 1, new PublicCopy.Msg_S_C_View_Info { nPublicCopyId = 2, strPubilcCopyName = "转生神殿", strPublicCopyExplain1 = "", strPublicCopyExplain2 = "", strItemdName = "卷轴", nParam1 = 3 });
+            Assert.True(GameFixture.FramesUntil(() => Object.FindObjectOfType<DungeonsPanel>() != null && !AfWindowMgr.Instance.FullshieldShowing()));
             ServerLeavesMap(loopback);
             Assert.True(GameFixture.FramesUntil(() => camera.showLoading));
+            Assert.Null(Object.FindObjectOfType<DungeonsPanel>());   // both closed: the hidden window does not come back
+            Assert.Null(AfWindowMgr.Instance.curWindow);
             MapLoading loading = Object.FindObjectOfType<MapLoading>();
             Assert.Same(camera, loading.mCameraEffect);
             Assert.True(loading.gameObject.activeInHierarchy);

@@ -444,12 +444,10 @@ public class AFUIManager
 
     public void CloseAll(string except)
     {
-        foreach (string name in new List<string>(displayDic.Keys))
+        string name;
+        while ((name = new List<string>(displayDic.Keys).Find(key => key != except)) != null)
         {
-            if (name != except)
-            {
-                Close(name);
-            }
+            Close(name);
         }
     }
 
