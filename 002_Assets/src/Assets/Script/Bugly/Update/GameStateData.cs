@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GameSateData : MonoBehaviour {
+public class GameStateData : MonoBehaviour {
 	
 	public ManagerData myData;
 	
